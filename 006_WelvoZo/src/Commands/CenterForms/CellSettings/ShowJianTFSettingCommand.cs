@@ -1,0 +1,12 @@
+using SyroRex.Bus;
+
+namespace WelvoZo.Commands.CenterForms.CellSettings
+{
+    /// <summary>
+    /// Carries no data; the message type alone opens the dialog.
+    /// </summary>
+    public class ShowJianTFSettingCommand : Command
+    {
+
+    }
+}

@@ -1,0 +1,14 @@
+using SyroRex.Bus;
+using NYCCPApp.ApiClients;
+
+namespace GarroRa.Commands.Apis.Common
+{
+    class GetDirctoryCommand : Command
+    {
+        /// <summary>
+        /// ProjectId defaults to 0. The caller supplies the URL for the call.
+        /// </summary>
+        public long ProjectId { get; set; } = 0;
+        public string GetDirectoryUrl { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+using SyroRex.Bus;
+using NYCCPApp.ApiClients;
+
+namespace GarroRa.Commands.Apis.Common
+{
+    /// <summary>
+    /// 退出登录
+    /// </summary>
+    class LogoutCommand : Command
+    {
+    }
+}

@@ -1,0 +1,41 @@
+using SyroRex.Bus;
+using NYCCPApp.ApiClients;
+using System;
+
+namespace GarroRa.Commands.Apis.FolderUnit
+{
+    /// <summary>
+    /// 目录的单位工程属性
+    /// </summary>
+    class AddFolderUnitPropertyCommand : Command
+    {
+        /// <summary>
+        /// Id is sent with the add request alongside the folder's properties.
+        /// </summary>
+        public long Id { set; get; }
+
+        public string UnitName { get; set; }
+        public string DivisionName { get; set; }
+        public string SubItemName { get; set; }
+        public string EngineeringPart { get; set; }
+        public string Prefix { get; set; }
+
+        /// <summary>
+        /// 验收日期（用于生成文件规范的)
+        /// </summary>
+        public DateTime? CheckDate { set; get; }
+        /// <summary>
+        /// 目录ID
+        /// </summary>
+        public long FolderId  { get; set; }
+
+
+        /// <summary>
+        /// Shape of the server reply. No property on this command holds an instance of it.
+        /// </summary>
+        public class ResultModel
+        {
+            public long Id { get; set; }
+        }
+    }
+}

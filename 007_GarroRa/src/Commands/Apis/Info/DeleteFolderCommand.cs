@@ -1,0 +1,13 @@
+using SyroRex.Bus;
+using NYCCPApp.ApiClients;
+
+namespace GarroRa.Commands.Apis.Info
+{
+    class DeleteFolderCommand : Command
+    {
+        /// <summary>
+        /// Id of the folder to delete.
+        /// </summary>
+        public long Id { get; set; }
+    }
+}

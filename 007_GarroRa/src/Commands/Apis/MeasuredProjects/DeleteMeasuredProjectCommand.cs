@@ -1,0 +1,14 @@
+using SyroRex.Bus;
+using NYCCPApp.ApiClients;
+using GarroRa.Models;
+
+namespace GarroRa.Commands.Apis.MeasuredProjects
+{
+    class DeleteMeasuredProjectCommand : Command
+    {
+        /// <summary>
+        /// Id of the measured item to delete.
+        /// </summary>
+        public long Id { get; set; }
+    }
+}

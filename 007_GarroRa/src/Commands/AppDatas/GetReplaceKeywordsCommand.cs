@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+
+namespace GarroRa.Commands.AppDatas
+{
+    /// <summary>
+    /// 获取替换的关键词
+    /// </summary>
+    internal class GetReplaceKeywordsCommand : SyroRex.Bus.Command
+    {
+        /// <summary>
+        /// 获取到的关键词集合
+        /// </summary>
+        public List<string> ReturnKeywordList { get; set; }
+    }
+}

@@ -1,0 +1,19 @@
+using GarroRa.Models;
+
+namespace GarroRa.Commands.InfoChangedCells
+{
+    /// <summary>
+    /// 删除已经修改过的原始表格文件数据
+    /// </summary>
+    internal class RemoveFileDataCommand : SyroRex.Bus.Command
+    {
+        /// <summary>
+        /// 表格ID
+        /// </summary>
+        public long InfoId { get; set; }
+        /// <summary>
+        /// 表格生成类型
+        /// </summary>
+        public InfoCellFileType CellFileType { get; set; }
+    }
+}

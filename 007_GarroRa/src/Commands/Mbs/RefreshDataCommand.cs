@@ -1,0 +1,7 @@
+namespace GarroRa.Commands.Mbs
+{
+    // 刷新数据
+    internal class RefreshDataCommand : SyroRex.Bus.Command
+    {
+    }
+}

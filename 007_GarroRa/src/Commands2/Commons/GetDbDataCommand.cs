@@ -1,0 +1,19 @@
+using SyroRex.Bus;
+using GarroRa.Handlers;
+using GarroRa.Models;
+using GarroRa.Models.Folders;
+using GarroRa.Models.Wbs;
+
+namespace GarroRa.Commands2.Commons
+{
+    /// <summary>
+    /// 获取Db数据
+    /// </summary>
+    internal class GetDbDataCommand : Command
+    {
+        /// <summary>
+        /// 返回数据
+        /// </summary>
+        public DbModel ReturnData { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+using SyroRex.Bus;
+
+namespace GarroRa.Commands2.Commons
+{
+    /// <summary>
+    /// 搜索命令
+    /// </summary>
+    internal class SearchCommand : Command
+    {
+
+    }
+}

@@ -1,0 +1,12 @@
+using SyroRex.Bus;
+
+namespace GarroRa.Commands2.Commons
+{
+    /// <summary>
+    /// 显示归档原始数据生成窗口命令
+    /// </summary>
+    internal class ShowBuildYuanShiCommand : Command
+    {
+
+    }
+}

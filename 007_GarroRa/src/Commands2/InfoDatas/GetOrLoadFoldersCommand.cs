@@ -1,0 +1,35 @@
+using SyroRex;
+using SyroRex.Bus;
+using NYAppCellV2.Models;
+using NYCCPApp.Dbs;
+using GarroRa.Handlers;
+using GarroRa.Handlers.Wbs;
+using GarroRa.Models;
+using GarroRa.Models.Wbs;
+using PdfiumViewer;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using static System.Windows.Forms.VisualStyles.VisualStyleElement.Window;
+
+namespace GarroRa.Commands2.InfoDatas
+{
+    /// <summary>
+    /// 获取或加载目录列表命令
+    /// </summary>
+    internal class GetOrLoadFoldersCommand : Command
+    {
+        /// <summary>
+        /// 单位工程Id
+        /// </summary>
+        public long UnitProjectId { get; set; }
+        /// <summary>
+        /// 刷新
+        /// </summary>
+        public bool MustRefresh { get; set; }
+
+        /// <summary>
+        /// 返回文件夹列表
+        /// </summary>
+        public List<FolderModel> ReturnFolders { get; set; }
+    }
+}

@@ -1,0 +1,59 @@
+using SyroRex.Bus;
+using SyroRex.Securitys;
+using SyroRex.Utils;
+using GarroRa.Commands.SelfMbCells;
+using GarroRa.Utils;
+using System;
+using System.IO;
+
+namespace GarroRa.Handlers
+{
+	class SelfMbCellHandlers :
+		ICommandHandler<GetCellCommand>,
+		ICommandHandler<SaveCellCommand>,
+        ICommandHandler<DeleteCellCommand>
+    {
+		/// <summary>
+		/// A missing file leaves ReturnCellData untouched, so callers must check it rather than
+		/// expect an exception.
+		/// </summary>
+		public void Handle(GetCellCommand command)
+		{
+			var cellPath = PathUtils.GetSelfMbCellPath(command.CellFileId);
+			if (!File.Exists(cellPath))
+			{
+
+			}
+			else
+			{
+				var strData = File.ReadAllBytes(cellPath);
+				command.ReturnCellData = SecurityHelper.DecryptCell(strData);
+			}
+		}
+
+		public void Handle(SaveCellCommand command)
+		{
+			// Null and empty data both throw, so an empty template is never written to disk.
+			if (command.CellData == null || command.CellData.Length == 0)
+			{
+				throw new ArgumentNullException("CellData");
+			}
+			var cellPath = PathUtils.GetSelfMbCellPath(command.CellFileId);
+			// The directory must exist before WriteAllBytes, which does not create folders.
+			IOUtils.CreateDirectoryForFileIfNot(cellPath);
+			// Always saves as V2, and WriteAllBytes overwrites any older file at this path.
+			var enData = SecurityHelper.EncryptCell(command.CellData, SecurityHelper.EncryptCellVersion.V2);
+			File.WriteAllBytes(cellPath, enData);
+		}
+
+        public void Handle(DeleteCellCommand command)
+        {
+            var cellPath = PathUtils.GetSelfMbCellPath(command.CellFileId);
+            // Deleting a missing file is a no-op, so repeat deletes are harmless.
+            if (File.Exists(cellPath))
+            {
+                File.Delete(cellPath);
+            }
+        }
+    }
+}

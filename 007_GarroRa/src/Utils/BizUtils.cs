@@ -1,0 +1,120 @@
+using AxCELL50LibU;
+using NortaNia;
+using NortaNia.Model;
+using NortaNia.Models;
+using BraroRia.Formulas;
+using BraroRia.Links;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace GarroRa.Utils
+{
+    class BizUtils
+    {
+        #region 云南编号处理
+
+        /// <summary>
+        /// Returns the first linked variable whose link note is in the list and whose right-hand
+        /// cell reads exactly "资料号". Otherwise it returns null.
+        /// </summary>
+        private static CellPosition GetYunNanCellPosition(AxCell cell)
+        {
+            List<string> ynNos = new List<string>()
+            {
+                "e70109", "e70101", "e70103", "e70104", "e70105", "e70106", "e70111", "e70108",
+                "e70113", "e70114", "e70112", "e70110", "e70102", "e70107", "e70701", "e70702",
+                "e70703", "e70704", "e70705", "e70706", "e70707", "e70708"
+            };
+            List<VarInfo> vars = CellUtils.GetAllVars(cell);
+            foreach (VarInfo var in vars)
+            {
+                CellPosition position1 = LinkUtils.GetLinkPositionFromVarName(var.Name);
+                if (position1 != null)
+                {
+                    var model = LinkUtils.GetCellLinkModel(cell, position1);
+                    string tabletext = string.Empty;
+                    var nextPos1 = CellUtils.GetNextPosition(cell, position1, CellUtils.NextPositionDirection.CellRight);
+                    if (nextPos1 != null)
+                    {
+                        tabletext = CellUtils.GetCellString(cell, nextPos1);
+                    }
+                    // model is used without a null check, so every linked position must have a
+                    // link model.
+                    if (ynNos.Contains(model.Note) && tabletext == "资料号")
+                    {
+                        return position1;
+                    }
+                }
+            }
+            return null;
+        }
+
+        public static void YunnNanMaterialNoProcess(AxCell cell, int sortNo)
+        {
+            var cellPosition = GetYunNanCellPosition(cell);
+
+            if (cellPosition != null)
+            {
+                var no = CellUtils.GetCellString(cell, cellPosition);
+                if (!string.IsNullOrEmpty(no))
+                {
+                    // Keeps everything up to and including the last '-' and appends sortNo padded
+                    // to three digits. For example, "YN-12-007" with 5 gives "YN-12-005". Text
+                    // without '-' becomes just "005".
+                    no = no.Substring(0, no.LastIndexOf("-") + 1) + sortNo.ToString("D3");
+                }
+                CellUtils.SetCellString(cell, cellPosition, no);
+            }
+        }
+        #endregion
+
+        #region 字体
+        public static void UpdateCellFont(AxCell cell, string tableFont, string userFont)
+        {
+            List<CellPosition> poses = CellUtils.GetCellPositions(cell);
+            foreach (var pos in poses)
+            {
+                // Attachment cells get the table font and all other cells the user font. An empty
+                // font name leaves those cells unchanged.
+                InputType inputType = CellUtils.GetInputType(cell, pos.Sheet, pos.Col, pos.Row);
+                if (inputType == InputType.Attachment)
+                {
+                    if (!string.IsNullOrEmpty(tableFont))
+                    {
+                        CellUtils.SetFontFamily(cell, pos.Sheet, pos.Col, pos.Row, tableFont);
+                    }
+                }
+                else
+                {
+                    if (!string.IsNullOrEmpty(userFont))
+                    {
+                        CellUtils.SetFontFamily(cell, pos.Sheet, pos.Col, pos.Row, userFont);
+                    }
+                }
+            }
+        }
+        #endregion
+        #region 随机抛样
+        public static RandomFailNumberIconType GetRandomFailNumberIcon(int failNumberIcon)
+        {
+            // Values 0 and 4 both map to Weight1. Any value outside 0 to 4 throws.
+            switch (failNumberIcon)
+            {
+                case 0:
+                    return RandomFailNumberIconType.Weight1;
+                case 1:
+                    return RandomFailNumberIconType.Weight2;
+                case 2:
+                    return RandomFailNumberIconType.Weight3;
+                case 3:
+                    return RandomFailNumberIconType.Weight4;
+                case 4:
+                    return RandomFailNumberIconType.Weight1;
+            }
+            throw new ArgumentOutOfRangeException("randomFailNumberIcon");
+        }
+
+        #endregion
+    }
+}

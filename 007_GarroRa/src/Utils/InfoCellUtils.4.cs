@@ -1,0 +1,407 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using SyroRex.WinForm.Forms;
+using System.Linq;
+using NortaNia;
+using AxCELL50LibU;
+using BraroRia.Links;
+using NortaNia.Enums;
+using SyroRex.Utils;
+using GarroRa.Models.Unity;
+using NYAppCommon.Utils;
+using BraroRia.Formulas;
+using BraroRia.Jians.JianTF;
+using BraroRia.Jians.JianUnity;
+using BraroRia.Jians.JianRegulation;
+using GarroRa.Commands.BaoTables;
+using NYCCPApp.Services;
+using GarroRa.Models.InfoCellDatas;
+using SyroRex.Bus;
+using SyroRex.Logging;
+using SyroRex.Delegates;
+using GarroRa.Commands2.Mbs;
+using GarroRa.Models;
+using NortaNia.Models;
+using GarroRa.Commands2.InfoDatas;
+using GarroRa.Commands.UnitProjectTempFiles;
+using BraroRia.Commands.Common;
+using Newtonsoft.Json;
+using SyroRex.Services;
+using System.IO;
+using NYAppCommon.Services;
+using WelvoZo.Commands.CenterForms;
+
+namespace GarroRa.Utils
+{
+    internal partial class InfoCellUtils
+    {
+        public static XAction<AxCell, CellPosition> CreateCellCheckboxChangeAction(Form form, ICommandSender _commandSender)
+        {
+            // Reset whenever a handler is created. It is set again only when ck_e1501 is ticked on
+            // a Jian sheet, so a stale value from an earlier cell does not carry over.
+            JianUtils.JianPcz = "";
+
+            return (cell, position) =>
+            {
+                // Only checkbox cells are handled. Notes on other cell types are never read.
+                if (CellUtils.GetCellType(cell, position) != CellType.Checkbox)
+                    return;
+
+                var linkName = CellUtils.GetCellNote(cell, position);
+
+                if (linkName == "ck_e1501")
+                {
+                    // Only the change to checked triggers filling. Unticking ck_e1501 leaves the
+                    // generated values in place.
+                    if (CellUtils.GetCheckStatusInEditing(cell, position))
+                    {
+                        if (BraroRia.Jians.JianUnity.JianUtils.IsJian(cell) || JianTFUtils.IsJian(cell))
+                            JianUtils.JianPcz = CellUtils.GetCellString(cell, new CellPosition { Sheet = position.Sheet, Col = position.Col, Row = position.Row + 1 });
+
+                        var appSetting = _commandSender.SendAndGetResult(new GarroRa.Commands.AppSettings.GetSettingsCommand(), m => m.ReturnSetting);
+                        var f = BizUtils.GetRandomFailNumberIcon(appSetting.FailNumberIcon);
+                        _commandSender.Send(new FillRandomCommand(
+                            cell,
+                            RandomFillingRangeType.OfBao,
+                            () => RandomUtils.CreateRandom().Next(appSetting.RandomPassPercentStart, appSetting.RandomPassPercentEnd + 1),
+                            appSetting.RandomDecimalDigits,
+                            appSetting.RandomLess2DecimalDigits,
+                            appSetting.AveragePassRateDecimalDigits,
+                            null,
+                            appSetting.RandomPassPercentStart > 0,
+                            appSetting.JianTFCheckRecordFormat,
+                            () => RandomUtils.CreateRandom().Next(appSetting.TFPrimaryProjectRandomQualifiedPercentStart, appSetting.TFPrimaryProjectRandomQualifiedPercentEnd + 1),
+                            () => RandomUtils.CreateRandom().Next(appSetting.TFCommonProjectRandomQualifiedPercentStart, appSetting.TFCommonProjectRandomQualifiedPercentEnd + 1),
+                            null,
+                            null,
+                            appSetting.JianPrimaryProjectCheckRecordFormatAll,
+                            appSetting.JianGeneralProjectCheckRecordFormatAll,
+                            appSetting.JianPrimaryProjectCheckResultFormatAll,
+                            appSetting.JianGeneralProjectCheckResultFormatAll,
+                            appSetting.JianPrimaryProjectCheckRecordFormat,
+                            appSetting.JianGeneralProjectCheckRecordFormat,
+                            appSetting.JianPrimaryProjectCheckResultFormat,
+                            appSetting.JianGeneralProjectCheckResultFormat,
+                            appSetting.JianPrimaryProjectUnCheckResult,
+                            appSetting.JianGeneralProjectUnCheckResult,
+                            f,
+                            appSetting.NoPassMultiple)
+                        {
+                            // Passes the checkbox position so the fill command knows which cell
+                            // triggered it.
+                            MultiplePingDingPosition = position
+                        });
+
+                        // Runs after the random fill, so it works on the freshly filled values.
+                        _commandSender.Send(new UpdatePZHGLCommand(cell, 2));
+
+                        // Recalculates formulas so totals and averages reflect the new random
+                        // values.
+                        cell.CalculateAll();
+                    }
+                }
+                else if (linkName == "ck_e1502")
+                {
+                    if (CellUtils.GetCheckStatusInEditing(cell, position))
+                    {
+                        if (BraroRia.Jians.JianUnity.JianUtils.IsJian(cell))
+                        {
+                            var jian = BraroRia.Jians.JianUnity.JianUtils.GetJian(cell);
+                            if (jian != null)
+                            {
+                                // The row comes from the first position present: total, then check
+                                // amount, then minimum check amount. Sheet and column come from
+                                // the checkbox. If all three positions are null, this line throws.
+                                foreach (var p in jian.Projects)
+                                    p.MultiRandomSettingPosition = new CellPosition { Sheet = position.Sheet, Col = position.Col, Row = p.TotalPosition?.Row ?? p.CheckAmountPosition?.Row ?? p.MinCheckAmountPosition.Row };
+
+                                // The project positions are changed on the in-memory object only,
+                                // so they must be saved back to the cell to take effect.
+                                BraroRia.Jians.JianUnity.JianUtils.SaveJian(cell, jian);
+                            }
+                        }
+                    }
+                }
+            };
+        }
+
+        /// <summary>
+        /// Looks for the inspection date in the stored table sheet first. The BaoYan sheet is read
+        /// only when the table yields no date. Returns null when neither sheet exists or neither
+        /// holds a date.
+        /// </summary>
+        public static DateTime? GetBaoYanDate(ICommandSender commandSender, long infoId)
+        {
+            DateTime? result = null;
+
+            // One scratch cell is reused for both lookups. The second SetContent replaces the
+            // first sheet's content.
+            var cell = CellUtils.GetCell();
+            var cellData = commandSender.SendAndGetResult(new GarroRa.Commands2.InfoDatas.GetInfoCellDataCommand()
+            {
+                InfoId = infoId,
+                CellFileType = InfoCellFileType.Table
+            }, m => m.ReturnCellData);
+            if (cellData != null)
+            {
+                CellUtils.SetContent(cell, cellData);
+                result = LinkUtils.GetBaoYanDate(cell);
+            }
+
+            if (!result.HasValue)
+            {
+                var cellData2 = commandSender.SendAndGetResult(new GarroRa.Commands2.InfoDatas.GetInfoCellDataCommand()
+                {
+                    InfoId = infoId,
+                    CellFileType = InfoCellFileType.BaoYan
+                }, m => m.ReturnCellData);
+                if (cellData2 != null)
+                {
+                    CellUtils.SetContent(cell, cellData2);
+                    result = LinkUtils.GetBaoYanDate(cell);
+                }
+            }
+
+            // Released on every path that reaches here, whether or not a date was found.
+            CellUtils.Release(cell);
+
+            return result;
+        }
+
+        #region 辅助方法
+
+        /// <summary>
+        /// Loads the info's table sheet into the given cell, replacing its content. The caller
+        /// keeps ownership of the cell.
+        /// </summary>
+        private static DateTime? GetPrimaryDate(ICommandSender _commandSender, InfoModel info, AxCell cell)
+        {
+            var cellContent = _commandSender.SendAndGetResult(new GetInfoCellDataCommand
+            {
+                InfoId = info.Id,
+                CellFileType = InfoCellFileType.Table
+            }, m => m.ReturnCellData);
+            if (cellContent != null)
+            {
+                CellUtils.SetContent(cell, cellContent);
+                return LinkUtils.GetDate(cell);
+            }
+
+            return null;
+        }
+
+        #endregion
+
+        /// <summary>
+        /// 生成WBS 工点下的报验单
+        /// </summary>
+        public static void CreateBaoForWbs(Form invokeForm, ICommandSender commandSender, ILogFactory logFactory,
+            long unitProjectId, List<TreeNode> nodes, Action<TreeNode> buildedCallback, IUnitProjectSettingAccess unitProjectSettingAccess)
+        {
+            // Throws for an empty list as well as for null.
+            if (!(nodes?.Count > 0))
+                throw new ArgumentNullException(nameof(nodes));
+            var firstNode = nodes.FirstOrDefault();
+            // The first node's Tag must be a WbsModel whose InfoId has a value. Otherwise the cast
+            // or .Value throws.
+            Models.Wbs.WbsModel wbs = (Models.Wbs.WbsModel)firstNode.Tag;
+            var primaryInfo = commandSender.SendAndGetResult(new GarroRa.Commands2.InfoDatas.GetInfoCommand()
+            {
+                InfoId = wbs.InfoId.Value
+            }, m => m.ReturnInfo);
+            // The template node and title come from the first node only and are applied to every
+            // node in the list.
+            var mbNode = commandSender.SendAndGetResult(new GarroRa.Commands2.Mbs.GetUniteMbNodeCommand()
+            {
+                MbNodeId = primaryInfo.MbNodeId,
+                OfficialMb = primaryInfo.OfficialMb
+            }, m => m.ReturnInfo);
+            CreateBao(invokeForm, commandSender, logFactory, nodes, node =>
+            {
+                // Each node's Tag must also be a WbsModel with an InfoId, checked as each node is
+                // processed.
+                Models.Wbs.WbsModel nodeWbs = (Models.Wbs.WbsModel)node.Tag;
+                var info = commandSender.SendAndGetResult(new GarroRa.Commands2.InfoDatas.GetInfoCommand()
+                {
+                    InfoId = nodeWbs.InfoId.Value
+                }, m => m.ReturnInfo);
+                return info;
+            }, buildedCallback, unitProjectSettingAccess, mbNode, primaryInfo.Title, null);
+        }
+
+        public static void CreateBao(Form invokeForm, ICommandSender commandSender, ILogFactory logFactory,
+            List<TreeNode> nodes, Action<TreeNode> buildedCallback, IUnitProjectSettingAccess unitProjectSettingAccess)
+        {
+            if (!(nodes?.Count > 0))
+                throw new ArgumentNullException(nameof(nodes));
+            var firstNode = nodes.FirstOrDefault();
+            var firstInfo = (InfoModel)firstNode.Tag;
+            var mbNode = commandSender.SendAndGetResult(new GarroRa.Commands2.Mbs.GetUniteMbNodeCommand()
+            {
+                MbNodeId = firstInfo.MbNodeId,
+                OfficialMb = firstInfo.OfficialMb
+            }, m => m.ReturnInfo);
+            // Always null here, so no primary date is passed on.
+            DateTime? primaryDate = null;
+            // Each node's Tag must be an InfoModel. The template and title of the first node apply
+            // to all of them.
+            CreateBao(invokeForm, commandSender, logFactory, nodes, node => (InfoModel)node.Tag,
+                buildedCallback, unitProjectSettingAccess, mbNode, firstInfo.Title, primaryDate);
+        }
+
+        public static void ClearBao(Form invokeForm,
+            ICommandSender commandSender,
+            ILogFactory logFactory,
+            List<TreeNode> nodes,
+            XFunc<InfoModel, TreeNode> getNodeInfoFunc,
+            Action<TreeNode> clearedCallback)
+        {
+            if (!(nodes?.Count > 0))
+                throw new ArgumentNullException(nameof(nodes));
+            ProgressTaskForm.Start(
+                "清除报验单",
+                true,
+                (progressReport, checkCancel, form2) =>
+                {
+                    progressReport(-1, "");
+                    int current = 0;
+                    int total = nodes.Count;
+                    foreach (var node in nodes)
+                    {
+                        // getNodeInfoFunc must return non-null, because info is dereferenced
+                        // immediately.
+                        InfoModel info = getNodeInfoFunc(node);
+
+                        // Nodes without a BaoYan file are skipped but still counted, so progress
+                        // always reaches total.
+                        if (info.BaoYanCellFileId.HasValue)
+                        {
+                            commandSender.Send(new RemoveInfoCellDataCommand
+                            {
+                                InfoId = info.Id,
+                                CellFileType = InfoCellFileType.BaoYan
+                            });
+                            // Invoke runs EnsureVisible on the thread that owns invokeForm, where
+                            // the tree node belongs.
+                            invokeForm.Invoke((Action)(() =>
+                            {
+                                node.EnsureVisible();
+                            }));
+                        }
+
+                        current++;
+                        // The text shows done over total. For example, the third of four nodes
+                        // shows "3/4".
+                        progressReport(NumberUtils.GetPercentage(current, total),
+                            $"{current}/{total}");
+                    }
+
+                    // Only the last node in the list is passed to the callback, whether or not
+                    // anything was removed from it.
+                    clearedCallback?.Invoke(nodes[nodes.Count - 1]);
+                    progressReport(100, "");
+                }
+                , null, null, null,
+                logFactory?.Create("ClearBao"), 500);
+        }
+
+        public static void CreateYuan(Form invokeForm,
+            ICommandSender _commandSender,
+            ILogFactory _logFactory,
+            XFunc<string, string> GetLinkContent,
+            long _unitProjectId,
+            List<TreeNode> nodes,
+            XFunc<InfoModel, TreeNode> getNodeInfoFunc,
+            Action<TreeNode> eachNodeBuildedCallback)
+        {
+            if (!(nodes?.Count > 0))
+                throw new ArgumentNullException(nameof(nodes));
+            ProgressTaskForm.Start(
+                "生成原始记录",
+                true,
+                (progressReport, checkCancel, form2) =>
+                {
+                    // Delegates to the overload that takes the progress and cancel callbacks
+                    // supplied by the task form.
+                    CreateYuan(invokeForm, _commandSender, _logFactory, GetLinkContent, _unitProjectId, nodes, getNodeInfoFunc, eachNodeBuildedCallback, progressReport, checkCancel);
+                }
+                , taskForm =>
+                {
+                }
+                , null, null,
+                _logFactory?.Create("CreateYuan"), 500);
+        }
+
+        public static void ClearYuan(Form invokeForm,
+            ICommandSender _commandSender,
+            ILogFactory _logFactory,
+            List<TreeNode> nodes,
+            XFunc<InfoModel, TreeNode> getNodeInfoFunc,
+            Action<TreeNode> clearedCallback)
+        {
+            if (!(nodes?.Count > 0))
+                throw new ArgumentNullException(nameof(nodes));
+            // The open cell is saved before the task starts, so this happens before any raw record
+            // is removed.
+            _commandSender.Send(new SaveCellIfOpenCommand());
+            ProgressTaskForm.Start(
+                "清除原始记录",
+                true,
+                (progressReport, checkCancel, form2) =>
+                {
+                    progressReport(-1, "");
+                    int current = 0;
+                    int total = nodes.Count;
+                    foreach (var node in nodes)
+                    {
+                        InfoModel info = getNodeInfoFunc(node);
+
+                        // The same skip-but-count rule applies as in ClearBao, keyed on the
+                        // YuanShi file.
+                        if (info.YuanShiCellFileId.HasValue)
+                        {
+                            _commandSender.Send(new RemoveInfoCellDataCommand
+                            {
+                                InfoId = info.Id,
+                                CellFileType = InfoCellFileType.YuanShi
+                            });
+
+                            invokeForm.Invoke((Action)(() =>
+                            {
+                                node.EnsureVisible();
+                            }));
+                        }
+
+                        current++;
+                        progressReport(NumberUtils.GetPercentage(current, total),
+                            $"{current}/{total}");
+                    }
+
+                    // As in ClearBao, the callback receives the last node only.
+                    clearedCallback?.Invoke(nodes[nodes.Count - 1]);
+                    progressReport(100, "");
+                }
+                , null, null, null,
+                _logFactory?.Create("ClearYuan"), 500);
+        }
+
+        public static void CellFillDefaultInfo(ICommandSender _commandSender, long unitProjectId, AxCell cell, bool fillAll)
+        {
+
+            // With AllFill false, filling is left to the command's own rule for which links to
+            // fill.
+            _commandSender.Send(new FillLinkDefaultContentCommand
+            {
+                Cell = cell,
+                AllFill = fillAll,
+                GetLinkFirstValueFunc = linkName =>
+                {
+                    // The default for each link is the stored first value for that link name
+                    // within this unit project.
+                    return LinkFirstValueStorage.GetFileName(_commandSender, unitProjectId, linkName);
+                }
+            });
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace GarroRa.Utils
+{
+    /// <summary>
+    /// Keys used to identify popup windows.
+    /// </summary>
+    class PopUpWindowKeys
+    {
+        /// <summary>
+        /// 购买
+        /// </summary>
+        public const string Buy = "buy";
+    }
+}
