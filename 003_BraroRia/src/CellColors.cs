@@ -1,7 +1,7 @@
 using System.Drawing;
 using BraroRia;
 
-namespace BraroRia;
+namespace BraroRia {
 
 
 /// <summary>
@@ -81,4 +81,5 @@ public class CellColors
     /// 签名图片的颜色
     /// </summary>
     public static readonly Color SignaturePictureColor = Color.FromArgb(231, 233, 255);
+}
 }

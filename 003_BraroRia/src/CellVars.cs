@@ -1,6 +1,6 @@
 using System;
 
-namespace BraroRia;
+namespace BraroRia {
 
 
 /// <summary>
@@ -1017,4 +1017,5 @@ public class CellVars
             public const string Title = "检验批名称";
         }
     }
+}
 }

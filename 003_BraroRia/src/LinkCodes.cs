@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace BraroRia;
+namespace BraroRia {
 
 
 /// <summary>
@@ -577,4 +577,5 @@ public class LinkCodes
 
         public const string PageNo = "";
     }
+}
 }

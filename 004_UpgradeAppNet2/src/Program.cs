@@ -39,7 +39,7 @@ namespace UpgradeAppNet2
                     // The relative path is cut from the full path returned by GetFiles, so srcDir
                     // must be given exactly as enumerated; a trailing separator on srcDir is
                     // covered by the TrimStart.
-                    string tag = s.Substring(srcDir.Length).TrimStart('\\');
+                    string tag = s.Substring(srcDir.Length).TrimStart('\\', '/');
                     string src = System.IO.Path.Combine(srcDir, tag);
                     string dest = System.IO.Path.Combine(destDir, tag);
                     string filename = Path.GetFileName(dest);

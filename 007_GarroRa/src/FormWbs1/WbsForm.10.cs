@@ -579,7 +579,7 @@ namespace GarroRa.FormWbs1 {
                     // An error stops the loop, so nodes after the one that failed are neither
                     // deleted nor removed.
                     _commandSender.Send<ShowNotifyCommand>(new ShowNotifyCommand() { Content = "删除失败" + ex.Message, IconType = IconType.Error });
-                }, null, log: null, duration: 300);
+                }, null, log: null, minTime: 300);
 
         }
     }

@@ -14,7 +14,7 @@ using GarroRa.Forms.Common;
 using GarroRa.Models;
 using GarroRa.Models.Wbs1;
 
-namespace GarroRa.FormWbs1;
+namespace GarroRa.FormWbs1 {
 
 public partial class WbsForm : Form,
     ICommandHandler<RefreshCommand>,
@@ -360,4 +360,5 @@ public partial class WbsForm : Form,
 
         return results;
     }
+}
 }

@@ -122,7 +122,7 @@ namespace GarroRa.FormWbs1
             }, _ =>
             {
 
-            }, log: _log, minTime: 500);
+            }, log: _log, jobDelay: 500);
         }
 
         /// <summary>

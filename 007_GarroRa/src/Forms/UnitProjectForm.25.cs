@@ -782,7 +782,7 @@ namespace GarroRa.Forms
                     progressReport(100, null);
                 }, delegate (Form f)
                 {
-                }, log: _log, showDelay: 500);
+                }, log: _log, jobDelay: 500);
             }
         }
     }

@@ -49,7 +49,7 @@ namespace GarroRa.Handlers
                 // An empty array is rejected like null, so a zero-length file is never written.
                 throw new System.ArgumentNullException(nameof(command.FileData));
             }
-            var fileData = SecurityHelper.EncryptCell(command.FileData, SecurityHelper.EncryptCellVersion.v1);
+            var fileData = SecurityHelper.EncryptCell(command.FileData, SecurityHelper.EncryptCellVersion.V1);
 
             //先保存成一个临时文件，再复制到指定路径
             var tempFile = _commandSender.SendAndGetResult<string, ApplyTemplatePathCommand>(

@@ -39,7 +39,7 @@ namespace GarroRa.Handlers
             }
             var path = PathUtils.GetMbCellPath(command.CellInfoId);
             IOUtils.CreateDirectoryForFileIfNot(path);
-            var cellData = SecurityHelper.EncryptCell(command.CellData, SecurityHelper.EncryptCellVersion.v1);
+            var cellData = SecurityHelper.EncryptCell(command.CellData, SecurityHelper.EncryptCellVersion.V1);
             // Save overwrites any existing file, unlike project form files, which keep the first
             // copy.
             File.WriteAllBytes(path, cellData);

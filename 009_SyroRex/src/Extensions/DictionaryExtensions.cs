@@ -1,5 +1,7 @@
+using System;
 using System.Collections;
 using System.Collections.Generic;
+using SyroRex.Utils;
 
 namespace SyroRex.Extensions
 {
@@ -59,6 +61,38 @@ namespace SyroRex.Extensions
         public static Dictionary<TKey, TValue> ToDictionary<TKey, TValue>(this IDictionary<TKey, TValue> list)
         {
              return (Dictionary<TKey , TValue>) list;
+        }
+
+        /// <summary>
+        /// key 对应的值，字典为空、key 为 null 或不存在时为 default
+        /// </summary>
+        public static TValue GetDictionaryValue<TKey, TValue>(this IDictionary<TKey, TValue> list, TKey key)
+        {
+            return CollectionUtils.GetDictionaryValue(list, key);
+        }
+
+        /// <summary>
+        /// 同 GetDictionaryValue
+        /// </summary>
+        public static TValue GetValueOrDefault2<TKey, TValue>(this IDictionary<TKey, TValue> list, TKey key)
+        {
+            return CollectionUtils.GetDictionaryValue(list, key);
+        }
+
+        /// <summary>
+        /// 是否有满足条件的键值对，字典为 null 时为 false
+        /// </summary>
+        public static bool Any<TKey, TValue>(this IDictionary<TKey, TValue> list, Predicate<KeyValuePair<TKey, TValue>> match)
+        {
+            return CollectionUtils.Any(list, match);
+        }
+
+        /// <summary>
+        /// 满足条件的键值对列表
+        /// </summary>
+        public static List<KeyValuePair<TKey, TValue>> FindAll<TKey, TValue>(this IDictionary<TKey, TValue> list, Predicate<KeyValuePair<TKey, TValue>> match)
+        {
+            return CollectionUtils.FindAll(list, match);
         }
     }
 }

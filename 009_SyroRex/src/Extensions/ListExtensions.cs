@@ -1049,5 +1049,82 @@ namespace SyroRex.Extensions
             }
         }
 
+        /// <summary>
+        /// 按两个键都升序排序，见 OrderBy(func1, asc1, func2, asc2)
+        /// </summary>
+        public static List<T> OrderBy<T, Tv1, Tv2>(this List<T> source, XFunc<Tv1, T> func1, XFunc<Tv2, T> func2) where Tv1 : IComparable<Tv1> where Tv2 : IComparable<Tv2>
+        {
+            return source.OrderBy(func1, true, func2, true);
+        }
+
+        #region CollectionUtils 的扩展写法
+
+        /// <summary>
+        /// 是否有元素，null 为 false
+        /// </summary>
+        public static bool HasLength<T>(this List<T> source)
+        {
+            return CollectionUtils.HasLength(source);
+        }
+
+        public static bool HasLength<T>(this IEnumerable<T> source)
+        {
+            return CollectionUtils.HasLength(source);
+        }
+
+        /// <summary>
+        /// 第一个元素，null 或空时为 default
+        /// </summary>
+        public static T GetFirstOrDefault<T>(this IList<T> source)
+        {
+            return CollectionUtils.GetFirstOrDefault(source);
+        }
+
+        /// <summary>
+        /// 第一个满足条件的元素，没有时为 default
+        /// </summary>
+        public static T GetFirstOrDefault<T>(this IEnumerable<T> source, Predicate<T> predicate)
+        {
+            return CollectionUtils.GetFirstOrDefault(source, predicate);
+        }
+
+        public static T FindItem<T>(this IEnumerable<T> source, Predicate<T> match)
+        {
+            return CollectionUtils.FindItem(source, match);
+        }
+
+        /// <summary>
+        /// 打乱顺序后的副本，原列表不变
+        /// </summary>
+        public static List<T> Intermingle<T>(this IEnumerable<T> source)
+        {
+            return CollectionUtils.Intermingle(source);
+        }
+
+        /// <summary>
+        /// 按键分组，组内保持原顺序
+        /// </summary>
+        public static Dictionary<TGroup, List<T>> Grouping<TGroup, T>(this IEnumerable<T> source, XFunc<TGroup, T> keySelector)
+        {
+            return CollectionUtils.Grouping(source, keySelector);
+        }
+
+        /// <summary>
+        /// 最大值，从 default 起比较，见 CollectionUtils.Max
+        /// </summary>
+        public static T Max<T>(this IEnumerable<T> source) where T : IComparable<T>
+        {
+            return CollectionUtils.Max(source);
+        }
+
+        /// <summary>
+        /// 最小值，null 或空时抛出异常，见 CollectionUtils.Min
+        /// </summary>
+        public static T Min<T>(this IEnumerable<T> source) where T : IComparable<T>
+        {
+            return CollectionUtils.Min(source);
+        }
+        #endregion
+
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using SyroRex.Utils;
 
 namespace SyroRex.Extensions
 {
@@ -29,6 +30,38 @@ namespace SyroRex.Extensions
         public static int FloorValue(this decimal source)
         {
             return Convert.ToInt32(Math.Floor(source));
+        }
+
+        /// <summary>
+        /// 同 CellingValue：向上取整为 int
+        /// </summary>
+        public static int Ceiling(this double source)
+        {
+            return source.CellingValue();
+        }
+
+        /// <summary>
+        /// 同 FloorValue：向下取整为 int
+        /// </summary>
+        public static int Floor(this double source)
+        {
+            return source.FloorValue();
+        }
+
+        /// <summary>
+        /// 大于 compareValue 时变为 becomeValue，见 NumberUtils.IfGtBecome
+        /// </summary>
+        public static int IfGtBecome(this int source, int compareValue, int becomeValue)
+        {
+            return NumberUtils.IfGtBecome(source, compareValue, becomeValue);
+        }
+
+        /// <summary>
+        /// 小于 compareValue 时变为 becomeValue，见 NumberUtils.IfLtBecome
+        /// </summary>
+        public static int IfLtBecome(this int source, int compareValue, int becomeValue)
+        {
+            return NumberUtils.IfLtBecome(source, compareValue, becomeValue);
         }
 
     }

@@ -153,5 +153,39 @@ namespace SyroRex.Extensions
             }
             return source;
         }
+
+        /// <summary>
+        /// 给地址加一个查询参数：没有 ? 时加 ?，已有参数时加 &amp;，值经过 URL 编码。
+        /// 例如 "a/b".AddQueryParam("id", 5) 得 "a/b?id=5"
+        /// </summary>
+        /// <param name="url">地址</param>
+        /// <param name="name">参数名</param>
+        /// <param name="value">参数值，null 为空值</param>
+        /// <returns></returns>
+        public static string AddQueryParam(this string url, string name, object value)
+        {
+            string separator;
+            if (url.IndexOf('?') < 0)
+            {
+                separator = "?";
+            }
+            else if (url.EndsWith("?") || url.EndsWith("&"))
+            {
+                separator = string.Empty;
+            }
+            else
+            {
+                separator = "&";
+            }
+            return url + separator + Uri.EscapeDataString(name) + "=" + Uri.EscapeDataString(value?.ToString() ?? string.Empty);
+        }
+
+        /// <summary>
+        /// 去掉所有空白字符，见 StringUtils.ClearSpaceAndMore
+        /// </summary>
+        public static string ClearSpaceAndMore(this string source)
+        {
+            return StringUtils.ClearSpaceAndMore(source);
+        }
     }
 }

@@ -2,7 +2,7 @@ using System;
 
 using System.Windows.Forms;
 
-namespace WelvoZo.Forms.Common;
+namespace WelvoZo.Forms.Common {
 
 public class RandomDialog : SyroRex.WinForm.Dialogs.DialogBase
 {
@@ -716,4 +716,5 @@ public class RandomDialog : SyroRex.WinForm.Dialogs.DialogBase
     }
     private Label label13;
     private NumericUpDown AverageNumber;
+}
 }

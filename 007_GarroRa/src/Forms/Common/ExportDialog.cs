@@ -802,7 +802,7 @@ namespace GarroRa.Forms.Common
                 null,
                 null,
                 _logFactory.Create<ExportDialog>(),
-                delayInMilliseconds: 500);
+                jobDelay: 500);
 
 
         }
@@ -918,7 +918,7 @@ namespace GarroRa.Forms.Common
                 null,
                 null,
                 _logFactory.Create<ExportDialog>(),
-                delayInMilliseconds: 500);
+                jobDelay: 500);
         }
 
         private void ExportExcelButton_Click(object sender, EventArgs e)
@@ -1121,7 +1121,7 @@ namespace GarroRa.Forms.Common
                 null,
                 null,
                 _logFactory.Create<ExportDialog>(),
-                delayInMilliseconds: 500);
+                jobDelay: 500);
         }
 
         #endregion

@@ -1,0 +1,26 @@
+using System;
+
+namespace SyroRex.Extensions
+{
+    /// <summary>
+    /// 位标志枚举的扩展方法
+    /// </summary>
+    public static class EnumExtensions
+    {
+        /// <summary>
+        /// 加上标志：Bold.FlagAdd(Italic) 得 Bold | Italic
+        /// </summary>
+        public static T FlagAdd<T>(this T source, T flag) where T : struct, Enum
+        {
+            return (T)Enum.ToObject(typeof(T), Convert.ToInt64(source) | Convert.ToInt64(flag));
+        }
+
+        /// <summary>
+        /// 去掉标志：(Bold | Italic).FlagRemove(Italic) 得 Bold
+        /// </summary>
+        public static T FlagRemove<T>(this T source, T flag) where T : struct, Enum
+        {
+            return (T)Enum.ToObject(typeof(T), Convert.ToInt64(source) & ~Convert.ToInt64(flag));
+        }
+    }
+}

@@ -1,0 +1,96 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using SyroRex.WinForm.Dialogs;
+using SyroRex.WinForm.Forms;
+using Xunit;
+
+namespace NYCCPApp.Tests.SyroRexDialogs
+{
+    /// <summary>
+    /// Needs a display: run under xvfb-run.
+    /// </summary>
+    public class DialogTests
+    {
+        /// <summary>
+        /// Sends a key down the same path the message loop uses (ProcessCmdKey, IsInputKey,
+        /// ProcessDialogKey up to the form).
+        /// </summary>
+        private static void PressKey(Control target, Keys key)
+        {
+            Message msg = Message.Create(target.Handle, 0x0100, (IntPtr)key, IntPtr.Zero);
+            target.PreProcessMessage(ref msg);
+        }
+
+        /// <summary>
+        /// Shows the dialog modally, runs act once it is on screen, and returns how it closed.
+        /// A dialog still open after 5 s is aborted so a failing test cannot hang.
+        /// </summary>
+        private static DialogResult ShowAndAct(Form dialog, Action act)
+        {
+            dialog.Shown += (s, e) => dialog.BeginInvoke(act);
+            var guard = new System.Windows.Forms.Timer { Interval = 5000 };
+            guard.Tick += (s, e) => { guard.Stop(); dialog.DialogResult = DialogResult.Abort; };
+            guard.Start();
+            DialogResult result = dialog.ShowDialog();
+            guard.Dispose();
+            return result;
+        }
+
+        [Fact]
+        public void EditTextDialog_EnterSubmitsOnlyValidText_EscCancels()
+        {
+            var checkedTexts = new List<string>();
+            using (var dialog = new EditTextDialog("名称", "名称", "", text => { checkedTexts.Add(text); return text.Length > 0; }))
+            {
+                var textBox = dialog.Controls.OfType<TextBox>().Single();
+                bool openAfterRejectedEnter = false;
+                DialogResult result = ShowAndAct(dialog, () =>
+                {
+                    PressKey(textBox, Keys.Enter);
+                    openAfterRejectedEnter = dialog.Visible && dialog.DialogResult == DialogResult.None;
+                    textBox.Text = "工序A";
+                    PressKey(textBox, Keys.Enter);
+                });
+
+                Assert.True(openAfterRejectedEnter);
+                Assert.Equal(DialogResult.OK, result);
+                Assert.Equal(new[] { "", "工序A" }, checkedTexts);
+                Assert.Equal("工序A", dialog.Content);
+            }
+
+            using (var dialog = new EditTextDialog("名称", "名称", "x", text => { checkedTexts.Add(text); return true; }))
+            {
+                var textBox = dialog.Controls.OfType<TextBox>().Single();
+                Assert.Equal(DialogResult.Cancel, ShowAndAct(dialog, () => PressKey(textBox, Keys.Escape)));
+                Assert.Equal(2, checkedTexts.Count);
+            }
+        }
+
+        [Fact]
+        public void ProgressTaskForm_RunsWorkOffTheUiThread_ThenCompletes_AndReportsErrors()
+        {
+            int uiThread = Thread.CurrentThread.ManagedThreadId;
+            int workThread = uiThread;
+            var calls = new List<string>();
+            ProgressTaskForm.Start("处理", true, (progressReport, checkCancel, form) =>
+            {
+                workThread = Thread.CurrentThread.ManagedThreadId;
+                progressReport(50, "一半");
+                calls.Add("work");
+            }, form => calls.Add("complete"), (ex, form) => calls.Add("error"));
+
+            Exception caught = null;
+            ProgressTaskForm.Start("处理", false, (progressReport, checkCancel, form) =>
+            {
+                throw new InvalidOperationException("坏了");
+            }, form => calls.Add("complete"), (ex, form) => caught = ex);
+
+            Assert.NotEqual(uiThread, workThread);
+            Assert.Equal(new[] { "work", "complete" }, calls);
+            Assert.Equal("坏了", caught?.Message);
+        }
+    }
+}
