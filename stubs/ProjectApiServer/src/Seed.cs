@@ -103,21 +103,34 @@ namespace ProjectApiServer
         }
 
         /// <summary>
-        /// SEAM: produces one template cell file (a title row, the table number, then the rows) in
-        /// the save format of the stand-in cell control (stubs/CellStandIn, CellOcx.SaveToBuffer /
-        /// ReadFromBuffer / OpenFile). That format was not yet defined when this was written: this
-        /// writes provisional plain text and must be switched to the control's format.
+        /// One template cell file in the save format of the stand-in cell control (stubs/CellStandIn, CellDoc):
+        /// one sheet with the title merged over the first row, the table number in the second, then the rows.
         /// </summary>
         static byte[] TemplateCellFile(string title, string number, string[][] rows)
         {
+            int cols = Math.Max(1, rows.Length == 0 ? 1 : rows.Max(r => r.Length));
             var sb = new StringBuilder();
-            sb.AppendLine(title);
-            sb.AppendLine(number ?? "");
-            foreach (var row in rows)
+            sb.Append("CellStandIn-Document 1\ndoc\nfont\t宋体\ncolor\t0\ncolor\t16777215\n");
+            sb.Append("sheet\tLabel=" + Esc(title) + "\tCols=" + (cols + 1) + "\tRows=" + (rows.Length + 3) + "\n");
+            sb.Append("merge\t1\t1\t" + cols + "\t1\n");
+            sb.Append("cell\t1\t1\tText=" + Esc(title) + "\tAlign=36\tFontSize=16\n");
+            sb.Append("cell\t1\t2\tText=" + Esc(number ?? "") + "\n");
+            for (int r = 0; r < rows.Length; r++)
             {
-                sb.AppendLine(string.Join("\t", row));
+                for (int c = 0; c < rows[r].Length; c++)
+                {
+                    if (!string.IsNullOrEmpty(rows[r][c]))
+                    {
+                        sb.Append("cell\t" + (c + 1) + "\t" + (r + 3) + "\tText=" + Esc(rows[r][c]) + "\n");
+                    }
+                }
             }
             return Encoding.UTF8.GetBytes(sb.ToString());
+        }
+
+        static string Esc(string s)
+        {
+            return s.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n").Replace("\r", "\\r");
         }
     }
 }
