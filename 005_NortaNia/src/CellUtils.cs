@@ -1,11 +1,11 @@
 namespace NortaNia
 {
     using AxCELL50LibU;
-    using Common;
-    using Common.Delegates;
-    using Common.Extensions;
-    using Common.Utils;
-    using Common.WinForm.Dialogs;
+    using SyroRex;
+    using SyroRex.Delegates;
+    using SyroRex.Extensions;
+    using SyroRex.Utils;
+    using SyroRex.WinForm.Dialogs;
     using Model;
     using Models;
     using Properties;
@@ -23,6 +23,7 @@ namespace NortaNia
     using iTextSharp.text.pdf;
     using iTextSharp.text;
     using Image = System.Drawing.Image;
+    using FontStyle = Model.FontStyle;
 
     /// <summary>
     /// Static helpers around the AxCell spreadsheet control. Registration data, the UI-thread
@@ -3970,6 +3971,15 @@ namespace NortaNia
         #endregion
 
         #endregion
+
+        /// <summary>
+        /// 是否101表。Like the other table kinds (检验批 and its versions), a 101 table is marked
+        /// by a non-empty global string variable in the document.
+        /// </summary>
+        public static bool Is101(AxCell cell)
+        {
+            return !string.IsNullOrEmpty(GetStringVarContent(cell, "global_101_data"));
+        }
 
         public enum MergeRangePositionDirection
         {

@@ -538,5 +538,33 @@ namespace AxCELL50LibU {
             System.Int32 returnValue = (System.Int32)(this.ocx.GetIndex(name));
             return returnValue;
         }
+        public virtual bool WorkbookReadonly {
+            get {
+                if (this.ocx == null) {
+                    throw new AxHost.InvalidActiveXStateException("WorkbookReadonly", AxHost.ActiveXInvokeKind.PropertyGet);
+                }
+                return this.ocx.WorkbookReadonly;
+            }
+            set {
+                if (this.ocx == null) {
+                    throw new AxHost.InvalidActiveXStateException("WorkbookReadonly", AxHost.ActiveXInvokeKind.PropertySet);
+                }
+                this.ocx.WorkbookReadonly = value;
+            }
+        }
+        public virtual bool CalcManaually {
+            get {
+                if (this.ocx == null) {
+                    throw new AxHost.InvalidActiveXStateException("CalcManaually", AxHost.ActiveXInvokeKind.PropertyGet);
+                }
+                return this.ocx.CalcManaually;
+            }
+            set {
+                if (this.ocx == null) {
+                    throw new AxHost.InvalidActiveXStateException("CalcManaually", AxHost.ActiveXInvokeKind.PropertySet);
+                }
+                this.ocx.CalcManaually = value;
+            }
+        }
     }
 }

@@ -1070,8 +1070,18 @@ namespace CellStandIn
             return approve != 0;
         }
 
+        /// <summary>A read-only workbook takes no edit or delete from the user.</summary>
+        public bool WorkbookReadonly { get; set; }
+
+        /// <summary>Formulas are calculated on each edit unless set; CalculateAll/CalculateSheet still work.</summary>
+        public bool CalcManaually { get; set; }
+
         internal bool AllowEdit(int col, int row)
         {
+            if (WorkbookReadonly)
+            {
+                return false;
+            }
             int approve = 1;
             sink?.AllowEditCell(col, row, ref approve);
             return approve != 0;
@@ -1088,13 +1098,20 @@ namespace CellStandIn
             }
             PushUndo();
             SetCellString(col, row, sheet, text);
-            Formula.CalculateSheet(At(sheet));
+            if (!CalcManaually)
+            {
+                Formula.CalculateSheet(At(sheet));
+            }
             modified = true;
             sink?.ChangeCell(col, row, text);
         }
 
         internal void UserDelete()
         {
+            if (WorkbookReadonly)
+            {
+                return;
+            }
             int[] s = CurSheet.Selection;
             bool pushed = false;
             for (int c = s[0]; c <= s[2]; c++)

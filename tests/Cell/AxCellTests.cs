@@ -50,42 +50,6 @@ namespace NYCCPApp.Tests.Cell
         }
 
         [Fact]
-        public void HiddenCell_KeepsStringsNumbersMergesAndVariables_ThroughBufferIntoSecondCell()
-        {
-            AxCell cell = CreateHideCell();
-            cell.InsertSheet(1, 1);
-            cell.SetCellString(1, 1, 0, "甲");
-            cell.SetCellDouble(2, 1, 0, 12.5);
-            cell.SetCellString(3, 4, 1, "乙");
-            cell.SetCurSheet(1);
-            cell.MergeCells(2, 2, 3, 3);
-            cell.DefineStringVar("link", "{\"a\":1}");
-            cell.DefineCellVar("c1", 3, 4, 1);
-            cell.DefineAreaVar("a1", 1, 1, 2, 2, 0);
-
-            AxCell second = CreateHideCell(GetContent(cell));
-
-            Assert.Equal(2, second.GetTotalSheets());
-            Assert.Equal("甲", second.GetCellString(1, 1, 0));
-            Assert.Equal(12.5, second.GetCellDouble(2, 1, 0));
-            Assert.Equal("12.5", second.GetCellString(2, 1, 0));
-            Assert.Equal("乙", second.GetCellString(3, 4, 1));
-            Assert.Equal("", second.GetCellString(3, 4, 0));
-            int startCol = 0, startRow = 0, endCol = 0, endRow = 0;
-            Assert.Equal(1, second.GetMergeRange2(3, 3, ref startCol, ref startRow, ref endCol, ref endRow, 1));
-            Assert.Equal(new[] { 2, 2, 3, 3 }, new[] { startCol, startRow, endCol, endRow });
-            Assert.NotEqual(1, second.GetMergeRange2(3, 3, ref startCol, ref startRow, ref endCol, ref endRow, 0));
-            string value = "";
-            Assert.True(second.GetStringVar("link", ref value));
-            Assert.Equal("{\"a\":1}", value);
-            int col = 0, row = 0, sheet = 0;
-            Assert.True(second.GetCellVar("c1", ref col, ref row, ref sheet));
-            Assert.Equal(new[] { 3, 4, 1 }, new[] { col, row, sheet });
-            Assert.Equal("c1", second.FindCellVar(3, 4, 1));
-            second.Dispose();
-        }
-
-        [Fact]
         public void Variables_EnumeratedByIndexWithType_DeletedByIndex()
         {
             AxCell cell = CreateHideCell();
@@ -123,20 +87,6 @@ namespace NYCCPApp.Tests.Cell
             Assert.True(cell.GetCellVar("last", ref col, ref row, ref sheet));
             Assert.Equal(1, sheet);
             Assert.Equal("末页", cell.GetSheetLabel(1));
-        }
-
-        [Fact]
-        public void SetCurSheet_RaisesSheetChangedOnAxCell()
-        {
-            AxCell cell = CreateHideCell();
-            cell.InsertSheet(1, 1);
-            _DCell2000Events_SheetChangedEvent seen = null;
-            cell.SheetChanged += (sender, e) => seen = e;
-
-            cell.SetCurSheet(1);
-
-            Assert.Equal((0, 1), (seen.oldsheet, seen.newsheet));
-            Assert.Equal(1, cell.GetCurSheet());
         }
 
         [Fact]

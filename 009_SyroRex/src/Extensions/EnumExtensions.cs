@@ -22,5 +22,13 @@ namespace SyroRex.Extensions
         {
             return (T)Enum.ToObject(typeof(T), Convert.ToInt64(source) & ~Convert.ToInt64(flag));
         }
+
+        /// <summary>
+        /// 整数转成枚举值，见 EnumUtils.Parse
+        /// </summary>
+        public static T Parse<T>(this int value)
+        {
+            return SyroRex.Utils.EnumUtils.Parse<T>(value);
+        }
     }
 }

@@ -187,5 +187,13 @@ namespace SyroRex.Extensions
         {
             return StringUtils.ClearSpaceAndMore(source);
         }
+
+        /// <summary>
+        /// 为 null 或空串时换成 becomeValue，见 StringUtils.IfNullOrEmptyThenBecome
+        /// </summary>
+        public static string IfNullOrEmptyThenBecome(this string source, string becomeValue)
+        {
+            return StringUtils.IfNullOrEmptyThenBecome(source, becomeValue);
+        }
     }
 }
