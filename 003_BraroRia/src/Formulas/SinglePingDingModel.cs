@@ -366,7 +366,7 @@ namespace BraroRia.Formulas
                 var varInfos = CellUtils.GetVarInfos(cell);
                 foreach (var varInfo in varInfos)
                 {
-                    if (varInfo.Type == VarType.格)
+                    if (varInfo.Type == VarType.Cell)
                     {
                         if (varInfo.Name.IndexOf("&合格率[") == -1)
                         {

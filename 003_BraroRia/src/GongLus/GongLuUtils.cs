@@ -16,7 +16,7 @@ namespace BraroRia.GongLus
     /// <summary>
     /// 报告单与评定表的设置存取
     /// </summary>
-    public class GongLuUtils
+    public static class GongLuUtils
     {
         /// <summary>
         /// 判断是否为报告单
@@ -59,7 +59,7 @@ namespace BraroRia.GongLus
         /// <param name="cell"></param>
         /// <param name="filterEmptyNumber">是否过滤编号为空的项目</param>
         /// <returns></returns>
-        public static BaoGaoDangModel GetBaoGaoDang(AxCell cell, bool filterEmptyNumber = false)
+        public static BaoGaoDangModel GetBaoGaoDang(this AxCell cell, bool filterEmptyNumber = false)
         {
             string json = CellUtils.GetStringVarContent(cell, "global_gl_bgd");
             if (string.IsNullOrEmpty(json))
@@ -80,7 +80,7 @@ namespace BraroRia.GongLus
         /// <param name="cell"></param>
         /// <param name="filterEmptyNumber">是否过滤编号为空的项目</param>
         /// <returns></returns>
-        public static PingDingBiaoModel GetPingDingBiao(AxCell cell, bool filterEmptyNumber = false)
+        public static PingDingBiaoModel GetPingDingBiao(this AxCell cell, bool filterEmptyNumber = false)
         {
             string json = CellUtils.GetStringVarContent(cell, "global_gl_pdb");
             if (string.IsNullOrEmpty(json))

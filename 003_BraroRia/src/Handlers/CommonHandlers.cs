@@ -270,7 +270,7 @@ namespace BraroRia.Handlers
                 if (string.IsNullOrEmpty(note)) continue;
 
                 //链接单元格不能填充默认值
-                if (CellUtils.GetInputType(cell, model.Sheet, model.Col, model.Row) == InputType.链接单元格)
+                if (CellUtils.GetInputType(cell, model.Sheet, model.Col, model.Row) == InputType.Readonly)
                     continue;
 
                 // Carriage returns, line feeds and spaces are stripped, so a cell holding only
@@ -328,7 +328,7 @@ namespace BraroRia.Handlers
                 if (string.IsNullOrEmpty(note)) continue;
 
                 //链接单元格不能填充默认值
-                if (CellUtils.GetInputType(cell, model.Sheet, model.Col, model.Row) == InputType.链接单元格)
+                if (CellUtils.GetInputType(cell, model.Sheet, model.Col, model.Row) == InputType.Readonly)
                     continue;
 
                 // Only links whose note equals the command's link code exactly receive the
@@ -1025,7 +1025,7 @@ namespace BraroRia.Handlers
                         }
                         // A multiple judgement only counts when its cell is a test field that is
                         // checked in editing. Otherwise its range is left out of the statistics.
-                        case MultiplePingDingModel _ when cell.GetCellType(model.Col, model.Row, model.Sheet) == CellType.TestField:
+                        case MultiplePingDingModel _ when (CellType)cell.GetCellType(model.Col, model.Row, model.Sheet) == CellType.CheckBox:
                             if (cell.GetCheckStatusInEditing(model.Col, model.Row, model.Sheet))
                             {
                                 var multiplePingDingModel = (MultiplePingDingModel)fModel;

@@ -1117,7 +1117,7 @@ namespace BraroRia.Handlers
                 var valueAreaGroups = project.ValueCells
                     .XGroup(
                     m => string.Format("{0}", m.DesignValue == null ? project.DesignValue : m.DesignValue))
-                    .OrderBy(m => m.Key, isAsc: true);
+                    .OrderBy(m => m.Key, asc1: true);
                 var valueAreaRowCounts = new List<Dictionary<string, int>>();
                 var valueAreaRowCount = 0;
                 foreach (var valueAreaGroup in valueAreaGroups)

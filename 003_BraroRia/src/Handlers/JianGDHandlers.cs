@@ -798,7 +798,7 @@ namespace BraroRia.Handlers
                                 Row = r,
                                 Col = v.Position.Col
                             };
-                            if (CellUtils.GetCellType(cell, checkPosition) != CellType.Float)
+                            if (CellUtils.GetCellType(cell, checkPosition) != CellType.CheckBox)
                             {
                                 continue;
                             }

@@ -6,7 +6,6 @@ using SyroRex.Bus;
 using SyroRex.Delegates;
 using SyroRex.Extensions;
 using SyroRex.Ioc;
-using SyroRex.Log;
 using SyroRex.Utils;
 using BraroRia.Commands.Jians;
 using BraroRia.Jians.JianDatas;
@@ -14,6 +13,7 @@ using BraroRia.Jians.JianTF;
 using BraroRia.Utils;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace BraroRia.Handlers
 {

@@ -18,6 +18,7 @@ using AxCELL50LibU;
 using NortaNia.Models;
 using System.Drawing;
 using SyroRex.Delegates;
+using AppContext = SyroRex.AppContext;
 using BraroRia.Utils;
 using BraroRia.Formulas;
 
@@ -1090,7 +1091,7 @@ randomPrecision, randomLess2Precision, unPassRandomNumberShowTag, randomFailNumb
                     CellPosition end = CellUtils.GetMergeRangeEndPosition(cell, target.Sheet, target.Col, target.Row);
                     CellUtils.DrawGridLine(cell,
                         new CellArea { Sheet = target.Sheet, StartCol = target.Col, StartRow = target.Row, EndCol = end.Col, EndRow = end.Row },
-                        GridLineBorderType.Line, GridLineType.SingleLine);
+                        GridLineBorderType.All, GridLineType.Thin);
                 }
             }
         }

@@ -1,4 +1,4 @@
-using CellVars;
+using static BraroRia.CellVars;
 
 using NortaNia;
 using NortaNia.Models;
@@ -14,6 +14,7 @@ namespace BraroRia.Handlers
 {
     using System;
     using System.Collections.Generic;
+    using AppContext = SyroRex.AppContext;
 
     public class OtherHandlers:ICommandHandler<CapationUpdateCommand>
     {

@@ -18,6 +18,7 @@ using BraroRia.Models;
 using BraroRia.Utils;
 using Project = BraroRia.Jians.JianUnity.Project;
 using RandomSetting = BraroRia.Jians.JianUnity.RandomSetting;
+using JianUtils = BraroRia.Jians.JianUnity.JianUtils;
 
 namespace BraroRia.Handlers
 {
@@ -151,11 +152,11 @@ namespace BraroRia.Handlers
         /// </summary>
         private static void MergeUpCell(AxCell cell, CellPosition position)
         {
-            var upCellPosition = CellUtils.GetNextPosition(cell, position, CellUtils.NextPositionDirection.Up);
+            var upCellPosition = CellUtils.GetNextPosition(cell, position, CellUtils.NextPositionDirection.Top);
             var upAreaPosition =
-                CellUtils.GetMergeRangePosition(cell, upCellPosition, CellUtils.MergeRangePositionDirection.Up);
+                CellUtils.GetMergeRangePosition(cell, upCellPosition, CellUtils.MergeRangePositionDirection.TopLeft);
             var mergeAreaPosition =
-                CellUtils.GetMergeRangePosition(cell, position, CellUtils.MergeRangePositionDirection.Down);
+                CellUtils.GetMergeRangePosition(cell, position, CellUtils.MergeRangePositionDirection.BottomRight);
             CellUtils.MergeCells(cell, upAreaPosition, mergeAreaPosition);
         }
 
@@ -1997,8 +1998,8 @@ namespace BraroRia.Handlers
                     for (int i = 0; i < Math.Min(SplitAmount, item.Records?.Count ?? 0); i++)
                     {
                         var model = item.Records[i];
-                        var partPos = CellUtils.GetNextPosition(cell, genPos, CellUtils.NextPositionDirection.RightRight, i + 1);
-                        var resultPos = CellUtils.GetNextPosition(cell, genPos, CellUtils.NextPositionDirection.RightRightRight, i + 1);
+                        var partPos = CellUtils.GetNextPosition(cell, genPos, CellUtils.NextPositionDirection.Right, 2 * (i + 1));
+                        var resultPos = CellUtils.GetNextPosition(cell, genPos, CellUtils.NextPositionDirection.Right, 3 * (i + 1));
 
                         CellUtils.SetCellString(cell, partPos, model.Part);
                         CellUtils.SetCellString(cell, resultPos, model.Result);
@@ -2490,7 +2491,7 @@ namespace BraroRia.Handlers
                         // block still reads as separate rows.
                         if (rowIndex > 0 && writeItem.SameAsAbove)
                         {
-                            CellUtils.DrawGridLine(cell, areaPosition, GridLineBorderType.Up, GridLineType.Simple);
+                            CellUtils.DrawGridLine(cell, areaPosition, GridLineBorderType.Up, GridLineType.Thin);
                         }
                     }
                     else
@@ -3110,7 +3111,7 @@ namespace BraroRia.Handlers
                     // The status column is found from the first result cell, and that column is
                     // used on every row.
                     var newPos = CellUtils.GetNextPosition(cell, _resultCellPositions[0],
-                        CellUtils.NextPositionDirection.RightRight);
+                        CellUtils.NextPositionDirection.Right, 2);
                     if (newPos != null)
                     {
                         _statPositionCol = newPos.Col;

@@ -240,7 +240,7 @@ namespace BraroRia.HiddenEngineering
 
             for (var col = Math.Max(1, startCol); col <= endCol && col < cell.GetCols(sheet); col++)
             {
-                if (CellUtils.GetCellType(cell, col, row, sheet) != CellType.ClickOnly)
+                if (CellUtils.GetCellType(cell, col, row, sheet) != CellType.CheckBox)
                     continue;
                 // More than one ClickOnly cell in the window is ambiguous, so the build aborts and
                 // the caller must configure the row by hand.

@@ -1,6 +1,4 @@
-using NY;
 using NortaNia;
-using NortaNia.Moves;
 using SyroRex.Bus;
 using NortaNia.Models;
 using Newtonsoft.Json;

@@ -237,7 +237,7 @@ namespace BraroRia.HiddenEngineering
         {
             NortaNia.CellUtils.DrawGridLine(cell, new NortaNia.Models.CellArea {
                 Sheet = area.Sheet, StartRow = area.StartRow, EndRow = area.StartRow,
-                StartCol = area.StartCol, EndCol = area.EndCol }, NortaNia.Models.GridLineBorderType.TOP,
+                StartCol = area.StartCol, EndCol = area.EndCol }, NortaNia.Models.GridLineBorderType.Up,
                 NortaNia.Models.GridLineType.Thin);
         }
 
@@ -411,8 +411,8 @@ namespace BraroRia.HiddenEngineering
                 MergeAndSet(cell, sheet, title.StartCol, title.EndCol, row, row, output.Section.Title);
                 NortaNia.CellUtils.DrawGridLine(cell, title, NortaNia.Models.GridLineBorderType.LEFT, NortaNia.Models.GridLineType.None);
                 NortaNia.CellUtils.DrawGridLine(cell, title, NortaNia.Models.GridLineBorderType.RIGHT, NortaNia.Models.GridLineType.None);
-                NortaNia.CellUtils.DrawGridLine(cell, title, NortaNia.Models.GridLineBorderType.TOP, NortaNia.Models.GridLineType.Thin);
-                NortaNia.CellUtils.DrawGridLine(cell, title, NortaNia.Models.GridLineBorderType.BOTTOM, NortaNia.Models.GridLineType.Thin);
+                NortaNia.CellUtils.DrawGridLine(cell, title, NortaNia.Models.GridLineBorderType.Up, NortaNia.Models.GridLineType.Thin);
+                NortaNia.CellUtils.DrawGridLine(cell, title, NortaNia.Models.GridLineBorderType.Down, NortaNia.Models.GridLineType.Thin);
                 ApplyStyle(cell, sheet, title.StartCol, row, NortaNia.Model.Align.Left | NortaNia.Model.Align.VCenter);
                 NortaNia.CellUtils.SetFontStyle(cell, sheet, title.StartCol, row, NortaNia.Model.FontStyle.Bold);
                 return;
@@ -512,7 +512,7 @@ namespace BraroRia.HiddenEngineering
                 // the start row.
                 NortaNia.CellUtils.DrawGridLine(cell, new NortaNia.Models.CellArea {
                     Sheet = pageBlock.Sheet, StartCol = pageBlock.StartCol, EndCol = pageBlock.EndCol,
-                    StartRow = pageBlock.StartRow - 1, EndRow = pageBlock.StartRow - 1 }, NortaNia.Models.GridLineBorderType.BOTTOM, NortaNia.Models.GridLineType.Thin);
+                    StartRow = pageBlock.StartRow - 1, EndRow = pageBlock.StartRow - 1 }, NortaNia.Models.GridLineBorderType.Down, NortaNia.Models.GridLineType.Thin);
             }
         }
 

@@ -5,7 +5,7 @@ namespace BraroRia.Links
 {
     public class LinkModel
     {
-        public LinkModel(int col, int row, int sheet, string note, List<string> formula)
+        public LinkModel(int col, int row, int sheet, string note = null, List<string> formula = null)
         {
             Col = col;
             Row = row;

@@ -8,12 +8,11 @@ using AxCELL50LibU;
 using SyroRex.Exceptions;
 using BraroRia.Formulas;
 using BraroRia.Links;
-using NortaNia.Utils;
 using Newtonsoft.Json;
 
 namespace BraroRia.Links
 {
-    public class LinkUtils
+    public static class LinkUtils
     {
         #region 定义单元格变量相关
 
@@ -106,7 +105,7 @@ namespace BraroRia.Links
             if (cell.EnumVar(varIndex, ref varName, ref varType))
             {
                 VarType type = EnumUtils.Parse<VarType>(varType);
-                if (type == VarType.String)
+                if (type == VarType.StringVar)
                 {
                     var vars = varName.Split(',');
                     if (vars != null && vars.Length == 3)
@@ -304,12 +303,12 @@ namespace BraroRia.Links
                 linkModel.Formula) { Name = linkModel.Name };
         }
 
-        public static LinkModel GetCellLinkModel(AxCell cell, CellPosition position)
+        public static LinkModel GetCellLinkModel(this AxCell cell, CellPosition position)
         {
             return GetCellLinkModel(cell, position.Col, position.Row, position.Sheet);
         }
 
-        public static List<LinkModel> GetCellLinkModels(AxCell cell)
+        public static List<LinkModel> GetCellLinkModels(this AxCell cell)
         {
             List<LinkVarInfo> cellLinkVarInfos = LinkUtils.GetCellLinkVarInfos(cell);
             if (!CollectionUtils.HasLength(cellLinkVarInfos))
@@ -551,7 +550,7 @@ namespace BraroRia.Links
             CellLinkModel.Save(model, cell, position);
         }
 
-        public static void SetLinkModel(AxCell cell, CellPosition position, LinkModel linkModel)
+        public static void SetLinkModel(this AxCell cell, CellPosition position, LinkModel linkModel)
         {
             string sNote = string.Empty;
             string specialSNote = string.Empty;
@@ -574,7 +573,7 @@ namespace BraroRia.Links
             CellLinkModel.Save(model, cell, position);
         }
 
-        public static void DeleteCellLinkModel(AxCell cell, CellPosition position)
+        public static void DeleteCellLinkModel(this AxCell cell, CellPosition position)
         {
             // Relies on the control resolving the index of the "col,row,sheet" name; with no field
             // at this position the result depends on how DeleteVar handles that index.

@@ -369,7 +369,7 @@ namespace BraroRia.Utils
                         cellVarMap.Add(varModel.Name, cellPosition);
                     }
                 }
-                else if (varModel.Type == VarType.Area)
+                else if (varModel.Type == VarType.AreaVar)
                 {
                     var area = CellUtils.GetAreaVarArea(cell, varModel.Name);
                     if (area?.Sheet == fromSheet)

@@ -195,5 +195,13 @@ namespace SyroRex.Extensions
         {
             return StringUtils.IfNullOrEmptyThenBecome(source, becomeValue);
         }
+
+        /// <summary>
+        /// 是否为 null、空串或只有空白字符
+        /// </summary>
+        public static bool IsNullOrWhiteSpace(this string source)
+        {
+            return string.IsNullOrWhiteSpace(source);
+        }
     }
 }

@@ -7,7 +7,7 @@ namespace BraroRia.Jians.JianTF
     /// <summary>
     /// 检验批工具类。
     /// </summary>
-    public class JianTFUtils
+    public static class JianTFUtils
     {
         /// <summary>
         /// 指定的格是否是检验批格。
@@ -29,7 +29,7 @@ namespace BraroRia.Jians.JianTF
         /// </summary>
         /// <param name="cell"></param>
         /// <returns></returns>
-        public static JianTF GetJian(AxCELL50LibU.AxCell cell)
+        public static JianTF GetJian(this AxCELL50LibU.AxCell cell)
         {
             string json = CellUtils.GetStringVarContent(cell, "global_jian_tf_data");
 

@@ -275,7 +275,7 @@ namespace BraroRia.Jians.Ver1
             // first variable seen for a name decides whether it is primary.
             foreach (var item in varInfos)
             {
-                if (item.Type != VarType.CellStr)
+                if (item.Type != VarType.Cell)
                 {
                     continue;
                 }
@@ -356,7 +356,7 @@ namespace BraroRia.Jians.Ver1
 
                 foreach (VarInfo item in varInfos)
                 {
-                    if (item.Type != VarType.CellStr)
+                    if (item.Type != VarType.Cell)
                     {
                         continue;
                     }

@@ -1,0 +1,62 @@
+using System.Collections.Generic;
+using BraroRia;
+using BraroRia.Commands.Common;
+using BraroRia.Commands.Links;
+using BraroRia.Links;
+using BraroRia.Models;
+using NortaNia;
+using NortaNia.Model;
+using Xunit;
+using static NYCCPApp.Tests.TableRules.BraroRiaStart;
+
+namespace NYCCPApp.Tests.TableRules
+{
+    /// <summary>Formulas and links of the cell tables, reached through the bus as the forms send them.</summary>
+    public class FormulaAndLinkTests
+    {
+        [Fact]
+        public void FillTestNumber_LinkedTestFormulas_WriteAverageAndStdevOfTheStrengthValues()
+        {
+            var bus = CreateBus();
+            var cell = NewCell();
+            Set(cell, At(0, 1, 1), "30");
+            Set(cell, At(0, 1, 2), "34");
+            Set(cell, At(0, 1, 3), "38");
+            CellUtils.DefineAreaVar(cell, CellVars.AreaVar.MZJDZ, Area(0, 1, 1, 1, 3));
+            LinkUtils.SetLinkModel(cell, At(0, 3, 1), "d301", new List<string> { "TestAverage{}" });
+            LinkUtils.SetLinkModel(cell, At(0, 3, 2), "d302", new List<string> { "TestStdev{}" });
+            // One value only: the deviation is floored at 2.5.
+            var single = NewCell();
+            Set(single, At(0, 1, 1), "30");
+            CellUtils.DefineAreaVar(single, CellVars.AreaVar.MZJDZ, Area(0, 1, 1, 1, 1));
+            LinkUtils.SetLinkModel(single, At(0, 3, 2), "d302", new List<string> { "TestStdev{}" });
+
+            bus.Send(new FillTestNumberCommand { Cell = cell });
+            bus.Send(new FillTestNumberCommand { Cell = single });
+
+            Assert.Equal("34", Get(cell, At(0, 3, 1)));
+            Assert.Equal("4", Get(cell, At(0, 3, 2)));
+            Assert.Equal("2.5", Get(single, At(0, 3, 2)));
+        }
+
+        [Fact]
+        public void LinkedArea_ReceivesItsLinkContent_ButNotReadonlyOrUnlinkedCells()
+        {
+            var nodes = new Dictionary<string, LinkNodeModel>
+            {
+                { "a101", new LinkNodeModel { Id = "a101", Name = "强度等级", Type = LinkNodeType.Link } }
+            };
+            var bus = CreateBus(code => nodes.TryGetValue(code, out var node) ? node : null);
+            var cell = NewCell();
+
+            bus.Send(new SetLinkToCellAreaCommand { Cell = cell, Area = Area(0, 2, 2, 3, 2), LinkNodeCode = "a101" });
+            CellUtils.SetInputType(cell, 0, 3, 2, InputType.Readonly);
+            bus.Send(new FillLinkContentCommand { Cell = cell, LinkCode = "a101", Content = "C30" });
+
+            Assert.Equal("a101", LinkUtils.GetCellLinkModel(cell, At(0, 2, 2)).Note);
+            Assert.Equal("C30", Get(cell, At(0, 2, 2)));
+            Assert.Equal("", Get(cell, At(0, 3, 2)));
+            Assert.Equal("", Get(cell, At(0, 4, 2)));
+        }
+    }
+}
