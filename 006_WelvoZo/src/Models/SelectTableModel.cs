@@ -1,4 +1,3 @@
-using NortaNiaV2;
 using SyroRex;
 using SyroRex.Delegates;
 using SyroRex.Models;

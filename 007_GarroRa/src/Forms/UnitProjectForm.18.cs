@@ -539,7 +539,7 @@ namespace GarroRa.Forms
                     for (int row = 0; row < rows; row++)
                     {
                         CellPosition cellPosition = new NortaNia.Models.CellPosition { Col = col, Row = row, Sheet = 0 };
-                        if (CellUtils.GetCellType(cell, cellPosition) == NortaNia.Models.CellType.JIAN_FREE)
+                        if (CellUtils.GetCellType(cell, cellPosition) == NortaNia.Models.CellType.CheckBox)
                         {
                             if (CellUtils.GetCheckStatusInEditing(cell, cellPosition))
                             {

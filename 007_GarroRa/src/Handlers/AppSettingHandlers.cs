@@ -13,6 +13,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
+using PathUtils = GarroRa.Utils.PathUtils;
 
 namespace GarroRa.Handlers
 {
@@ -305,7 +306,7 @@ namespace GarroRa.Handlers
             TFCommonProjectRandomQualifiedPercentStart = 85,
             TFCommonProjectRandomQualifiedPercentEnd = 94,
             OriginalRecordNumberCellSplited = false,
-            OriginalRecordSameProjectOutputMode = YuanSameProjectOutputMode.Merge,
+            OriginalRecordSameProjectOutputMode = YuanSameProjectOutputMode.MergeCell,
             OriginalRecordTable = null,
 
             DecimalPoint = 0,

@@ -7,6 +7,7 @@ using SyroRex.Utils;
 using GarroRa.Commands.InfoCells;
 using GarroRa.Commands2.TemplateFiles;
 using GarroRa.Utils;
+using PathUtils = GarroRa.Utils.PathUtils;
 
 namespace GarroRa.Handlers
 {

@@ -7,8 +7,6 @@ using SyroRex.Utils;
 using GarroRa.Commands.Apis.Info;
 using GarroRa.Commands.InfoChangedCells;
 using GarroRa.Commands2.InfoDatas;
-using GarroRa.Commands2.Settings;
-using GarroRa.Events.InfoCells;
 using GarroRa.Models;
 using GarroRa.Utils;
 using Newtonsoft.Json;
@@ -17,6 +15,9 @@ using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 using SyroRex.Delegates;
+using AppContext = SyroRex.AppContext;
+using PathUtils = GarroRa.Utils.PathUtils;
+using UpdateCellCommand = GarroRa.Commands2.InfoDatas.UpdateCellCommand;
 
 namespace GarroRa.Handlers
 {

@@ -8,10 +8,10 @@ using SyroRex.Delegates;
 using SyroRex.Extensions;
 using SyroRex.Utils;
 using SyroRex.Ioc;
-using GarroRa.Events.Links;
 using System.Linq;
 using SyroRex.Logging;
 using System.Collections.Generic;
+using AppContext = SyroRex.AppContext;
 
 namespace GarroRa.Handlers
 {

@@ -5,6 +5,7 @@ using SyroRex.Securitys;
 using SyroRex.Utils;
 using GarroRa.Commands.MbCells;
 using GarroRa.Utils;
+using PathUtils = GarroRa.Utils.PathUtils;
 
 namespace GarroRa.Handlers
 {

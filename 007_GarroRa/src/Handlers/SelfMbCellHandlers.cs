@@ -5,6 +5,7 @@ using GarroRa.Commands.SelfMbCells;
 using GarroRa.Utils;
 using System;
 using System.IO;
+using PathUtils = GarroRa.Utils.PathUtils;
 
 namespace GarroRa.Handlers
 {

@@ -4,11 +4,11 @@ using SyroRex.Delegates;
 using SyroRex.Extensions;
 using SyroRex.Ioc;
 using GarroRa.Commands2.BaoYanDans;
-using NYCCPApp.Extensions;
 using GarroRa.Models;
 using System;
 using System.Collections.Generic;
 using System.Net;
+using AppContext = SyroRex.AppContext;
 
 namespace GarroRa.Handlers2
 {

@@ -4,6 +4,7 @@ using SyroRex.Ioc;
 using GarroRa.Commands.Apis.Common;
 using GarroRa.Utils;
 using System;
+using AppContext = SyroRex.AppContext;
 
 namespace GarroRa.Handlers2
 {

@@ -10,7 +10,6 @@ using GarroRa.Commands.Apis.Info;
 using GarroRa.Commands.Apis.Wbs;
 using GarroRa.Commands.Apis.Wbs1;
 using GarroRa.Commands.InfoCells;
-using GarroRa.Commands.Infos;
 using GarroRa.Commands.InfoChangedCells;
 using GarroRa.Commands2.InfoDatas;
 using GarroRa.Events2.InfoDatas;
@@ -20,6 +19,7 @@ using GarroRa.Models.Wbs1;
 using System;
 using System.Collections.Generic;
 using System.Net;
+using SaveFileDataCommand = GarroRa.Commands.InfoCells.SaveFileDataCommand;
 
 namespace GarroRa.Handlers2
 {

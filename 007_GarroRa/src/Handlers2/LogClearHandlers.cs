@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
+using AppContext = SyroRex.AppContext;
 
 namespace GarroRa.Handlers2
 {

@@ -1,12 +1,10 @@
 using SyroRex;
 using SyroRex.Bus;
-using SyroRex.Content;
 using SyroRex.Delegates;
 using SyroRex.Exceptions;
 using SyroRex.Extensions;
 using SyroRex.Ioc;
 using SyroRex.Logging;
-using SyroRex.Mvc;
 using SyroRex.WebViews;
 using GarroRa.Commands2.Commons;
 using GarroRa.Commands2.Identities;

@@ -1,4 +1,3 @@
-using SyroRex.AppServices;
 using SyroRex.Bus;
 using SyroRex.Ioc;
 using Newtonsoft.Json;
@@ -17,6 +16,7 @@ using GarroRa.Commands.MbCells;
 using SyroRex.Utils;
 using SyroRex.Extensions;
 using System.Net;
+using PathUtils = GarroRa.Utils.PathUtils;
 
 namespace GarroRa.Handlers2
 {

@@ -9,6 +9,7 @@ using SyroRex.Extensions;
 using GarroRa.Events2.Projects;
 using GarroRa.Commands2.Stations;
 using GarroRa.Events2.Stations;
+using AppContext = SyroRex.AppContext;
 
 namespace GarroRa.Handlers2
 {

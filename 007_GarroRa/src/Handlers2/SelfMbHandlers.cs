@@ -7,15 +7,12 @@ using GarroRa.Commands.Apis.Common;
 using GarroRa.Commands.Apis.OtherProjects;
 using GarroRa.Commands.Apis.SelfMbs;
 using GarroRa.Commands.SelfMbCells;
-using GarroRa.Commands.UserDefined.GetTableHandle.Commands;
 using GarroRa.Commands2.SelfMbs;
-using NYCCPApp.Extensions;
 using GarroRa.Models;
 using SyroRex.Delegates;
 using SyroRex.Bus;
 using SyroRex.Ioc;
-using NYCCPApp.Utilities;
-using SyroRex.Bus.Policy;
+using AppContext = SyroRex.AppContext;
 
 namespace GarroRa.Handlers2
 {

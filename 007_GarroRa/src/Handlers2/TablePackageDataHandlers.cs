@@ -8,6 +8,7 @@ using GarroRa.Commands2.TablePackageDatas;
 using GarroRa.Models;
 using System;
 using System.Collections.Generic;
+using AppContext = SyroRex.AppContext;
 
 namespace GarroRa.Handlers2
 {

@@ -10,7 +10,6 @@ using SyroRex.Utils;
 using GarroRa.Utils;
 using GarroRa.Commands.Apis.Common;
 using SyroRex.Logging;
-using SyroRex.Layout.WinForms;
 
 namespace GarroRa.Handlers2
 {

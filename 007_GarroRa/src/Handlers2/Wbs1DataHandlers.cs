@@ -1,8 +1,5 @@
 using SyroRex.Bus;
 using SyroRex.Delegates;
-using WelvoZo.TalkNotification.Exceptions;
-using GarroRa.Commands.Apis.Fp;
-using GarroRa.Commands.Apis.MsgHost;
 using GarroRa.Commands2.Wbs1Datas;
 using GarroRa.Models;
 using GarroRa.Models.Wbs1;

@@ -1,5 +1,6 @@
 using SyroRex;
 using System;
+using AppContext = SyroRex.AppContext;
 
 namespace GarroRa.Utils
 {

@@ -34,7 +34,7 @@ namespace GarroRa.Utils
                 {
                     var model = LinkUtils.GetCellLinkModel(cell, position1);
                     string tabletext = string.Empty;
-                    var nextPos1 = CellUtils.GetNextPosition(cell, position1, CellUtils.NextPositionDirection.CellRight);
+                    var nextPos1 = CellUtils.GetNextPosition(cell, position1, CellUtils.NextPositionDirection.Right);
                     if (nextPos1 != null)
                     {
                         tabletext = CellUtils.GetCellString(cell, nextPos1);
@@ -98,19 +98,19 @@ namespace GarroRa.Utils
         #region 随机抛样
         public static RandomFailNumberIconType GetRandomFailNumberIcon(int failNumberIcon)
         {
-            // Values 0 and 4 both map to Weight1. Any value outside 0 to 4 throws.
+            // Values 0 and 4 both map to ShanJiaoXing. Any value outside 0 to 4 throws.
             switch (failNumberIcon)
             {
                 case 0:
-                    return RandomFailNumberIconType.Weight1;
+                    return RandomFailNumberIconType.ShanJiaoXing;
                 case 1:
-                    return RandomFailNumberIconType.Weight2;
+                    return RandomFailNumberIconType.YuanXing;
                 case 2:
-                    return RandomFailNumberIconType.Weight3;
+                    return RandomFailNumberIconType.FangXing;
                 case 3:
-                    return RandomFailNumberIconType.Weight4;
+                    return RandomFailNumberIconType.Kongbai;
                 case 4:
-                    return RandomFailNumberIconType.Weight1;
+                    return RandomFailNumberIconType.ShanJiaoXing;
             }
             throw new ArgumentOutOfRangeException("randomFailNumberIcon");
         }

@@ -1,29 +1,16 @@
 using NortaNia;
-using NortaNia.Consts;
 using NortaNia.Models;
 using SyroRex;
 using SyroRex.Bus;
 using SyroRex.Delegates;
-using SyroRex.Dtos.SaveDtos;
 using SyroRex.Extensions;
-using SyroRex.Files;
 using SyroRex.Utils;
 using SyroRex.WinForm;
 using SyroRex.WinForm.Dialogs;
-using NY.NyzContext.Share.Commands;
-using NY.NyzContext.Share.Commands.UnitProject2s;
-using NY.NyzContext.Share.Commands.UnitProjects;
-using GarroRa.Commands2.UnitProjects;
-using GarroRa.Forms.MvpV2.LibMb.LibMbRefs1;
-using GarroRa.Forms.MvpV2.Mains.UnitProjectV2s;
-using GarroRa.Forms.MvpV2.Xmgcs.XmgcHds2;
 using GarroRa.Models;
-using NYCCPApp.Modules;
-using NYCCPApp.Native;
 using NYCCPApp.Properties;
 using System;
 using System.Collections.Concurrent;
-using System.Collections.Generic.Extensions;
 using System.Windows.Forms;
 
 namespace GarroRa.Utils
@@ -130,10 +117,10 @@ namespace GarroRa.Utils
                 // the primary screen's working area, then raised to at least 0. Because the lower
                 // bound is applied last, the top-left corner stays visible even when the dialog is
                 // larger than that area.
-                left = CompareUtils.IfGtBecome(left, formMaxLeft, formMaxLeft);
-                top = CompareUtils.IfGtBecome(top, tounongFormMaxTop, tounongFormMaxTop);
-                left = CompareUtils.IfLtBecome(left, 0, 0);
-                top = CompareUtils.IfLtBecome(top, 0, 0);
+                left = NumberUtils.IfGtBecome(left, formMaxLeft, formMaxLeft);
+                top = NumberUtils.IfGtBecome(top, tounongFormMaxTop, tounongFormMaxTop);
+                left = NumberUtils.IfLtBecome(left, 0, 0);
+                top = NumberUtils.IfLtBecome(top, 0, 0);
 
                 frm.Left = left;
                 frm.Top = top;

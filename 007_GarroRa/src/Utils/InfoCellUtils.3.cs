@@ -14,10 +14,10 @@ using NortaNia.Models;
 using SyroRex;
 using SyroRex.Bus;
 using SyroRex.Delegates;
+using SyroRex.Extensions;
 using SyroRex.Logging;
 using SyroRex.Utils;
 using SyroRex.WinForm.Forms;
-using SyroRex.WinForm.Utils;
 using BraroRia;
 using BraroRia.BaoYan;
 using BraroRia.Commands.Common;
@@ -25,8 +25,8 @@ using BraroRia.Jians.JianGD;
 using BraroRia.Jians.JianTF;
 using BraroRia.Jians.JianUnity;
 using BraroRia.Links;
+using LinkModel = BraroRia.Links.LinkModel;
 
-using NYAppCommon;
 using WelvoZo.Models;
 using GarroRa.Commands;
 using GarroRa.Commands.AppDatas;
@@ -477,11 +477,11 @@ namespace GarroRa.Utils
 					// Jian quantity editing reacts only to keys other than Delete and Backspace.
 					if (key.KeyCode != 46 && key.KeyCode != 8) //删除事件标记线绑定
 					{
-						if (JianUtils.IsJian(cell) ||
+						if (BraroRia.Jians.JianUnity.JianUtils.IsJian(cell) ||
 						    JianTFUtils.IsJian(cell) ||
 						    JianGDUtils.IsJian(cell))
 						{
-							var jian = JianUtils.GetJian(cell);
+							var jian = BraroRia.Jians.JianUnity.JianUtils.GetJian(cell);
 							var jianTF = JianTFUtils.GetJian(cell);
 							var jianGD = JianGDUtils.GetJian(cell);
 							if (HandlerJianProjectAmountEdit(form, commandSender, jian, jianTF,
@@ -564,11 +564,11 @@ namespace GarroRa.Utils
 							return;
 					}
 
-					if (JianUtils.IsJian(cell) ||
+					if (BraroRia.Jians.JianUnity.JianUtils.IsJian(cell) ||
 					    JianTFUtils.IsJian(cell) ||
 					    JianGDUtils.IsJian(cell))
 					{
-						var jian = JianUtils.GetJian(cell);
+						var jian = BraroRia.Jians.JianUnity.JianUtils.GetJian(cell);
 						var jianTF = JianTFUtils.GetJian(cell);
 						var jianGD = JianGDUtils.GetJian(cell);
 						if (HandlerJianMutipleCapacity(form, commandSender, jian, jianTF, jianGD,

@@ -6,17 +6,10 @@ using System.Linq;
 using NortaNia;
 using AxCELL50LibU;
 using BraroRia.Links;
-using NortaNia.Enums;
 using SyroRex.Utils;
-using GarroRa.Models.Unity;
-using NYAppCommon.Utils;
 using BraroRia.Formulas;
 using BraroRia.Jians.JianTF;
 using BraroRia.Jians.JianUnity;
-using BraroRia.Jians.JianRegulation;
-using GarroRa.Commands.BaoTables;
-using NYCCPApp.Services;
-using GarroRa.Models.InfoCellDatas;
 using SyroRex.Bus;
 using SyroRex.Logging;
 using SyroRex.Delegates;
@@ -24,12 +17,9 @@ using GarroRa.Commands2.Mbs;
 using GarroRa.Models;
 using NortaNia.Models;
 using GarroRa.Commands2.InfoDatas;
-using GarroRa.Commands.UnitProjectTempFiles;
 using BraroRia.Commands.Common;
 using Newtonsoft.Json;
-using SyroRex.Services;
 using System.IO;
-using NYAppCommon.Services;
 using WelvoZo.Commands.CenterForms;
 
 namespace GarroRa.Utils
@@ -45,7 +35,7 @@ namespace GarroRa.Utils
             return (cell, position) =>
             {
                 // Only checkbox cells are handled. Notes on other cell types are never read.
-                if (CellUtils.GetCellType(cell, position) != CellType.Checkbox)
+                if (CellUtils.GetCellType(cell, position) != CellType.CheckBox)
                     return;
 
                 var linkName = CellUtils.GetCellNote(cell, position);
@@ -63,7 +53,7 @@ namespace GarroRa.Utils
                         var f = BizUtils.GetRandomFailNumberIcon(appSetting.FailNumberIcon);
                         _commandSender.Send(new FillRandomCommand(
                             cell,
-                            RandomFillingRangeType.OfBao,
+                            RandomFillingRangeType.All,
                             () => RandomUtils.CreateRandom().Next(appSetting.RandomPassPercentStart, appSetting.RandomPassPercentEnd + 1),
                             appSetting.RandomDecimalDigits,
                             appSetting.RandomLess2DecimalDigits,

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using SyroRex.Bus;
 using AxCELL50LibU;
-using NYAppCell.CellFills;
 using BraroRia.Commands.Common;
 using GarroRa.Commands.AppSettings;
 using GarroRa.Commands.InfoChangedCells;
@@ -21,9 +20,6 @@ using BraroRia.Jians.JianDatas;
 using BraroRia.Jians.JianGD;
 using BraroRia.Jians.JianUnity;
 using BraroRia.Formulas;
-using NyAppCommonV2.Utils;
-using NYAppCell.Common;
-using GarroRa.Commands.IO;
 
 namespace GarroRa.Utils
 {

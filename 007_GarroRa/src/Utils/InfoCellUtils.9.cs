@@ -1,15 +1,11 @@
 using SyroRex;
 using SyroRex.Bus;
-using SyroRex.Dtos.ListDtos;
 using SyroRex.Extensions;
-using GarroRa.Commands2.Library;
 using GarroRa.Commands2.Mbs;
 using GarroRa.Commands2.UnitProjectDatas;
 using GarroRa.Models;
-using NYCCPApp.Native;
 using System;
 using System.Collections.Concurrent;
-using System.Collections.Generic.Extensions;
 
 namespace GarroRa.Utils
 {

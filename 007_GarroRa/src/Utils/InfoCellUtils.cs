@@ -12,12 +12,6 @@ using SyroRex.Utils;
 using WelvoZo.Commands.CenterForms;
 using WelvoZo.Forms.Common;
 using WelvoZo.Forms.Common.BaoYanDataSettings;
-using NYAppCommon.PathExtensions;
-using NYAppCommon.Utils;
-using NYAppCommon.Utils.Mbs;
-using NYAppCommon.Utils.Zjgfs;
-using NYAppCommon;
-using NYAppCommonV2.Utils;
 using BraroRia.BaoYan;
 using BraroRia.Commands.Cells;
 using BraroRia.Commands.Common;
@@ -49,13 +43,11 @@ using GarroRa.Service.Defines.Commons;
 using GarroRa.Utils;
 using GarroRa;
 using SyveNor.Models;
-using NYTableEstimateLibCellExtends.Models;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using XPackCtrl.Controls;
 
 namespace GarroRa.Utils
 {
@@ -131,7 +123,7 @@ namespace GarroRa.Utils
                 return false;
 
             var strCapacityCell = CellUtils.GetCellString(cell, capacityPosition);
-            var capacityAmount1s = CommonUtils.AnayleCapacityAmountAndUnit(strCapacityCell);
+            var capacityAmount1s = BraroRia.Utils.CommonUtils.AnayleCapacityAmountAndUnit(strCapacityCell);
             // Entries with an empty key are left out of the parts list. Per the existing note, a
             // null part is otherwise counted as an entry.
             var inputedParts = CollectionUtils.Mapping2(capacityAmount1s, m => m.Key, m => !string.IsNullOrEmpty(m.Key));
@@ -338,9 +330,9 @@ namespace GarroRa.Utils
                         BydTableNameDataSettings bydTableNameDataSettingsAfterForm = null;
                         if (bydTableNameDataSettings != null)
                         {
-                            // A dialog is shown only for the NoChoice form type; other form types
+                            // A dialog is shown only for the TableNameSettingsWithTableNameAndAdditionalContentForm form type; other form types
                             // do nothing after the cell text is restored.
-                            if (bydTableNameDataSettings.FormType == TableNameSettingFormType.NoChoice)
+                            if (bydTableNameDataSettings.FormType == TableNameSettingFormType.TableNameSettingsWithTableNameAndAdditionalContentForm)
                             {
                                 // The dialog must run on the UI thread, because this body runs
                                 // through ThreadUtils.Execute. The result is captured from inside
@@ -421,7 +413,7 @@ namespace GarroRa.Utils
                             // here shows no dialog, and the result stays null.
                             switch (bydWorkNameDataSettings.formType)
                             {
-                                case WorkNameSettingFormType.Fbfx_Fbdw:
+                                case WorkNameSettingFormType.WorkNameSettingsWithAllForm:
                                     form.Invoke(() =>
                                     {
                                         using (var dialog = new WorkNameSettingsWithAllForm(bydWorkNameDataSettings))
@@ -435,7 +427,7 @@ namespace GarroRa.Utils
                                         }
                                     });
                                     break;
-                                case WorkNameSettingFormType.PartName:
+                                case WorkNameSettingFormType.WorkNameSettingsWithPartNameAndAdditionalContentForm:
                                     form.Invoke(() =>
                                     {
                                         using (var dialog = new WorkNameSettingsWithPartNameAndAdditionalContentForm(bydWorkNameDataSettings))
@@ -448,7 +440,7 @@ namespace GarroRa.Utils
                                         }
                                     });
                                     break;
-                                case WorkNameSettingFormType.TableName:
+                                case WorkNameSettingFormType.WorkNameSettingsWithTableNameAndAdditionalContentForm:
                                     form.Invoke(() =>
                                     {
                                         using (var dialog = new WorkNameSettingsWithTableNameAndAdditionalContentForm(bydWorkNameDataSettings))

@@ -1,9 +1,7 @@
 using SyroRex.Bus;
 using SyroRex.Delegates;
 using SyroRex.Extensions;
-using NYCCPApp.Api.Contracts.Features;
 using GarroRa.Commands.Apis.Common;
-using GarroRa.Commands.Apis.OfficialMbNodes;
 using GarroRa.Commands.Apis.TablePackages;
 using GarroRa.Models;
 using System;

@@ -1,4 +1,3 @@
-using NYCCPApp.Dbs;
 using GarroRa.Models;
 
 namespace GarroRa.Utils

@@ -1,5 +1,3 @@
-using NYCCPApp.Api.Contracts.Features;
-using NYCCPApp.Api.SummaryCells;
 
 namespace GarroRa.Utils
 {

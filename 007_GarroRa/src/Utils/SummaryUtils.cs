@@ -1,5 +1,3 @@
-using NYCCPApp.Api.Contracts.Features;
-using NYCCPApp.Api.SummaryCells;
 using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;

@@ -30,5 +30,13 @@ namespace SyroRex.Extensions
         {
             return SyroRex.Utils.EnumUtils.Parse<T>(value);
         }
+
+        /// <summary>
+        /// 枚举值的显示名，见 EnumUtils.GetDisplay
+        /// </summary>
+        public static string GetDisplay<T>(this T value) where T : struct, Enum
+        {
+            return SyroRex.Utils.EnumUtils.GetDisplay(value);
+        }
     }
 }

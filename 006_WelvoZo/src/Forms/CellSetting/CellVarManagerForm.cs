@@ -12,6 +12,7 @@ using AxCELL50LibU;
 using NortaNia.Models;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using BraroRia.MergeLinks;
 using System.Drawing;
 
@@ -279,7 +280,7 @@ namespace WelvoZo.Forms.CellSetting
                 this.StringNoteGridView.DataSource = stringNotes;
             }
 
-            var cellVarInfos = varInfos.FindAll(m => m.Type == VarType.CellVar);
+            var cellVarInfos = varInfos.FindAll(m => m.Type == VarType.Cell);
             var cellVars = cellVarInfos.Mapping(m =>
              {
                  var col = 0;
@@ -372,7 +373,7 @@ namespace WelvoZo.Forms.CellSetting
                        {
                            var textlabel = (Label)sender;
                            var clickedGroup = (MergeLinkGroupModel)textlabel.Tag;
-                           var position = clickedGroup.Positions?.FirstOrDefault();
+                           var position = SyroRex.Extensions.ListExtensions.FirstOrDefault(clickedGroup.Positions);
                            if (position != null)
                            {
                                // Clicking a group name jumps to its first position. A group with

@@ -121,7 +121,7 @@ namespace WelvoZo.Forms.CellSetting
             }
             else if (this.NumberCheckRadioButton.Checked)
             {
-                amountSetting.Type = AmountSettingType.Number;
+                amountSetting.Type = AmountSettingType.Amount;
                 double amount;
                 if (double.TryParse(this.NumberTextBox.Text, out amount))
                 {
@@ -241,7 +241,7 @@ namespace WelvoZo.Forms.CellSetting
                         this.MultipleTextBox.Text = amountSetting.Multiple.Value.ToString();
                         this.MinNumberTextBox.Text = amountSetting.MinAmount.Value.ToString();
                         break;
-                    case AmountSettingType.Number:
+                    case AmountSettingType.Amount:
                         this.NumberCheckRadioButton.Checked = true;
                         this.NumberTextBox.Text = amountSetting.Amount.Value.ToString();
                         break;

@@ -24,9 +24,9 @@ namespace WelvoZo.Forms.CellSetting {
 
 		public GongLuPageFrameTypeEditDialog(PingDingBiaoFrameType frameType) {
 			this.InitializeComponent();
-			// Only 平定_实测值 selects measured values; every other value, including unknown ones,
+			// Only MeasuredValue selects measured values; every other value, including unknown ones,
 			// selects deviations.
-			if (frameType == PingDingBiaoFrameType.平定_实测值) {
+			if (frameType == PingDingBiaoFrameType.MeasuredValue) {
 				this.MeasuredValueRadioButton.Checked = true;
 			} else {
 				this.DeviationValueRadioButton.Checked = true;
@@ -36,13 +36,13 @@ namespace WelvoZo.Forms.CellSetting {
 		private void Submit() {
 			PingDingBiaoFrameType frameType;
 			if (this.MeasuredValueRadioButton.Checked) {
-				frameType = PingDingBiaoFrameType.平定_实测值;
+				frameType = PingDingBiaoFrameType.MeasuredValue;
 			} else {
 				// Throws if neither button is checked.
 				if (!this.DeviationValueRadioButton.Checked) {
 					throw new InvalidOperationException();
 				}
-				frameType = PingDingBiaoFrameType.平定_偏差值偏差;
+				frameType = PingDingBiaoFrameType.DeviationValue;
 			}
 			this.FrameType = frameType;
 			// Setting DialogResult closes the modal dialog, so FrameType must already be set.

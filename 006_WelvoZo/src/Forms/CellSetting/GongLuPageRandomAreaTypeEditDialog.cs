@@ -29,13 +29,13 @@ namespace WelvoZo.Forms.CellSetting {
 
 		public GongLuPageRandomAreaTypeEditDialog(BaoGaoDangValueAreaType randomAreaType) {
 			this.InitializeComponent();
-			if (randomAreaType == BaoGaoDangValueAreaType.实测值偏差值) {
+			if (randomAreaType == BaoGaoDangValueAreaType.MeasuredDeviationValue) {
 				this.MeasuredDeviationValueRadioButton.Checked = true;
-			} else if (randomAreaType == BaoGaoDangValueAreaType.实测值) {
+			} else if (randomAreaType == BaoGaoDangValueAreaType.MeasuredValue) {
 				this.MeasuredValueRadioButton.Checked = true;
-			} else if (randomAreaType == BaoGaoDangValueAreaType.偏差值) {
+			} else if (randomAreaType == BaoGaoDangValueAreaType.DeviationValue) {
 				this.DeviationValueRadioButton.Checked = true;
-			} else if (randomAreaType == BaoGaoDangValueAreaType.设计值加实测值偏差值) {
+			} else if (randomAreaType == BaoGaoDangValueAreaType.DesignMeasuredDeviationValue) {
 				this.DesignMeasuredDeviationValueRadioButton.Checked = true;
 			} else {
 				// Any other value falls back to the first option, so one button is always checked
@@ -47,17 +47,17 @@ namespace WelvoZo.Forms.CellSetting {
 		private void Submit() {
 			BaoGaoDangValueAreaType randomAreaType;
 			if (this.MeasuredDeviationValueRadioButton.Checked) {
-				randomAreaType = BaoGaoDangValueAreaType.实测值偏差值;
+				randomAreaType = BaoGaoDangValueAreaType.MeasuredDeviationValue;
 			} else if (this.MeasuredValueRadioButton.Checked) {
-				randomAreaType = BaoGaoDangValueAreaType.实测值;
+				randomAreaType = BaoGaoDangValueAreaType.MeasuredValue;
 			} else if (this.DeviationValueRadioButton.Checked) {
-				randomAreaType = BaoGaoDangValueAreaType.偏差值;
+				randomAreaType = BaoGaoDangValueAreaType.DeviationValue;
 			} else {
 				// Throws if none of the four buttons is checked.
 				if (!this.DesignMeasuredDeviationValueRadioButton.Checked) {
 					throw new InvalidOperationException();
 				}
-				randomAreaType = BaoGaoDangValueAreaType.设计值加实测值偏差值;
+				randomAreaType = BaoGaoDangValueAreaType.DesignMeasuredDeviationValue;
 			}
 			// Stored before DialogResult is set, because setting it closes a modal dialog and the
 			// caller then reads this property.

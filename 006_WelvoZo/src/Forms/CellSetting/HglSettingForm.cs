@@ -99,7 +99,7 @@ namespace WelvoZo.Forms.CellSetting
             // whose name starts with the single-rate prefix. This also catches the indexed names
             // "[0][i]".
             CellUtils.DeleteVar(_cell, "平均合格率位置[0]");
-            var oldMatchs = CellUtils.GetVarInfos(_cell).FindAll(m => m.Type == NortaNia.Models.VarType.CellVar && m.Name.StartsWith("合格率位置[0]"));
+            var oldMatchs = CellUtils.GetVarInfos(_cell).FindAll(m => m.Type == NortaNia.Models.VarType.Cell && m.Name.StartsWith("合格率位置[0]"));
             foreach (var item in oldMatchs)
             {
                 CellUtils.DeleteVar(_cell, item.Name);

@@ -1288,7 +1288,7 @@ namespace WelvoZo.Forms.CellSetting
                 var candidate = candidates[0];
                 // A link alone is not enough. The cell must also report the checkbox cell type, or
                 // the row is reported rather than filled.
-                if (CellUtils.GetCellType(_cell, candidate.Col, candidate.Row, sheet) != CellType.ctCheckBox)
+                if (CellUtils.GetCellType(_cell, candidate.Col, candidate.Row, sheet) != CellType.CheckBox)
                 {
                     conflicts.AppendLine(name + "：链接位置不是复选框");
                     continue;
@@ -1361,7 +1361,7 @@ namespace WelvoZo.Forms.CellSetting
                     continue;
                 }
                 var candidate = candidates[0];
-                if (CellUtils.GetCellType(_cell, candidate.Col, candidate.Row, sheet) != CellType.ctCheckBox)
+                if (CellUtils.GetCellType(_cell, candidate.Col, candidate.Row, sheet) != CellType.CheckBox)
                 {
                     conflicts.AppendLine(name + "：链接位置不是复选框");
                     continue;
@@ -1392,7 +1392,7 @@ namespace WelvoZo.Forms.CellSetting
             }
             var checkBoxes = new List<CellPosition>();
             foreach (var position in positions)
-                if (CellUtils.GetCellType(_cell, position.Col, position.Row, position.Sheet) == CellType.ctCheckBox) checkBoxes.Add(position);
+                if (CellUtils.GetCellType(_cell, position.Col, position.Row, position.Sheet) == CellType.CheckBox) checkBoxes.Add(position);
             // Non-checkbox cells in the selection are ignored. The remaining checkboxes must equal
             // the row count, and they are assigned in row-major order to rows in grid order.
             if (checkBoxes.Count != rows.Count)

@@ -1406,7 +1406,7 @@ namespace WelvoZo.Forms.CellSetting
                 // contained in the cell text, so a longer header still matches.
                 if (CellUtils.GetCellString(cell, item).Trim().Replace("\n", "").Replace(" ", "").Replace("\t", "").Replace("\r", "").Contains(colKeyWord))
                 {
-                    return CellUtils.GetNextPosition(cell, item, CellUtils.NextPositionDirection.Down);
+                    return CellUtils.GetNextPosition(cell, item, CellUtils.NextPositionDirection.Bottom);
                 }
             }
             return null;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
-using NortaNia.Checkers;
 using NortaNia.Models;
 using SyroRex;
 using SyroRex.Delegates;
@@ -14,12 +13,10 @@ using SyroRex.Logging;
 using NPOI.HSSF.UserModel;
 using Newtonsoft.Json;
 using BraroRia;
-using NYAppCell.CheckSetting;
 using BraroRia.Commands.Links;
 using BraroRia.Jians;
 using SyroRex.WinForm.Dialogs;
 using BraroRia.Links;
-using NYAppCommon.Extensions;
 using NortaNia;
 using BraroRia.Jians.JianUnity;
 
@@ -547,7 +544,7 @@ namespace WelvoZo.Forms.CellSetting
             }
 
             var jianViewProjectModel = (JianViewProjectModel)firstSelectecedCell.OwningRow.DataBoundItem;
-            using (var editDialog = new JianPageCheckNumberEditDialog(jianViewProjectModel.CheckAmountSetting?.Type == AmountSettingType.WholeTestSample, jianViewProjectModel.CheckAmountSetting?.Type == AmountSettingType.Count, jianViewProjectModel.CheckAmountSetting?.Multiple, jianViewProjectModel.CheckAmountSetting?.MinAmount, jianViewProjectModel.CheckAmountSetting?.Amount, jianViewProjectModel.CheckAmountSetting?.Amount2))
+            using (var editDialog = new JianPageCheckNumberEditDialog(jianViewProjectModel.CheckAmountSetting?.Type == AmountSettingType.Full, jianViewProjectModel.CheckAmountSetting?.Type == AmountSettingType.Tally, jianViewProjectModel.CheckAmountSetting?.Multiple, jianViewProjectModel.CheckAmountSetting?.MinAmount, jianViewProjectModel.CheckAmountSetting?.Amount, jianViewProjectModel.CheckAmountSetting?.Amount2))
             {
                 editDialog.StartPosition = FormStartPosition.CenterParent;
                 if (editDialog.ShowDialog(this) == DialogResult.OK)
@@ -563,21 +560,21 @@ namespace WelvoZo.Forms.CellSetting
                         {
                             theJianViewProjectModel.CheckAmountSetting = new AmountSetting
                             {
-                                Type = AmountSettingType.WholeTestSample,
+                                Type = AmountSettingType.Full,
                             };
                         }
                         else if (editDialog.IsTally)
                         {
                             theJianViewProjectModel.CheckAmountSetting = new AmountSetting
                             {
-                                Type = AmountSettingType.Count,
+                                Type = AmountSettingType.Tally,
                             };
                         }
                         else if (editDialog.CheckNumber != null)
                         {
                             theJianViewProjectModel.CheckAmountSetting = new AmountSetting
                             {
-                                Type = AmountSettingType.Single,
+                                Type = AmountSettingType.Amount,
                                 Amount = editDialog.CheckNumber.Value
                             };
                         }
@@ -585,7 +582,7 @@ namespace WelvoZo.Forms.CellSetting
                         {
                             theJianViewProjectModel.CheckAmountSetting = new AmountSetting
                             {
-                                Type = AmountSettingType.Double,
+                                Type = AmountSettingType.Between,
                                 Amount2 = editDialog.CheckNumber2.Value
                             };
                         }
@@ -593,7 +590,7 @@ namespace WelvoZo.Forms.CellSetting
                         {
                             theJianViewProjectModel.CheckAmountSetting = new AmountSetting
                             {
-                                Type = AmountSettingType.MinTestSample,
+                                Type = AmountSettingType.Multiple,
                                 Multiple = editDialog.CheckMultiple.Value,
                                 MinAmount = editDialog.MinCheckNumber
                             };
@@ -606,7 +603,7 @@ namespace WelvoZo.Forms.CellSetting
                         // multiple 1 with minimum 1, which is shown as "1倍,不小于1".
                         theJianViewProjectModel.TotalSetting = new AmountSetting
                         {
-                            Type = AmountSettingType.MinTestSample,
+                            Type = AmountSettingType.Multiple,
                             Multiple = 1,
                             MinAmount = 1
                         };
@@ -642,7 +639,7 @@ namespace WelvoZo.Forms.CellSetting
                 return;
             }
             var jianViewProjectModel = (JianViewProjectModel)firstSelectecedCell.OwningRow.DataBoundItem;
-            using (var editDialog = new JianPageCheckNumberEditDialog(jianViewProjectModel.TotalSetting?.Type == AmountSettingType.WholeTestSample, jianViewProjectModel.TotalSetting?.Type == AmountSettingType.Count, jianViewProjectModel.TotalSetting?.Multiple, jianViewProjectModel.TotalSetting?.MinAmount, jianViewProjectModel.TotalSetting?.Amount, jianViewProjectModel.TotalSetting?.Amount2))
+            using (var editDialog = new JianPageCheckNumberEditDialog(jianViewProjectModel.TotalSetting?.Type == AmountSettingType.Full, jianViewProjectModel.TotalSetting?.Type == AmountSettingType.Tally, jianViewProjectModel.TotalSetting?.Multiple, jianViewProjectModel.TotalSetting?.MinAmount, jianViewProjectModel.TotalSetting?.Amount, jianViewProjectModel.TotalSetting?.Amount2))
             {
                 editDialog.StartPosition = FormStartPosition.CenterParent;
                 if (editDialog.ShowDialog(this) == DialogResult.OK)
@@ -655,21 +652,21 @@ namespace WelvoZo.Forms.CellSetting
                         {
                             jianViewProjectModel2.TotalSetting = new AmountSetting
                             {
-                                Type = AmountSettingType.WholeTestSample,
+                                Type = AmountSettingType.Full,
                             };
                         }
                         else if (editDialog.IsTally)
                         {
                             jianViewProjectModel2.TotalSetting = new AmountSetting
                             {
-                                Type = AmountSettingType.Count,
+                                Type = AmountSettingType.Tally,
                             };
                         }
                         else if (editDialog.CheckNumber != null)
                         {
                             jianViewProjectModel2.TotalSetting = new AmountSetting
                             {
-                                Type = AmountSettingType.Single,
+                                Type = AmountSettingType.Amount,
                                 Amount = editDialog.CheckNumber.Value
                             };
                         }
@@ -677,7 +674,7 @@ namespace WelvoZo.Forms.CellSetting
                         {
                             jianViewProjectModel2.TotalSetting = new AmountSetting
                             {
-                                Type = AmountSettingType.Double,
+                                Type = AmountSettingType.Between,
                                 Amount2 = editDialog.CheckNumber2.Value
                             };
                         }
@@ -685,7 +682,7 @@ namespace WelvoZo.Forms.CellSetting
                         {
                             jianViewProjectModel2.TotalSetting = new AmountSetting
                             {
-                                Type = AmountSettingType.MinTestSample,
+                                Type = AmountSettingType.Multiple,
                                 Multiple = editDialog.CheckMultiple.Value,
                                 MinAmount = editDialog.MinCheckNumber
                             };
@@ -939,14 +936,14 @@ namespace WelvoZo.Forms.CellSetting
                 {
                     checkNumberSetting = new AmountSetting
                     {
-                        Type = AmountSettingType.WholeTestSample
+                        Type = AmountSettingType.Full
                     };
                 }
                 else if (double.TryParse(checkNumberText, out double amount))
                 {
                     checkNumberSetting = new AmountSetting
                     {
-                        Type = AmountSettingType.Single,
+                        Type = AmountSettingType.Amount,
                         Amount = amount
                     };
                 }
@@ -961,7 +958,7 @@ namespace WelvoZo.Forms.CellSetting
                             {
                                 checkNumberSetting = new AmountSetting
                                 {
-                                    Type = AmountSettingType.MinTestSample,
+                                    Type = AmountSettingType.Multiple,
                                     Multiple = multiple,
                                     MinAmount = minAmount
                                 };
@@ -1260,7 +1257,7 @@ namespace WelvoZo.Forms.CellSetting
             }
 
             // Converts an amount setting to display text. Example: multiple 0.2 with minimum 5
-            // shows as "0.2倍,不小于5"; Double shows Amount2 and Single shows Amount.
+            // shows as "0.2倍,不小于5"; Between shows Amount2 and Amount shows Amount.
             XFunc<string, AmountSetting> toStringByAmountSetting = (amountSetting) =>
             {
                 if (amountSetting != null)
@@ -1268,13 +1265,13 @@ namespace WelvoZo.Forms.CellSetting
                     string text;
                     switch (amountSetting.Type)
                     {
-                        case AmountSettingType.Double:
+                        case AmountSettingType.Between:
                             text = amountSetting.Amount2.Value.ToString();
                             break;
-                        case AmountSettingType.Count:
+                        case AmountSettingType.Tally:
                             text = "计数抽样";
                             break;
-                        case AmountSettingType.MinTestSample:
+                        case AmountSettingType.Multiple:
                             text = $"{amountSetting.Multiple}倍";
 
                             if (amountSetting.MinAmount != null)
@@ -1283,10 +1280,10 @@ namespace WelvoZo.Forms.CellSetting
                             }
 
                             break;
-                        case AmountSettingType.Single:
+                        case AmountSettingType.Amount:
                             text = amountSetting.Amount.Value.ToString();
                             break;
-                        case AmountSettingType.WholeTestSample:
+                        case AmountSettingType.Full:
                             text = "全";
                             break;
                         default:
@@ -1484,8 +1481,8 @@ namespace WelvoZo.Forms.CellSetting
             // A set to "全" and part B set to 3 is rejected.
             foreach (var project in _jianModel.Projects)
             {
-                if (project.PartCheckAmountSettings.Any(m => m.Value.Type == AmountSettingType.WholeTestSample) &&
-                    project.PartCheckAmountSettings.Any(m => m.Value.Type != AmountSettingType.WholeTestSample))
+                if (project.PartCheckAmountSettings.Any(m => m.Value.Type == AmountSettingType.Full) &&
+                    project.PartCheckAmountSettings.Any(m => m.Value.Type != AmountSettingType.Full))
                 {
                     throw new BizException($"项目“{project.Name}”的抽样数设置必须都为“全”或都不是“全”");
                 }
@@ -1494,8 +1491,8 @@ namespace WelvoZo.Forms.CellSetting
                 // PartTotalAmountSettings is saved only in that case.
                 if (_jianModel.TotalColumn != null)
                 {
-                    if (project.PartTotalAmountSettings.Any(m => m.Value.Type == AmountSettingType.WholeTestSample) &&
-                        project.PartTotalAmountSettings.Any(m => m.Value.Type != AmountSettingType.WholeTestSample))
+                    if (project.PartTotalAmountSettings.Any(m => m.Value.Type == AmountSettingType.Full) &&
+                        project.PartTotalAmountSettings.Any(m => m.Value.Type != AmountSettingType.Full))
                     {
                         {
                             throw new BizException($"项目“{project.Name}”的样本数设置必须都为“全”或都不是“全”");
@@ -1660,7 +1657,7 @@ namespace WelvoZo.Forms.CellSetting
                 {
                     // The record cell gets link node "b108" only when at least one part of the
                     // project is set to "全"; otherwise any link on that cell is cleared.
-                    if (project.PartCheckAmountSettings.Any(m => m.Value.Type == AmountSettingType.WholeTestSample))
+                    if (project.PartCheckAmountSettings.Any(m => m.Value.Type == AmountSettingType.Full))
                     {
                         _commandSender.Send(new SetLinkToCellAreaCommand
                         {
@@ -2256,7 +2253,7 @@ namespace WelvoZo.Forms.CellSetting
                 if (cellText.Contains(colKeyWord))
                 {
                     // The first data cell is the next cell below the header.
-                    return CellUtils.GetNextPosition(cell, cellPosition, CellUtils.NextPositionDirection.Down);
+                    return CellUtils.GetNextPosition(cell, cellPosition, CellUtils.NextPositionDirection.Bottom);
                 }
             }
 

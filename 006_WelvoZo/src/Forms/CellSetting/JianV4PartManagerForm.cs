@@ -1,3 +1,4 @@
+using SyroRex.Extensions;
 using SyroRex.Utils;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,5 @@
 using SyroRex.Bus;
+using SyroRex.Extensions;
 using SyroRex.Logging;
 using SyroRex.WinForm.Dialogs;
 using BraroRia.Models;

@@ -6,7 +6,6 @@ using SyroRex.Exceptions;
 using SyroRex.Extensions;
 using SyroRex.Utils;
 using SyroRex.WinForm.Dialogs;
-using SyroRex.WinForm.Messages;
 using BraroRia;
 using BraroRia.Formulas;
 using BraroRia.Links;
@@ -71,7 +70,7 @@ namespace WelvoZo.Forms.CellSetting
         private List<RandomAreaItem> GetAllPingDings(AxCell cell, int sheet)
         {
             List<RandomAreaItem> results = new List<RandomAreaItem>();
-            LinkModel[] linkModels = LinkUtils.GetCellLinkModels(cell);
+            List<LinkModel> linkModels = LinkUtils.GetCellLinkModels(cell);
             foreach (var model in linkModels)
             {
                 if (!CollectionUtils.HasLength(model.Formula))
@@ -1089,7 +1088,7 @@ namespace WelvoZo.Forms.CellSetting
             // check-number variables of each old area are deleted here, and only the ones still
             // assigned are defined again further down.
             int sheet = _cell.GetCurSheet();
-            LinkModel[] linkModels = LinkUtils.GetCellLinkModels(_cell);
+            List<LinkModel> linkModels = LinkUtils.GetCellLinkModels(_cell);
             foreach (var model in linkModels)
             {
                 if (model == null || !CollectionUtils.HasLength(model.Formula))

@@ -4,10 +4,8 @@ using System.Data.OleDb;
 using System.Linq;
 using System.Windows.Forms;
 using SyroRex;
-using SyroRex.Forms;
 using SyroRex.Utils;
 using SyroRex.WinForm.Dialogs;
-using NortaNiaV2;
 
 using NPOI;
 using NPOI.HSSF.UserModel;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using NortaNia;
 using SyroRex.Exceptions;
 using SyroRex.Extensions;
-using SyroRex.Logger;
 using SyroRex.Utils;
 using SyroRex.WinForm.Dialogs;
 
@@ -164,7 +163,7 @@ namespace WelvoZo.Forms.Common
 
                 // The copy is released only after every selected sheet has printed.
                 copyCell.Release();
-                CellUtils.SetModified(_cell);
+                CellUtils.SetModified(_cell, true);
             }
 
             // Setting this closes the modal dialog, and it is reached only after printing.

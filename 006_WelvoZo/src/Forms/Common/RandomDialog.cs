@@ -79,7 +79,7 @@ public class RandomDialog : SyroRex.WinForm.Dialogs.DialogBase
             case BraroRia.Formulas.RandomFillingRangeType.All:
                 RandomFillingRangeAllRadioButton.Checked = true;
                 break;
-            case BraroRia.Formulas.RandomFillingRangeType.ChangedCells:
+            case BraroRia.Formulas.RandomFillingRangeType.HasValueCells:
                 RandomFillingRangeChangedCellsRadioButton.Checked = true;
                 break;
             case BraroRia.Formulas.RandomFillingRangeType.SelectedCells:
@@ -96,7 +96,7 @@ public class RandomDialog : SyroRex.WinForm.Dialogs.DialogBase
         BraroRia.Formulas.RandomFillingRangeType randomFillingRange;
         if (RandomFillingRangeChangedCellsRadioButton.Checked)
         {
-            randomFillingRange = BraroRia.Formulas.RandomFillingRangeType.ChangedCells;
+            randomFillingRange = BraroRia.Formulas.RandomFillingRangeType.HasValueCells;
         }
         else if (RandomFillingRangeSelectedCellRadioButton.Checked)
         {
@@ -295,7 +295,7 @@ public class RandomDialog : SyroRex.WinForm.Dialogs.DialogBase
         // 
         RandomDecimalDigitsComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
         RandomDecimalDigitsComboBox.FormattingEnabled = true;
-        RandomDecimalDigitsComboBox.Items.AddRange(["整数", "1位小数", "2位小数", "3位小数"]);
+        RandomDecimalDigitsComboBox.Items.AddRange(new object[] { "整数", "1位小数", "2位小数", "3位小数" });
         RandomDecimalDigitsComboBox.Location = new System.Drawing.Point(183, 17);
         RandomDecimalDigitsComboBox.Name = "RandomDecimalDigitsComboBox";
         RandomDecimalDigitsComboBox.Size = new System.Drawing.Size(128, 20);
@@ -314,7 +314,7 @@ public class RandomDialog : SyroRex.WinForm.Dialogs.DialogBase
         // 
         ChooseNoPassImageComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
         ChooseNoPassImageComboBox.FormattingEnabled = true;
-        ChooseNoPassImageComboBox.Items.AddRange(["三角形", "圆形", "方形", "空白", "默认"]);
+        ChooseNoPassImageComboBox.Items.AddRange(new object[] { "三角形", "圆形", "方形", "空白", "默认" });
         ChooseNoPassImageComboBox.Location = new System.Drawing.Point(120, 17);
         ChooseNoPassImageComboBox.Name = "ChooseNoPassImageComboBox";
         ChooseNoPassImageComboBox.Size = new System.Drawing.Size(121, 20);
@@ -351,7 +351,7 @@ public class RandomDialog : SyroRex.WinForm.Dialogs.DialogBase
         // 
         RandomPassPercentEndComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
         RandomPassPercentEndComboBox.FormattingEnabled = true;
-        RandomPassPercentEndComboBox.Items.AddRange(["100%", "95%", "90%", "80%", "70%", "0%"]);
+        RandomPassPercentEndComboBox.Items.AddRange(new object[] { "100%", "95%", "90%", "80%", "70%", "0%" });
         RandomPassPercentEndComboBox.Location = new System.Drawing.Point(259, 20);
         RandomPassPercentEndComboBox.Name = "RandomPassPercentEndComboBox";
         RandomPassPercentEndComboBox.Size = new System.Drawing.Size(50, 20);
@@ -361,7 +361,7 @@ public class RandomDialog : SyroRex.WinForm.Dialogs.DialogBase
         // 
         PassRateDecimalDigitsComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
         PassRateDecimalDigitsComboBox.FormattingEnabled = true;
-        PassRateDecimalDigitsComboBox.Items.AddRange(["整数", "1位小数", "2位小数", "3位小数"]);
+        PassRateDecimalDigitsComboBox.Items.AddRange(new object[] { "整数", "1位小数", "2位小数", "3位小数" });
         PassRateDecimalDigitsComboBox.Location = new System.Drawing.Point(183, 47);
         PassRateDecimalDigitsComboBox.Name = "PassRateDecimalDigitsComboBox";
         PassRateDecimalDigitsComboBox.Size = new System.Drawing.Size(128, 20);
@@ -380,7 +380,7 @@ public class RandomDialog : SyroRex.WinForm.Dialogs.DialogBase
         // 
         RandomPassPercentStartComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
         RandomPassPercentStartComboBox.FormattingEnabled = true;
-        RandomPassPercentStartComboBox.Items.AddRange(["100%", "95%", "90%", "80%", "70%", "0%"]);
+        RandomPassPercentStartComboBox.Items.AddRange(new object[] { "100%", "95%", "90%", "80%", "70%", "0%" });
         RandomPassPercentStartComboBox.Location = new System.Drawing.Point(183, 20);
         RandomPassPercentStartComboBox.Name = "RandomPassPercentStartComboBox";
         RandomPassPercentStartComboBox.Size = new System.Drawing.Size(50, 20);
@@ -409,7 +409,7 @@ public class RandomDialog : SyroRex.WinForm.Dialogs.DialogBase
         // 
         QualificationRatePrecision.DropDownStyle = ComboBoxStyle.DropDownList;
         QualificationRatePrecision.FormattingEnabled = true;
-        QualificationRatePrecision.Items.AddRange(["整数", "1位小数", "2位小数", "3位小数"]);
+        QualificationRatePrecision.Items.AddRange(new object[] { "整数", "1位小数", "2位小数", "3位小数" });
         QualificationRatePrecision.Location = new System.Drawing.Point(183, 77);
         QualificationRatePrecision.Name = "QualificationRatePrecision";
         QualificationRatePrecision.Size = new System.Drawing.Size(128, 20);
@@ -520,7 +520,7 @@ public class RandomDialog : SyroRex.WinForm.Dialogs.DialogBase
         // 
         TFCommonProjectRandomQualifiedPercentEndComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
         TFCommonProjectRandomQualifiedPercentEndComboBox.FormattingEnabled = true;
-        TFCommonProjectRandomQualifiedPercentEndComboBox.Items.AddRange(["94%", "93%", "92%", "91%", "90%", "89%", "88%", "87%", "86%", "85%"]);
+        TFCommonProjectRandomQualifiedPercentEndComboBox.Items.AddRange(new object[] { "94%", "93%", "92%", "91%", "90%", "89%", "88%", "87%", "86%", "85%" });
         TFCommonProjectRandomQualifiedPercentEndComboBox.Location = new System.Drawing.Point(259, 48);
         TFCommonProjectRandomQualifiedPercentEndComboBox.Name = "TFCommonProjectRandomQualifiedPercentEndComboBox";
         TFCommonProjectRandomQualifiedPercentEndComboBox.Size = new System.Drawing.Size(50, 20);
@@ -530,7 +530,7 @@ public class RandomDialog : SyroRex.WinForm.Dialogs.DialogBase
         // 
         TFCommonProjectRandomQualifiedPercentStartComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
         TFCommonProjectRandomQualifiedPercentStartComboBox.FormattingEnabled = true;
-        TFCommonProjectRandomQualifiedPercentStartComboBox.Items.AddRange(["94%", "93%", "92%", "91%", "90%", "89%", "88%", "87%", "86%", "85%"]);
+        TFCommonProjectRandomQualifiedPercentStartComboBox.Items.AddRange(new object[] { "94%", "93%", "92%", "91%", "90%", "89%", "88%", "87%", "86%", "85%" });
         TFCommonProjectRandomQualifiedPercentStartComboBox.Location = new System.Drawing.Point(183, 48);
         TFCommonProjectRandomQualifiedPercentStartComboBox.Name = "TFCommonProjectRandomQualifiedPercentStartComboBox";
         TFCommonProjectRandomQualifiedPercentStartComboBox.Size = new System.Drawing.Size(50, 20);
@@ -558,7 +558,7 @@ public class RandomDialog : SyroRex.WinForm.Dialogs.DialogBase
         // 
         TFPrimaryProjectRandomQualifiedPercentEndComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
         TFPrimaryProjectRandomQualifiedPercentEndComboBox.FormattingEnabled = true;
-        TFPrimaryProjectRandomQualifiedPercentEndComboBox.Items.AddRange(["98%", "97%", "96%", "95%"]);
+        TFPrimaryProjectRandomQualifiedPercentEndComboBox.Items.AddRange(new object[] { "98%", "97%", "96%", "95%" });
         TFPrimaryProjectRandomQualifiedPercentEndComboBox.Location = new System.Drawing.Point(259, 20);
         TFPrimaryProjectRandomQualifiedPercentEndComboBox.Name = "TFPrimaryProjectRandomQualifiedPercentEndComboBox";
         TFPrimaryProjectRandomQualifiedPercentEndComboBox.Size = new System.Drawing.Size(50, 20);
@@ -568,7 +568,7 @@ public class RandomDialog : SyroRex.WinForm.Dialogs.DialogBase
         // 
         TFPrimaryProjectRandomQualifiedPercentStartComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
         TFPrimaryProjectRandomQualifiedPercentStartComboBox.FormattingEnabled = true;
-        TFPrimaryProjectRandomQualifiedPercentStartComboBox.Items.AddRange(["98%", "97%", "96%", "95%"]);
+        TFPrimaryProjectRandomQualifiedPercentStartComboBox.Items.AddRange(new object[] { "98%", "97%", "96%", "95%" });
         TFPrimaryProjectRandomQualifiedPercentStartComboBox.Location = new System.Drawing.Point(183, 20);
         TFPrimaryProjectRandomQualifiedPercentStartComboBox.Name = "TFPrimaryProjectRandomQualifiedPercentStartComboBox";
         TFPrimaryProjectRandomQualifiedPercentStartComboBox.Size = new System.Drawing.Size(50, 20);
@@ -618,13 +618,13 @@ public class RandomDialog : SyroRex.WinForm.Dialogs.DialogBase
         // NoPassMultipleNumUpDown
         // 
         NoPassMultipleNumUpDown.DecimalPlaces = 2;
-        NoPassMultipleNumUpDown.Increment = new decimal([1, 0, 0, 65536]);
+        NoPassMultipleNumUpDown.Increment = new decimal(new int[] { 1, 0, 0, 65536 });
         NoPassMultipleNumUpDown.Location = new System.Drawing.Point(120, 20);
-        NoPassMultipleNumUpDown.Minimum = new decimal([1, 0, 0, 65536]);
+        NoPassMultipleNumUpDown.Minimum = new decimal(new int[] { 1, 0, 0, 65536 });
         NoPassMultipleNumUpDown.Name = "NoPassMultipleNumUpDown";
         NoPassMultipleNumUpDown.Size = new System.Drawing.Size(121, 21);
         NoPassMultipleNumUpDown.TabIndex = 2;
-        NoPassMultipleNumUpDown.Value = new decimal([15, 0, 0, 65536]);
+        NoPassMultipleNumUpDown.Value = new decimal(new int[] { 15, 0, 0, 65536 });
         // 
         // label13
         // 
@@ -641,7 +641,7 @@ public class RandomDialog : SyroRex.WinForm.Dialogs.DialogBase
         AverageNumber.Name = "AverageNumber";
         AverageNumber.Size = new System.Drawing.Size(128, 21);
         AverageNumber.TabIndex = 4;
-        AverageNumber.Value = new decimal([2, 0, 0, 0]);
+        AverageNumber.Value = new decimal(new int[] { 2, 0, 0, 0 });
         // 
         // RandomDialog
         // 

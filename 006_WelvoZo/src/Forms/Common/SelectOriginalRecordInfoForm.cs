@@ -57,13 +57,13 @@ namespace WelvoZo.Forms.Common
             }
             switch (sameProjectOutputMode)
             {
-                case YuanSameProjectOutputMode.Merge:
+                case YuanSameProjectOutputMode.MergeCell:
                     SamePrjectMergeCellRadioButton.Checked = true;
                     break;
-                case YuanSameProjectOutputMode.OutputTS:
+                case YuanSameProjectOutputMode.WriteTongShang:
                     SamePrjectOutputTSRadioButton.Checked = true;
                     break;
-                case YuanSameProjectOutputMode.None:
+                case YuanSameProjectOutputMode.WriteOriginal:
                     SamePrjectSameNameRadioButton.Checked = true;
                     break;
                 default:
@@ -304,15 +304,15 @@ namespace WelvoZo.Forms.Common
 
             if (SamePrjectMergeCellRadioButton.Checked)
             {
-                ReturnResult.SameProjectOutputMode = YuanSameProjectOutputMode.Merge;
+                ReturnResult.SameProjectOutputMode = YuanSameProjectOutputMode.MergeCell;
             }
             else if (SamePrjectOutputTSRadioButton.Checked)
             {
-                ReturnResult.SameProjectOutputMode = YuanSameProjectOutputMode.OutputTS;
+                ReturnResult.SameProjectOutputMode = YuanSameProjectOutputMode.WriteTongShang;
             }
             else
             {
-                ReturnResult.SameProjectOutputMode = YuanSameProjectOutputMode.None;
+                ReturnResult.SameProjectOutputMode = YuanSameProjectOutputMode.WriteOriginal;
             }
 
             if (WithDateTimeCheckBox.Checked)

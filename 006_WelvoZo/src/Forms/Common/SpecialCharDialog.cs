@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using SyroRex.Utils;
 using System.Runtime.InteropServices;
 using SyroRex.Exceptions;
-using NYAppCommon.Properties;
+using WelvoZo.Properties;
 
 namespace WelvoZo.Forms.Common
 {
@@ -40,7 +40,7 @@ namespace WelvoZo.Forms.Common
             // is its characters. For example, "//Greek\r\nαβ\r\nγ" gives a tab named "Greek" with
             // Tag "\r\nαβ\r\nγ".
             string[] tabArr = resourceStr.Split(new string[] { "//" }, StringSplitOptions.RemoveEmptyEntries);
-            if (tabArr.HasLength())
+            if (CollectionUtils.HasLength(tabArr))
             {
                 for (int i = 0; i < tabArr.Length; i++)
                 {

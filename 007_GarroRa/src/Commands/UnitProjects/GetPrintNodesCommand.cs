@@ -1,5 +1,5 @@
 using SyroRex.Bus;
-using GarroRa.Forms.Common.PrintForm2;
+using NodeModel = GarroRa.Models.PrintNodeModel;
 using System.Collections.Generic;
 
 namespace GarroRa.Commands.UnitProjects

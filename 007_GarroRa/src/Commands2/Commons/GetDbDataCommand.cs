@@ -1,7 +1,5 @@
 using SyroRex.Bus;
-using GarroRa.Handlers;
 using GarroRa.Models;
-using GarroRa.Models.Folders;
 using GarroRa.Models.Wbs;
 
 namespace GarroRa.Commands2.Commons

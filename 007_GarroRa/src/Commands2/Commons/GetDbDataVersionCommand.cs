@@ -1,6 +1,4 @@
 using SyroRex.Bus;
-using NYCCPApp.Dbs;
-using GarroRa.Models.Folders;
 
 namespace GarroRa.Commands2.Commons
 {

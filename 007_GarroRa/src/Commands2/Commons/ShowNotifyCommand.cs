@@ -39,7 +39,7 @@ namespace GarroRa.Commands2.Commons
         /// </summary>
         /// <param name="content">内容</param>
         /// <param name="iconType">图标</param>
-        public ShowNotifyCommand(string content, IconType iconType = IconType.Right)
+        public ShowNotifyCommand(string content, IconType iconType = IconType.Success)
         {
             Content = content;
             // DurationSecond stays null here, so how long the notice shows is left to the handler.
@@ -52,7 +52,7 @@ namespace GarroRa.Commands2.Commons
         /// <param name="content">内容</param>
         /// <param name="durationSecond">持续时间</param>
         /// <param name="iconType">图标</param>
-        public ShowNotifyCommand(string content, int durationSecond, IconType iconType = IconType.Right)
+        public ShowNotifyCommand(string content, int durationSecond, IconType iconType = IconType.Success)
         {
             Content = content;
             // Given in seconds and passed through unchecked, so zero or negative values reach the

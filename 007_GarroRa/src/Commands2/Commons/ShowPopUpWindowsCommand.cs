@@ -1,6 +1,5 @@
 using SyroRex.Bus;
 using SyroRex.Delegates;
-using NYAppCommonV2.Models;
 using System.Windows.Forms;
 
 namespace GarroRa.Commands2.Commons

@@ -1,5 +1,4 @@
 using SyroRex.Bus;
-using NYCCPApp.Dbs;
 using SyroRex.Delegates;
 using GarroRa.Models;
 using GarroRa.Models.Wbs;

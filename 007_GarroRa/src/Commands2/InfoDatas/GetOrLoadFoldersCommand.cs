@@ -1,12 +1,7 @@
 using SyroRex;
 using SyroRex.Bus;
-using NYAppCellV2.Models;
-using NYCCPApp.Dbs;
-using GarroRa.Handlers;
-using GarroRa.Handlers.Wbs;
 using GarroRa.Models;
 using GarroRa.Models.Wbs;
-using PdfiumViewer;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement.Window;

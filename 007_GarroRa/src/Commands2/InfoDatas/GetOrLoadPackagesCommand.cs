@@ -1,24 +1,11 @@
 using System.Collections.Generic;
-using NYAppCellV2.Models;
-using GarroRa.Handlers;
 using GarroRa.Models;
-using NYCCPApp.Dbs;
-using NYCCPApp.Internals;
 using System.Windows.Forms;
-using NortaNiaV2.Models;
-using GarroRa.Models.Folders;
-using NYCCPApp.WinForms2;
-using NYCCPApp;
-using GarroRa.Forms;
-using PdfiumViewer;
 using SyroRex.Bus;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement.Window;
 using GarroRa.Models.Wbs;
 using SyroRex;
-using NYCCPApp.Dtos.api.unit_engineering;
-using NYCCPApp.Utils2;
 using System.Security.AccessControl;
-using GarroRa.Handlers.Wbs;
 
 namespace GarroRa.Commands2.InfoDatas
 {

@@ -1,21 +1,9 @@
 using System;
 using GarroRa.Models;
-using GarroRa.Handlers;
-using NYCCPApp.Dbs;
-using GarroRa.Models.Folders;
-using NYAppCellV2.Models;
-using NYCCPApp;
 using SyroRex.Bus;
 using GarroRa.Models.Wbs;
 using System.Windows.Forms;
-using NYAppCommonV2.Utils;
-using GarroRa.Handlers.Wbs;
-using NYAppCellV2.Functions;
-using NortaNiaV2.Models;
-using NYCCPApp.WinForms2;
-using NortaNiaV2.Utils;
 using Newtonsoft.Json;
-using SyroRex2.Extensions;
 
 namespace GarroRa.Commands2.InfoDatas
 {

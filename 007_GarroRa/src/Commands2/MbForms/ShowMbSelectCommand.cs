@@ -1,5 +1,4 @@
 using SyroRex.Bus;
-using GarroRa.Forms.Mb;
 using GarroRa.Models;
 
 namespace GarroRa.Commands2.MbForms

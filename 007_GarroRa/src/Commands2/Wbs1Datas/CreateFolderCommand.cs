@@ -1,5 +1,4 @@
 using SyroRex.Bus;
-using NYCCPApp.ApiClients;
 using GarroRa.Commands.Apis.Info;
 using GarroRa.Models;
 

@@ -1,9 +1,6 @@
 using SyroRex.Bus;
 using SyroRex.Utils;
-using LANRIVEX.NYApiClient.Request;
-using NYCCPApp.ApiClients;
 using GarroRa.Models;
-using NYCCPApp.Services;
 using GarroRa.Utils;
 using System;
 

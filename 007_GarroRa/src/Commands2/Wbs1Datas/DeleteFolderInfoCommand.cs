@@ -1,6 +1,4 @@
 using SyroRex.Bus;
-using LANRIVEX.NYApiClient.Request;
-using NYCCPApp.ApiClients;
 using GarroRa.Models;
 
 namespace GarroRa.Commands2.Wbs1Datas

@@ -1,5 +1,4 @@
 using SyroRex.Bus;
-using NYCCPApp.ApiClients;
 using GarroRa.Models;
 using GarroRa.Models.Wbs1;
 using System.Collections.Generic;

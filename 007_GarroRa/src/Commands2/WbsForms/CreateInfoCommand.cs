@@ -1,20 +1,8 @@
 using SyroRex.Bus;
 using SyroRex.Utils;
-using LANRIVEX.NYApiClient.Models;
-using LANRIVEX.NYApiClient.Request.Apis;
-using NYCCPApp.ApiClients;
 using GarroRa.Commands.Apis.Info;
-using GarroRa.Handlers2.WbsForms.ReSetJdtDatas;
 using GarroRa.Models;
-using NYCCPApp.NortaNiaV2;
-using NYCCPApp.SchemaCheck;
-using NYCCPApp.Services;
 using GarroRa.Utils;
-using SingleArea.Cell.Document;
-using SingleArea.Cell.Geometry;
-using SingleArea.Cell.Page;
-using SingleArea.Cell.Text;
-using WMPLib;
 
 namespace GarroRa.Commands2.WbsForms
 {

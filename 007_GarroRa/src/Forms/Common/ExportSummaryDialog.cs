@@ -366,7 +366,7 @@ namespace GarroRa.Forms.Common
                         cellPosDic.Add(item.Name, cp);
                     }
                 }
-                else if(item.Type == VarType.Area)
+                else if(item.Type == VarType.AreaVar)
                 {
                     var ca = CellUtils.GetAreaVarArea(cell,item.Name);
                     if (ca?.Sheet == fromSheet)

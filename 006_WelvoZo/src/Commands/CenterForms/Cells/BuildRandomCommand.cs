@@ -12,7 +12,7 @@ namespace WelvoZo.Commands.CenterForms.Cells
         /// <summary>
         /// The first twelve parameters are required. Every format string after them defaults to
         /// null and is stored as given, so a handler must accept null formats. The remaining
-        /// defaults are RandomFailNumberIconType.Auto and a NoPassMultiple of 1.5.
+        /// defaults are RandomFailNumberIconType.MoRen and a NoPassMultiple of 1.5.
         /// </summary>
         public BuildRandomCommand(
             RandomFillingRangeType randomFillingRange,
@@ -39,7 +39,7 @@ namespace WelvoZo.Commands.CenterForms.Cells
             string jianGeneralCheckResultFormat = null,
             string jianPrimaryUnCheckResult = null,
             string jianGeneralUnCheckResult = null,
-            RandomFailNumberIconType randomFailNumberIconType = RandomFailNumberIconType.Auto,
+            RandomFailNumberIconType randomFailNumberIconType = RandomFailNumberIconType.MoRen,
             double noPassMultiple = 1.5)
         {
             this.RandomFillingRange = randomFillingRange;

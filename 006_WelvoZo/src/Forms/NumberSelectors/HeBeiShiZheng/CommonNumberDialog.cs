@@ -1,4 +1,4 @@
-using NYAppCommon.Utils;
+using WelvoZo.Utils;
 using NortaNia;
 using NortaNia.Models;
 using SyroRex.Models;

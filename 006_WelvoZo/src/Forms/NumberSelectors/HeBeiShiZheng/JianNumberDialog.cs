@@ -7,7 +7,7 @@ using SyroRex.Models;
 using SyroRex.Utils;
 using SyroRex.WinForm.Dialogs;
 using AxCELL50LibU;
-using NYAppCommon.Utils;
+using WelvoZo.Utils;
 
 namespace WelvoZo.Forms.NumberSelectors.HeBeiShiZheng
 {

@@ -1,4 +1,3 @@
-using NYAppCommon.Utils;
 using NortaNia;
 using NortaNia.Models;
 using SyroRex.WinForm;

@@ -1,28 +1,20 @@
 using AxCELL50LibU;
-using NortaNia.Constants;
 using NortaNia.Models;
 using SyroRex;
 using SyroRex.Delegates;
 using SyroRex.Extensions;
-using SyroRex.Exportations.Excels;
 using SyroRex.Models;
 using SyroRex.Utils;
 using SyroRex.WinForm.Dialogs;
-using SyroRex.WinForm.Forms.ReportFormats.Excels;
-using NYAppCommon.Utils;
+using WelvoZo.Utils;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using SyroRex.IO;
 using NortaNia;
-using SyroRex.Forms.WaitForms;
-using NYAppCommon.Constants;
-using SyroRex.Exportations;
 using System.Security.Cryptography;
-using NYAppCommon.Structures;
 
 namespace WelvoZo.Forms.NumberSelectors.YunNanFangJian
 {

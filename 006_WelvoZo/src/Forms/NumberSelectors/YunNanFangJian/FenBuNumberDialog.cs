@@ -6,7 +6,7 @@ using SyroRex.Extensions;
 using SyroRex.Models;
 using SyroRex.Utils;
 using SyroRex.WinForm.Dialogs;
-using NYAppCommon.Utils;
+using WelvoZo.Utils;
 using System;
 using System.Windows.Forms;
 

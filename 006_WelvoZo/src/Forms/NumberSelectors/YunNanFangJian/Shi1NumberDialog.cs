@@ -11,13 +11,9 @@ using NortaNia.Models;
 using SyroRex.Delegates;
 using SyroRex.Extensions;
 using SyroRex.Models;
-using SyroRex.Tasks;
 using SyroRex.Utils;
-using SyroRex.Validations;
-using SyroRex.WinForm.Alerts;
 using SyroRex.WinForm.Dialogs;
-using NYAppCommon.Utils;
-using LANRIVEX.NyModels;
+using WelvoZo.Utils;
 using WelvoZo.Models;
 using SyroRex;
 

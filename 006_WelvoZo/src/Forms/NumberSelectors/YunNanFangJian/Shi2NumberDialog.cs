@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using NYAppCommon.Utils;
+using WelvoZo.Utils;
 
 namespace WelvoZo.Forms.NumberSelectors.YunNanFangJian
 {

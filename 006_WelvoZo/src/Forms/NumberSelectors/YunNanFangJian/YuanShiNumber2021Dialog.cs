@@ -11,7 +11,7 @@ using SyroRex.Extensions;
 using SyroRex.Models;
 using SyroRex.Utils;
 using SyroRex.WinForm.Dialogs;
-using NYAppCommon.Utils;
+using WelvoZo.Utils;
 
 namespace WelvoZo.Forms.NumberSelectors.YunNanFangJian
 {

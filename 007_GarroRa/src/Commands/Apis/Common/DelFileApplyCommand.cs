@@ -1,5 +1,4 @@
 using SyroRex.Bus;
-using NYCCPApp.ApiClients;
 using System.Collections.Generic;
 
 namespace GarroRa.Commands.Apis.Common

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using SyroRex.Bus;
-using NYCCPApp.ApiClients;
 using GarroRa.Models;
 
 namespace GarroRa.Commands.Apis.Common

@@ -1,5 +1,4 @@
 using SyroRex.Bus;
-using NYCCPApp.ApiClients;
 using System;
 
 namespace GarroRa.Commands.Apis.Info

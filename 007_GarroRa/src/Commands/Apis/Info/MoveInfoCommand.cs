@@ -1,5 +1,4 @@
 using SyroRex.Bus;
-using NYCCPApp.ApiClients;
 
 namespace GarroRa.Commands.Apis.Info
 {

@@ -1,6 +1,4 @@
 using SyroRex.Bus;
-using NYCCPApp.NortaNiaV2;
-using NYCCPApp.ApiClients;
 using GarroRa.Models;
 using System.Collections.Generic;
 

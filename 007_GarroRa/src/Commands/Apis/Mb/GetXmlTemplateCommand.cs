@@ -1,5 +1,4 @@
 using SyroRex.Bus;
-using NYCCPApp.ApiClients;
 using GarroRa.Models;
 
 namespace GarroRa.Commands.Apis.Mb

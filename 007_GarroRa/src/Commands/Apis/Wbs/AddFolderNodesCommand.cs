@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using GarroRa.Models;
 using GarroRa.Models.Wbs;
 using SyroRex.Bus;
-using Spring.Expressions;
 
 namespace GarroRa.Commands.Apis.Wbs
 {

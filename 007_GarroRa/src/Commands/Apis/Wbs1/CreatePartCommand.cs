@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using SyroRex.Bus;
 using GarroRa.Models.Wbs1;
-using Spring.Expressions;
 
 namespace GarroRa.Commands.Apis.Wbs1
 {

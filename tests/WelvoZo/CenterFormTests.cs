@@ -1,0 +1,128 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using AxCELL50LibU;
+using NortaNia;
+using NortaNia.Models;
+using NPOI.XSSF.UserModel;
+using SyroRex.Bus;
+using SyroRex.Bus.Impls;
+using WelvoZo.Commands.CenterForms;
+using WelvoZo.Commands.CenterForms.Cells;
+using WelvoZo.Commands.CenterForms.CellSettings;
+using WelvoZo.Forms.CellSetting;
+using WelvoZo.Forms.Centers;
+using Xunit;
+
+namespace NYCCPApp.Tests.WelvoZoForms
+{
+    /// <summary>
+    /// CenterForm as the start creates it, driven through the bus. Needs a display: run under xvfb-run.
+    /// </summary>
+    public class CenterFormTests
+    {
+        private static AxCell CurrentCell(InProcessBus bus)
+        {
+            return bus.SendAndGetResult<AxCell, GetCurrentCellCommand>(new GetCurrentCellCommand(), m => m.ReturnCell);
+        }
+
+        [Fact]
+        public void OpenInfo_ShowsTheTableInATab_AndCloseInfoHidesIt()
+        {
+            using (CenterForm form = WelvoZoStart.CreateCenterForm(out InProcessBus bus))
+            {
+                var tabs = form.Controls.OfType<TabControl>().Single();
+                Assert.False(tabs.Visible);
+
+                WelvoZoStart.OpenTable(bus, false, Tuple.Create(2, 3, "检验批"));
+
+                Assert.True(tabs.Visible);
+                Assert.Equal("表1", tabs.TabPages.Cast<TabPage>().Single().Text);
+                Assert.Equal("检验批", CellUtils.GetCellString(CurrentCell(bus), new CellPosition { Sheet = 0, Col = 2, Row = 3 }));
+
+                bus.Send(new CloseInfoCommand());
+                Assert.False(tabs.Visible);
+                Assert.Empty(tabs.TabPages);
+                Assert.Null(CurrentCell(bus));
+            }
+        }
+
+        [Fact]
+        public void SetCheckBox_TurnsEveryCellOfTheSelection_AndReadonlyTablesAreLeftAlone()
+        {
+            using (CenterForm form = WelvoZoStart.CreateCenterForm(out InProcessBus bus))
+            {
+                WelvoZoStart.OpenTable(bus, false);
+                AxCell cell = CurrentCell(bus);
+                CellUtils.SelectRange(cell, new CellArea { Sheet = 0, StartCol = 2, StartRow = 2, EndCol = 3, EndRow = 4 });
+
+                bus.Send(new SetCheckBoxCommand());
+
+                Assert.Equal(CellType.CheckBox, CellUtils.GetCellType(cell, 2, 2, 0));
+                Assert.Equal(CellType.CheckBox, CellUtils.GetCellType(cell, 3, 4, 0));
+                Assert.NotEqual(CellType.CheckBox, CellUtils.GetCellType(cell, 4, 4, 0));
+                Assert.NotEqual(CellType.CheckBox, CellUtils.GetCellType(cell, 2, 5, 0));
+
+                // A readonly open gives no current cell and the editing handlers do nothing.
+                WelvoZoStart.OpenTable(bus, true);
+                Assert.Null(CurrentCell(bus));
+                AxCell readonlyCell = bus.SendAndGetResult<AxCell, GetCellByIdCommand>(new GetCellByIdCommand { Id = "t1" }, m => m.ReturnCell);
+                CellUtils.SelectRange(readonlyCell, new CellArea { Sheet = 0, StartCol = 2, StartRow = 2, EndCol = 2, EndRow = 2 });
+                bus.Send(new SetCheckBoxCommand());
+                Assert.NotEqual(CellType.CheckBox, CellUtils.GetCellType(readonlyCell, 2, 2, 0));
+            }
+        }
+
+        [Fact]
+        public void HglSetting_OpensOnTheCurrentTable_AndSaveWritesThePositionsBack()
+        {
+            using (CenterForm form = WelvoZoStart.CreateCenterForm(out InProcessBus bus))
+            {
+                WelvoZoStart.OpenTable(bus, false);
+                AxCell cell = CurrentCell(bus);
+
+                bus.Send(new ShowHglSettingCommand());
+                HglSettingForm setting = WelvoZoStart.FindOpenForm<HglSettingForm>();
+                CellUtils.SelectRange(cell, new CellArea { Sheet = 0, StartCol = 5, StartRow = 6, EndCol = 5, EndRow = 7 });
+                typeof(HglSettingForm).GetMethod("AddPositionsLinkLabel_LinkClicked", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(setting, new object[] { null, null });
+                using (WelvoZoStart.CloseMessageBoxes())
+                {
+                    ((Button)setting.Controls.Find("SaveButton", true).Single()).PerformClick();
+                }
+
+                var saved = CellUtils.GetCellPositionsByCellVarNamePrefix(cell, "合格率位置[0]");
+                Assert.Equal(new[] { "5,6", "5,7" }, saved.Select(m => $"{m.Col},{m.Row}").OrderBy(m => m).ToArray());
+                setting.Close();
+            }
+        }
+
+        [Fact]
+        public void ImportExcel_ConvertsAnXlsxBesideIt_ImportsIt_AndRemovesTheCopy()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(folder);
+            string file = Path.Combine(folder, "材料.xlsx");
+            var book = new XSSFWorkbook();
+            book.CreateSheet("材料").CreateRow(1).CreateCell(2).SetCellValue("钢筋");
+            using (var stream = File.Create(file))
+            {
+                book.Write(stream);
+            }
+            using (CenterForm form = WelvoZoStart.CreateCenterForm(out InProcessBus bus))
+            {
+                WelvoZoStart.OpenTable(bus, false, Tuple.Create(1, 1, "旧内容"));
+
+                bus.Send(new ImportExcelCommand { FilePath = file });
+
+                AxCell cell = CurrentCell(bus);
+                Assert.Equal("钢筋", CellUtils.GetCellString(cell, new CellPosition { Sheet = 0, Col = 3, Row = 2 }));
+                Assert.Equal("", CellUtils.GetCellString(cell, new CellPosition { Sheet = 0, Col = 1, Row = 1 }));
+                Assert.Equal(new[] { file }, Directory.GetFiles(folder));
+            }
+            Directory.Delete(folder, true);
+        }
+    }
+}
