@@ -2978,6 +2978,29 @@ namespace NortaNia
         }
 
         /// <summary>
+        /// 获取保存在单元格中的文档数据流（单元格文字为Base64编码的文档内容）
+        /// </summary>
+        /// <param name="cell">操作实例</param>
+        /// <param name="position">保存数据流的单元格</param>
+        /// <returns>文档Byte流；单元格为空或不是Base64文字时为null</returns>
+        public static byte[] GetCellDataStream(AxCell cell, CellPosition position)
+        {
+            var text = GetCellString(cell, position)?.Trim();
+            if (string.IsNullOrEmpty(text))
+            {
+                return null;
+            }
+            try
+            {
+                return Convert.FromBase64String(text);
+            }
+            catch (FormatException)
+            {
+                return null;
+            }
+        }
+
+        /// <summary>
         /// 获取空白的Cell
         /// </summary>
         /// <returns>NewCell的文档内容</returns>

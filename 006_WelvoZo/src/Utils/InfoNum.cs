@@ -52,6 +52,22 @@ namespace WelvoZo.Utils
         }
 
         /// <summary>
+        /// 北京房建：分部、子分部、分项（GB 50300 附录 B 的划分）
+        /// </summary>
+        public static List<InfoNum> GetBeiJingFangJianClass()
+        {
+            return Load("FangJian");
+        }
+
+        /// <summary>
+        /// 北京市政：工程类型、分部、子分部、分项（CJJ 1、CJJ 2、GB 50268 的划分）
+        /// </summary>
+        public static List<InfoNum> GetBeiJingShiZhengClass()
+        {
+            return Load("HeBeiShiZhengUnitClass");
+        }
+
+        /// <summary>
         /// 河北市政：工程类型、分部、子分部、分项
         /// </summary>
         public static List<InfoNum> GetHeBeiShiZhengUnitClass()

@@ -179,7 +179,7 @@ namespace GarroRa.FormWbs1
             // 
             // SearchButton
             // 
-            this.SearchButton.Image = global::GarroRa.Properties.Resources.search;
+            this.SearchButton.Image = global::NYCCPApp.Properties.Resources.search;
             this.SearchButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.SearchButton.Name = "SearchButton";
             this.SearchButton.Size = new System.Drawing.Size(43, 66);
@@ -255,7 +255,7 @@ namespace GarroRa.FormWbs1
             // 
             // JianCellSettingToolButton
             // 
-            this.JianCellSettingToolButton.Image = global::GarroRa.Properties.Resources.edit;
+            this.JianCellSettingToolButton.Image = global::NYCCPApp.Properties.Resources.edit;
             this.JianCellSettingToolButton.Name = "JianCellSettingToolButton";
             this.JianCellSettingToolButton.Size = new System.Drawing.Size(242, 26);
             this.JianCellSettingToolButton.Text = "检验批设置";
@@ -389,7 +389,7 @@ namespace GarroRa.FormWbs1
             // 
             // GotoHeLiiToolButton
             // 
-            this.GotoHeLiiToolButton.Image = global::GarroRa.Properties.Resources.heli;
+            this.GotoHeLiiToolButton.Image = global::NYCCPApp.Properties.Resources.heli;
             this.GotoHeLiiToolButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.GotoHeLiiToolButton.Name = "GotoHeLiiToolButton";
             this.GotoHeLiiToolButton.Size = new System.Drawing.Size(73, 66);

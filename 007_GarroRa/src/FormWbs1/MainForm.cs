@@ -1,4 +1,5 @@
 using SyroRex;
+using AppContext = SyroRex.AppContext;
 using SyroRex.Bus;
 using SyroRex.Delegates;
 using SyroRex.Extensions;
@@ -26,9 +27,8 @@ using GarroRa.Events2.Stations;
 using GarroRa.Forms;
 using GarroRa.Forms2;
 using GarroRa.Forms2.Common;
+using MbForm = GarroRa.Forms2.MbForm;
 using GarroRa.Models;
-using GarroRa.Models.SettingModels;
-using GarroRa.Models.SignVars;
 using GarroRa.Utils;
 using System;
 using System.Collections.Generic;

@@ -9,78 +9,28 @@ using NPOI.HSSF.Util;
 using NPOI.SS.Util;
 using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
-using NY.Business.BLL;
 using NortaNia.Models;
-using NortaNia.Printing;
 using SyroRex.Bus;
 using SyroRex.Delegates;
-using SyroRex.Dtos.MongoDB;
-using SyroRex.Dtos.SqlServer;
 using SyroRex.Exceptions;
 using SyroRex.Extensions;
-using SyroRex.ReplaceCell;
-using SyroRex.Services;
 using SyroRex.Utils;
-using SyroRex.Web;
-using NY.designTableCell;
 using BraroRia;
-using NYAppCell.Cbb;
-using NYAppCell.CellComponents;
-using NYAppCell.CellComponents.Result;
 using BraroRia.Commands;
-using BraroRia.Commands.CellInfoMenu;
 using BraroRia.Commands.GongLus;
-using NYAppCell.Descriptions;
 using BraroRia.GongLus;
+using GongLuUtils = BraroRia.GongLus.GongLuUtils;
 using BraroRia.GongLus.UserDatas;
 using BraroRia.Models;
-using NYAppCell.ProjectValueProviders;
-using NYAppCell.TableHandle;
-using NYAppCell.TableHandle.Operate;
 using BraroRia.Utils;
-using NYAppCell.Wj;
-using NYAppCell.Yp;
-using NYAppCellV2.Functions;
-using NYAppCommon.AgvIpService;
-using NYAppCommon.ProgressIndicating.NotifyOfProcessing;
 using GarroRa;
 using GarroRa.Commands;
 using GarroRa.Commands.AppSettings;
 using GarroRa.Commands.Apis.Mb;
-using GarroRa.Commands.PageDecorate;
-using GarroRa.Commands.PrintOrPreview;
-using GarroRa.Commands.Resources;
 using GarroRa.Commands2.Commons;
-using GarroRa.Consts;
-using GarroRa.DBAdmin;
-using GarroRa.DllExplorerDomain;
-using GarroRa.FormAdmin;
-using GarroRa.FormBgate;
-using GarroRa.FormCd;
-using GarroRa.FormCell;
-using GarroRa.FormJlys;
-using GarroRa.FormJt;
-using GarroRa.FormMain;
-using GarroRa.FormNy;
-using GarroRa.FormSettings;
-using GarroRa.FormSm;
-using GarroRa.FormSpEd;
 using GarroRa.FormWbs1;
-using GarroRa.FormWbs2;
-using GarroRa.FormYp;
-using GarroRa.Handlers.AppSettings;
-using GarroRa.Handlers.Apis.Mb;
-using GarroRa.Handlers.Cwj;
-using GarroRa.Handlers.Douments;
-using GarroRa.Handlers.ProjectResultStore;
-using GarroRa.Handlers.Yp;
 using GarroRa.Models;
-using GarroRa.Models.JsonResults;
-using GarroRa.Models.TableHandle;
-using GarroRa.Output.Nys;
 using GarroRa.Utils;
-using GarroRaCell;
-using SyveNor.EquipmentSpecification;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -94,13 +44,11 @@ using System.Security.Cryptography.X509Certificates;
 using System.Security.Policy;
 using System.Web;
 using System.Windows.Forms;
-using System.Windows.Forms.TreeListView;
 
 namespace GarroRa.FormWbs1
 {
     public partial class ParameterDesignForm : System.Windows.Forms.Form
     {
-        [ComVisible(true)]
         public partial class BaoGaoDangWebBrowserScriptExecuter : CommonWebBrowserScriptObject
         {
             public string BuildTable(string dataString)
@@ -245,17 +193,16 @@ namespace GarroRa.FormWbs1
                         UserData = userData,
                         SubPageFillInfoAction = (subPageCell) =>
                         {
-                            CbbFactory.FillAsMbBgdFube(subPageCell, bgdSetting, data.Consts);
+                            FillInfoAction?.Invoke(subPageCell);
                         },
-                        GetTableNameFunc = () => { return _commandSender.SendAndGetResult(new GetCommonSingleProperyValueCommand("审定表格名") { FindInLayuotAndCurrent = true }, m => m.ReturnValue); },
-                        GetTableNumberFunc = () => { return _commandSender.SendAndGetResult(new GetCommonSingleProperyValueCommand("编号") { FindInLayuotAndCurrent = true }, m => m.ReturnValue); },
+                        GetTableNameFunc = () => { return _commandSender.SendAndGetResult(new GarroRa.Commands2.Mbs.GetUniteMbNodeCommand { MbNodeId = Info.MbNodeId, OfficialMb = Info.OfficialMb }, m => m.ReturnInfo)?.TableName; },
+                        GetTableNumberFunc = () => { return _commandSender.SendAndGetResult(new GarroRa.Commands2.Mbs.GetUniteMbNodeCommand { MbNodeId = Info.MbNodeId, OfficialMb = Info.OfficialMb }, m => m.ReturnInfo)?.TableNumber; },
                         SubPageCellTemplate = cellTemplate,//非标性能参数附表模板
                         ProjectDatas = data.Projects.Mapping(m => new HandleBaoGaoDangCommand.ProjectDataModel()
                         {
                             Number = m.Number,
-                            DesignValues = m.DesignValues == null ? new List<double?>() { m.DesignValue } : m.DesignValues,
-                            Values = projectValues.GetValueOrDefault2(m.Number).Mapping(n => n.Value),
-                            RandomArea = BraroRia.GongLus.GongLuUtils.GetBaoGaoDang(Cell).Projects.Find(p => p.Number == m.Number).RandomArea
+                            DesignValue = m.DesignValue,
+                            ValueCells = projectValues.GetValueOrDefault2(m.Number).Mapping(n => new HandleBaoGaoDangCommand.ValueCellModel() { Value = n.Value, OverProof = n.OverProof, DesignValue = n.DesignValue })
                         }),
                         FailNumberIconType = (FailNumberIconType)settings.FailNumberIcon,
                         GetMbCellFunc = () =>
@@ -273,14 +220,13 @@ namespace GarroRa.FormWbs1
                         Projects = projectValues.Mapping(m => new BaoGaoDangValueDataModel.ProjectDataModel()
                         {
                             Number = m.Key,
-                            Values = m.Value.Mapping(n => new BaoGaoDangValueDataModel.ValueDataModel()
+                            Values = m.Value.Mapping(n => new BaoGaoDangValueDataModel.ValueModel()
                             {
-                                Point = n.Point,
                                 DesignValue = n.DesignValue,
-                                Value = BraroRia.GongLus.GongLuUtils.GetApiValue(n.Value),
-                                SourceValue = n.SourceValue
-                            }).ToJson(),
-                            DescripteTemplateName = this.userForm.projectInfo.TemplateName ?? "",
+                                Value = n.Value,
+                                OverProof = n.OverProof
+                            }),
+                            RandomSetting = projectRandomSettings.GetValueOrDefault2(m.Key),
                         })
                     });//生成报告单保存的值数据
                     _commandSender.Send(new ShowNotifyCommand());

@@ -1,3 +1,5 @@
+using SyroRex.Bus;
+
 namespace GarroRa.FormWbs1
 {
     using System;

@@ -8,27 +8,21 @@ using SyroRex.Bus;
 using SyroRex.Extensions;
 using SyroRex.Logging;
 using SyroRex.WebViews;
-using SyroRex.Domain;
-using SyroRex2.Domain;
 using SyroRex.Delegates;
 using GarroRa.Commands;
 using GarroRa.Events;
 using GarroRa.Utils;
 using GarroRa.Commands.Apis.Mb;
 using GarroRa.Commands.Apis.Common;
-using GarroRa.Commands.Apis.Files;
-using GarroRa.Commands.Apis.Sjs;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
 using BraroRia.Commands.GongLus;
 using System.Linq;
 using NortaNia;
 using BraroRia;
-using BraroRia.GongLus.ValidationMethods;
 using BraroRia.GongLus;
+using GongLuUtils = BraroRia.GongLus.GongLuUtils;
 using BraroRia.GongLus.UserDatas;
-using BraroRia.GongLus.TrackerRecords;
-using GarroRa.Commands2.Common;
 using GarroRa.Commands2.Identities;
 using GarroRa.Commands2.Mbs;
 using GarroRa.Models;
@@ -342,7 +336,7 @@ namespace GarroRa.FormWbs1
 
                     // NoRandom rows store the text's own parsed design value; all other rows
                     // prefer the row's deviation and fall back to the text.
-                    var value = valueAreaType == BraroRia.GongLus.BaoGaoDangValueAreaType.NoRandom
+                    var value = valueAreaType == BraroRia.GongLus.BaoGaoDangValueAreaType.MeasuredValue
                         ? GarroRa.Utils.InspectionGroupingUtils.TryParseDesign(txt)
                         : GetPreferredDeviationValue(valueModel, txt);
 

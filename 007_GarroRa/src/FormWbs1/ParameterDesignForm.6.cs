@@ -9,6 +9,7 @@ using SyroRex.Extensions;
 using SyroRex.WinForm.Dialogs;
 using BraroRia.Commands.GongLus;
 using BraroRia.GongLus;
+using GongLuUtils = BraroRia.GongLus.GongLuUtils;
 using BraroRia.GongLus.UserDatas;
 using BraroRia.Models;
 using GarroRa.Commands.Apis.InfoReport;
@@ -61,7 +62,7 @@ namespace GarroRa.FormWbs1
                     // Settings are reread for every table, but only the copy from the last pass is
                     // used, for the fail icon type.
                     var setting = _commandSender.SendAndGetResult<GetSettingsCommand.Setting, GetSettingsCommand>(new GetSettingsCommand(), m => m.ReturnSetting);
-                    var data = _commandSender.SendAndGetResult<byte[], GetInfoCellDataCommand>(new GetInfoCellDataCommand() { InfoId = info.Id, CellFileType = InfoCellFileType.Table }, m => m.ReturnCellData);
+                    var data = _commandSender.SendAndGetResult<byte[], GetInfoCellDataCommand>(new GetInfoCellDataCommand() { InfoId = info.Id, CellFileType = GarroRa.Models.InfoCellFileType.Table }, m => m.ReturnCellData);
 
                     // The cell is released in the finally block below, even when a step throws.
                     var cell = CellUtils.GetCell(data);
@@ -276,7 +277,7 @@ namespace GarroRa.FormWbs1
                                                         // Archived quality-inspection frames take the
                                                         // measured value. Other frames take the preferred
                                                         // deviation value.
-                                                        if (pileTheeProject != null && pileTheeProject.FrameType == PingDingBiaoFrameType.归档质检 && !string.IsNullOrEmpty(itemthree.Value.valueMeasured))
+                                                        if (pileTheeProject != null && pileTheeProject.FrameType == PingDingBiaoFrameType.MeasuredValue && !string.IsNullOrEmpty(itemthree.Value.valueMeasured))
                                                         {
                                                             value = InspectionGroupingUtils.TryParseDesign(itemthree.Value.valueMeasured);
                                                         }
@@ -421,7 +422,7 @@ namespace GarroRa.FormWbs1
                                                         // Unlike the branch for positive keys, this one does
                                                         // not require a non-empty measured value before
                                                         // parsing it.
-                                                        if (pileTheeProject != null && pileTheeProject.FrameType == PingDingBiaoFrameType.归档质检)
+                                                        if (pileTheeProject != null && pileTheeProject.FrameType == PingDingBiaoFrameType.MeasuredValue)
                                                         {
                                                             value = InspectionGroupingUtils.TryParseDesign(itemthree.Value.valueMeasured);
                                                         }

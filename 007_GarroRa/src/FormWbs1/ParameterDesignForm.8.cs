@@ -4,39 +4,18 @@ using GarroRa.Commands;
 using GarroRa.Commands.Apis.MeasuredProjects;
 using GarroRa.Commands2.Commons;
 using GarroRa.Commands2.Wbs1Datas;
-using NYCCPApp.Commons;
-using NYCCPApp.Constants;
-using NYCCPApp.Controllers.ChartPreviewForm;
-using NYCCPApp.Controllers.ServerConnects;
-using NYCCPApp.Controllers.TableDB;
-using NYCCPApp.Controllers.TblExp;
-using GarroRa.FormWbs1.Projects.Jianli;
-using NYCCPApp.Injects;
 using GarroRa.Models;
-using GarroRa.Models.SinoDataFeature;
 using GarroRa.Models.Wbs1;
-using GarroRa.Models.Wbs1.NoSelects;
-using NYCCPApp.Projects._Share.XTable;
-using NYCCPApp.Projects.Jianli.IdlyForms;
-using NYCCPApp.Projects.Sigmas;
-using NYCCPApp.Projects.Sigmas.XSigmaBiaoDanForm.Models;
-using NYCCPApp.Projects.ZhenD;
 using GarroRa.Utils;
-using NYCCPApp.WinAppCore.Bases;
-using NYCCPApp.W_TblCells;
 using NortaNia;
-using NortaNia.Extensions;
 using NortaNia.Models;
 using SyroRex.Bus;
 using SyroRex.Delegates;
 using SyroRex.Exceptions;
 using SyroRex.Extensions;
-using SyroRex.WinForm.Delegates;
 using SyroRex.WinForm.Dialogs;
-using SyroRex.WinForm.Enums;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
-using PdfiumViewer;
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
@@ -57,13 +36,8 @@ namespace GarroRa.FormWbs1
         /// Script object exposed to COM so the hosted browser page can call its public methods,
         /// such as ShowFenBuPingdingSelector, from script.
         /// </summary>
-        [ComVisible(true)]
-        public class FenBuPingDingBiaoWebBrowserScriptExecuter : GarroRa.Utils.CommonWebBrowserScriptObject
+        public partial class FenBuPingDingBiaoWebBrowserScriptExecuter : GarroRa.Utils.CommonWebBrowserScriptObject
         {
-            private SyroRex.Bus.ICommandSender _commandSender;
-            private GarroRa.Commands2.Commons.ShowWbsthreeSelectorCommand.Interactor _interactor;
-            public AxCELL50LibU.AxCell Cell { get; set; }
-            public GarroRa.Models.Wbs1.WbsNodeModel WbsNode { get; set; }
 
             private void SelectNodes(GarroRa.Models.Wbs1.WbsFolderInfoSelectResult result)
             {
@@ -386,7 +360,7 @@ namespace GarroRa.FormWbs1
                 {
                     // The error box is marshalled to the form's UI thread, because this method can
                     // be entered from browser script.
-                    _form.Invoke(() =>
+                    BelongForm.Invoke(() =>
                     {
                         SyroRex.WinForm.Dialogs.MessageBoxDialog.Show($"{e.Message}", "提示");
                     });

@@ -18,19 +18,14 @@ using SyroRex.Ioc;
 using SyroRex.Logging;
 using SyroRex.WebViews;
 using BraroRia.GongLus;
-using BraroRia.GongLus.Models;
+using GongLuUtils = BraroRia.GongLus.GongLuUtils;
 using BraroRia.GongLus.UserDatas;
 using BraroRia.Utils;
-using GarroRa.Commands.TableCommands;
-using GarroRa.Commands.TableCommands.SingleCommands;
+using CommonUtils = BraroRia.Utils.CommonUtils;
 using GarroRa.Commands2;
 using GarroRa.Commands2.Identities;
 using GarroRa.Events;
-using GarroRa.Events.Forms;
-using GarroRa.Events.TableCommands;
-using GarroRa.Global;
 using GarroRa.Models;
-using GarroRa.Models.TableEntries;
 using GarroRa.Models.Wbs1;
 using GarroRa.Utils;
 using TextBox = System.Windows.Forms.TextBox;
@@ -194,7 +189,7 @@ namespace GarroRa.FormWbs1
             /// <returns></returns>
             public string LoadUserData()
             {
-                var userData = Cell.GetBaoGaoDangUserData();
+                var userData = GongLuUtils.GetBaoGaoDangUserData(Cell);
                 var setting = Cell.GetBaoGaoDang(true);
 
                 var result = CreateBgdData(userData, setting);
@@ -227,7 +222,7 @@ namespace GarroRa.FormWbs1
             /// <returns></returns>
             public string GetCapacities()
             {
-                var userData = Cell.GetBaoGaoDangUserData();
+                var userData = GongLuUtils.GetBaoGaoDangUserData(Cell);
                 var setting = Cell.GetBaoGaoDang(true);
                 // Lists every capacity defined in the settings. The amount is the user's saved
                 // value for the same name, or null if the user never saved one.
@@ -292,13 +287,13 @@ namespace GarroRa.FormWbs1
 
                             switch (amountSetting.Type)
                             {
-                                case AmountSettingType.Range:
+                                case AmountSettingType.Amount:
                                     // Range ignores the entered capacity and uses the fixed
                                     // Amount. It only counts when a capacity value was entered for
                                     // this name, because of the null check above.
                                     amountValue = amountSetting.Amount.Value.FloorValue();
                                     break;
-                                case AmountSettingType.Every:
+                                case AmountSettingType.Multiple:
                                     // The count is Multiple × entered capacity, taken through
                                     // FloorValue. MinAmount then raises it when it is too small.
                                     // Example: Multiple 0.5 and capacity 7 give 3, and MinAmount 5

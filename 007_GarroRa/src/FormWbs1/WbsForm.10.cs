@@ -7,50 +7,31 @@ using System.Threading;
 using AxCELL50LibU;
 using Newtonsoft.Json;
 using SyroRex;
+using AppContext = SyroRex.AppContext;
 using SyroRex.Bus;
 using SyroRex.Delegates;
 using SyroRex.Exceptions;
 using SyroRex.Ioc;
 using SyroRex.Logging;
 using SyroRex.Utils;
-using SyroRex.Validations;
-using SyroRex.WinForm.Controls;
-using SyroRex.WinForm.Enums;
 using SyroRex.WinForm.Forms;
 using SyroRex.WinForm.Forms.ToastNotifications;
 using SyroRex.WinForm.UserControls;
-using NortaNiaV2.CellTasks.Commands;
 using SyroRex.Extensions;
 using WelvoZo.Commands.CenterForms;
-using NYAppCommon.Events.CenterForms;
 using WelvoZo.Forms.Common;
-using NYAppCommon.Syncs;
-using NYAppCommon.Utils;
 using GarroRa.Commands;
 using GarroRa.Commands.InfoChangedCells;
-using GarroRa.Commands.Resources;
-using GarroRa.Commands.Wbs1Trees;
-using GarroRa.Commands.Wbs2Trees;
-using GarroRa.Commands.Wbs3Trees;
 using GarroRa.Commands2.Commons;
 using GarroRa.Commands2.InfoDatas;
 using GarroRa.Commands2.Mbs;
-using GarroRa.Commands2.Qrs;
 using GarroRa.Commands2.Wbs1Datas;
-using GarroRa.Commands2.Wbs2Datas;
-using GarroRa.Commands2.Wbs3Datas;
-using GarroRa.Datas;
 using GarroRa.Events;
-using GarroRa.Events.InfoDatas;
 using GarroRa.Events2.Commons;
 using GarroRa.Events2.InfoDatas;
 using GarroRa.FormWbs1.Common;
-using GarroRa.Helpers;
 using GarroRa.Models;
 using GarroRa.Models.Wbs1;
-using GarroRa.Models.Wbs2;
-using GarroRa.Models.Wbs3;
-using GarroRa.Results;
 using GarroRa.Forms.Common;
 
 namespace GarroRa.FormWbs1 {
@@ -65,14 +46,6 @@ namespace GarroRa.FormWbs1 {
         ICommandHandler<ExportCommand>,
         ICommandHandler<OpenUnitProjectInfoCommand>,
         IEventHandler<UpdateInfoStateEvent> {
-        //用于控制节点处理状态的函数
-        #region 枚举定义
-        private enum NodeProcessState {
-            Idle,           // 空闲
-            Processing,     // 处理中
-            Disabled        // 禁用
-        }
-        #endregion
 
         #region 状态变量定义
         private NodeProcessState _currentState = NodeProcessState.Idle;

@@ -5,26 +5,20 @@ using SyroRex.WinForm.Forms;
 using Newtonsoft.Json;
 using NortaNia;
 using BraroRia.GongLus;
+using GongLuUtils = BraroRia.GongLus.GongLuUtils;
 using GarroRa.Commands;
 using GarroRa.Commands.Apis;
 using GarroRa.Commands.Apis.InfoReport;
 using GarroRa.Commands2.Commons;
 using GarroRa.Commands2.InfoDatas;
 using GarroRa.Commands2.Mbs;
-using GarroRa.Commands2.Wbs;
 using GarroRa.Events2.InfoDatas;
 using GarroRa.Models;
 using GarroRa.Models.Wbs1;
 using GarroRa.Utils;
 using SyroRex.WinForm.Forms.ToastNotifications;
 using NLog;
-using NY;
 using SyroRex;
-using NYAppCommon;
-using NYAppCommonV2.Actions;
-using GarroRa.FormWbs1.CellData;
-using GarroRa.FormWbs1.Data;
-using GarroRa.FormWbs1.Reports;
 using System;
 using System.Collections;
 using System.Collections.Concurrent;
@@ -61,7 +55,7 @@ namespace GarroRa.FormWbs1
                 return; 
             } 
             //当前节点所以直属子节点
-            IEnumerable<TreeNode> node_childs = current_node.GetChildNodes();
+            IEnumerable<TreeNode> node_childs = TreeNodeUtils.GetChildNodes(current_node);
 
             //所有表格类型资料
             List<InfoModel> infoModels = node_childs.XFindAll(n => n.Tag is InfoModel && !(n.Parent.Tag is WbsNodeFolder)).
@@ -696,8 +690,8 @@ namespace GarroRa.FormWbs1
                                                         // For these value-area types, both rows under one
                                                         // item hold data, so the row filter is bypassed and
                                                         // both rows are kept.
-                                                        if (valueAreaType == BaoGaoDangValueAreaType.MultipleLabelValue ||
-                   valueAreaType == BaoGaoDangValueAreaType.SingleTextLabelValue)
+                                                        if (valueAreaType == BaoGaoDangValueAreaType.MeasuredDeviationValue ||
+                   valueAreaType == BaoGaoDangValueAreaType.DesignMeasuredDeviationValue)
                                                         {
                                                             skip = true; //清水模板及装饰工程-现浇混凝土梁，报告单中同一项目下的两行说明对应两行数据，工作单的处理方法需要将两行数据都录入
                                                         }

@@ -1,4 +1,3 @@
-using GarroRa.Commands.Output;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -10,34 +9,14 @@ using GarroRa.Commands;
 using GarroRa.Commands.Apis;
 using GarroRa.Commands.Apis.FolderUnit;
 using GarroRa.Commands.Apis.Mb;
-using GarroRa.Commands.Apis.Ver;
-using GarroRa.Commands.Infos;
-using GarroRa.Commands.Layers;
-using GarroRa.Commands.Navs;
-using GarroRa.Commands.Reports;
-using GarroRa.Commands.Wbs1;
-using GarroRa.Commands.Wbs1.Layers;
-using GarroRa.Commands.Wbs1.Navs;
 using GarroRa.Commands2.Commons;
 using GarroRa.Commands2.Mbs;
-using NYCCPApp.Controls;
-using GarroRa.Events.Wbs1;
 using GarroRa.Events2.InfoDatas;
 using GarroRa.FormWbs1.Common;
-using NYCCPApp.Gii;
 using GarroRa.Models;
-using GarroRa.Models.Export;
-using GarroRa.Models.FolderUnit.Dtos;
-using GarroRa.Models.Mbs.QoModels;
-using GarroRa.Models.RawUnitProjectNodes;
-using GarroRa.Models.RawUnitProjectNodes.Dtos;
-using GarroRa.Models.RawUnitProjectNodes.QoModels;
 using GarroRa.Models.Wbs1;
-using GarroRa.Models.Wbs1.QoModels;
 using NYCCPApp.Properties;
-using NYCCPApp.Services;
 using GarroRa.Utils;
-using Spring.Stereotype;
 using SyroRex;
 using SyroRex.Bus;
 using SyroRex.Delegates;
@@ -45,12 +24,7 @@ using SyroRex.Extensions;
 using SyroRex.Logging;
 using SyroRex.WinForm.Dialogs;
 using SyroRex.WinForm.Forms;
-using GarroRa.Models.FolderUnitProperties.Configs;
 using GarroRa.Forms;
-using GarroRa.Models.FolderUnitProperties.Spots;
-using NYCCPApp.Services.Print;
-using GarroRa.Utils.Proposal;
-using NYCCPApp.Pptxs;
 
 namespace GarroRa.FormWbs1
 {
@@ -175,7 +149,7 @@ namespace GarroRa.FormWbs1
             {
                 return;
             }
-            var allChildNodes = currentNode.GetChildNodes();
+            var allChildNodes = TreeNodeUtils.GetChildNodes(currentNode);
             // A node is kept if its tag is an InfoModel or its parent's tag is a WbsNodeFolder.
             // The cast in Mapping throws if a kept node's tag is not an InfoModel.
             infoModels = allChildNodes.XFindAll(n => n.Tag is InfoModel || n.Parent.Tag is WbsNodeFolder)
@@ -233,7 +207,7 @@ namespace GarroRa.FormWbs1
             _commandSender.Send(new ShowNotifyCommand()
             {
                 Content = string.Format(str, success_id.Count.ToString(), error_id.Count.ToString()),
-                IconType=SyroRex.WinForm.Forms.ToastNotifications.IconType.成功,
+                IconType=SyroRex.WinForm.Forms.ToastNotifications.IconType.Success,
                 DurationSecond = 3
             });
         }

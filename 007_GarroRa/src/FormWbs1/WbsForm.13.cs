@@ -8,41 +8,15 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
 using NPOI.SS.Formula.Functions;
 using NPOI.Util;
-using NortaNia.Json.CellInfos;
 using NortaNia.Models;
-using NortaNia.Models.Defs;
 using SyroRex.Bus;
 using SyroRex.Extensions;
 using BraroRia.GongLus;
-using GarroRa.Commands.Apis.InfoAttach;
+using GongLuUtils = BraroRia.GongLus.GongLuUtils;
 using GarroRa.Commands.Apis.InfoReport;
-using GarroRa.Commands.Apis.Infos;
-using GarroRa.Commands.Apis.TableHandle;
 using GarroRa.Commands2.Commons;
-using GarroRa.Commands2.Pds;
-using GarroRa.Commands2.Pds.CheckHandles;
-using GarroRa.Commands2.Reports;
-using GarroRa.Enums;
-using GarroRa.Events.Localizations;
-using GarroRa.Events2.InfoAttaches;
-using GarroRa.Events2.Infos;
-using GarroRa.Events2.InfoUnitProject;
-using GarroRa.FormWbs1.Enums;
-using GarroRa.FormWbs1.Models;
-using GarroRa.FormWbs1.Utils;
-using GarroRa.Helpers;
-using GarroRa.Helpers.Nodes;
-using GarroRa.Localizations;
-using GarroRa.Localizations.Models;
-using GarroRa.Mains.Windows;
 using GarroRa.Models;
-using GarroRa.TableHandles.Events;
-using GarroRa.TableHandles.Events.Handles;
-using GarroRa.Templates.Forms;
 using GarroRa.Utils;
-using GarroRa.Utils.Tables;
-using GarroRa.Utils.Units;
-using static GarroRa.Commands.Apis.ProInfos.InfoAttach;
 
 namespace GarroRa.FormWbs1
 {
@@ -541,7 +515,7 @@ namespace GarroRa.FormWbs1
                                         if (bgProject != null)
                                         {
                                             var areaType = bgProject.ValueAreaType;
-                                            if (areaType == BaoGaoDangValueAreaType.DoubleRow || areaType == BaoGaoDangValueAreaType.TripleRow)
+                                            if (areaType == BaoGaoDangValueAreaType.MeasuredDeviationValue || areaType == BaoGaoDangValueAreaType.DesignMeasuredDeviationValue)
                                             {
                                                 keepRow = true;
                                             }
@@ -884,7 +858,7 @@ namespace GarroRa.FormWbs1
 
                     // Report keys ignore the △ marker and all whitespace. For example, "△ 3" and
                     // "3" give the same key.
-                    Newtonsoft.Json.Serialization.Func<string, string> NormalizeReportKey = text => System.Text.RegularExpressions.Regex.Replace((text ?? string.Empty).Replace("\u25b3", string.Empty), @"\s+", string.Empty);
+                    Func<string, string> NormalizeReportKey = text => System.Text.RegularExpressions.Regex.Replace((text ?? string.Empty).Replace("\u25b3", string.Empty), @"\s+", string.Empty);
                     var baoGaoDangSubItemCounter = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
                     var baoGaoDangRowTypeMap = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
 

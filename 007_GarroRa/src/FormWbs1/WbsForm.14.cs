@@ -13,31 +13,20 @@ using SyroRex.Delegates;
 using SyroRex.Extensions;
 using SyroRex.Utils;
 using SyroRex.Bus;
-using SyroRex.WinForm.Attributes;
 using SyroRex.WinForm.Forms;
-using SyroRex.Web.Rops;
-using BrideMexCell.Cell;
-using BrideMexCell.Commons;
-using BrideMexCell.GongLus;
-using BrideMexCommonV2;
-using BrideMexCommonV2.Services;
 using GarroRa.Commands.Apis.InfoReport;
 using GarroRa.Commands2.Commons;
 using GarroRa.Commands2.InfoDatas;
 using GarroRa.Commands2.Mbs;
-using GarroRa.Commons;
-using GarroRa.Controls;
 using GarroRa.Events2.InfoDatas;
-using GarroRa.Extends;
 using GarroRa.Models;
 using GarroRa.Models.Wbs1;
-using GarroRa.Services;
 using GarroRa.Utils;
+using BraroRia.GongLus;
+using GongLuUtils = BraroRia.GongLus.GongLuUtils;
 using SyveNor;
 using AxCELL50LibU;
-using BrideMexCommonV2.Abstracts;
 using Spring.Context;
-using SyroRex.WinForm.Util;
 using SyroRex.WinForm.Forms.ToastNotifications;
 using System.Drawing.Drawing2D;
 using Group = GarroRa.Utils.InspectionGroupingUtils.Group;
@@ -109,7 +98,7 @@ namespace GarroRa.FormWbs1
 						byte[] cellData = _commandSender.SendAndGetResult(new GetInfoCellDataCommand
 						{
 							InfoId = info.Id,
-							CellFileType = InfoCellFileType.Table
+							CellFileType = GarroRa.Models.InfoCellFileType.Table
 						}, m => m.ReturnCellData);
 
 						AxCell cell = CellUtils.GetCell(cellData);
@@ -609,7 +598,7 @@ namespace GarroRa.FormWbs1
                                                 if (lowProject != null)
                                                 {
                                                     var valueAreaType = lowProject.ValueAreaType;
-                                                    if (valueAreaType == BaoGaoDangValueAreaType.手机端行向低版本 || valueAreaType == BaoGaoDangValueAreaType.手机端列向低版本)
+                                                    if (valueAreaType == BaoGaoDangValueAreaType.MeasuredDeviationValue || valueAreaType == BaoGaoDangValueAreaType.DesignMeasuredDeviationValue)
                                                     {
                                                         isLowConfig = true;
                                                     }
@@ -1211,7 +1200,7 @@ namespace GarroRa.FormWbs1
 			this._commandSender.Send(new ShowNotifyCommand
 			{
 				Content = string.Format(count, success_id.Count.ToString(), error_id.Count.ToString()),
-                IconType = IconType.Info,
+                IconType = IconType.Information,
 				DurationSecond = 3
 			});
 

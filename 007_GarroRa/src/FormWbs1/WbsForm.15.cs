@@ -2,7 +2,6 @@ using SyroRex.Bus;
 using SyroRex.Bus.Impls;
 using GarroRa.Commands2.Commons;
 using GarroRa.FormWbs1.Common;
-using GarroRa.Handlers.Commons;
 using GarroRa.Models;
 using System;
 using System.Windows.Forms;

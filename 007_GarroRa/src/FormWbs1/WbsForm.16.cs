@@ -3,13 +3,14 @@ using Newtonsoft.Json;
 using NortaNia;
 using SyroRex.Bus;
 using SyroRex.Extensions;
-using BrideMexCell.GongLus;
 using GarroRa.Commands.Apis.InfoReport;
 using GarroRa.Commands2.Commons;
 using GarroRa.Commands2.InfoDatas;
 using GarroRa.Events2.InfoDatas;
 using GarroRa.Models;
 using GarroRa.Utils;
+using BraroRia.GongLus;
+using GongLuUtils = BraroRia.GongLus.GongLuUtils;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -195,7 +196,7 @@ namespace GarroRa.FormWbs1
                     // The report layout is read only when the form passes CheckIsBaoGaoDang;
                     // otherwise baoGaoDang stays null and the span-table exception further down
                     // never applies.
-                    var baoGaoDang=GongLuUtils.CheckIsBaoGaoDang(cell)? GongLuUtils.GetBaoGaoDang(cell, fillSpanIfMerge: true) : null;
+                    var baoGaoDang=GongLuUtils.CheckIsBaoGaoDang(cell)? GongLuUtils.GetBaoGaoDang(cell, true) : null;
                     foreach (var sheetone in groupsBySheetsonaTwo)
                     {
                         var groupbyone1 = sheetone.Key;
@@ -638,7 +639,7 @@ namespace GarroRa.FormWbs1
                                         if (reportProject != null)
                                         {
                                             var valueAreaType = reportProject.ValueAreaType;
-                                            if (valueAreaType == BaoGaoDangValueAreaType.SpanTable || valueAreaType == BaoGaoDangValueAreaType.SpanTableRow)
+                                            if (valueAreaType == BaoGaoDangValueAreaType.MeasuredDeviationValue || valueAreaType == BaoGaoDangValueAreaType.DesignMeasuredDeviationValue)
                                             {
                                                 keepSpanTableRow = true;
                                             }

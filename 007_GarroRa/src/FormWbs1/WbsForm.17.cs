@@ -1,4 +1,3 @@
-using GarroRa.Commands.Wordc;
 using SyroRex;
 using SyroRex.Bus;
 using SyroRex.Delegates;
@@ -6,32 +5,13 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Windows.Forms;
-using LANRIVEX;
-using LANRIVEX.Commands;
 using GarroRa.Commands2.Commons;
-using NYCCPApp.Components.Attachments;
 using System.Web;
-using System.Windows.Forms.TreeListView;
 using NPOI.SS.Formula.Functions;
-using NYCCPApp.Components.Attachments.WebServices;
-using NYCCPApp.Components.WbsInput;
-using NYCCPApp.Components.UnitInputState;
-using NYCCPApp.Components.UnitProjectSetting;
 using System.Data.OleDb;
-using NYCCPApp.Components.Reporting;
-using NYCCPApp.Components.Summary;
-using NYCCPApp.Components.BuildImage;
-using NYCCPApp.Components.XmlReaders;
 using GarroRa.Events;
-using NYCCPApp.DataAccess;
-using NYCCPApp.DataAccess.MSAccess;
 using GarroRa.Utils;
-using GarroRa.Utils.PrintUtils;
-using NYCCPApp.Components;
-using NYCCPApp.Views.GK;
-using GarroRa.Events2.Wbs;
 using GarroRa.Events2.InfoDatas;
-using NYCCPApp.Views.Reports;
 
 namespace GarroRa.FormWbs1
 {

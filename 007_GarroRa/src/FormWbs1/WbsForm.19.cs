@@ -12,101 +12,29 @@ using SyroRex.WinForm;
 using SyroRex.Delegates;
 using SyroRex.Bus;
 using SyroRex.Logging;
-using SyroRex.MessageBox;
-using NortaNiaV2.Models;
-using NortaNiaV2.Utils;
-using NortaNiaV2.Utils.CellDataUtilEx;
-using NY.WorkTicket2.Client.Utils;
-using NY.WorkTicket2.Client.Utils.JianYanPiFu;
 using WelvoZo.Commands.CenterForms;
-using NYAppCommon.Utils;
-using NYAppCommon.Utils.BridgeUtilities;
-using NYAppCommon.Utils.WangGeGeneratorV3.BridgeMb;
-using NYAppCommon.Utils.WangGeGeneratorV3.BridgePart;
-using NYAppCommon.Utils.WangGeGeneratorV3.CommonMotions;
-using NYAppCommon.Utils.WangGeGeneratorV3.LowKLpBased;
-using NYAppCommon.Utils.WangGeGeneratorV3.SubDamBaseBased;
-using NYAppCommon.Utils.WbsUtilities;
-using NYAppCommon.Utils.WbsUtilities.Defs;
 using BraroRia.Formulas;
 using BraroRia;
-using NYAppCommon;
-using NYAppCommon.Utils.WbsUtilities.BridgeBuildings;
-using NYAppCommon.Utils.WbsUtilities.DamBuildings;
-using NYAppCommon.Utils.WbsUtilities.ImageDataUtilities;
-using NYAppCommon.Utils.WbsUtilities.MbUtilities;
 using GarroRa.Commands;
-using GarroRa.Events.Wbs;
-using GarroRa.Events2.Messages;
 using GarroRa.FormWbs1.Common;
 using GarroRa.Models;
-using GarroRa.Models.Databases;
 using GarroRa.Models.Wbs1;
-using GarroRa.Services.NotificationUpdate.Models;
-using GarroRa.Utils.BridgeUtilities;
-using GarroRa.Utils.WbsUtilities;
-using GarroRa.Utils.WbsUtilities.Defs;
-using GarroRa.Utils.WbsUtilities.Shared;
-using GarroRa.Utils.WbsUtilities.ImageDataUtilities;
-using GarroRa.Apis;
-using GarroRa.Models.WbsBuilds;
-using GarroRa.Commands.Apis.EditCells;
 using GarroRa.Commands.Apis.FolderUnit;
-using GarroRa.Commands.Apis.InfoCellDatas;
-using GarroRa.Commands.Apis.InfoExtras;
 using GarroRa.Commands.Apis.InfoVersions;
-using GarroRa.Commands.Apis.Mbs;
-using GarroRa.Commands.Apis.SummaryComponents;
-using GarroRa.Commands.Apis.UnionInfos;
-using GarroRa.Commands.Apis.UnionInfoUsers;
 using GarroRa.Commands.Apis.Wbs1;
 using GarroRa.Commands.AppSettings;
-using GarroRa.Commands.Dams;
-using GarroRa.Commands.Datas.Frameworks;
 using GarroRa.Commands.Links;
 using GarroRa.Commands.Mbs;
 using GarroRa.Commands.PageUrls;
-using GarroRa.Commands.UrlRequests;
-using GarroRa.Commands.Wbs1Datas;
-using GarroRa.Commands.Workflow;
 using GarroRa.Commands2.Commons;
-using GarroRa.Commands2.Filings;
 using GarroRa.Commands2.InfoDatas;
 using GarroRa.Commands2.Mbs;
-using GarroRa.Commands2.SelectExpressions;
-using GarroRa.Commands2.SelectorData;
-using GarroRa.Commands2.UpdateStates;
-using GarroRa.Commands2.UserStates;
 using GarroRa.Commands2.Wbs1Datas;
-using GarroRa.Constants;
+using GarroRa.Utils;
+using CreatePartCommand = GarroRa.Commands2.Wbs1Datas.CreatePartCommand;
 using GarroRa.Events;
-using GarroRa.Events.CenterForms;
 using GarroRa.Events2.InfoDatas;
-using GarroRa.FileHandlers;
-using GarroRa.FileUtilities;
-using GarroRa.FormExpr.SelectorForm;
-using GarroRa.FormQualityRiver;
-using GarroRa.Models.Apis.Mbs;
-using GarroRa.Models.Dams;
-using GarroRa.Models.Databases;
-using GarroRa.Models.Expressions;
-using GarroRa.Models.Mbs;
-using GarroRa.Models.Uis;
 using GarroRa.Models.Wbs1;
-using GarroRa.Services;
-using GarroRa.Services.NotificationUpdate;
-using GarroRa.Services.WorkTickets;
-using GarroRa.Utils.BridgeUtilities;
-using GarroRa.Utils.Mbs;
-using GarroRa.Utils.Reflections;
-using GarroRa.Utils.RiversSluicesUtilities;
-using GarroRa.Utils.Shell;
-using GarroRa.Utils.WbsUtilities;
-using GarroRa.Utils.WbsUtilities.Defs;
-using GarroRa.Utils.WbsUtilities.MbUtilities;
-using GarroRa.Utils.WbsUtilities.Shared;
-using GarroRa.Utils.WbsUtilities.TreeAndList;
-using GarroRa.Utils.WbsUtilities.WbsUnitUtilities;
 
 namespace GarroRa.FormWbs1
 {
@@ -114,16 +42,16 @@ namespace GarroRa.FormWbs1
     {
        private void OnBatchCreateBtnClick(object sender, EventArgs e)
         {
-            HideWbsTreeNodeContextMenu();
-            if (WbsTreeView.CurrentWbsRefNode.Model.Type != WbsTypes.Part)
+            NodeMenu.Hide();
+            if (WbsTreeView.CurrentWbsRefNode == null)
             {
-                MessageBoxEx.Show("请切换到分项节点下后再操作");
+                MessageBox.Show("请切换到分项节点下后再操作");
                 return;
             }
             var wbsNode = WbsTreeView.CurrentWbsRefNode.Model;
             var parentWbsNode = WbsTreeView.CurrentWbsRefNode.ParentRefNode?.Model;
             var node = WbsTreeView.CurrentWbsNode;
-            Dictionary<int, string> names = _commandSender.SendAndGetResult<List<PartModel>, GetPartByWbsCommand>(new GetPartByWbsCommand() { WbsCode = wbsNode.Code, PageNo = 1, PageSize = 100000 }, m => m.ReturnParts).ToDictionary(m => m.SerialNumber, m => m.Name);
+            Dictionary<int, string> names = _commandSender.SendAndGetResult<List<PartModel>, GetPartByWbsCommand>(new GetPartByWbsCommand() { WbsCode = wbsNode.Code }, m => m.ReturnParts).ToDictionary(m => m.SerialNumber, m => m.Name);
             // With no parts yet the maximum is 0, so numbering starts at 1. ToDictionary throws if
             // two parts share a SerialNumber.
             int maxSerialNumber = names.Count == 0 ? 0 : names.Max(m => m.Key);
@@ -141,7 +69,7 @@ namespace GarroRa.FormWbs1
                     tables.AddRange(part.Infos.Select(m =>
                     {
                         var mbNode = _commandSender.SendAndGetResult<MbNodeModel, GetMbNodeCommand>(new GetMbNodeCommand() { NodeId = m.MbNodeId }, q => q.ReturnNode);
-                        return new CreateBatchForm.TableModel() { Id = mbNode.Id, Title = mbNode.Title, CreateMode = m.CreateMode.GetValueOrDefault(CreateModes.Scatter) };
+                        return new CreateBatchForm.TableModel() { Id = mbNode.Id, Title = mbNode.Title };
                     }));
             }
 
@@ -150,17 +78,17 @@ namespace GarroRa.FormWbs1
             // opens with no tables.
             if (tables.Count == 0)
             {
-                var mbNode = _commandSender.SendAndGetResult<MbNodeModel, GetMbNodeCommand>(new GetMbNodeCommand() { MbCode = wbsNode.ProcessCode }, m => m.ReturnNode);
+                var mbNode = _mbDataSet.MbNodes.Find(m => _mbDataSet.Processes.TryGetValue(wbsNode.ProcessCode ?? string.Empty, out var process) && process.MbNodeIds?.Contains(m.Id) == true);
                 if (mbNode != null)
                 {
-                    tables.Add(new CreateBatchForm.TableModel() { Id = mbNode.Id, Title = mbNode.Title, CreateMode = CreateModes.Scatter });
+                    tables.Add(new CreateBatchForm.TableModel() { Id = mbNode.Id, Title = mbNode.Title });
                 }
             }
 
             WbsTreeViewNode node1 = WbsTreeView.CurrentWbsRefNode;
             // Climb to the nearest UnitProject ancestor. If there is none, the loop stops at the
             // root and its code is used as the unit project code.
-            while (node1.ParentRefNode != null && node1.Model.Type != WbsTypes.UnitProject)
+            while (node1.ParentRefNode != null && !node1.Model.IsUnitProjectNode)
             {
                 node1 = node1.ParentRefNode;
             }
@@ -170,7 +98,7 @@ namespace GarroRa.FormWbs1
             // This loads every template of the unit in one page. Later lookups by Id search only
             // this list, so a selected table outside this unit gives a null mbNode and fails at
             // CellInfoId.
-            var mbNodes = _commandSender.SendAndGetResult<List<MbNodeModel>, GetMbNodeCommand>(new GetMbNodeCommand() { UnitCode = GetProcessUnitCode(node1.Model.Code), SystemIdentifer = SystemIdentifer }, 1, int.MaxValue, null, m => m.ReturnList);
+            var mbNodes = _mbDataSet.MbNodes;
             
             CreateBatchForm createBatchForm = null;
             createBatchForm = new CreateBatchForm(wbsNode.Name, tables, selectedInfo =>
@@ -239,7 +167,7 @@ namespace GarroRa.FormWbs1
                             // The template content must be loaded into the cell first, because the
                             // fills below write into it. FillJianYanPiFuFuJian runs last so that
                             // it sees the filled sheet.
-                            FillPrimaryCell(cell, model, serialNumber, name, true, CreateUnitProjectSettingAccess(unitProjectWbsCode), RandomFillingRangeType.BlockData);
+                            FillPrimaryCell(cell, model, serialNumber, name, true, CreateUnitProjectSettingAccess(unitProjectWbsCode), RandomFillingRangeType.All);
                             FillGongLuLink(cell, selectedInfo.Pile, selectedInfo.PilePart, selectedInfo.ConstructDate, selectedInfo.ConstructEndDate, selectedInfo.CheckDate, true, true);
                             var fileNames = new List<string>();
                             int fileIndex = 0;
@@ -367,15 +295,15 @@ namespace GarroRa.FormWbs1
 
        private void OnBatchImportBtnClick(object sender, EventArgs e)
         {
-            HideWbsTreeNodeContextMenu();
-            if (WbsTreeView.CurrentWbsRefNode.Model.Type != WbsTypes.Part)
+            NodeMenu.Hide();
+            if (WbsTreeView.CurrentWbsRefNode == null)
             {
-                MessageBoxEx.Show("请切换到分项节点下后再操作");
+                MessageBox.Show("请切换到分项节点下后再操作");
                 return;
             }
             var wbsNode = WbsTreeView.CurrentWbsRefNode.Model;
             var parentWbsNode = WbsTreeView.CurrentWbsRefNode.ParentRefNode?.Model;
-            Dictionary<int, string> names = _commandSender.SendAndGetResult<List<PartModel>, GetPartByWbsCommand>(new GetPartByWbsCommand() { WbsCode = wbsNode.Code, PageNo = 1, PageSize = 100000 }, m => m.ReturnParts).ToDictionary(m => m.SerialNumber, m => m.Name);
+            Dictionary<int, string> names = _commandSender.SendAndGetResult<List<PartModel>, GetPartByWbsCommand>(new GetPartByWbsCommand() { WbsCode = wbsNode.Code }, m => m.ReturnParts).ToDictionary(m => m.SerialNumber, m => m.Name);
             int maxSerialNumber = names.Count == 0 ? 0 : names.Max(m => m.Key);
             // This uses the same serial rule as batch create. When the returned part has no
             // sheets, maxSerialNumber drops by one and the import starts at that number. No table
@@ -393,25 +321,23 @@ namespace GarroRa.FormWbs1
             {
                 // A value of -1 means the current node maps to no template. In that case the
                 // ProcessCode template below is used.
-                var id = GetMbNodeIdByNodePath(node);
+                var id = _mbDataSet.WbsProcesses.TryGetValue(((WbsNodeModel)node.Tag).Code, out var wbsProcess) && wbsProcess.MbNodeIds?.Count > 0 ? wbsProcess.MbNodeIds[0] : -1;
                 if (id != -1)
                 {
                     var mbNode =
                         ((GarroRa.Models.MbNodeModel)_commandSender.SendAndGetResult<MbNodeModel, GetMbNodeCommand>(
                             new GetMbNodeCommand() {NodeId = id}, m => m.ReturnNode));
-                    // The template type "直接" maps to Direct, and any other value, including null,
-                    // maps to InDirect.
                     tables.Add(new ImportBatchForm.MbTableModel()
-                        {Kind = mbNode.Type == "直接" ? WbsTableKinds.Direct : WbsTableKinds.InDirect, MbNode = mbNode});
+                        {Id = mbNode.Id, NodeType = mbNode.NodeType, Name = mbNode.Title, TableNumber = mbNode.TableNumber});
                 }
             }
 
             if (tables.Count == 0)
             {
-                var mbNode = _commandSender.SendAndGetResult<MbNodeModel, GetMbNodeCommand>(new GetMbNodeCommand() { MbCode = wbsNode.ProcessCode }, m => m.ReturnNode);
+                var mbNode = _mbDataSet.MbNodes.Find(m => _mbDataSet.Processes.TryGetValue(wbsNode.ProcessCode ?? string.Empty, out var process) && process.MbNodeIds?.Contains(m.Id) == true);
                 if (mbNode != null)
                 {
-                    tables.Add(new ImportBatchForm.MbTableModel() { Kind = mbNode.Type == "直接" ? WbsTableKinds.Direct : WbsTableKinds.InDirect, MbNode = mbNode });
+                    tables.Add(new ImportBatchForm.MbTableModel() { Id = mbNode.Id, NodeType = mbNode.NodeType, Name = mbNode.Title, TableNumber = mbNode.TableNumber });
                 }
             }
 
@@ -425,21 +351,21 @@ namespace GarroRa.FormWbs1
             {
                 node1 = treeParentNode;
 
-                if (node1.Model.Type == WbsTypes.UnitProject)
+                if (node1.Model.IsUnitProjectNode)
                 {
                     break;
                 }
                 treeParentNode = node1.ParentRefNode;
             }
 
-            if (node1.Model.Type != WbsTypes.UnitProject)
+            if (!node1.Model.IsUnitProjectNode)
             {
                 return;
             }
 
             var unitProjectWbsCode = node1.Model.Code;
 
-            var mbNodes = _commandSender.SendAndGetResult<List<MbNodeModel>, GetMbNodeCommand>(new GetMbNodeCommand() { UnitCode = GetProcessUnitCode(node1.Model.Code), SystemIdentifer = SystemIdentifer }, 1, int.MaxValue, null, m => m.ReturnList);
+            var mbNodes = _mbDataSet.MbNodes;
 
 
             ImportBatchForm createBatchForm = null;
@@ -515,7 +441,7 @@ namespace GarroRa.FormWbs1
                             // The pile of the current AmountList row names the batch, and its
                             // PierFilter serves as the pile part. This differs from batch create,
                             // which takes PilePart first.
-                            FillPrimaryCell(cell, model, serialNumber, selectedInfo.AmountList[currentIndex].Pile, true, CreateUnitProjectSettingAccess(unitProjectWbsCode), RandomFillingRangeType.BlockData);
+                            FillPrimaryCell(cell, model, serialNumber, selectedInfo.AmountList[currentIndex].Pile, true, CreateUnitProjectSettingAccess(unitProjectWbsCode), RandomFillingRangeType.All);
                             FillGongLuLink(cell, selectedInfo.AmountList[currentIndex].Pile, selectedInfo.AmountList[currentIndex].PierFilter, selectedInfo.ConstructDate, selectedInfo.ConstructEndDate, selectedInfo.CheckDate, true, true);
 
                             var fileNames = new List<string>();
@@ -553,10 +479,6 @@ namespace GarroRa.FormWbs1
                         }
 
                         var newPart = _commandSender.SendAndGetResult<PartModel, CreatePartCommand>(partCommand, m => m.ReturnPart);
-
-                        // The saved sheets are checked for section, pier and stake values after
-                        // saving, using the infos the server returned.
-                        GongLuUtils.CheckSectionPierStakeCell(newPart.Infos, this);
 
                         AppendHadPartWbsCodes(newPart);
                         Invoke(new XAction(() =>

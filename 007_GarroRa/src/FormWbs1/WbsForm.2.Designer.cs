@@ -15,7 +15,7 @@ namespace GarroRa.FormWbs1
             this.TopTool = new System.Windows.Forms.ToolStrip();
             this.RefreshToolButton = new System.Windows.Forms.ToolStripButton();
             this.WbsPanel = new System.Windows.Forms.Panel();
-            this.WbsTreeView = new SyroRex.WinForm.UserControls.MyTreeView();
+            this.WbsTreeView = new WbsTreeView();
             this.NodeMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.UnitProjectInfoSetMenu = new System.Windows.Forms.ToolStripMenuItem();
             this.ConfigureInspectionNodesMenu = new System.Windows.Forms.ToolStripMenuItem();
@@ -184,7 +184,7 @@ namespace GarroRa.FormWbs1
             // 
             // UnitProjectInfoSetMenu
             // 
-            this.UnitProjectInfoSetMenu.Image = global::GarroRa.Properties.Resources.article;
+            this.UnitProjectInfoSetMenu.Image = global::NYCCPApp.Properties.Resources.article;
             this.UnitProjectInfoSetMenu.Name = "UnitProjectInfoSetMenu";
             this.UnitProjectInfoSetMenu.Size = new System.Drawing.Size(208, 26);
             this.UnitProjectInfoSetMenu.Text = "工程概况";
@@ -192,7 +192,7 @@ namespace GarroRa.FormWbs1
             // 
             // ConfigureInspectionNodesMenu
             // 
-            this.ConfigureInspectionNodesMenu.Image = global::GarroRa.Properties.Resources.account_tree;
+            this.ConfigureInspectionNodesMenu.Image = global::NYCCPApp.Properties.Resources.account_tree;
             this.ConfigureInspectionNodesMenu.Name = "ConfigureInspectionNodesMenu";
             this.ConfigureInspectionNodesMenu.Size = new System.Drawing.Size(208, 26);
             this.ConfigureInspectionNodesMenu.Text = "配置抽查WBS节点";
@@ -200,7 +200,7 @@ namespace GarroRa.FormWbs1
             // 
             // AddPartMenu
             // 
-            this.AddPartMenu.Image = global::GarroRa.Properties.Resources.create_new_folder;
+            this.AddPartMenu.Image = global::NYCCPApp.Properties.Resources.create_new_folder;
             this.AddPartMenu.Name = "AddPartMenu";
             this.AddPartMenu.Size = new System.Drawing.Size(208, 26);
             this.AddPartMenu.Text = "新建批次";
@@ -208,7 +208,7 @@ namespace GarroRa.FormWbs1
             // 
             // ImportPartMenu
             // 
-            this.ImportPartMenu.Image = global::GarroRa.Properties.Resources.create_new_folder;
+            this.ImportPartMenu.Image = global::NYCCPApp.Properties.Resources.create_new_folder;
             this.ImportPartMenu.Name = "ImportPartMenu";
             this.ImportPartMenu.Size = new System.Drawing.Size(208, 26);
             this.ImportPartMenu.Text = "导入批次";
@@ -216,7 +216,7 @@ namespace GarroRa.FormWbs1
             // 
             // addFloder
             // 
-            this.addFloder.Image = global::GarroRa.Properties.Resources.create_new_folder;
+            this.addFloder.Image = global::NYCCPApp.Properties.Resources.create_new_folder;
             this.addFloder.Name = "addFloder";
             this.addFloder.Size = new System.Drawing.Size(208, 26);
             this.addFloder.Text = "新建文件夹";
@@ -224,7 +224,7 @@ namespace GarroRa.FormWbs1
             // 
             // AddInfoMenu
             // 
-            this.AddInfoMenu.Image = global::GarroRa.Properties.Resources.add;
+            this.AddInfoMenu.Image = global::NYCCPApp.Properties.Resources.add;
             this.AddInfoMenu.Name = "AddInfoMenu";
             this.AddInfoMenu.Size = new System.Drawing.Size(208, 26);
             this.AddInfoMenu.Text = "添加表格";
@@ -232,7 +232,7 @@ namespace GarroRa.FormWbs1
             // 
             // AddFolderInfoMenu
             // 
-            this.AddFolderInfoMenu.Image = global::GarroRa.Properties.Resources.add;
+            this.AddFolderInfoMenu.Image = global::NYCCPApp.Properties.Resources.add;
             this.AddFolderInfoMenu.Name = "AddFolderInfoMenu";
             this.AddFolderInfoMenu.Size = new System.Drawing.Size(208, 26);
             this.AddFolderInfoMenu.Text = "添加表格";
@@ -245,7 +245,7 @@ namespace GarroRa.FormWbs1
             // 
             // SearchMenu
             // 
-            this.SearchMenu.Image = global::GarroRa.Properties.Resources.search2;
+            this.SearchMenu.Image = global::NYCCPApp.Properties.Resources.search2;
             this.SearchMenu.Name = "SearchMenu";
             this.SearchMenu.Size = new System.Drawing.Size(208, 26);
             this.SearchMenu.Text = "搜索";
@@ -253,7 +253,7 @@ namespace GarroRa.FormWbs1
             // 
             // ShowHadInfoNodeMenu
             // 
-            this.ShowHadInfoNodeMenu.Image = global::GarroRa.Properties.Resources.account_tree;
+            this.ShowHadInfoNodeMenu.Image = global::NYCCPApp.Properties.Resources.account_tree;
             this.ShowHadInfoNodeMenu.Name = "ShowHadInfoNodeMenu";
             this.ShowHadInfoNodeMenu.Size = new System.Drawing.Size(208, 26);
             this.ShowHadInfoNodeMenu.Text = "展开已做";
@@ -261,7 +261,7 @@ namespace GarroRa.FormWbs1
             // 
             // ExpandMenu
             // 
-            this.ExpandMenu.Image = global::GarroRa.Properties.Resources.expand_all;
+            this.ExpandMenu.Image = global::NYCCPApp.Properties.Resources.expand_all;
             this.ExpandMenu.Name = "ExpandMenu";
             this.ExpandMenu.Size = new System.Drawing.Size(208, 26);
             this.ExpandMenu.Text = "展开节点";
@@ -269,7 +269,7 @@ namespace GarroRa.FormWbs1
             // 
             // CollapseMenu
             // 
-            this.CollapseMenu.Image = global::GarroRa.Properties.Resources.collapse_all;
+            this.CollapseMenu.Image = global::NYCCPApp.Properties.Resources.collapse_all;
             this.CollapseMenu.Name = "CollapseMenu";
             this.CollapseMenu.Size = new System.Drawing.Size(208, 26);
             this.CollapseMenu.Text = "折叠节点";
@@ -277,7 +277,7 @@ namespace GarroRa.FormWbs1
             // 
             // PartsSortMenuItem
             // 
-            this.PartsSortMenuItem.Image = global::GarroRa.Properties.Resources.swap_vert;
+            this.PartsSortMenuItem.Image = global::NYCCPApp.Properties.Resources.swap_vert;
             this.PartsSortMenuItem.Name = "PartsSortMenuItem";
             this.PartsSortMenuItem.Size = new System.Drawing.Size(208, 26);
             this.PartsSortMenuItem.Text = "顺序调整";
@@ -290,7 +290,7 @@ namespace GarroRa.FormWbs1
             // 
             // InfoSubmitFileMenuItem
             // 
-            this.InfoSubmitFileMenuItem.Image = global::GarroRa.Properties.Resources.send;
+            this.InfoSubmitFileMenuItem.Image = global::NYCCPApp.Properties.Resources.send;
             this.InfoSubmitFileMenuItem.Name = "InfoSubmitFileMenuItem";
             this.InfoSubmitFileMenuItem.Size = new System.Drawing.Size(208, 26);
             this.InfoSubmitFileMenuItem.Text = "提交文件";
@@ -298,7 +298,7 @@ namespace GarroRa.FormWbs1
             // 
             // InfoSubmitSignMenuItem
             // 
-            this.InfoSubmitSignMenuItem.Image = global::GarroRa.Properties.Resources.approval;
+            this.InfoSubmitSignMenuItem.Image = global::NYCCPApp.Properties.Resources.approval;
             this.InfoSubmitSignMenuItem.Name = "InfoSubmitSignMenuItem";
             this.InfoSubmitSignMenuItem.Size = new System.Drawing.Size(208, 26);
             this.InfoSubmitSignMenuItem.Text = "提交签章";
@@ -306,7 +306,7 @@ namespace GarroRa.FormWbs1
             // 
             // toolEditTitle
             // 
-            this.toolEditTitle.Image = global::GarroRa.Properties.Resources.edit;
+            this.toolEditTitle.Image = global::NYCCPApp.Properties.Resources.edit;
             this.toolEditTitle.Name = "toolEditTitle";
             this.toolEditTitle.Size = new System.Drawing.Size(208, 26);
             this.toolEditTitle.Text = "修改部位名称";
@@ -314,7 +314,7 @@ namespace GarroRa.FormWbs1
             // 
             // toolMbEditTitle
             // 
-            this.toolMbEditTitle.Image = global::GarroRa.Properties.Resources.edit_note;
+            this.toolMbEditTitle.Image = global::NYCCPApp.Properties.Resources.edit_note;
             this.toolMbEditTitle.Name = "toolMbEditTitle";
             this.toolMbEditTitle.Size = new System.Drawing.Size(208, 26);
             this.toolMbEditTitle.Text = "修改模版部位";
@@ -322,7 +322,7 @@ namespace GarroRa.FormWbs1
             // 
             // ReplaceTextMenuItem
             // 
-            this.ReplaceTextMenuItem.Image = global::GarroRa.Properties.Resources.article;
+            this.ReplaceTextMenuItem.Image = global::NYCCPApp.Properties.Resources.article;
             this.ReplaceTextMenuItem.Name = "ReplaceTextMenuItem";
             this.ReplaceTextMenuItem.Size = new System.Drawing.Size(208, 26);
             this.ReplaceTextMenuItem.Text = "替换表格内容";
@@ -330,7 +330,7 @@ namespace GarroRa.FormWbs1
             // 
             // InfoSortMenuItem
             // 
-            this.InfoSortMenuItem.Image = global::GarroRa.Properties.Resources.swap_vert;
+            this.InfoSortMenuItem.Image = global::NYCCPApp.Properties.Resources.swap_vert;
             this.InfoSortMenuItem.Name = "InfoSortMenuItem";
             this.InfoSortMenuItem.Size = new System.Drawing.Size(208, 26);
             this.InfoSortMenuItem.Text = "表格调整顺序";
@@ -338,7 +338,7 @@ namespace GarroRa.FormWbs1
             // 
             // InfoSubmitFilterSignMenuItem
             // 
-            this.InfoSubmitFilterSignMenuItem.Image = global::GarroRa.Properties.Resources.approval;
+            this.InfoSubmitFilterSignMenuItem.Image = global::NYCCPApp.Properties.Resources.approval;
             this.InfoSubmitFilterSignMenuItem.Name = "InfoSubmitFilterSignMenuItem";
             this.InfoSubmitFilterSignMenuItem.Size = new System.Drawing.Size(208, 26);
             this.InfoSubmitFilterSignMenuItem.Text = "提交签章筛选";
@@ -346,7 +346,7 @@ namespace GarroRa.FormWbs1
             // 
             // updateSignState
             // 
-            this.updateSignState.Image = global::GarroRa.Properties.Resources.source_notes;
+            this.updateSignState.Image = global::NYCCPApp.Properties.Resources.source_notes;
             this.updateSignState.Name = "updateSignState";
             this.updateSignState.Size = new System.Drawing.Size(208, 26);
             this.updateSignState.Text = "更新签章状态";
@@ -354,7 +354,7 @@ namespace GarroRa.FormWbs1
             // 
             // InfoVerHistoryList
             // 
-            this.InfoVerHistoryList.Image = global::GarroRa.Properties.Resources.format_list_numbered;
+            this.InfoVerHistoryList.Image = global::NYCCPApp.Properties.Resources.format_list_numbered;
             this.InfoVerHistoryList.Name = "InfoVerHistoryList";
             this.InfoVerHistoryList.Size = new System.Drawing.Size(208, 26);
             this.InfoVerHistoryList.Text = "查看历史版本";
@@ -362,7 +362,7 @@ namespace GarroRa.FormWbs1
             // 
             // BatchUpdateResult
             // 
-            this.BatchUpdateResult.Image = global::GarroRa.Properties.Resources.data_check;
+            this.BatchUpdateResult.Image = global::NYCCPApp.Properties.Resources.data_check;
             this.BatchUpdateResult.Name = "BatchUpdateResult";
             this.BatchUpdateResult.Size = new System.Drawing.Size(208, 26);
             this.BatchUpdateResult.Text = "批量修改type";
@@ -370,7 +370,7 @@ namespace GarroRa.FormWbs1
             // 
             // ToolBatchGetResult
             // 
-            this.ToolBatchGetResult.Image = global::GarroRa.Properties.Resources.data_check;
+            this.ToolBatchGetResult.Image = global::NYCCPApp.Properties.Resources.data_check;
             this.ToolBatchGetResult.Name = "ToolBatchGetResult";
             this.ToolBatchGetResult.Size = new System.Drawing.Size(208, 26);
             this.ToolBatchGetResult.Text = "批量提取检验结果A4A5";
@@ -378,7 +378,7 @@ namespace GarroRa.FormWbs1
             // 
             // ToolBatchGetResultG
             // 
-            this.ToolBatchGetResultG.Image = global::GarroRa.Properties.Resources.data_check;
+            this.ToolBatchGetResultG.Image = global::NYCCPApp.Properties.Resources.data_check;
             this.ToolBatchGetResultG.Name = "ToolBatchGetResultG";
             this.ToolBatchGetResultG.Size = new System.Drawing.Size(208, 26);
             this.ToolBatchGetResultG.Text = "批量提取检验结果G1G2";
@@ -386,7 +386,7 @@ namespace GarroRa.FormWbs1
             // 
             // ToolGetResult
             // 
-            this.ToolGetResult.Image = global::GarroRa.Properties.Resources.data_check;
+            this.ToolGetResult.Image = global::NYCCPApp.Properties.Resources.data_check;
             this.ToolGetResult.Name = "ToolGetResult";
             this.ToolGetResult.Size = new System.Drawing.Size(208, 26);
             this.ToolGetResult.Text = "提取检验结果数据A4A5";
@@ -394,7 +394,7 @@ namespace GarroRa.FormWbs1
             // 
             // ToolGetResult2
             // 
-            this.ToolGetResult2.Image = global::GarroRa.Properties.Resources.data_check;
+            this.ToolGetResult2.Image = global::NYCCPApp.Properties.Resources.data_check;
             this.ToolGetResult2.Name = "ToolGetResult2";
             this.ToolGetResult2.Size = new System.Drawing.Size(208, 26);
             this.ToolGetResult2.Text = "提取检验结果数据G1G2";
@@ -402,7 +402,7 @@ namespace GarroRa.FormWbs1
             // 
             // ToolGetResultView
             // 
-            this.ToolGetResultView.Image = global::GarroRa.Properties.Resources.article;
+            this.ToolGetResultView.Image = global::NYCCPApp.Properties.Resources.article;
             this.ToolGetResultView.Name = "ToolGetResultView";
             this.ToolGetResultView.Size = new System.Drawing.Size(208, 26);
             this.ToolGetResultView.Text = "查看检验结果数据";
@@ -410,7 +410,7 @@ namespace GarroRa.FormWbs1
             // 
             // ToolGetPdView
             // 
-            this.ToolGetPdView.Image = global::GarroRa.Properties.Resources.article;
+            this.ToolGetPdView.Image = global::NYCCPApp.Properties.Resources.article;
             this.ToolGetPdView.Name = "ToolGetPdView";
             this.ToolGetPdView.Size = new System.Drawing.Size(208, 26);
             this.ToolGetPdView.Text = "查看提取评定数据";
@@ -418,7 +418,7 @@ namespace GarroRa.FormWbs1
             // 
             // ToolSetPdConfig
             // 
-            this.ToolSetPdConfig.Image = global::GarroRa.Properties.Resources.edit_note;
+            this.ToolSetPdConfig.Image = global::NYCCPApp.Properties.Resources.edit_note;
             this.ToolSetPdConfig.Name = "ToolSetPdConfig";
             this.ToolSetPdConfig.Size = new System.Drawing.Size(208, 26);
             this.ToolSetPdConfig.Text = "提取内容参数设置";
@@ -426,7 +426,7 @@ namespace GarroRa.FormWbs1
             // 
             // ToolSjbRules
             // 
-            this.ToolSjbRules.Image = global::GarroRa.Properties.Resources.article;
+            this.ToolSjbRules.Image = global::NYCCPApp.Properties.Resources.article;
             this.ToolSjbRules.Name = "ToolSjbRules";
             this.ToolSjbRules.Size = new System.Drawing.Size(208, 26);
             this.ToolSjbRules.Text = "提取分割参数配置";
@@ -434,7 +434,7 @@ namespace GarroRa.FormWbs1
             // 
             // BatchPingDing
             // 
-            this.BatchPingDing.Image = global::GarroRa.Properties.Resources.checklist_rtl;
+            this.BatchPingDing.Image = global::NYCCPApp.Properties.Resources.checklist_rtl;
             this.BatchPingDing.Name = "BatchPingDing";
             this.BatchPingDing.Size = new System.Drawing.Size(208, 26);
             this.BatchPingDing.Text = "批量提取评定数据";
@@ -442,7 +442,7 @@ namespace GarroRa.FormWbs1
             // 
             // ToolExportSummary
             // 
-            this.ToolExportSummary.Image = global::GarroRa.Properties.Resources.account_tree;
+            this.ToolExportSummary.Image = global::NYCCPApp.Properties.Resources.account_tree;
             this.ToolExportSummary.Name = "ToolExportSummary";
             this.ToolExportSummary.Size = new System.Drawing.Size(208, 26);
             this.ToolExportSummary.Text = "分部分项评定汇总";
@@ -450,7 +450,7 @@ namespace GarroRa.FormWbs1
             // 
             // OutputExcel2MenuItem
             // 
-            this.OutputExcel2MenuItem.Image = global::GarroRa.Properties.Resources.arrow_forward;
+            this.OutputExcel2MenuItem.Image = global::NYCCPApp.Properties.Resources.arrow_forward;
             this.OutputExcel2MenuItem.Name = "OutputExcel2MenuItem";
             this.OutputExcel2MenuItem.Size = new System.Drawing.Size(208, 26);
             this.OutputExcel2MenuItem.Text = "导出Excel";
@@ -458,7 +458,7 @@ namespace GarroRa.FormWbs1
             // 
             // ImportExcelMenuItem
             // 
-            this.ImportExcelMenuItem.Image = global::GarroRa.Properties.Resources.arrow_back;
+            this.ImportExcelMenuItem.Image = global::NYCCPApp.Properties.Resources.arrow_back;
             this.ImportExcelMenuItem.Name = "ImportExcelMenuItem";
             this.ImportExcelMenuItem.Size = new System.Drawing.Size(208, 26);
             this.ImportExcelMenuItem.Text = "导入Excel";
@@ -471,7 +471,7 @@ namespace GarroRa.FormWbs1
             // 
             // CopyMenu
             // 
-            this.CopyMenu.Image = global::GarroRa.Properties.Resources.content_copy;
+            this.CopyMenu.Image = global::NYCCPApp.Properties.Resources.content_copy;
             this.CopyMenu.Name = "CopyMenu";
             this.CopyMenu.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.C)));
             this.CopyMenu.Size = new System.Drawing.Size(208, 26);
@@ -480,7 +480,7 @@ namespace GarroRa.FormWbs1
             // 
             // PasteMenu
             // 
-            this.PasteMenu.Image = global::GarroRa.Properties.Resources.content_paste;
+            this.PasteMenu.Image = global::NYCCPApp.Properties.Resources.content_paste;
             this.PasteMenu.Name = "PasteMenu";
             this.PasteMenu.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.V)));
             this.PasteMenu.Size = new System.Drawing.Size(208, 26);
@@ -489,7 +489,7 @@ namespace GarroRa.FormWbs1
             // 
             // RenameMenu
             // 
-            this.RenameMenu.Image = global::GarroRa.Properties.Resources.edit;
+            this.RenameMenu.Image = global::NYCCPApp.Properties.Resources.edit;
             this.RenameMenu.Name = "RenameMenu";
             this.RenameMenu.ShortcutKeys = System.Windows.Forms.Keys.F2;
             this.RenameMenu.Size = new System.Drawing.Size(208, 26);
@@ -503,7 +503,7 @@ namespace GarroRa.FormWbs1
             // 
             // DeleteMenu
             // 
-            this.DeleteMenu.Image = global::GarroRa.Properties.Resources.delete;
+            this.DeleteMenu.Image = global::NYCCPApp.Properties.Resources.delete;
             this.DeleteMenu.Name = "DeleteMenu";
             this.DeleteMenu.ShortcutKeys = System.Windows.Forms.Keys.Delete;
             this.DeleteMenu.Size = new System.Drawing.Size(208, 26);
@@ -512,7 +512,7 @@ namespace GarroRa.FormWbs1
             // 
             // DeleteMenuTwo
             // 
-            this.DeleteMenuTwo.Image = global::GarroRa.Properties.Resources.delete;
+            this.DeleteMenuTwo.Image = global::NYCCPApp.Properties.Resources.delete;
             this.DeleteMenuTwo.Name = "DeleteMenuTwo";
             this.DeleteMenuTwo.Size = new System.Drawing.Size(208, 26);
             this.DeleteMenuTwo.Text = "删除表格";
@@ -548,7 +548,7 @@ namespace GarroRa.FormWbs1
             // 
             // WbsChannelTableOpen
             // 
-            this.WbsChannelTableOpen.Image = global::GarroRa.Properties.Resources.account_tree;
+            this.WbsChannelTableOpen.Image = global::NYCCPApp.Properties.Resources.account_tree;
             this.WbsChannelTableOpen.Name = "WbsChannelTableOpen";
             this.WbsChannelTableOpen.Size = new System.Drawing.Size(208, 26);
             this.WbsChannelTableOpen.Text = "已做表格遍历";

@@ -5,26 +5,14 @@ using SyroRex.Extensions;
 using SyroRex.WinForm.UserControls;
 using NPOI.Util.Collections;
 using SyroRex.Utils;
-using GarroRa.Commands2.Attachments;
 using GarroRa.Commands2.Commons;
-using GarroRa.Commands2.InfoDataPreviewers;
 using GarroRa.Commands2.InfoDatas;
 using GarroRa.Commands2.Mbs;
-using GarroRa.Commands2.PrintEditors;
 using GarroRa.Events2.InfoDatas;
-using GarroRa.FormWbs1.Events;
-using GarroRa.FormWbs1.FormWbsAttachments;
-using GarroRa.FormWbs1.FormWbsInfoDatas;
-using GarroRa.Interface;
-using GarroRa.Interface.Forms.FormInfoDatas;
-using GarroRa.Interface.Forms.FormZJZL.JCZLGL.Model;
 using GarroRa.Models;
 using GarroRa.Models.Wbs1;
-using GarroRa.Services.WbsAttachmentServices;
 using GarroRa.Utils;
-using GarroRa.Utils.InspectionGroupingUtils;
-using GarroRa.Utils.MbDatas;
-using GarroRa.Utils.UserLoginUtils;
+using static GarroRa.Utils.InspectionGroupingUtils;
 using NPOI.SS.Formula.Functions;
 using AxCELL50LibU;
 using System;
@@ -49,17 +37,6 @@ namespace GarroRa.FormWbs1
     {
 
         
-
-        private List<WbsNodeModel> _wbs;
-        private GetWbsProjectsUserNode _WbsUserProjectUserNodes;
-        private WbsMbDataSetModel _mbDataSet;
-
-        private MyTreeView WbsTreeView;
-
-        private int _defaultExpandLevel;
-        private Dictionary<string, Dictionary<string, string>> _wbsUnitProjectSettings;
-
-        private ICommandSender _commandSender { get; }
 
         /// <summary>
         /// Reads cell values for each sheet index in dic_result into a map keyed "sheet_row_col",
@@ -879,7 +856,7 @@ namespace GarroRa.FormWbs1
         /// </summary>
         private bool HasMatchedNodeInSubTree(
             WbsNodeModel wbs,
-            HashSet<string> filterCodes,
+            System.Collections.Generic.HashSet<string> filterCodes,
             Dictionary<WbsNodeModel, bool> cache
         )
         {
@@ -920,7 +897,7 @@ namespace GarroRa.FormWbs1
             WbsNodeModel wbs,
             int level,
             bool shouldFilter,
-            HashSet<string> filterCodes,
+            System.Collections.Generic.HashSet<string> filterCodes,
             Dictionary<WbsNodeModel, bool> matchCache,
             bool forceShowAllChildren
         )
@@ -978,7 +955,7 @@ namespace GarroRa.FormWbs1
         /// </summary>
         private void LoadWbsTree()
         {
-            var filterCodes = new HashSet<string>();
+            var filterCodes = new System.Collections.Generic.HashSet<string>();
             if (_WbsUserProjectUserNodes != null && !string.IsNullOrEmpty(_WbsUserProjectUserNodes.NodeIds))
             {
                 // Codes may be separated by ASCII or full-width commas and semicolons, or by line

@@ -3,20 +3,12 @@ using System.Linq;
 using System.Data;
 using System.Windows.Forms;
 using AxCELL50LibU;
-using AxWMPLib;
-using NortaNiaV2;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using Newtonsoft.Json;
-using NYCCPApp.Views.Wbs1;
 using System.Web;
-using SyveNors;
-using NYAppShare;
 using GarroRa.Commands2.Mbs;
-using GarroRa.Events2.Mbs;
-using GarroRa.Events2.TableHandlers;
 using GarroRa.Commands2.Wbs1Datas;
-using GarroRa.Events2.Wbs1Datas;
 using GarroRa.Models.Wbs1;
 using GarroRa.Commands2.Commons;
 using GarroRa.Models;
@@ -25,26 +17,13 @@ using GarroRa.FormWbs1.Common;
 using SyroRex.Extensions;
 using SyroRex.Bus;
 using GarroRa.Utils;
-using NYCCPApp.Views.PxDialog;
-using GarroRa.Commands2.Infos;
-using GarroRa.Events2.Infos;
 using GarroRa.Commands.Apis.FolderUnit;
 using SyroRex.WinForm.Forms;
 using GarroRa.Events2.InfoDatas;
-using GarroRa.Commands2.Templates2;
-using GarroRa.Utils.CellHandlers;
-using NYChataiLaw;
 using BraroRia.Formulas;
 using SyroRex;
 using SyroRex.Delegates;
 using NortaNia;
-using NYCCPApp.Core.Commands.MbLogJl.Mbs;
-using HWPMBHandle;
-using NYCCPApp.Core.Events.MbLogJl.Mbs;
-using NYCCPApp.Services;
-using GarroRa.Models.ImportCell;
-using NYCCPApp.DTO.Models;
-using SyveNor.TableHandle;
 
 namespace GarroRa.FormWbs1
 {
@@ -261,7 +240,7 @@ namespace GarroRa.FormWbs1
                         createBachFunc(tables);
                     }, (ex, f) =>
                     {
-                        ShowMsg("查询表格失败");
+                        MessageBox.Show("查询表格失败");
                     });
             }
         }

@@ -5,101 +5,34 @@ using NortaNia;
 using NortaNia.Models;
 using SyroRex;
 using SyroRex.Bus;
-using SyroRex.Cell;
-using SyroRex.CellBus.Commands;
 using SyroRex.Delegates;
 using SyroRex.Extensions;
-using SyroRex.QrCodeUtils;
 using SyroRex.Utils;
-using SyroRex.WebBrowserLink;
-using SyroRexV2.ChangeHistory.Commands;
-using SyroRexV2.ChangeHistory.Utils;
-using SyroRexV2.CommandsV2.AfterHandlers;
-using SyroRexV2.CommandsV2.Apis.Construction;
-using SyroRexV2.CommandsV2.Cells;
-using SyroRexV2.CommandsV2.Cells.Folders;
-using SyroRexV2.CommandsV2.Commons.CenterForms;
-using SyroRexV2.CommandsV2.General.ListViews;
-using SyroRexV2.CommandsV2.General.Moulds;
-using SyroRexV2.CommandsV2.General.NodeTrees;
-using SyroRexV2.CommandsV2.ModelHandles;
-using SyroRexV2.CommandsV2.Wbs2;
-using SyroRexV2.Converters;
-using SyroRexV2.Converters.NullWatermarks;
-using SyroRexV2.ExcelUtils;
-using SyroRexV2.Utils.Files;
-using SyroRexV2.WebPageUrls.Commands;
-using LANRIVEX.WebView2V2;
 using BraroRia.Commands;
 using BraroRia.Commands.Common;
-using BraroRia.Commands.Import;
-using BraroRia.Commands.Recovery;
-using BraroRia.Commands.Tables;
-using BraroRia.Commands.Validates;
 using WelvoZo.Commands.CenterForms;
 using WelvoZo.Commands.CenterForms.Cells;
-using WelvoZo.Commands.SaveWatchs;
-using NYAppCommon.Utils.SaveWatchs;
-using NYAppV2.NavigationNodeAlias;
 using GarroRa.Commands;
 using GarroRa.Commands.Apis.FolderUnit;
-using GarroRa.Commands.Apis.InfoSimpleDatas;
 using GarroRa.Commands.Apis.InfoVersions;
-using GarroRa.Commands.Apis.InfoVersions.Logs;
-using GarroRa.Commands.Apis.Part;
 using GarroRa.Commands.Apis.Wbs1;
-using GarroRa.Commands.Apis.Wbs2;
-using GarroRa.Commands.Apis.WbsClipboard;
 using GarroRa.Commands.AppSettings;
-using GarroRa.Commands.BatchImport;
 using GarroRa.Commands.InfoChangedCells;
-using GarroRa.Commands.MainForms;
-using GarroRa.Commands.MainForms.Nodetree;
-using GarroRa.Commands.NodeFolderForms;
 using GarroRa.Commands.PageUrls;
-using GarroRa.Commands.StatusBars;
-using GarroRa.Commands.UserConfig;
-using GarroRa.Commands.UserConfig.UserRoles;
 using GarroRa.Commands2;
 using GarroRa.Commands2.Commons;
+using PrintCommand = GarroRa.Commands2.Commons.PrintCommand;
 using GarroRa.Commands2.Mains;
-using GarroRa.Commands2.Work1;
-using GarroRa.Commands2.Work1.GongLus;
-using NYCCPApp.CommonCode;
 using GarroRa.Events;
-using GarroRa.Events.Apis.Parts;
-using GarroRa.Events.Cells;
-using GarroRa.Events.Commons;
-using GarroRa.Events.SearchRangeForms;
-using GarroRa.Events.StatusBars;
 using GarroRa.Events2.Commons;
 using GarroRa.Events2.InfoDatas;
-using GarroRa.Events2.Mains;
-using GarroRa.Events2.SearchRanges;
-using GarroRa.FormWbs1.StepFolderTaskExamines;
-using GarroRa.FormWbs1.SummarySettings;
-using NYCCPApp.FormWbs2.FileFormatTemplates;
-using NYCCPApp.Libs;
 using GarroRa.Models;
 using GarroRa.Models.Wbs1;
-using NYCCPApp.NodeFolders;
-using NYCCPApp.NodeFolders.DbTablePages;
 using NYCCPApp.Properties;
-using NYCCPApp.SaveWatchs;
 using GarroRa.Utils;
-using GarroRa.Utils.AfterHandlers;
-using GarroRa.Utils.Infos;
-using GarroRa.Utils.NodeTrees;
-using GarroRa.Utils.UnitProjectSettings;
-using GarroRa.Utils.UnitProjectSettings.SubUnitProjectSettings;
-using GarroRa.Utils.UnitProjectSettings.UnitProjectSettingRemindChangeds;
-using GarroRa.Utils.WbsInterfaces;
-using NYCCPApp.ViewForms.Templates;
-using NYCCPOneProject;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using static SyroRexV2.WebCellImageLink.WebImageLinkUtils;
 
 namespace GarroRa.FormWbs1
 {
@@ -114,8 +47,9 @@ namespace GarroRa.FormWbs1
         /// </summary>
         public void OpenNodeIntoForm2(WbsNodeFolder folder, TreeNode folderNode, WbsNodeModel subWbsNode)
         {
-            var InfoIsEdit = subWbsNode.Info.ShowEdit;
-            InvokeRetry(delegate
+            var info = ListExtensions.FirstOrDefault(subWbsNode.Infos);
+            var InfoIsEdit = AcquireEditLock(info);
+            ThreadUtils.QueueUserWorkItem(() =>
             {
                 var allowEdit = InfoIsEdit;
 
@@ -157,7 +91,7 @@ namespace GarroRa.FormWbs1
                 // is put in front of the selected cell text before the AI form opens.
                 XAction<AxCell, string> askAiAction = _cellAiAskEnabled ? (cell, str) =>
                 {
-                    _commandSender.Send(new OpenAskAiFormCommand { SelectedValue = _cellAiAskMenuTextFormat + str });
+                    _commandSender.Send(new Commands2.Ai.CellAskCommand { OfficialMb = info.OfficialMb, MbNodeId = info.MbNodeId, InfoId = info.Id, InfoName = info.Title, Content = _cellAiAskMenuTextFormat + str });
                 } : null;
 
                 OpenInfoCommand openInfoCommand;
@@ -232,9 +166,9 @@ namespace GarroRa.FormWbs1
                     CellKeyDownAction = (!allowEdit) ? null : keyDownAction,
                     AskAiAction = askAiAction,
                     AskAiMenuTextFormat = _cellAiAskMenuTextFormat,
-                    Selected = (!isSubmit) && (defaultShowTable == InfoCellFileType.Table),
+                    Selected = (!isSubmit),
                     GetTableNameFunc = () => info.Title,
-                    GetTableNumberFunc = () => info.InfoNumber,
+                    GetTableNumberFunc = () => _commandSender.SendAndGetResult(new Commands2.Mbs.GetUniteMbNodeCommand { MbNodeId = info.MbNodeId, OfficialMb = info.OfficialMb }, m => m.ReturnInfo)?.TableNumber,
                 });
 
                 // The details page URL is fetched from the server at open time, and the page is
@@ -243,7 +177,7 @@ namespace GarroRa.FormWbs1
                 {
                     openInfoCommand.Infos.Add(new OpenInfoCommand.PageInfoModel(_webViewFactory,
                                 url: _commandSender.SendAndGetResult(new GetInfoDetailsPageCommand { InfoId = info.Id }, m => m.ReturnUrl),
-                                executor: new CommonWebBrowserScriptObject(_commandSender, _eventPublisher, this, _logFactory)
+                                webBrowserScriptExecuter: new CommonWebBrowserScriptObject(_commandSender, _eventPublisher, this, _logFactory)
                         )
                     {
                         Id = "detail",

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using AxCELL50LibU;
 using BraroRia.GongLus;
+using GongLuUtils = BraroRia.GongLus.GongLuUtils;
 using BraroRia.Models;
 using WelvoZo.Commands.CenterForms.Cells;
 using GarroRa.Commands.Apis.FolderUnit;
@@ -10,9 +11,11 @@ using GarroRa.Commands.Apis.Info;
 using GarroRa.Commands.Apis.Wbs1;
 using GarroRa.Commands.Links;
 using GarroRa.Commands2.Commons;
+using PrintCommand = GarroRa.Commands2.Commons.PrintCommand;
 using GarroRa.Commands2.Mains;
 using GarroRa.Commands2.Mbs;
 using GarroRa.Commands2.Wbs1Datas;
+using UpdatePartCommand = GarroRa.Commands2.Wbs1Datas.UpdatePartCommand;
 using GarroRa.Events2.InfoDatas;
 using GarroRa.Forms.Common;
 using GarroRa.FormWbs1.Common;
@@ -77,7 +80,7 @@ namespace GarroRa.FormWbs1
                 this._commandSender.Send(new ShowGongLuTwoPingDingBiaoParameterDesignFormCommand()
                 {
                     Cell = cell,
-                    WbsNode = folderwbsnode,
+                    WbsNode = folderwbsnode?.Tag as WbsNodeModel,
                     ProjectId = this._projectId,
                     TableNumber = mbNode?.TableNumber,
                     TableName = mbNode?.TableName,
@@ -112,7 +115,7 @@ namespace GarroRa.FormWbs1
                 this._commandSender.Send(new ShowGongLuFenBuPingDingBiaoParameterDesignFormCommand()
                 {
                     Cell = cell,
-                    WbsNode = folderwbsnode,
+                    WbsNode = folderwbsnode?.Tag as WbsNodeModel,
                     ProjectId = this._projectId,
                     TableNumber = mbNode?.TableNumber,
                     TableName = mbNode?.TableName,
@@ -341,7 +344,7 @@ namespace GarroRa.FormWbs1
                         }), null);
 
                         var titles = new Dictionary<long, string>();
-                        var fileTypes = new[] { InfoCellFileType.Table, InfoCellFileType.BaoYan, InfoCellFileType.YuanShi };
+                        var fileTypes = new[] { GarroRa.Models.InfoCellFileType.Table, GarroRa.Models.InfoCellFileType.BaoYan, GarroRa.Models.InfoCellFileType.YuanShi };
                         foreach (TreeNode childNode in node.Nodes)
                         {
                             // Every child node of a part node must carry an InfoModel in its Tag;

@@ -12,24 +12,17 @@ using SyroRex.Bus;
 using SyroRex.Delegates;
 using SyroRex.Extensions;
 using SyroRex.Utils;
+using SyroRex.WinForm.Forms;
 using BraroRia.GongLus;
 using BraroRia.Links;
-using NYAppCommonV2;
-using NYAppCommonV2.Components.Messages;
-using NYAppCommonV2.InfoQrCodes;
-using NYAppCommonV2.InfoStates;
 using GarroRa.Commands.Apis.Info;
 using GarroRa.Commands.Apis.MeasuredProjects;
-using GarroRa.Commands.Commons;
 using GarroRa.Commands2.Commons;
 using GarroRa.Commands2.InfoDatas;
 using GarroRa.Commands2.Mbs;
-using NYCCPApp.Components;
 using GarroRa.Events2.InfoDatas;
-using NYCCPApp.FormCommons;
 using GarroRa.Models;
 using GarroRa.Models.Wbs1;
-using NYCCPApp.Modules;
 
 namespace GarroRa.FormWbs1
 {
@@ -49,7 +42,7 @@ namespace GarroRa.FormWbs1
 	{
 		private void MoveUp93()
 		{
-			var prevWbsNode = _prevWbsNode as InfoModel;
+			var prevWbsNode = WbsTreeView.SelectedNode?.PrevNode?.Tag as InfoModel;
 			if (prevWbsNode == null)
 			{
 				return;
@@ -64,9 +57,8 @@ namespace GarroRa.FormWbs1
 			}
 			var currentSortNo = currentWbsNode.SortNo;
 
-			ThisAddOn.Runtime.AccessControl.Witness(true);
-			var name = currentWbsNode.TableName;
-			ThisAddOn.Runtime.FormOpenCollection.Open<ProgressForm, bool>(false,
+			var name = currentWbsNode.Title;
+			ProgressTaskForm.Start(name + "上移", false,
 			   (progressReport, checkCancel, f) =>
 			   {
 				   // The server gets the two swapped sort numbers before the local models and the
@@ -89,21 +81,21 @@ namespace GarroRa.FormWbs1
 				   // progress form's action, so the node move is marshalled back.
 				   this.Invoke(delegate
 				   {
-					   TreeNodeUtils.MoveUp(currentNode);
+					   Utils.TreeNodeUtils.MoveUp(currentNode);
 				   });
-			   }, name + "上移");
+			   });
 		}
 
 		private void MoveDown()
 		{
-			var nextWbsNode = _nextWbsNode as InfoModel;
+			var nextWbsNode = WbsTreeView.SelectedNode?.NextNode?.Tag as InfoModel;
 			if (nextWbsNode == null)
 			{
 				return;
 			}
 			var nextSortNo = nextWbsNode.SortNo;
 
-			var prevWbsNode = _prevWbsNode as InfoModel;
+			var prevWbsNode = WbsTreeView.SelectedNode?.PrevNode?.Tag as InfoModel;
 			if (prevWbsNode == null)
 			{
 				return;
@@ -118,9 +110,8 @@ namespace GarroRa.FormWbs1
 			}
 			var currentSortNo = currentWbsNode.SortNo;
 
-			ThisAddOn.Runtime.AccessControl.Witness(true);
 			var name = currentWbsNode.Title;
-			ThisAddOn.Runtime.FormOpenCollection.Open<ProgressForm, bool>(false,
+			ProgressTaskForm.Start(name + "</br>下移", false,
 			   (progressReport, checkCancel, f) =>
 			   {
 				   // The next node's sort number is sent unchanged, while only the current and
@@ -142,9 +133,9 @@ namespace GarroRa.FormWbs1
 
 				   this.Invoke(delegate
 				   {
-					   TreeNodeUtils.MoveUp(currentNode);
+					   Utils.TreeNodeUtils.MoveUp(currentNode);
 				   });
-			   }, name + "</br>下移");
+			   });
 		}
 
 		/// <summary>
@@ -166,61 +157,6 @@ namespace GarroRa.FormWbs1
 		}
 
 		#region 实现ICommandHandler接口
-		/// <summary>
-		///   对质量检查表中的数据进行 刷新
-		/// </summary>
-		/// <param name="command"></param>
-		/// <returns></returns>
-		public bool Handle(RefreshCommand command)
-		{
-			// 重新读取工序表数据
-			ReloadDatabase();
-			return true;
-		}
-
-		/// <summary>
-		///   对质量检查表中的数据进行 搜索
-		/// </summary>
-		/// <param name="command"></param>
-		/// <returns></returns>
-		public bool Handle(SearchCommand command)
-		{
-			// 显示工序树搜索控制栏
-			WbsTreeView.ShowSearchControlBar();
-			return true;
-		}
-
-		/// <summary>
-		///   在质量检查表上执行 打印
-		/// </summary>
-		/// <param name="command"></param>
-		/// <returns></returns>
-		public bool Handle(PrintCommand command)
-		{
-			ShowGfzyjgly();
-			return true;
-		}
-
-		/// <summary>
-		/// 质量检验表 生成二维码
-		/// </summary>
-		/// <param name="command"></param>
-		/// <returns></returns>
-		public bool Handle(GetQrCodeContentCommand command)
-		{
-			var info = this.WbsTreeView.SelectedSingleItem().GetInfo();
-			//生成二维码
-			command.InfoType = info.Type;
-			var isForceUpdate = false;
-			//获取现场办公室表格数据，查询验收认可状态的、检测部位属性，检测同意标记，放到字段里面
-			var senditems = info.GetSendItemData().ToList();
-			// An empty send-item list yields no extra properties.
-			var sendVal = GetSendValue(senditems);
-			var qrcodeinfo = NYAppCommonV2.Extensions.DataServiceExtensions.InfoQrCode_GenerateQrCodeInfo(
-			_commandSender, info.Type, info.Id, isForceUpdate, sendVal);
-			command.Result.SetResult(new GetQrCodeContentResult { FilePath = qrcodeinfo.CachedFile.CacheFile });
-			return true;
-		}
 
 		/// <summary>
 		/// 获取需要发送差异化的属性值。
@@ -241,15 +177,6 @@ namespace GarroRa.FormWbs1
 		}
 		#endregion
 
-		#region 实现IEventHandler接口
-		///<summary>
-		/// 	当质量检查表修改数据状态之后,对修改后的数据状态执行
-		///</summary>
-		public void Handle(UpdateInfoStateEvent evt)
-		{
-			evt.InfoStateMaker.NotifyInfoStates();
-		}
-		#endregion
 		#region 搜索--定位
 
 		/// <summary>
@@ -260,11 +187,10 @@ namespace GarroRa.FormWbs1
 		{
 			// Walks every WBS node and its descendants depth-first and takes the first node whose
 			// Infos contain the record.
-			var wbsNode = this.MainTreeView.GetNodes().Where(m => m.Tag is WbsNodeModel).Select(m => m.Tag as WbsNodeModel)
+			var wbsNode = ListExtensions.FirstOrDefault(this.WbsTreeView.GetAllNodes().Where(m => m.Tag is WbsNodeModel).Select(m => m.Tag as WbsNodeModel)
 				.SelectMany(GetWbsModels)
 				.Where(m => m.Infos.Exists(n => n.Id == info.Id))
-				.Select(m => m.WbsNode)
-				.FirstOrDefault();
+				.Select(m => ListExtensions.FirstOrDefault(this.WbsTreeView.Nodes.Find(GetWbsNodeId(m), true))));
 
 			if (wbsNode != null)
 			{
@@ -279,7 +205,7 @@ namespace GarroRa.FormWbs1
 				// When no WBS node holds the record, waits 500 ms before searching the table tree
 				// by the record id as the node key.
 				Thread.CurrentThread.Join(500);
-				var node = this.WbsTreeView.Nodes.Find(info.Id.ToString(), true).FirstOrDefault();
+				var node = ListExtensions.FirstOrDefault(this.WbsTreeView.Nodes.Find(info.Id.ToString(), true));
 				if (node != null)
 				{
 					this.Invoke(delegate
@@ -309,73 +235,6 @@ namespace GarroRa.FormWbs1
 			}
 		}
 		#endregion
-		#region 导出数据
-		/// <summary>
-		/// 实现导出综合表命令 导出按部位拆分
-		/// </summary>
-		/// <param name="command"></param>
-		/// <returns></returns>
-		public bool Handle(ExportSummaryCommand command)
-		{
-			// When a path is given, the folder choice is saved under the command's AbbrName key.
-			// Otherwise the key and the default folder both come from the selected node's text.
-			if (command.ExportPath != null)
-			{
-				//获取路径
-				var savePath = Preferences.GetValueAsString(this, command.AbbrName + ".路径",
-																  command.ExportPath);
-				var dlg = new FolderBrowserDialog { Description = "选择导出文件夹路径", SelectedPath = savePath };
-				// Cancelling the folder dialog returns false and nothing is exported.
-				if (dlg.ShowDialog() != DialogResult.OK)
-				{
-					return false;
-				}
-				command.ExportPath = dlg.SelectedPath;
-				Preferences.SetValue(this, command.AbbrName + ".路径", command.ExportPath);
-				//导出excel
-				_commandSender.Send<ExportCommand>(new ExportCommand()
-				{
-					ExportPath = command.ExportPath,
-				});
-			}
-			else
-			{
-				//获取路径
-				var savePath = Preferences.GetValueAsString(this, "质量检验表" + model.Node.Text + ".路径",
-															   model.Node.Text + "质量检验表");
-				var dlg = new FolderBrowserDialog { Description = "选择导出文件夹路径", SelectedPath = savePath };
-				if (dlg.ShowDialog() != DialogResult.OK)
-				{
-					return false;
-				}
-				command.ExportPath = Path.Combine(dlg.SelectedPath, $"{model.Node.Text}质量检验表");
-				Preferences.SetValue(this, "质量检验表" + model.Node.Text + ".路径", $"{savePath}质量检验表");
-				//导出excel
-				_commandSender.Send<ExportCommand>(new ExportCommand()
-				{
-					ExportPath = command.ExportPath,
-				});
-			}
-			return true;
-		}
-		#endregion
-
-		public bool Handle(ShowWbstwoSelectorCommand command)
-		{
-			this.Invoke(delegate { this.WbsTreeView.SetCurrentNode(null); });
-			return true;
-		}
-
-		public bool Handle(ShowWbsthreeSelectorCommand command)
-		{
-			this.Invoke(delegate { this.WbsTreeView.SetCurrentNode(null); });
-			return true;
-		}
-
-		public bool Handle(ExportCommand command)
-		{
-			return true;
-		}
 
 		private enum InspectionResultRowKind
 		{
@@ -391,26 +250,24 @@ namespace GarroRa.FormWbs1
 			UpdatingText = 2// 正在更新节点文本
 		}
 
-		public bool Handle(OpenUnitProjectInfoCommand command)
+		void ICommandHandler<OpenUnitProjectInfoCommand>.Handle(OpenUnitProjectInfoCommand command)
 		{
-			MainTabControl.SelectTabPage("单位工程信息");
-			var tabPage = MainTabControl.TabPages["单位工程信息"];
-			tabPage.TabForm.Activate();
-			tabPage.TabForm.Select();
-			return true;
+			// 定位到单位工程中指定的资料节点
+			var node = ListExtensions.FirstOrDefault(WbsTreeView.Nodes.Find(GetInfoNodeId(command.InfoId), true));
+			if (node != null) this.Invoke(() => WbsTreeView.SetCurrentNode(node, true));
 		}
 
-		private void ExtractInspectionResultAndSendToServer(NYCCP5.FormWbs1.Gantts.Models.GanttModel model)
+		private void ExtractInspectionResultAndSendToServer()
 		{
 			var info = this.WbsTreeView.SelectedSingleItem().GetInfo(0);
 			if (info == null)
 			{
 				return;
 			}
-			List<InfoModel> infoModels = new List<InfoModel>();
+			infoModels = new List<InfoModel>();
 			// A record of table type is processed alone. Any other type expands to every record
 			// under the selected tree models.
-			if (info.Type == InfoType.TableType)//如果是表格类型，说明是从表树过来的
+			if (this.WbsTreeView.SelectedSingleItem().Tag is InfoModel)//如果是表格类型，说明是从表树过来的
 			{
 				infoModels.Add(info);
 			}
@@ -423,11 +280,18 @@ namespace GarroRa.FormWbs1
 			{
 				return;
 			}
-			var list_measuredproject_add = new List<MeasuredProjectModel>();
-			var success_id = new List<long>();
-			var error_id = new List<string>();
-			var ctrl = new ProgressForm.MyCtrl3();
-			ctrl.DoAction((progressReport, checkCancel, f) =>
+			list_measuredproject_add = new List<MeasuredProjectModel>();
+			success_id = new List<long>();
+			error_id = new List<string>();
+			ProgressTaskForm.Start("提取和发送任务", false, WorkWithoutResult);
+		}
+
+		private List<InfoModel> infoModels;
+		private List<MeasuredProjectModel> list_measuredproject_add;
+		private List<long> success_id;
+		private List<string> error_id;
+
+		private void WorkWithoutResult(XAction<int, string> progressReport, XFunc<bool> checkCancel, Form f)
 			{
 				int n = 0, n0 = infoModels.Count;
 				//筛选出需要处理的表格，表格名称
@@ -436,7 +300,7 @@ namespace GarroRa.FormWbs1
 				foreach (var infoModel in infoModels)
 				{
 					//第一步依据infoModel.MbNodeId，获取模板对象  模板对象名称
-					var mbNode = _commandSender.SendAndGetResult(new GetMbNodeCommand { NodeId = infoModel.MbNodeId }, (GetMbNodeCommand cmd) => cmd.MbNode);
+					var mbNode = _commandSender.SendAndGetResult(new GetMbNodeCommand { NodeId = infoModel.MbNodeId }, (GetMbNodeCommand cmd) => cmd.ReturnNode);
 					// Only templates whose title contains "评定表" are extracted. The simplified
 					// table name has "质量检验评定表" removed and is later joined after the b1119 text.
 					if (mbNode.Title.Contains("评定表"))
@@ -458,7 +322,7 @@ namespace GarroRa.FormWbs1
 					var ssp = "";
 					try
 					{
-						var fileData = _commandSender.SendAndGetResult(new GetInfoCellDataCommand { InfoId = infoModel.Id, CellFileType = InfoCellFileType.Table }, (GetInfoCellDataCommand cmd) => cmd.CellData);
+						var fileData = _commandSender.SendAndGetResult(new GetInfoCellDataCommand { InfoId = infoModel.Id, CellFileType = InfoCellFileType.Table }, (GetInfoCellDataCommand cmd) => cmd.ReturnCellData);
 						var cell = CellUtils.GetCell(fileData);
 
 						List<LinkModel> linkModels = LinkUtils.GetCellLinkModels(cell);//获取节点模板参数
@@ -721,7 +585,6 @@ namespace GarroRa.FormWbs1
 					}
 				}
 				progressReport.Invoke(100, "完成");
-			}, title: "提取和发送任务", autoClose: true);
-		}
+			}
 	}
 }

@@ -5,10 +5,8 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using SyroRex.Bus;
 using SyroRex.Extensions;
-using SyroRex.WcfAs;
 using SyroRex.WinForm.Forms;
 using SyroRex.WinForm.Forms.ToastNotifications;
-using GarroRa.Commands.Apis.MbMethod;
 using GarroRa.Commands.Apis.Wbs1;
 using GarroRa.Commands2.Commons;
 using GarroRa.Commands2.Wbs1Datas;
@@ -514,11 +512,11 @@ namespace GarroRa.FormWbs1
                         {
                             // The cell data is fetched only when the dialog invokes this delegate,
                             // not while the table list is being built.
-                            var cellUrl = WcfAs.RecallCurrentSubject<GarroRa.Commands.Apis.MbMethod.GetMbBlobData>(new GetMbBlobData
+                            var cellUrl = _commandSender.SendAndGetResult(new Commands2.Mbs.GetMbNodeCellDataCommand
                             {
-                                mbId = mbNode.Id,
-                                Url = mbNode.Url
-                            }).returnBlob;
+                                OfficialMb = true,
+                                MbNodeId = mbNode.Id
+                            }, m => m.ReturnCellData);
                             return cellUrl;
                         }
                     };
@@ -560,39 +558,8 @@ namespace GarroRa.FormWbs1
 
                     this.Invoke(() =>
                                 {
-                                    CreateBatchForm cbForm = new CreateBatchForm();
-
-                                    cbForm.InitData(tables,
-                                                    partName,
-                                                    new CreateBatchForm.CategoryUnitBindings { CategoryCode = wbsNode.CategoryWbsNode?.CategoryCode, UnitCode = wbsNode.CategoryWbsNode?.UnitCode },
-                                                    maxSerialNumber,
-                                                    wbsNode.ProcessCode,
-                                                    3, // 图纸
-                                                    getCodeFunc,
-                                                    unitProjectWbsCode,
-                                                    () => { return GetNearUnitProjectSetting(node); },
-                                                    method => CreateUnitProjectSettingAccess(unitProjectWbsCode),
-                                                    () =>
-                                                    {
-                                                        // 在载入好WBS树之前，采用如下命令会出错，此时须退出应用程序重启
-                                                        var testTaks = new Task(() =>
-                                                                                {
-                                                                                    // After the dialog has created parts, the part cache
-                                                                                    // is reloaded after a short delay. The wait blocks
-                                                                                    // the calling thread until the reload ends, so
-                                                                                    // LoadTreePart2 then builds the nodes from the
-                                                                                    // refreshed parts.
-                                                                                    Thread.Sleep(500);
-                                                                                    WcfAs.RecallCurrentSubject<GetOrLoadPartCommand>(new GetOrLoadPartCommand { MustRefresh = true });
-                                                                                });
-                                                        testTaks.Start();
-                                                        testTaks.Wait();
-                                                        LoadTreePart2(node);
-                                                    });
-
-                                    // The owner is looked up by this form's type, so the dialog
-                                    // stays modal over the WBS window.
-                                    cbForm.ShowDialog(WcfAs.GetCurrentProgramSubject(typeof(GarroRa.FormWbs1.WbsForm), true, "GarroRa.FormWbs1.WbsForm"));
+                                    // The batch dialog of this form creates the parts under the current WBS node.
+                                    OnBatchCreateBtnClick(this, EventArgs.Empty);
                                 });
                 }
             }

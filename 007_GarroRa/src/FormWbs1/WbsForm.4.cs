@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
+using SyroRex.Bus;
 using SyroRex.Extensions;
 
 namespace GarroRa.FormWbs1
@@ -108,10 +109,11 @@ namespace GarroRa.FormWbs1
                         {
                             // Cell data is fetched lazily per table, only when the dialog calls
                             // the function; each lambda captures its own mbNode from the foreach.
-                            return _commandSender.SendAndGetResult<byte[], Commands.MbTables.GetMbTableByMbNodeCommand>(
-                                new Commands.MbTables.GetMbTableByMbNodeCommand()
+                            return _commandSender.SendAndGetResult<byte[], Commands2.Mbs.GetMbNodeCellDataCommand>(
+                                new Commands2.Mbs.GetMbNodeCellDataCommand()
                                 {
-                                    Id = mbNode.Id
+                                    OfficialMb = true,
+                                    MbNodeId = mbNode.Id
                                 },
                                 m=>m.ReturnCellData);
                         },
@@ -158,22 +160,8 @@ namespace GarroRa.FormWbs1
                 //界面线程中处理
                 SyroRex.Extensions.FormExtensions.Invoke(this, new SyroRex.Delegates.XAction(() =>
                 {
-                    using (var frm = new Common.ImportBatchForm(_commandSender)
-                    {                        
-                        PartName = partName,
-                        unitProjectWbsCode = unitProjectWbsCode,                       
-                        Tables = tables,                        
-                        MaxSerialNumber=maxSerialNumber, //流水编码
-                        PartWbsCode=wbsNode.Code                        
-                    })
-                    {
-                        // The tree is refreshed through StartAdd only when the import dialog is
-                        // confirmed.
-                        if (frm.ShowDialog(this) == DialogResult.OK)
-                        {
-                            this.StartAdd(node);
-                        }
-                    }
+                    // The import dialog creates the part and adds it to the tree when confirmed.
+                    this.CreateBatchPart(parentWbsNode, wbsNode, null, mbNodes, node);
                 }));
                 // True means the node type was handled, even if the user cancelled the dialog;
                 // false means the node was not a WBS node.
@@ -277,10 +265,11 @@ namespace GarroRa.FormWbs1
                         DefaultChecked = !defaultCheck,
                         GetCellDataFunc = () =>
                         {
-                            return _commandSender.SendAndGetResult<byte[], Commands.MbTables.GetMbTableByMbNodeCommand>(
-                                new Commands.MbTables.GetMbTableByMbNodeCommand()
+                            return _commandSender.SendAndGetResult<byte[], Commands2.Mbs.GetMbNodeCellDataCommand>(
+                                new Commands2.Mbs.GetMbNodeCellDataCommand()
                                 {
-                                    Id = mbNode.Id
+                                    OfficialMb = true,
+                                    MbNodeId = mbNode.Id
                                 },
                                 m=>m.ReturnCellData);
                         },
@@ -311,19 +300,7 @@ namespace GarroRa.FormWbs1
                 //界面线程中处理
                 SyroRex.Extensions.FormExtensions.Invoke(this, new SyroRex.Delegates.XAction(() =>
                 {
-                    using (Common.AddTableForm frm = new Common.AddTableForm()
-                    {
-                        PartName = partName,
-                        unitProjectWbsCode=unitProjectWbsCode,
-                        PartPath= part.Path,
-                        Tables = tables,
-                    })
-                    {
-                        if (frm.ShowDialog(this) == DialogResult.OK)
-                        {
-                            StartAdd(node);
-                        }
-                    }
+                    CreatePart(wbsNode, tables, part, mbNodes, unitProjectWbsCode, node);
                 }));
                 return true;
             }
@@ -391,10 +368,11 @@ namespace GarroRa.FormWbs1
                         DefaultChecked = !defaultCheck, 
                         GetCellDataFunc = () =>
                         {
-                            var cellData = _commandSender.SendAndGetResult<byte[], Commands.MbTables.GetMbTableByMbNodeCommand>(
-                                new Commands.MbTables.GetMbTableByMbNodeCommand()
+                            var cellData = _commandSender.SendAndGetResult<byte[], Commands2.Mbs.GetMbNodeCellDataCommand>(
+                                new Commands2.Mbs.GetMbNodeCellDataCommand()
                                 {
-                                    Id = mbNode.Id
+                                    OfficialMb = true,
+                                    MbNodeId = mbNode.Id
                                 },
                                 m=>m.ReturnCellData);
                             return cellData;
@@ -425,18 +403,7 @@ namespace GarroRa.FormWbs1
                 //界面线程中处理
                 SyroRex.Extensions.FormExtensions.Invoke(this, new SyroRex.Delegates.XAction(() =>
                 {
-                    using (Common.AddTableFolderForm frm = new Common.AddTableFolderForm()
-                    {
-                        PartName = partName,
-                        unitProjectWbsCode=unitProjectWbsCode,
-                        PartPath = wbsNode.NodePath,//节点路径
-                        Tables = tables,
-                    })
-                    {
-                        // The dialog result is ignored here; the tree is not refreshed after
-                        // adding to a folder.
-                        frm.ShowDialog(this);
-                    }
+                    CreatePart2(wbsNode, node, tables, mbNodes, unitProjectWbsCode);
                 }));
                 return true;
             }
@@ -458,7 +425,7 @@ namespace GarroRa.FormWbs1
                 AllFill = fillAll,
                 GetLinkFirstValueFunc=laberTitle =>
                 {
-                    return Utils.BizUtils.GetUnitProjectValueByLaberTitle(unitProjectSettingAccess, laberTitle);
+                    return GetFirstLinkContent(unitProjectSettingAccess, laberTitle);
                 }
             });
         }

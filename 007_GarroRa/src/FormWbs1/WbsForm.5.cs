@@ -10,48 +10,19 @@ using SyroRex.Bus;
 using SyroRex.Delegates;
 using SyroRex.Extensions;
 using SyroRex.WinForm;
-using SyroRex.WinForm.Forms.Docking;
-using SyroRex.WinForm.Forms.DynamicForms;
-using SyroRex.WinForm.Forms.Toolstrips;
-using SyroRex.WinForm.Globalization;
 using NortaNia;
-using BraroRia.Commands.KeyboardShortcuts;
-using BraroRia.Commands.Tables;
-using NYAppCell.FormValues.Mappers;
-using NYAppCell.FormValues.Models;
-using NYAppCellV2.Commands.CellForms;
 using WelvoZo.Commands.CenterForms;
-using WelvoZo.Commands.StatusStrips;
-using GarroRa.Commands.Apis.Applications;
 using GarroRa.Commands.Apis.Info;
-using GarroRa.Commands.Apis.InfoDatas;
-using GarroRa.Commands.Apis.InfoState;
 using GarroRa.Commands.Apis.InfoVersions;
-using GarroRa.Commands.Apis.Notices;
-using GarroRa.Commands.Apis.ProjectAgreements;
-using GarroRa.Commands.Apis.ProjectCertifications;
-using GarroRa.Commands.Apis.ProjectFileApproves;
-using GarroRa.Commands.Apis.ProjectRegisterAudits;
-using GarroRa.Commands.Apis.SpecialEquipments;
 using GarroRa.Commands.Apis.Wbs1;
 using GarroRa.Commands.AppSettings;
-using GarroRa.Commands.Excels;
-using GarroRa.Commands.FormProjectDatas;
 using GarroRa.Commands.PageUrls;
 using GarroRa.Commands2.Commons;
-using GarroRa.Commands2.ControllAuthorities;
-using GarroRa.Commands2.FormDatas;
 using GarroRa.Commands2.InfoDatas;
 using GarroRa.Commands2.Wbs1Datas;
 using GarroRa.Events2.InfoDatas;
 using GarroRa.Forms.Common;
 using GarroRa.Forms2.Common;
-using GarroRa.Forms2.FormWbs1;
-using GarroRa.Forms2.ProjectAgreements;
-using GarroRa.Forms2.ProjectCertifications;
-using GarroRa.Forms2.ProjectFileApproves;
-using GarroRa.Forms2.ProjectRegisterAudits;
-using GarroRa.Forms2.SpecialEquipments;
 using GarroRa.Models;
 using GarroRa.Models.Wbs1;
 using GarroRa.Utils;
@@ -389,7 +360,7 @@ namespace GarroRa.FormWbs1
                     {
                         Content = infov.NickName + "正在编辑,您只能查看",
                         DurationSecond = 3,
-                        IconType = SyroRex.WinForm.Forms.ToastNotifications.IconType.error
+                        IconType = SyroRex.WinForm.Forms.ToastNotifications.IconType.Error
                     });
                 }
                 else if (_version != 0 && infov.Version != _version)
@@ -398,7 +369,7 @@ namespace GarroRa.FormWbs1
                     {
                         Content = "表格最新版本号：" + infov.Version.ToString() + "，您当前是的版本为：" + _version.ToString(),
                         DurationSecond = 3,
-                        IconType = SyroRex.WinForm.Forms.ToastNotifications.IconType.information
+                        IconType = SyroRex.WinForm.Forms.ToastNotifications.IconType.Information
                     });
                 }
                 else if (_version == 0)
@@ -507,44 +478,20 @@ namespace GarroRa.FormWbs1
                                 ShowCenterPage();
                                 return;
                             }
-                            // The possibly refreshed TableCellFileId is written back before
-                            // opening, so later commands see the same file id the lock was taken
-                            // on.
-                            _commandSender.Send(new UpdateInfoCommand()
-                            {
-                                Id = info.Id,
-                                TableCellFileId = info.TableCellFileId
-                            });
                             //打开表格
                             _commandSender.Send(new OpenInfoCommand()
                             {
                                 Infos = new List<OpenInfoCommand.InfoModel>()
                                 {
-                                    new OpenInfoCommand.InfoMode()
+                                    new OpenInfoCommand.CellInfoModel()
                                     {
                                         Id=info.Id.ToString(),
-                                        IsUnitProject=false,
-                                        TableCodeName=part.Name + " " + info.Name,
-                                        CenterType="part",
+                                        Title=part.Name + " " + info.Title,
                                         Selected=true,
-                                        CellType=cellType,
-                                        TableData=data,
-                                         Printed=info.Printed,
-                                          TableName=info.Name,
-                                         ContractSectionCode=part.ContractSectionCode,
-                                         WbsCode=part.WbsCode,
-                                         PrintQrCodeFunc=CreateInfoPrintQrCodeFunc(info),
-                                         PrintedAction=CreateInfoPrintedAction(info),
-                                         Edit=InfoIsEdit,
-                                         InfoId=info.Id,
-                                         IsSubmit=IsSubmit(info.State)
+                                        CellContent=data,
+                                        SaveAction=InfoIsEdit ? cell => SaveCellFile(info, cellType, CellUtils.GetContent(cell)) : (Action<AxCELL50LibU.AxCell>)null,
                                     }
                                 }
-                            });
-                            //选中父节点
-                            _commandSender.Send(new SelectNodeCommand()
-                            {
-                                Node = node.Parent
                             });
 
                             //重新刷新版本信息
@@ -580,42 +527,22 @@ namespace GarroRa.FormWbs1
                                 ShowCenterPage();
                                 return;
                             }
-                            _commandSender.Send(new UpdateInfoCommand()
-                            {
-                                Id = info.Id,
-                                TableCellFileId = info.TableCellFileId
-                            });
                             //打开表格
                             _commandSender.Send(new OpenInfoCommand()
                             {
                                 Infos = new List<OpenInfoCommand.InfoModel>()
                                 {
-                                    new OpenInfoCommand.InfoMode()
+                                    new OpenInfoCommand.CellInfoModel()
                                     {
                                         Id=info.Id.ToString(),
-                                        IsUnitProject=false,
-                                        TableCodeName=folder.Name + " " + info.Name,
-                                        CenterType="folder",
+                                        Title=folder.Name + " " + info.Title,
                                         Selected=true,
-                                        CellType=cellType,
-                                        TableData=data,
-                                        Printed=info.Printed,
-                                        TableName=info.Name,
-                                        WbsCode=folder.WbsCode,
-                                        PrintQrCodeFunc=CreateInfoPrintQrCodeFunc(info),
-                                        PrintedAction=CreateInfoPrintedAction(info),
-                                        Edit=InfoIsEdit,
-                                        InfoId=info.Id,
-                                        IsSubmit=IsSubmit(info.State)
+                                        CellContent=data,
+                                        SaveAction=InfoIsEdit ? cell => SaveCellFile(info, cellType, CellUtils.GetContent(cell)) : (Action<AxCELL50LibU.AxCell>)null,
                                     }
                                 }
                             });
 
-                            //选中父节点
-                            _commandSender.Send(new SelectNodeCommand()
-                            {
-                                Node = node.Parent
-                            });
 
                             //重新刷新版本信息
                             _commandSender.Send(new UpdateInfoVersionUserCommand());
@@ -868,7 +795,7 @@ namespace GarroRa.FormWbs1
                  (key) =>
                  {
                      //加载默认数据
-                     return unitProjectSettingAccess.GetValueOrDefault(key);
+                     return unitProjectSettingAccess.GetItem(key);
                  },
                  (form, data) =>
                  {
@@ -883,10 +810,7 @@ namespace GarroRa.FormWbs1
 
                      //更新封面数据
                      //弹框刷新封面数据
-                     _commandSender.Send(new RefreshUnitProjectCommand()
-                     {
-                         NoteToNodeRemoved = true
-                     });
+                     _commandSender.Send(new Commands.UnitProjects.RefreshDataCommand());
                      //显示保存成功
                      _commandSender.Send(new ShowNotifyCommand()
                      {
@@ -902,7 +826,7 @@ namespace GarroRa.FormWbs1
                      (key) =>
                      {
                          //加载默认数据
-                         return unitProjectSettingAccess.GetValueOrDefault(key);
+                         return unitProjectSettingAccess.GetItem(key);
                      },
                      (form, data) =>
                      {
@@ -914,10 +838,7 @@ namespace GarroRa.FormWbs1
 
                          //更新封面数据
                          //弹框刷新封面数据
-                         _commandSender.Send(new RefreshUnitProjectCommand()
-                         {
-                             NoteToNodeRemoved = true
-                         });
+                         _commandSender.Send(new Commands.UnitProjects.RefreshDataCommand());
                          //显示保存成功
                          _commandSender.Send(new ShowNotifyCommand()
                          {

@@ -13,54 +13,26 @@ using SyroRex.Utils;
 using SyroRex.WinForm;
 using SyroRex.WinForm.Dialogs;
 using SyroRex.WinForm.Forms;
-using SyroRex.WinForm.Utils;
-using WelvoZo.Commands.Apis.Infos;
-using WelvoZo.Commands.CentalCooperates;
 using WelvoZo.Commands.CenterForms;
 using WelvoZo.Forms.Common;
-using WelvoZo.Forms.Infos;
-using NYAppCommon.Interfaces;
-using WelvoZo.Models.CentralCooperates;
-using WelvoZo.Models.Common;
-using NYAppCommon.Utils;
-using GarroRa.Cell;
-using GarroRa.Cell.CellModel;
 using GarroRa.Commands.Apis.Common;
-using GarroRa.Commands.Apis.Identity;
-using GarroRa.Commands.Apis.Mb1;
 using GarroRa.Commands.Apis.Info;
 using GarroRa.Commands.Apis.Wbs1;
 using GarroRa.Commands.AppDatas;
 using GarroRa.Commands.InfoChangedCells;
 using GarroRa.Commands2.Commons;
-using GarroRa.Commands2.CommonXmls;
-using GarroRa.Commands2.Database;
 using GarroRa.Commands2.Identities;
 using GarroRa.Commands2.InfoDatas;
 using GarroRa.Commands2.Mbs;
-using GarroRa.Commands2.PdConfigs;
-using GarroRa.Commands2.ShortCuts;
 using GarroRa.Commands2.Stations;
 using GarroRa.Commands2.Wbs1Datas;
-using GarroRa.Commons;
+using DeletePartCommand = GarroRa.Commands2.Wbs1Datas.DeletePartCommand;
+using DeletePartInfoCommand = GarroRa.Commands2.Wbs1Datas.DeletePartInfoCommand;
 using GarroRa.Events2.InfoDatas;
-using GarroRa.Facility;
-using GarroRa.Forms.Apis;
-using GarroRa.Forms.Branches;
-using GarroRa.Forms.Branches.CheckTasks;
-using GarroRa.Forms.Branches.InspectionSummarys;
-using GarroRa.Forms.Branches.InspectionSummarys.InspectKeyForm;
-using GarroRa.Forms.Branches.InspectionSummarys.InspectSpotForm;
-using GarroRa.Forms.Branches.PunchClockForms;
 using GarroRa.Forms.Common;
-using GarroRa.Forms.CommonXmls;
 using GarroRa.Models;
-using GarroRa.Models.CentralCooperateModels;
-using GarroRa.Models.Files;
 using GarroRa.Models.Wbs1;
 using GarroRa.Utils;
-using GarroRa.Winform;
-using PdfiumViewer;
 
 namespace GarroRa.FormWbs1
 {
@@ -778,7 +750,7 @@ namespace GarroRa.FormWbs1
                 _commandSender.Send(new ShowNotifyCommand()
                 {
                     Content = "删除失败"+ex.Message,
-                    IconType = SyroRex.WinForm.Forms.ToastNotifications.IconType.Failure
+                    IconType = SyroRex.WinForm.Forms.ToastNotifications.IconType.Error
                 });
             }, null, null, 300);
         }

@@ -9,76 +9,26 @@ using System.Windows.Forms;
 using Microsoft.Win32;
 using Newtonsoft.Json;
 using NPOI.XWPF.UserModel;
-using NY.Toolkit.Extensions;
 using WelvoZo.Commands.CenterForms;
-using WelvoZo.Commands.TaskDock;
-using NYAppCommon.Events.Common;
-using NYAppCommon.Events.InfoModels;
-using NYAppCommon.Events.ItemUls;
-using NYAppCommon.FormInfo.MbWbsSets;
-using NYAppCommon.FormInfo.MbWbsSets.EventHandles;
-using WelvoZo.Forms.AdvanceedSeaches;
-using WelvoZo.Forms.FormDecorator;
-using NYAppCommon.IOCs;
-using NYAppCommon.Properties;
-using NYAppCommon.Repositories;
-using NYAppCommon.Services;
-using NYAppCommon.Services.Facility;
-using NYAppCommon.Services.Options;
 using SyroRex;
 using SyroRex.Bus;
-using SyroRex.Commands;
 using SyroRex.Delegates;
 using SyroRex.Exceptions;
 using SyroRex.Extensions;
-using SyroRex.IO;
 using SyroRex.Logging;
-using SyroRex.Modules;
-using SyroRex.PinYin;
-using SyroRex.Serializing;
 using SyroRex.Utils;
-using SyroRex.WinForm.Extensions;
 using SyroRex.WinForm.Forms;
 using SyroRex.WinForm.UserControls;
-using NY.Infrastructures;
-using NY.Infrastructures.Filters;
-using NY.Infrastructures.Queries;
-using GarroRa.Commands.Apis.InfoCellFiles;
-using GarroRa.Commands.Apis.InfoCellFiles.BitStreams;
-using GarroRa.Commands.Apis.InfoModels;
-using GarroRa.Commands.Apis.InfoModels.OpenSaveCells;
-using GarroRa.Commands.Apis.InfoModels.Versions;
 using GarroRa.Commands.Apis.InfoVersions;
 using GarroRa.Commands.Apis.Mb;
-using GarroRa.Commands.Apis.Ret;
 using GarroRa.Commands.Apis.Wbs1;
-using GarroRa.Commands.CenterForms;
 using GarroRa.Commands2.Commons;
-using GarroRa.Commands2.Doctors;
-using GarroRa.Commands2.Infos;
-using GarroRa.Commands2.Infos.InfosAffects;
-using GarroRa.Commands2.Infos.InfosForms;
-using GarroRa.Commands2.InfosFiles;
-using GarroRa.Commands2.MenuAppStores;
-using GarroRa.Commands2.MenuProjects;
-using GarroRa.Commands2.Partss;
-using NYCCPApp.Common;
 using GarroRa.Events2.InfoDatas;
-using GarroRa.Forms.MbPartModels;
-using NYCCPApp.FormsInfo;
-using GarroRa.FormWbs1.FormDecorations;
 using GarroRa.Models;
 using GarroRa.Models.Wbs1;
-using NYCCPApp.ReadWriteObject;
-using NYCCPApp.Services;
 using GarroRa.Utils;
 using Spring.Context.Support;
-using CreateCommand = GarroRa.Commands.Apis.InfoCellFiles.CreateCommand;
-using ProcessService = NYCCPApp.Services.ProcessService;
 using RefreshCommand = GarroRa.Commands2.Commons.RefreshCommand;
-using RenameCommand = WelvoZo.Commands.CenterForms.RenameCommand;
-using SplitInfoCommand = GarroRa.Commands.Apis.InfoVersions.SplitInfoCommand;
-using UpdateWbsNodeCommand = GarroRa.Commands2.Infos.UpdateWbsNodeCommand;
 using WbsNodeModel = GarroRa.Models.Wbs1.WbsNodeModel;
 using PointF = System.Drawing.PointF;
 using Point = System.Drawing.Point;
@@ -118,7 +68,7 @@ namespace GarroRa.FormWbs1
 			}
 			var part = (PartModel)node.Tag;
 			this.Invoke(() =>
-			{ this.RenameNode(node, part); });
+			{ this.ShowEditPartForm(part, node); });
 		}
 
 		private void WbsTreeView_TreeNodeChanged(TreeNode node, EventArgs args)
@@ -789,7 +739,7 @@ namespace GarroRa.FormWbs1
 				prevWbsNode.SerialNumber = tmp;
 				this.Invoke(() =>
 				{
-					currentNode.MoveUp();
+					TreeNodeUtils.MoveUp(currentNode);
 				});
 			}, null, null, null, null, 500);
 
@@ -825,9 +775,9 @@ namespace GarroRa.FormWbs1
 
 						ProgressTaskForm.Start("节点移动", false, (progressReport, checkCancel, f) =>
 						{
-							_commandSender.Send<BatchUpdateInfoSortNoCommand>(new BatchUpdateInfoSortNoCommand()
+							_commandSender.Send<Commands.Apis.Info.UpdateInfoSortNosWbsCommand>(new Commands.Apis.Info.UpdateInfoSortNosWbsCommand()
 							{
-								ProjectId = this._projectId,
+								UnitProjectId = this._projectId,
 								InfoIdAndSortNos = new Dictionary<long, int>()
 							.AddItem(prevWbsNode.Id, 2)
 							.AddItem(currentWbsNode.Id, currentSortNo)
@@ -851,9 +801,9 @@ namespace GarroRa.FormWbs1
 
 				ProgressTaskForm.Start("节点移动", false, (progressReport, checkCancel, f) =>
 				{
-					_commandSender.Send<BatchUpdateInfoSortNoCommand>(new BatchUpdateInfoSortNoCommand()
+					_commandSender.Send<Commands.Apis.Info.UpdateInfoSortNosWbsCommand>(new Commands.Apis.Info.UpdateInfoSortNosWbsCommand()
 					{
-						ProjectId = this._projectId,
+						UnitProjectId = this._projectId,
 						InfoIdAndSortNos = new Dictionary<long, int>()
 						.AddItem(currentWbsNode.Id, prevWbsNode.SortNo)
 						.AddItem(prevWbsNode.Id, currentWbsNode.SortNo)
@@ -872,9 +822,9 @@ namespace GarroRa.FormWbs1
 			}
 			ProgressTaskForm.Start("节点移动", false, (progressReport, checkCancel, f) =>
 			{
-				_commandSender.Send<BatchUpdateInfoSortNoCommand>(new BatchUpdateInfoSortNoCommand()
+				_commandSender.Send<Commands.Apis.Info.UpdateInfoSortNosWbsCommand>(new Commands.Apis.Info.UpdateInfoSortNosWbsCommand()
 				{
-					ProjectId = this._projectId,
+					UnitProjectId = this._projectId,
 					InfoIdAndSortNos = new Dictionary<long, int>()
 						.AddItem(currentWbsNode.Id, prevWbsNode.SortNo)
 						.AddItem(prevWbsNode.Id, currentWbsNode.SortNo)

@@ -76,7 +76,7 @@ namespace GarroRa.FormWbs1
             }
 
             List<long> sortedIdList;
-            using (var f = new DragNode2AdjustSortNoForm(isInfo ? DragNode2AdjustSortNoForm.NodeStyle.Info : DragNode2AdjustSortNoForm.NodeStyle.Info, nodeMap))
+            using (var f = new DragNode2AdjustSortNoForm(isInfo ? DragNode2AdjustSortNoForm.NodeStyle.Table : DragNode2AdjustSortNoForm.NodeStyle.Table, nodeMap))
             {
                 f.StartPosition = FormStartPosition.CenterParent;
                 if (f.ShowDialog(this) == DialogResult.OK)
@@ -299,29 +299,6 @@ namespace GarroRa.FormWbs1
         }
 
         /// <summary>
-        /// 从根节点向下遍历所有WbsNodeModel
-        /// </summary>
-        private static IEnumerable<WbsNodeModel> GetWbsModels(WbsNodeModel model)
-        {
-            // Only the immediate parts, folders and children are yielded; it does not recurse into
-            // deeper levels despite the summary.
-            if (model.WbsParts != null)
-                foreach (var part in model.WbsParts)
-                    if (part != null)
-                        yield return part;
-
-            if (model.WbsFolders != null)
-                foreach (var folder in model.WbsFolders)
-                    if (folder != null)
-                        yield return folder;
-
-            if (model.WbsChildren != null)
-                foreach (var child in model.WbsChildren)
-                    if (child != null)
-                        yield return child;
-        }
-
-        /// <summary>
         /// 工程概况/解除绑定
         /// </summary>
         private void UnitProjectInfoRemoveMenu_Click(object sender, EventArgs e)
@@ -400,7 +377,7 @@ namespace GarroRa.FormWbs1
                             continue;
 
                         var findKey = GetWbsNodeId(item2);
-                        var findNode = WbsTreeView.Nodes.Find(findKey, true)?.FirstOrDefault();
+                        var findNode = ListExtensions.FirstOrDefault(WbsTreeView.Nodes.Find(findKey, true));
                         if (findNode == null)
                             continue;
 
@@ -431,7 +408,7 @@ namespace GarroRa.FormWbs1
                         }
 
                         // mapNodes is non-empty here, so firstNode is never null.
-                        var firstNode = mapNodes.FirstOrDefault();
+                        var firstNode = ListExtensions.FirstOrDefault(mapNodes);
                         this.Invoke(() =>
                         {
                             firstNode.EnsureVisible();
@@ -552,7 +529,7 @@ namespace GarroRa.FormWbs1
                         var node = WbsTreeView.CurrentNode;
                         if (node != null)
                         {
-                            nodeList = new List<TreeNode>(node.GetChildNodes());
+                            nodeList = new List<TreeNode>(TreeNodeUtils.GetChildNodes(node));
                         }
                         else
                         {
@@ -587,7 +564,7 @@ namespace GarroRa.FormWbs1
                     //找到位置
                     var key = node.NodeId;
                     // Locates by node Name, which is the NodeId reported in the search results.
-                    var wbsNode = WbsTreeView.Nodes.Find(key, true)?.FirstOrDefault();
+                    var wbsNode = ListExtensions.FirstOrDefault(WbsTreeView.Nodes.Find(key, true));
                     if (wbsNode != null)
                     {
                         this.Invoke(() =>

@@ -1,44 +1,27 @@
 using Newtonsoft.Json;
 using WelvoZo.Commands.CenterForms;
-using NYAppCommon.Data.Cell;
-using NYAppCommon.Data.CenterForms;
-using NYAppCommonV2.Services.CellServices;
 using GarroRa.Commands.Apis.InfoReport;
 using GarroRa.Commands2.Commons;
-using GarroRa.Commands2.OperationUnits;
-using GarroRa.Commands2.PreViews;
 using GarroRa.Events2.InfoDatas;
-using NYCCPApp.FormInfoV1;
 using GarroRa.FormWbs1.Common;
 using GarroRa.Models;
-using NYCCPApp.Services;
-using NYCCPApp.Spring;
 using GarroRa.Utils;
-using GarroRa.Utils.InspectionGroupingUtils;
-using GarroRa.Utils.WbsTreeNodeInfoProcess;
-using NYCCPApp2.Our;
-using NYCCPAppR.NYCCPApp.Files1;
+using static GarroRa.Utils.InspectionGroupingUtils;
 using NPOI.Util.Collections;
 using SyroRex;
 using SyroRex.Bus;
-using SyroRex.Concurrent;
 using SyroRex.Delegates;
 using SyroRex.Exceptions;
-using SyroRex.IniFiles;
 using SyroRex.Logging;
-using SyroRex.Processes;
 using SyroRex.Utils;
 using SyroRex.WinForm.Dialogs;
 using SyroRex.WinForm.Forms;
 using SyroRex.WinForm.UserControls;
-using NYCC.Contracts;
-using PdfiumViewer;
 using Spring.Context;
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using ShopSoft.QR;
 
 namespace GarroRa.FormWbs1
 {

@@ -1,26 +1,13 @@
-using NortaNiaV2;
-using NYAppShare;
 using GarroRa.Commands.Apis.FolderUnit;
 using GarroRa.Commands.Apis.Mb;
 using GarroRa.Commands2.Commons;
-using GarroRa.Commands2.Infos;
 using GarroRa.Commands2.Mbs;
-using GarroRa.Commands2.Templates2;
-using GarroRa.Events2.Infos;
 using GarroRa.Events2.InfoDatas;
-using GarroRa.Events2.Mbs;
-using GarroRa.Events2.TableHandlers;
 using GarroRa.FormWbs1;
 using GarroRa.FormWbs1.Common;
 using GarroRa.Models;
 using GarroRa.Models.Wbs1;
-using NYCCPApp.Services;
 using GarroRa.Utils;
-using GarroRa.Utils.CellHandlers;
-using NYCCPApp.Views.PxDialog;
-using NYCCPApp.Views.Wbs1;
-using SyveNor.TableReader;
-using SyveNors;
 using SyroRex;
 using SyroRex.Bus;
 using SyroRex.Delegates;
@@ -35,12 +22,6 @@ using AxCELL50LibU;
 using NortaNia;
 using BraroRia.Formulas;
 using GarroRa.Commands2.Wbs1Datas;
-using NYCCPApp.Core.Events.MbLogJl.Mbs;
-using HWPMBHandle;
-using GarroRa.Models.ImportCell;
-using NYCCPApp.DTO.Models;
-using NYCCPApp.Core.Services;
-using SyveNor.TableHandle;
 
 namespace GarroRa.FormWbs1
 {
@@ -119,7 +100,7 @@ namespace GarroRa.FormWbs1
                                 this.FillPrimaryCell(cell, unitMbNode, part.SerialNumber, title,
                                     true,
                                     this.CreateUnitProjectSettingAccess(unitProjectWbsCode), default(RandomFillingRangeType));
-                                this.FillGongLuLink(cell, part.Pile, part.PilePart, part.ConstructDate, part.ConstructEndDate, part.CheckDate, pileRequired: true);
+                                this.FillGongLuLink(cell, part.Pile, part.PilePart, part.ConstructDate, part.ConstructEndDate, part.CheckDate, pileEnable: true);
                                 /// 回填检验批附件清单名称
                                 List<string> qualityFiles = mbNodeNames.Where(m => m.Key != mbNode.Id).Select(m => m.Value).ToList();
                                 GongLuUtils.FillJianYanPiFuFuJian(cell, qualityFiles);
@@ -178,7 +159,7 @@ namespace GarroRa.FormWbs1
         /// <summary>
         /// Adds template-filled tables under a folder node. The table title is the folder's
         /// EngineeringPart when it is set, otherwise the node name. The fill data comes from the
-        /// part field rather than from this folder.
+        /// folder: its records, sort number and unit properties.
         /// </summary>
         private void CreatePart2(GarroRa.Models.Wbs1.WbsNodeFolder wbsNode, TreeNode node,
             List<AddTableFolderForm.TableModel> tables, List<Models.MbNodeModel> mbNodes,
@@ -206,6 +187,7 @@ namespace GarroRa.FormWbs1
                 {
                     labelname = folderModel.EngineeringPart;
                 }
+                var part = new PartModel { Infos = wbsNode.Infos, SerialNumber = wbsNode.SortNo, Pile = folderModel.EngineeringPart, PilePart = folderModel.EngineeringPart, CheckDate = folderModel.CheckDate };
 
                 AddTableFolderForm addTableForm = null;
                 addTableForm = new AddTableFolderForm(wbsNode.Name, tables, (selectedInfo) =>
@@ -236,7 +218,7 @@ namespace GarroRa.FormWbs1
                             // The dictionary was already filled from the selection above. Indexer
                             // assignment is used here because Add would throw on the ids that are
                             // already present.
-                            var distinctNodes = (this.part.Infos ?? new List<InfoModel>()).Select(m => m.MbNodeId).XUnion(selectedInfo.SelectedTables.Select(m => m.Id)).XDistinct();
+                            var distinctNodes = (part.Infos ?? new List<InfoModel>()).Select(m => m.MbNodeId).XUnion(selectedInfo.SelectedTables.Select(m => m.Id)).XDistinct();
                             foreach (var distinctNode in distinctNodes)
                             {
                                 var mbNode = _commandSender.SendAndGetResult(new GetMbNodeCommand()
@@ -270,7 +252,7 @@ namespace GarroRa.FormWbs1
                                     true,
                                     this.CreateUnitProjectSettingAccess(unitProjectWbsCode), 0);
 
-                                this.FillGongLuLink(cell, part.Pile, part.PilePart, part.ConstructDate, part.ConstructEndDate, part.CheckDate, pileRequired: true);
+                                this.FillGongLuLink(cell, part.Pile, part.PilePart, part.ConstructDate, part.ConstructEndDate, part.CheckDate, pileEnable: true);
 
                                 List<string> qualityFiles = new List<string>();
                                 foreach (var item in mbNodeNames)
@@ -293,11 +275,11 @@ namespace GarroRa.FormWbs1
                                 if (qualityFiles != null && qualityFiles.Count>0 && qualityFiles.Contains(curMbNodeName))
                                 {
                                     //附件清单不需要进行32个公式填充
-                                    CellUtils.FillinFormulaFunction9(cell);
+                                    cell.CalculateAll();
                                 }
                                 else
                                 {
-                                    FormulaUtils.InvokeExcelFillinFormulaFunction(cell);
+                                    cell.CalculateAll();
                                 }
                             }
                         }, f =>

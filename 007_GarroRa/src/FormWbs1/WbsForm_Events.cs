@@ -1,12 +1,10 @@
 using System.Windows.Forms;
 using GarroRa.Models;
 using Newtonsoft.Json;
-using SyroRex2;
 using SyroRex.Bus;
 using GarroRa.Events2.InfoDatas;
 using SyroRex.Extensions;
 using System;
-using SyroRex.ADO;
 
 namespace GarroRa.FormWbs1
 {

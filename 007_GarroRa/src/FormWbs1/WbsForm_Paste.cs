@@ -1,5 +1,4 @@
 using AxCELL50LibU;
-using ControlPlus.Forms;
 using NPOI.SS.Formula;
 using NortaNia;
 using SyroRex;
@@ -15,11 +14,8 @@ using GarroRa.Commands2.Commons;
 using GarroRa.Commands2.InfoDatas;
 using GarroRa.Commands2.Mbs;
 using GarroRa.Commands2.Wbs1Datas;
-using NYCCPApp.FormJsgc.User;
-using NYCCPApp.FormMbs.User;
-using GarroRa.FormWbs1.User;
+using CreateInfoCommand = GarroRa.Commands2.Wbs1Datas.CreateInfoCommand;
 using GarroRa.Models;
-using GarroRa.Models.TableFilling;
 using GarroRa.Models.Wbs1;
 using GarroRa.Utils;
 using System;

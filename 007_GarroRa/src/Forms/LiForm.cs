@@ -26,7 +26,6 @@ using GarroRa.Commands2.Identities;
 using GarroRa.Events2.Commons;
 using GarroRa.Events.Packages;
 using GarroRa.Commands.InfoCells;
-using GarroRa.Commands2.Cells;
 using GarroRa.Events2.SpaceExamples;
 
 namespace GarroRa.Forms
@@ -105,7 +104,7 @@ namespace GarroRa.Forms
                 // own examples are fetched for any node.
                 if (mbNode.OfficialMb == true)
                 {
-                    MbInfoModel ret = _commandSender.SendAndGetResult(new GetMbInfoByNodeIdCommand { MbNodeId = mbNode.Id }, m => m.ReturnMbInfo);
+                    GetMbInfoByNodeIdCommand.MbInfoModel ret = _commandSender.SendAndGetResult(new GetMbInfoByNodeIdCommand { MbNodeId = mbNode.Id }, m => m.ReturnMbInfo);
                     if (ret?.MbNode?.Examples?.Count > 0)
                     {
                         foreach (MbExampleModel example in ret.MbNode.Examples)

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using LANRIVEX;
 using SyroRex.Bus;
 using SyroRex.Extensions;
 using SyroRex.Logging;
@@ -16,17 +15,9 @@ using WelvoZo.Models;
 using GarroRa.Commands;
 using GarroRa.Commands.Apis.Common;
 using GarroRa.Commands.AppSettings;
-using GarroRa.Commands.AppSettings.FormatSettings;
-using GarroRa.Commands.Identities;
 using GarroRa.Commands.InfoChangedCells;
-using GarroRa.Commands.Lis;
 using GarroRa.Commands.Mains;
-using GarroRa.Commands.Packages;
 using GarroRa.Commands.PageUrls;
-using GarroRa.Commands.PrintSetups;
-using GarroRa.Commands.ProjectInfoViews;
-using GarroRa.Commands.ProjectInfoViews.Common;
-using GarroRa.Commands.Projects;
 using GarroRa.Commands.UnitProjects;
 using GarroRa.Commands2.Commons;
 using GarroRa.Commands2.Identities;
@@ -45,6 +36,7 @@ using GarroRa.Forms2.Common;
 using GarroRa.Models;
 using GarroRa.Utils;
 using GarroRa.Forms2;
+using PrintCommand = GarroRa.Commands2.Commons.PrintCommand;
 using SyroRex;
 
 namespace GarroRa.Forms
@@ -388,7 +380,9 @@ namespace GarroRa.Forms
             _subForms.centerForm.Show();
 
             /* 右侧tab页 */
-            foreach (TabPage tabPage in Tab2.TabPages)
+            // A copy: Mono's TabPageCollection enumerates the live list, so removing while
+            // enumerating it would skip every other page.
+            foreach (TabPage tabPage in new System.Collections.ArrayList(Tab2.TabPages))
             {
                 Tab2.TabPages.Remove(tabPage);
             }

@@ -1,11 +1,10 @@
 using Newtonsoft.Json;
+using SyroRex.Bus;
 using SyroRex.Delegates;
-using SyroRex.Encrypt;
 using SyroRex.Extensions;
 using SyroRex.Logging;
 using SyroRex.Utils;
 using SyroRex.WebViews;
-using SyroRex.WinForm.Controls;
 using SyroRex.WinForm.UserControls;
 using WelvoZo.Commands.CenterForms;
 using GarroRa.Commands;
@@ -13,22 +12,18 @@ using GarroRa.Commands.Mbs;
 using GarroRa.Commands.PageUrls;
 using GarroRa.Commands.UnitProjects;
 using GarroRa.Commands2.Commons;
-using GarroRa.Commands2.ExcelWritters;
 using GarroRa.Commands2.Identities;
 using GarroRa.Commands2.MbForms;
 using GarroRa.Commands2.Mbs;
 using GarroRa.Commands2.Projects;
 using GarroRa.Events.Mains;
 using GarroRa.Events.Mbs;
-using GarroRa.Events.TableForms;
 using GarroRa.Events.UnitProjects;
 using GarroRa.Events2.Commons;
 using GarroRa.Forms.Common;
 using GarroRa.Forms2.Common;
 using GarroRa.Models;
-using GarroRa.Models.Writers;
 using GarroRa.Utils;
-using SyveNor.Enums;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -46,7 +41,7 @@ namespace GarroRa.Forms
         SyroRex.Bus.ICommandHandler<GetOpenedMbNodesCommand>,
         SyroRex.Bus.ICommandHandler<GetOpenedSelfMbNodesCommand>,
         SyroRex.Bus.ICommandHandler<GetMbIdsCommand>,
-        SyroRex.Bus.ICommandHandler<RefreshDataCommand>,
+        SyroRex.Bus.ICommandHandler<GarroRa.Commands.Mbs.RefreshDataCommand>,
         SyroRex.Bus.ICommandHandler<ReloadSelfMbCommand>,
         SyroRex.Bus.ICommandHandler<ReloadSelfBaoYanDanCommand>,
         SyroRex.Bus.ICommandHandler<GetMbHasTableCommand>,
@@ -323,8 +318,14 @@ namespace GarroRa.Forms
             return true;
         }
 
-        private void BindSelfMbTreeView(TreeNode selfRootTreeNode, List<SelfMbNodeModel> infos, XFunc<bool, int, int> progressReportAndCheckContinue)
+        private void BindSelfMbTreeView(TreeNode selfRootTreeNode, List<SelfMbNodeModel> infos, XFunc<bool, int, int> progressReportAndCheckContinue, string type = null)
         {
+            // type, when given, is the image key of the root node.
+            if (type != null)
+            {
+                selfRootTreeNode.ImageKey = type;
+                selfRootTreeNode.SelectedImageKey = type;
+            }
             var addAmount = 0;
             var total = infos.Count;
             var percentOneAmount = total / 100;
@@ -342,7 +343,7 @@ namespace GarroRa.Forms
                     // The arguments are passed as (total, addAmount) here, while BindMbTreeView
                     // passes (addAmount, total). The callback's parameter order decides which
                     // value it reads as the count and which as the total.
-                    return progressReportAndCheckContinue(total, addAmount);
+                    return progressReportAndCheckContinue == null || progressReportAndCheckContinue(total, addAmount);
                 }
             };
 
@@ -572,7 +573,7 @@ namespace GarroRa.Forms
                                         // reused as the OpenInfoCommand Id.
                                         var parentViewId = (string)Thread.CurrentThread.GetContextData("CenterForms_ParentViewId");
                                         Thread.CurrentThread.SetContextData("CenterForms_CenterFormId", centerFormId);
-                                        var excelFormControl = NYAppCellV2.CellV2.ExcelFormCreator.CreateExcelForm(parentViewId, uniteMbNode.ExcelOutputData);
+                                        var excelFormControl = GarroRa.Forms2.Common.ExcelFormCreator.CreateExcelForm(parentViewId, uniteMbNode.ExcelOutputData);
                                         var readonlyAction2 = new XAction(() =>
                                         {
                                             readonlyAction();
@@ -667,7 +668,7 @@ namespace GarroRa.Forms
                         var centerFormId = Guid.NewGuid().ToString();
                         var parentViewId = (string)Thread.CurrentThread.GetContextData("CenterForms_ParentViewId");
                         Thread.CurrentThread.SetContextData("CenterForms_CenterFormId", centerFormId);
-                        var excelFormControl = NYAppCellV2.CellV2.ExcelFormCreator.CreateExcelForm(parentViewId, cellData);
+                        var excelFormControl = GarroRa.Forms2.Common.ExcelFormCreator.CreateExcelForm(parentViewId, cellData);
                         var readonlyAction2 = new XAction(() =>
                         {
                             readonlyAction();
@@ -740,7 +741,7 @@ namespace GarroRa.Forms
                                         var centerFormId = Guid.NewGuid().ToString();
                                         var parentViewId = (string)Thread.CurrentThread.GetContextData("CenterForms_ParentViewId");
                                         Thread.CurrentThread.SetContextData("CenterForms_CenterFormId", centerFormId);
-                                        var excelFormControl = NYAppCellV2.CellV2.ExcelFormCreator.CreateExcelForm(parentViewId, uniteMbNode.ExcelOutputData);
+                                        var excelFormControl = GarroRa.Forms2.Common.ExcelFormCreator.CreateExcelForm(parentViewId, uniteMbNode.ExcelOutputData);
                                         var readonlyAction2 = new XAction(() =>
                                         {
                                             readonlyAction();

@@ -4,17 +4,13 @@ using NortaNia;
 using NortaNia.Models;
 using SyroRex;
 using SyroRex.Bus;
-using SyroRex.Configuration;
 using SyroRex.Delegates;
 using SyroRex.Extensions;
-using SyroRex.Paths;
 using SyroRex.Utils;
 using SyroRex.WinForm.Dialogs;
 using WelvoZo.Commands.CenterForms;
-using NYAppCommon.Controls;
 using GarroRa.Commands.Apis.Common;
 using GarroRa.Commands.Apis.Wbs1;
-using GarroRa.Commands.HasExtraInfos2;
 using GarroRa.Commands.InfoCells;
 using GarroRa.Commands.InfoChangedCells;
 using GarroRa.Commands.Mbs;
@@ -25,22 +21,15 @@ using GarroRa.Commands2.BaoYanDans;
 using GarroRa.Commands2.Commons;
 using GarroRa.Commands2.Identities;
 using GarroRa.Commands2.Mbs;
-using GarroRa.Commands2.MbTypes;
-using GarroRa.Commands2.MbUses;
 using GarroRa.Commands2.MbForms;
-using GarroRa.Commands2.MbTables;
 using GarroRa.Commands2.Projects;
 using GarroRa.Commands2.SelfMbs;
 using GarroRa.Events.Mbs;
 using GarroRa.Events.Mains;
 using GarroRa.Events.UnitProjects;
 using GarroRa.Events2.Commons;
-using GarroRa.Helpers;
 using GarroRa.Models;
-using GarroRa.Properties;
 using GarroRa.Utils;
-using GarroRa.Validations;
-using GarroRa.ViewModels;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -57,7 +46,7 @@ namespace GarroRa.Forms
        ICommandHandler<GetOpenedMbNodesCommand>,
        ICommandHandler<GetOpenedSelfMbNodesCommand>,
        ICommandHandler<GetMbIdsCommand>,
-       ICommandHandler<RefreshDataCommand>,
+       ICommandHandler<GarroRa.Commands.Mbs.RefreshDataCommand>,
        ICommandHandler<ReloadSelfMbCommand>,
        ICommandHandler<ReloadSelfBaoYanDanCommand>,
        ICommandHandler<GetMbHasTableCommand>,
@@ -132,7 +121,7 @@ namespace GarroRa.Forms
             {
                 ThreadPool.QueueUserWorkItem(state =>
                 {
-                    Action<AxCell, string> aiAskAction;
+                    XAction<AxCell, string> aiAskAction;
                     // The assistant entry is wired only when the feature is enabled. A null action
                     // leaves the cell with no ask handler.
                     if (_cellAiAskEnabled)
@@ -231,16 +220,16 @@ namespace GarroRa.Forms
         private void LoadData(Action<int, int, string> progressReport, Func<bool> checkCancel)
         {
             var models = _commandSender.SendAndGetResult(new
-                GetCurrentMbsCommand(), m => m.MbModels);
+                GetCurrentMbsCommand(), m => m.ReturnMbs);
 
             var nodes = _commandSender.SendAndGetResult(new
-                GetMbNodesCommand(), m => m.MbNodeModels);
+                GetMbNodesCommand(), m => m.ReturnNodes);
 
             var selfNodes = _commandSender.SendAndGetResult(new
-                GarroRa.Commands2.SelfMbs.GetOrLoadNodesCommand(), m => m.MbNodeModels);
+                GarroRa.Commands2.SelfMbs.GetOrLoadNodesCommand(), m => m.ReturnNodes);
 
             var useMbNodeIds = _commandSender.SendAndGetResult(new
-                GetInfoMbNodeIdsCommand(), m => m.MbNodeIds);
+                GetInfoMbNodeIdsCommand(), m => m.ReturnMbNodeIds);
 
             // A null id list keeps no nodes, so both trees end up empty and nothing fails.
             nodes = nodes.FindAll(m => useMbNodeIds?.Contains(m.Id) ?? false);
@@ -261,10 +250,10 @@ namespace GarroRa.Forms
 
             // Templates are grouped by province and then by specialty. Each pair gets one type
             // node under the official root.
-            foreach (var provinceGroup in mbs.GroupBy(m => (ProvinceWithAll)m.ProvinceId))
+            foreach (var provinceGroup in mbs.GroupBy(m => (ProvinceWithAll)m.Province))
             {
                 var provinceId = provinceGroup.Key;
-                foreach (var professionGroup in provinceGroup.GroupBy(m => (ProfessionWithAll)m.ProfessionId))
+                foreach (var professionGroup in provinceGroup.GroupBy(m => (ProfessionWithAll)m.Profession))
                 {
                     var professionId = professionGroup.Key;
                     var mbTypeTreeNode = this.Invoke(() =>

@@ -1,11 +1,8 @@
-using NY.CCP.CellPrint.Db;
 using NortaNia;
 using NortaNia.Models;
 using SyroRex.Bus;
 using SyroRex.Delegates;
 using SyroRex.Extensions;
-using SyroRex.Http.Api.Target;
-using SyroRex.Http.Api.UpGrade;
 using WelvoZo.Commands.CenterForms;
 using GarroRa.Commands;
 using GarroRa.Commands.Mbs;
@@ -18,13 +15,8 @@ using GarroRa.Events.Mains;
 using GarroRa.Events.Mbs;
 using GarroRa.Events.UnitProjects;
 using GarroRa.Events2.Commons;
-using GarroRa.Events2.Mains;
 using GarroRa.Models;
 using NYCCPApp.Properties;
-using NYCCPApp.Services.AppRemoteLog;
-using NYCCPApp.UserControls;
-using WelvoZo.Commands.TableHandles;
-using NYAppCommon.UserExLogs;
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -39,7 +31,7 @@ namespace GarroRa.Forms
         ICommandHandler<GetOpenedMbNodesCommand>,
         ICommandHandler<GetOpenedSelfMbNodesCommand>,
         ICommandHandler<GetMbIdsCommand>,
-        ICommandHandler<RefreshDataCommand>,
+        ICommandHandler<GarroRa.Commands.Mbs.RefreshDataCommand>,
         ICommandHandler<ReloadSelfMbCommand>,
         ICommandHandler<ReloadSelfBaoYanDanCommand>,
         ICommandHandler<GetMbHasTableCommand>,
@@ -71,7 +63,7 @@ namespace GarroRa.Forms
         /// Runs on the thread pool so the cell data fetch does not block the UI thread; only the
         /// viewer opening is marshalled back with Invoke.
         /// </summary>
-        private void ShowEditCell(BaoYanDanModel mbNode)
+        private void ShowEditCell(BaoYanDanModel mbNode, TreeNode node, XAction readonlyAction)
         {
             ThreadPool.QueueUserWorkItem((s) =>
             {
@@ -148,7 +140,7 @@ namespace GarroRa.Forms
         /// Same flow as ShowEditCell, but for a unit node: the content comes from the node's cell
         /// info, and the events and AI questions describe the unit node.
         /// </summary>
-        private void ShowUnitEditCell(UniteMbNodeModel uniteMbNode, MbNodeModel mbNode)
+        private void ShowUnitEditCell(UniteMbNodeModel uniteMbNode, MbNodeModel mbNode, TreeNode node, XAction readonlyAction)
         {
             ThreadPool.QueueUserWorkItem((s) =>
             {

@@ -31,7 +31,7 @@ namespace GarroRa.Forms
         ICommandHandler<GetOpenedMbNodesCommand>,
         ICommandHandler<GetOpenedSelfMbNodesCommand>,
         ICommandHandler<GetMbIdsCommand>,
-        ICommandHandler<RefreshDataCommand>,
+        ICommandHandler<GarroRa.Commands.Mbs.RefreshDataCommand>,
         ICommandHandler<ReloadSelfMbCommand>,
         ICommandHandler<ReloadSelfBaoYanDanCommand>,
         ICommandHandler<GetMbHasTableCommand>,
@@ -97,7 +97,7 @@ namespace GarroRa.Forms
         private ToolStripMenuItem AddToTemplateToolStripMenuItem;
         private ToolStripMenuItem AddToTemplateTableToolStripMenuItem;
         private ToolStripMenuItem AddToTemplateBydToolStripMenuItem;
-        private SplitContainer MBSplitContainer;
+        private System.Windows.Forms.SplitContainer MBSplitContainer;
         private MyTreeView MBForHasTableTreeView;
         private ToolStripMenuItem ExportPdfToolStripMenuItem;
         private ToolStripMenuItem toolStripMenuItem1;

@@ -22,7 +22,6 @@ using GarroRa.Commands.Apis.OtherProjects;
 using GarroRa.Commands.Apis.TablePackages;
 using GarroRa.Commands.AppDatas;
 using GarroRa.Commands.Mbs;
-using GarroRa.Commands.Mobile;
 using GarroRa.Commands.PageUrls;
 using GarroRa.Commands.TablePackage;
  
@@ -37,18 +36,15 @@ using GarroRa.Commands2.Packages;
 using GarroRa.Commands2.Projects;
 using GarroRa.Commands2.SelfMbs;
 using GarroRa.Commands2.TablePackageDatas;
-using GarroRa.Constants;
 using GarroRa.Events.Packages;
 using GarroRa.Events.UnitProjects;
 
 using GarroRa.Events2.Commons;
  
-using GarroRa.Extensions;
 using GarroRa.Forms.Default;
 using GarroRa.Forms2.Common;
 using GarroRa.Models;
 using GarroRa.Models.Wbs;
-using GarroRa.Properties;
 using GarroRa.Utils;
 using System;
 using System.Collections.Generic;
@@ -63,7 +59,7 @@ namespace GarroRa.Forms
 
                                ICommandHandler<GetTablePackageHasTableCommand>,
                                ICommandHandler<GetCurrentPackageItemsCommand>,
-                               ICommandHandler<SearchPackageCommand>,
+                               ICommandHandler<GarroRa.Commands.TablePackage.SearchPackageCommand>,
                                ICommandHandler<StartAddingPackageCommand>,
                                ICommandHandler<GetCurrentTablePackageCommand>,
  
@@ -110,7 +106,7 @@ namespace GarroRa.Forms
         private ToolStripSeparator toolStripSeparator4;
         private ToolStripButton HadTableToolButton;
         private ToolStripButton GetOfficialPackageToolButton;
-        private SplitContainer PackageSplitContainer;
+        private System.Windows.Forms.SplitContainer PackageSplitContainer;
         private MyTreeView HasTablePackageTreeView;
         private ToolStripButton PlannedDateToolButton;
         private LinkLabel LoadLinkLabel;
@@ -1854,7 +1850,7 @@ namespace GarroRa.Forms
         #endregion
 
         #region 已经实现表格指令接口的方法
-        void ICommandHandler<SearchPackageCommand>.Handle(SearchPackageCommand command)
+        void ICommandHandler<GarroRa.Commands.TablePackage.SearchPackageCommand>.Handle(GarroRa.Commands.TablePackage.SearchPackageCommand command)
         {
             // All four inputs are required; a missing one throws before any node is visited.
             if (string.IsNullOrEmpty(command.Keywords))
@@ -2392,7 +2388,7 @@ namespace GarroRa.Forms
             // 
             // ManageToolButton
             // 
-            this.ManageToolButton.Image = global::GarroRa.Properties.Resources.design_services;
+            this.ManageToolButton.Image = global::NYCCPApp.Properties.Resources.design_services;
             this.ManageToolButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.ManageToolButton.Name = "ManageToolButton";
             this.ManageToolButton.Size = new System.Drawing.Size(56, 27);
@@ -2406,7 +2402,7 @@ namespace GarroRa.Forms
             // 
             // GetOfficialPackageToolButton
             // 
-            this.GetOfficialPackageToolButton.Image = global::GarroRa.Properties.Resources.download_2;
+            this.GetOfficialPackageToolButton.Image = global::NYCCPApp.Properties.Resources.download_2;
             this.GetOfficialPackageToolButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.GetOfficialPackageToolButton.Name = "GetOfficialPackageToolButton";
             this.GetOfficialPackageToolButton.Size = new System.Drawing.Size(56, 27);
@@ -2454,7 +2450,7 @@ namespace GarroRa.Forms
             // 
             // SearchToolButton
             // 
-            this.SearchToolButton.Image = global::GarroRa.Properties.Resources.search2;
+            this.SearchToolButton.Image = global::NYCCPApp.Properties.Resources.search2;
             this.SearchToolButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.SearchToolButton.Name = "SearchToolButton";
             this.SearchToolButton.Size = new System.Drawing.Size(56, 27);
@@ -2474,7 +2470,7 @@ namespace GarroRa.Forms
             // 
             // PlannedDateToolButton
             // 
-            this.PlannedDateToolButton.Image = global::GarroRa.Properties.Resources.date_range;
+            this.PlannedDateToolButton.Image = global::NYCCPApp.Properties.Resources.date_range;
             this.PlannedDateToolButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.PlannedDateToolButton.Name = "PlannedDateToolButton";
             this.PlannedDateToolButton.Size = new System.Drawing.Size(80, 27);

@@ -21,7 +21,7 @@ using GarroRa.Commands2.Commons;
 using GarroRa.Commands2.InfoDatas;
 using GarroRa.Commands2.Mbs;
 using GarroRa.Models;
-using GarroRa.Properties;
+using NYCCPApp.Properties;
 using GarroRa.Utils;
 using System;
 using System.Collections.Generic;
@@ -29,6 +29,9 @@ using System.Data;
 using System.IO;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using GongLuUtils = BraroRia.GongLus.GongLuUtils;
+using InfoCellFileType = GarroRa.Models.InfoCellFileType;
+using CommonUtils = BraroRia.Utils.CommonUtils;
 
 namespace GarroRa.Forms
 {
@@ -384,7 +387,7 @@ namespace GarroRa.Forms
                             {
                                 switch (amountSetting.Type)
                                 {
-                                    case AmountSettingType.Fixed:
+                                    case AmountSettingType.Amount:
                                         {
                                             amount += amountSetting.Amount.Value.FloorValue();
                                             break;
@@ -400,21 +403,21 @@ namespace GarroRa.Forms
                                             amount += itemAmount;
                                             break;
                                         }
-                                    case AmountSettingType.Analysis:
+                                    case AmountSettingType.Tally:
                                         {
-                                            amount += capacityAmount.Value.GetTallyAmount();
+                                            amount += CommonUtils.GetTallyAmount(capacityAmount.Value);
                                             break;
                                         }
-                                    case AmountSettingType.Range:
+                                    case AmountSettingType.Between:
                                         {
-                                            amount += amountSetting.Amount.Value.GetBetweenAmount(capacityAmount.Value);
+                                            amount += CommonUtils.GetBetweenAmount(amountSetting.Amount.Value, capacityAmount.Value);
                                             break;
                                         }
-                                    // Custom: each "{Name}" in the expression is replaced by that
+                                    // Expression: each "{Name}" in the expression is replaced by that
                                     // capacity's amount, and the text is evaluated by
                                     // DataTable.Compute. Example: "{A}*2" with A = 2.3 gives 4.6,
                                     // rounded up to 5; with MinAmount 6 the result is 6.
-                                    case AmountSettingType.Custom:
+                                    case AmountSettingType.Expression:
                                         {
                                             string exp = amountSetting.Expression;
 

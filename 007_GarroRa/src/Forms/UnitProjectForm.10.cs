@@ -6,22 +6,15 @@ using System.Windows.Forms;
 using Newtonsoft.Json;
 using NortaNia;
 using SyroRex;
-using SyroRex.Asserts;
 using SyroRex.Bus;
 using SyroRex.Delegates;
-using SyroRex.Enums;
 using SyroRex.Extensions;
-using SyroRex.Extensions.Encoders;
-using SyroRex.Json;
 using SyroRex.Logging;
 using SyroRex.Utils;
-using SyroRex.WinForm;
 using SyroRex.WinForm.Dialogs;
 using SyroRex.WinForm.Forms;
 using SyroRex.WinForm.UserControls;
-using NY.YnHtmlHelper;
 using BraroRia.Formulas;
-using GarroRa.Commands;
 using GarroRa.Commands.Mbs;
 using GarroRa.Commands.UnitProjects;
 using GarroRa.Commands2.Commons;
@@ -29,7 +22,6 @@ using GarroRa.Commands2.InfoDatas;
 using GarroRa.Commands2.Mains;
 using GarroRa.Commands2.Mbs;
 using GarroRa.Commands2.Packages;
-using GarroRa.Events;
 using GarroRa.Events.Mains;
 using GarroRa.Events.Mbs;
 using GarroRa.Events.Packages;
@@ -38,8 +30,8 @@ using GarroRa.Events2.Commons;
 using GarroRa.Events2.InfoDatas;
 using GarroRa.Events2.Projects;
 using GarroRa.Models;
-using GarroRa.Models.cpap.Domains;
 using GarroRa.Utils;
+using RefreshDataCommand = GarroRa.Commands.UnitProjects.RefreshDataCommand;
 
 namespace GarroRa.Forms
 {
@@ -116,7 +108,7 @@ namespace GarroRa.Forms
                     OfficialMb = _currentMbNode.OfficialMb
                 }, m => m.ReturnCellData);
 
-            var randomFillingRangeType = RandomFillingRangeType.None;
+            RandomFillingRangeType? randomFillingRangeType = null;
             //添加中的模型
             var adding = new AddingModel("Table2")
             {

@@ -3,7 +3,6 @@ using NortaNia;
 using SyroRex.Bus;
 using SyroRex.Delegates;
 using SyroRex.Extensions;
-using SyroRex.NetWork.WebSockets;
 using SyroRex.Utils;
 using SyroRex.WinForm.Forms;
 using BraroRia.Formulas;

@@ -28,6 +28,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using System.Windows.Forms;
+using System.Linq;
 
 namespace GarroRa.Forms
 {
@@ -115,7 +116,7 @@ namespace GarroRa.Forms
                  progressReport(-1, "");
                  // 随机表样用到的参数
                  var isRandomFillCellForFill = true;
-                 var randomFillingRangeTypeForFill = RandomFillingRangeType.None;
+                 RandomFillingRangeType? randomFillingRangeTypeForFill = null;
                  // 创建共用单元格
                  var cell = CellUtils.GetCell(null);
                  // 获取表样单元格
@@ -197,7 +198,7 @@ namespace GarroRa.Forms
                          maxSortNo = 1;
                          maxNo = 1;
                      }
-                     var packageTable = AddTableForFill2(mb, folderId, part, maxSortNo, maxNo, getCell, execInfoAction: null, execPackageTableFormAction: null, isRandomFillCell: isRandomFillCellForFill, randomFillingRangeType: randomFillingRangeTypeForFill);
+                     var packageTable = AddTableForFill2(mb, folderId, part, maxSortNo, maxNo, getCell, getByCellFunc: null, getYsCellFunc: null, fillAllProjectInfo: isRandomFillCellForFill, randomFillingRangeType: randomFillingRangeTypeForFill);
                      // The key joins the template node id and the group number. Two items with the
                      // same template node would collide here, and Dictionary.Add would throw.
                      addingModel.Packages.Add($"{nodeItem.MbNodeId}-{part}", packageTable);

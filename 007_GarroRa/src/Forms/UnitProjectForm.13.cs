@@ -29,9 +29,11 @@ using GarroRa.Events.Packages;
 using GarroRa.Events2.Commons;
 using GarroRa.Events2.InfoDatas;
 using GarroRa.Events2.Projects;
-using GarroRa.Forms.Common.Package;
 using GarroRa.Models;
 using GarroRa.Utils;
+using RefreshDataCommand = GarroRa.Commands.UnitProjects.RefreshDataCommand;
+using System.Linq;
+using GarroRa.Forms.Common.Package;
 
 namespace GarroRa.Forms
 {
@@ -149,7 +151,7 @@ namespace GarroRa.Forms
 
                 var changeSourceCell = false;
 
-                var fillRangeType = RandomFillingRangeType.CurrentColumnBottomUnfilledRange;
+                var fillRangeType = RandomFillingRangeType.All;
                 // One cell object is shared by every source fetch; each call overwrites its
                 // content, so a result must be used before the next fetch. It is released only
                 // after all items are built.
@@ -444,7 +446,7 @@ namespace GarroRa.Forms
 
                     // Only the first non-empty line of the stored content is written. For example,
                     // "A\r\nB" writes "A".
-                    var value = content?.Split(Environment.NewLine.ToCharArray(), StringSplitOptions.RemoveEmptyEntries)?.FirstOrDefault();
+                    var value = content?.Split(Environment.NewLine.ToCharArray(), StringSplitOptions.RemoveEmptyEntries)?.GetFirstOrDefault();
 
                     // When no stored value exists the cell is left blank.
                     if (!string.IsNullOrEmpty(value))

@@ -12,35 +12,17 @@ using GarroRa.Commands2.InfoDatas;
 using SyroRex.Delegates;
 using Newtonsoft.Json;
 using SyroRex.WinForm.Dialogs;
-using GarroRa.Commands2.Fillers;
-using GarroRa.Commands.Print;
-using SyroRex.Forms;
-using GarroRa.Forms.Properties;
-using NYTableCellV2.Core.Datas;
 using GarroRa.Events2.Projects;
 using SyroRex;
 using GarroRa.Events.Mbs;
-using GarroRa.Forms.UserControls;
-using GarroRa.Commands;
 using GarroRa.Commands2.Projects;
-using GarroRa.Commands2.Relatives;
-using NYTableHandle;
 using GarroRa.Events.Packages;
 using GarroRa.Events2.Commons;
 using GarroRa.Events.Mains;
 using GarroRa.Models.UnitProjects;
 using Application = System.Windows.Forms.Application;
-using NYTableCellV2.Core.Core.Directories.Datas;
-using SyroRex.WinForm.Tree;
 using GarroRa.Events2.InfoDatas;
 using GarroRa.Models;
-using NYTableCellV2.Core.Core.PageContents.Models;
-using GarroRa.Datas;
-using GarroRa.Datas2.Mbs;
-using GarroRa.Commands2;
-using NYTableCellV2.Core.Core.Directories;
-using GarroRa.Commands2.Archives;
-using GarroRa.Datas2.Archives;
 
 namespace GarroRa.Forms
 {

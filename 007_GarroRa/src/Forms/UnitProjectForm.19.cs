@@ -9,29 +9,19 @@ using SyroRex.Bus;
 using SyroRex.Delegates;
 using SyroRex.Logging;
 using SyroRex.WinForm.UserControls;
-using GarroRa.Commands.TableHandlePro;
 using SyroRex.Utils;
-using LANRIVEX.Table.Model;
 using SyroRex.Exceptions;
 using SyroRex.Extensions;
 using SyroRex.WinForm.Dialogs;
 using SyroRex.WinForm.Forms;
-using LANRIVEX.Office.Table;
 using NortaNia;
-using GarroRa.Commands;
 using GarroRa.Commands.UnitProjects;
 using GarroRa.Commands2.Mbs;
-using GarroRa.Commands2.Sbjgs;
 using GarroRa.Events2.Projects;
 using GarroRa.Events.UnitProjects;
-using WelvoZo.Commands.DbHelpers;
 using WelvoZo.Commands.CenterForms;
 using GarroRa.Commands.Mbs;
 using GarroRa.Commands.Mains;
-using GarroRa.Commands.TableHandle;
-using GarroRa.Commands.Packages;
-using GarroRa.Commands.Sbjgs;
-using GarroRa.Commands.TableImport;
 using GarroRa.Commands.Apis.Mb;
 using GarroRa.Commands.InfoChangedCells;
 using GarroRa.Commands2.Commons;
@@ -40,18 +30,17 @@ using GarroRa.Commands2.Mains;
 using GarroRa.Events.Mbs;
 using GarroRa.Events.Mains;
 using GarroRa.Events.Packages;
-using GarroRa.Events.Sbjgs;
 using GarroRa.Events2.Commons;
 using GarroRa.Events2.InfoDatas;
 using GarroRa.Models;
 using GarroRa.Utils;
 using System.IO;
-using NYCP.DBEntity;
 using GarroRa.Forms;
 using BraroRia.Commands.Common;
 using BraroRia.HiddenEngineering;
 using WelvoZo.Forms.Common;
 using WelvoZo.Models;
+using RefreshDataCommand = GarroRa.Commands.UnitProjects.RefreshDataCommand;
 
 namespace GarroRa.Forms
 {
@@ -653,7 +642,7 @@ namespace GarroRa.Forms
 
 			SelectTableForm.ResultModel result;
 			using (var form = new SelectTableForm(_logFactory, tables, defaultTemplateId,
-				       table => _eventPublisher.Publish(new SetHiddenEngineeringDefaultEvent() { TableKey = table.Id }),
+				       table => SaveHiddenDefaultTable(hiddenDefaultPath, table),
 				       defaultTemplateId))
 			{
 				form.StartPosition = FormStartPosition.CenterParent;
@@ -687,7 +676,7 @@ namespace GarroRa.Forms
 					{
 						Cell = targetCell,
 						AllFill = true,
-						GetLinkFirstValueFunc = key => GetCellLinkFirstValue(info, key)
+						GetLinkFirstValueFunc = key => bat(key)
 					});
 
 					// Link defaults are filled first and the hidden-engineering data is rendered

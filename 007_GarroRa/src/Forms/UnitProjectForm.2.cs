@@ -2,61 +2,35 @@ using NortaNia;
 using SyroRex;
 using SyroRex.Bus;
 using SyroRex.Extensions;
-using SyroRex.Files;
 using SyroRex.Logging;
-using SyroRex.Networks;
 using SyroRex.WebViews;
 using SyroRex.WinForm.Forms;
-using SyroRex.WinForm.Messages;
 using SyroRex.WinForm.UserControls;
 using BraroRia.Commands.Common;
-using NYAppCellV2.Commands.TableData;
 using WelvoZo.Commands.CenterForms;
-using NYAppCommon.Events;
-using NYAppCommon.JapTouchs;
-using NYAppCommonV2.Models;
-using GarroRa.Commands;
 using GarroRa.Commands.AppSettings;
-using GarroRa.Commands.Authorities;
-using GarroRa.Commands.Documents;
-using GarroRa.Commands.DocumentStructs;
 using GarroRa.Commands.Mbs;
 using GarroRa.Commands.PageUrls;
-using GarroRa.Commands.Packages;
-using GarroRa.Commands.RecordingTables;
-using GarroRa.Commands.RecordingTables.StandardRecordingTables;
-using GarroRa.Commands.Reports;
-using GarroRa.Commands.Reviewers;
-using GarroRa.Commands.Signtrues;
-using GarroRa.Commands.SummaryDatas;
-using GarroRa.Commands.SummaryDocuments;
 using GarroRa.Commands.UnitProjects;
-using GarroRa.Commands.UserUnits;
 using GarroRa.Commands2.Commons;
 using GarroRa.Commands2.InfoDatas;
 using GarroRa.Commands2.Mains;
 using GarroRa.Commands2.Projects;
-using GarroRa.Commands2.Reviews;
-using NYCCPApp.Commons;
 using GarroRa.Events.Mains;
 using GarroRa.Events.Mbs;
 using GarroRa.Events.Packages;
-using GarroRa.Events2;
 using GarroRa.Events2.Commons;
 using GarroRa.Events2.InfoDatas;
 using GarroRa.Events2.Projects;
-using GarroRa.Events2.Reviews;
 using GarroRa.Forms2.Common;
-using GarroRa.Forms2.TableForms;
 using GarroRa.Models;
-using NYCCPApp.Outputs;
-using NYCCPApp.Services;
 using GarroRa.Utils;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using RefreshDataCommand = GarroRa.Commands.UnitProjects.RefreshDataCommand;
 
 namespace GarroRa.Forms
 {
@@ -333,8 +307,8 @@ namespace GarroRa.Forms
         }
         // Opens the content for a tree node. A folder node, or a node whose Tag is not an
         // InfoModel (the cast then yields null), shows the central overview page. A record node
-        // first shows a loading tab, then builds and shows its sheets on a worker thread. Failures
-        // are logged, the loading tab is closed and the exception is shown.
+        // first shows a loading tab, then ReOpenInfoNode builds and shows its sheets on a worker
+        // thread.
         private void OpenNodeContent(TreeNode node, InfoCellFileType defaultShowTable = InfoCellFileType.Table)
         {
             if (node.Tag is FolderModel)
@@ -351,121 +325,7 @@ namespace GarroRa.Forms
                 else
                 {
                     ShowCenterLoading();
-                    ThreadUtils.QueueUserWorkItem(new WaitCallback((obj) =>
-                    {
-                        // Both handles are set on the worker thread before any cell work starts,
-                        // so the DOM access code sees this form's handle.
-                        DomAccessEvents.OnContent = this.Handle.ToInt32();
-                        DocumentPack.DomAccessFormHandle = this.Handle.ToInt32();
-                        var notInited = false;
-                        // A non-primary record with no BaoYan content has not been created locally
-                        // yet. Its default content is created first and the record is fetched
-                        // again. The fresh copy replaces node.Tag and the local variable, so later
-                        // steps and later clicks use the filled record.
-                        if (!info.IsPrimary && info.BaoYanCellContent == null)
-                        {
-                            _commandSender.Send(new CreateDefaultNotLocalMBInfoCommand()
-                            {
-                                UndifiedMbId = info.IburNumber,
-                                MbNodeId = info.MbNodeId,
-                                PackageId = node.Parent.Tag is PackageModel package ? package.Id : 0,
-                                UnitProjectId = _unitProject.Id
-                            });
-                            var info1 = _commandSender.SendAndGetResult<InfoModel, GetInfoCommand>(new GetInfoCommand(info.Id), m => m.ReturnInfo);
-                            // The four cell contents are stored in slots 0 to 3, in the same order
-                            // as the sheet indexes chosen below.
-                            tempSrc.data[0] = info1.BaoYanCellContent;
-                            tempSrc.data[1] = info1.JobTableCellContent;
-                            tempSrc.data[2] = info1.YuanShiCellContent;
-                            tempSrc.data[3] = info1.HiddenEngineeringCellContent;
-                            node.Tag = info1;
-                            info = info1;
-                        }
-
-
-                        var data = new CellData();
-                        // notInited is set here and read at the end. When it is true, automatic
-                        // initialization is requested only after the record has been shown.
-                        var available = CheckDocumentInfoValid(info, defaultShowTable, false, false, out notInited);
-                        var template = BraroRia.Cell.GetTemplateType(info.SheetDatas);
-                        DocumentUtils.HandleInfoData(_commandSender, _eventPublisher, info, template, available);
-
-
-                        Session.IsFirstTimeOpenningInfo = true;
-                        // Maps the requested sheet to its index: BaoYan 0, Table 1, YuanShi 2, and
-                        // every other type, including HiddenEngineering, 3.
-                        data.SheetIndex = defaultShowTable == InfoCellFileType.BaoYan ? 0 : defaultShowTable == InfoCellFileType.Table ? 1 : defaultShowTable == InfoCellFileType.YuanShi ? 2 : 3;
-
-                        // Only YuanShi templates that have table struct data get prepared content.
-                        // Otherwise data.Content stays unset.
-                        if (template == TemplateType.YuanShi)
-                        {
-                            if (info.TableStructDatas != null && info.TableStructDatas.Count > 0)
-                            {
-                                var cell = CellUtils.GetCell(info.YuanShiCellContent);
-                                _commandSender.Send(new ApplyDocumentDataCommand()
-                                {
-                                    Cell = cell,
-                                    UnitProjectModel = _unitProject,
-                                    InfoModel = info
-                                });
-                                var nyAssm = new NYAppCellV2.Assm() { };
-                                nyAssm.SingID = info.Id.ToString();
-                                nyAssm.vUnit = info.BuildingUnitProject;
-                                nyAssm.ssToolsEdition = info.BuildingProfession;
-                                NYAppCellV2.CommentData.SetCommentDataFromStruct(nyAssm, info.TableStructDatas.ToArray());
-                                // info.PackageId.Value throws if the record has no package id. The
-                                // exception goes to the error handler, which closes the loading
-                                // tab and shows the message.
-                                data.Content = ModifiedCellUtils.GetPartTableContent(cell, info.PackageId.Value, nyAssm);
-                                // The cell is released only after its content has been extracted.
-                                // An exception before this point skips the release.
-                                CellUtils.Release(cell);
-                            }
-                        }
-                        data.Packages = new List<PackageModel>();
-                        if (info.PackageInfo != null)
-                        {
-                            var package = new PackageModel()
-                            {
-                                PackageName = info.PackageInfo.PackageName,
-                                Id = info.PackageInfo.Id
-                            };
-                            data.Packages.Add(package);
-                        }
-
-                        data.MustRewriteCellContentOnLoaded = true;
-
-                        _commandSender.Send(new ShowInfoCommand()
-                        {
-                            Title = info.InfoTitle,
-                            CellData = data,
-                            UnitProjectModel = _unitProject,
-                            InfoModel = info
-                        });
-
-                        var evntTable = new ShowTableEvent
-                        {
-                            DateTime = DateTime.Now
-                        };
-                        _eventPublisher.Publish(evntTable);
-
-                        if (notInited)
-                        {
-                            _commandSender.Send(new AutoInitializeInfoCommand()
-                            {
-                                DateTime = DateTime.Now
-                            });
-                        }
-                    }), new Action<Exception>((ex) =>
-                    {
-                        _log.Error(ex.ToString());
-                        this.Invoke(() =>
-                        {
-                            CloseCenter();
-                            MessageBoxUtils.ShowException(ex);
-                        });
-                    }));
+                    ReOpenInfoNode(node, defaultShowTable);
                 }
             }
         }

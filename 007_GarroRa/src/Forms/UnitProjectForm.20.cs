@@ -11,23 +11,18 @@ using SyroRex.Extensions;
 using SyroRex.Logging;
 using SyroRex.WinForm.Dialogs;
 using SyroRex.WinForm.Forms;
-using SyroRex.WinForm.Tasks;
 using SyroRex.WinForm.UserControls;
 using BraroRia;
 using WelvoZo.Commands.CenterForms;
-using GarroRa.Commands;
 using GarroRa.Commands.InfoChangedCells;
 using GarroRa.Commands.UnitProjects;
 using GarroRa.Commands2.Commons;
-using GarroRa.Commands2.Exports;
 using GarroRa.Commands2.Identities;
 using GarroRa.Commands2.InfoDatas;
 using GarroRa.Commands2.Mains;
 using GarroRa.Commands2.Mbs;
 using GarroRa.Commands2.Packages;
-using GarroRa.Commands2.Prints;
 using GarroRa.Commands2.Projects;
-using GarroRa.Events;
 using GarroRa.Events.Mains;
 using GarroRa.Events.Mbs;
 using GarroRa.Events.Packages;
@@ -35,10 +30,10 @@ using GarroRa.Events2.Commons;
 using GarroRa.Events2.InfoDatas;
 using GarroRa.Events2.Projects;
 using GarroRa.Models;
-using GarroRa.Queries.UnitProjects;
 using GarroRa.Utils;
 using SyveNor;
 using NortaNia;
+using InfoCellFileType = GarroRa.Models.InfoCellFileType;
 
 #endregion
 
@@ -626,8 +621,9 @@ namespace GarroRa.Forms
                             // The cell is opened from the same bytes it was created from before
                             // the handler sees it, and its content is read back and saved as the
                             // table file afterwards.
-                            CellUtils.OpenFile(axCell, cell);
-                            handler.Handle(_unitProject, info, axCell);
+                            CellUtils.SetContent(axCell, cell);
+                            var mbNode = _commandSender.SendAndGetResult<UniteMbNodeModel, GetUniteMbNodeCommand>(new GetUniteMbNodeCommand { MbNodeId = info.MbNodeId, OfficialMb = info.OfficialMb }, m => m.ReturnInfo);
+                            handler.Handle(axCell, SyveNor.InfoCellFileType.Table, info.Title, mbNode?.Title, mbNode?.TableNumber);
 
                             byte[] data2 = CellUtils.GetContent(axCell);
 
@@ -646,7 +642,7 @@ namespace GarroRa.Forms
                 {
                     this.Invoke(() =>
                     {
-                        RefreshAll();
+                        OpenUnitProject(_unitProject, true);
                     });
                 },
                 ex =>

@@ -8,17 +8,11 @@ using SyroRex.Utils;
 using SyroRex.WinForm.Dialogs;
 using SyroRex.WinForm.Forms;
 using SyroRex.WinForm.UserControls;
-using WelvoZo.Commands.PreDefines;
-using NYAppCommon.Events.PreDefines;
 using WelvoZo.Forms.Common;
-using NYAppCommon.UserControls;
-using GarroRa.Commands;
 using GarroRa.Commands.Apis.Info;
 using GarroRa.Commands.UnitProjects;
-using GarroRa.Commands2.Collections;
 using GarroRa.Commands2.Commons;
 using GarroRa.Commands2.Identities;
-using GarroRa.Commands2.InfoCells;
 using GarroRa.Commands2.InfoDatas;
 using GarroRa.Commands2.Mains;
 using GarroRa.Commands2.Mbs;
@@ -558,7 +552,7 @@ namespace GarroRa.Forms
             }
 
             List<long> sortedIdList;
-            using (var form = new DragNode2AdjustSortNoForm(isInfo ? DragNode2AdjustSortNoForm.NodeStyle.Item1 : DragNode2AdjustSortNoForm.NodeStyle.Item2, pairs))
+            using (var form = new DragNode2AdjustSortNoForm(isInfo ? DragNode2AdjustSortNoForm.NodeStyle.Table : DragNode2AdjustSortNoForm.NodeStyle.Node, pairs))
             {
                 form.StartPosition = FormStartPosition.CenterParent;
                 if (form.ShowDialog(this) == DialogResult.OK)

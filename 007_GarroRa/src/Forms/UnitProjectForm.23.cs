@@ -31,6 +31,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using NumberUtils = SyroRex.Utils.NumberUtils;
+using PrintCommand = GarroRa.Commands2.Commons.PrintCommand;
 
 namespace GarroRa.Forms
 {
@@ -211,7 +212,7 @@ namespace GarroRa.Forms
 							info.Title = newTitle;
 							// This callback runs inside the progress task, so the tree node text
 							// is updated through Invoke.
-							Invoke(() =>
+							this.Invoke(() =>
 							{
 								node.Text = GetInfoNodeText(info, false);
 							});
@@ -279,7 +280,7 @@ namespace GarroRa.Forms
 					}
 
 					//跳到该节点
-					Invoke(() =>
+					this.Invoke(() =>
 					{
 						//如果当前焦点所在表格跟刚才的一样，需要强制刷新
 						if (InfoTreeView.CurrentNode == node)
@@ -453,7 +454,7 @@ namespace GarroRa.Forms
 					}
 
 					//跳到该节点
-					Invoke(() =>
+					this.Invoke(() =>
 					{
 						//如果当前焦点所在表格跟刚才的一样，需要强制刷新
 						if (PackageTreeView.CurrentNode == node)
@@ -496,7 +497,7 @@ namespace GarroRa.Forms
 
 			SetDate(nodes, node =>
 			{
-				Invoke(() =>
+				this.Invoke(() =>
 				{
 					// The node is looked up by name first, so a node no longer in the tree is not
 					// reselected.
@@ -529,7 +530,7 @@ namespace GarroRa.Forms
 			// Same as SetDateMenuItem_Click, but it reselects nodes in the package tree.
 			SetDate(nodes, node =>
 			{
-				Invoke(() =>
+				this.Invoke(() =>
 				{
 					if (PackageTreeView.Nodes.Find(node.Name, true)?.Length > 0)
 					{
@@ -621,7 +622,7 @@ namespace GarroRa.Forms
 				{
 					// Invoke runs the dialog on the UI thread and waits for it, so isContinue is
 					// set before the method returns.
-					Invoke(() =>
+					this.Invoke(() =>
 					{
 						if (MessageBoxDialog.Show($"表格已被调整过({checkResult.HasErrorPosition.Col},{checkResult.HasErrorPosition.Row},{checkResult.HasErrorPosition.Sheet})，是否继续提交？", "错误(无法签章)", MessageBoxButtons.OKCancel, MessageBoxIcon.Error) == DialogResult.OK)
 						{
@@ -638,7 +639,7 @@ namespace GarroRa.Forms
 				}
 				else if (checkResult.HasSkError)
 				{
-					Invoke(() =>
+					this.Invoke(() =>
 					{
 						if (MessageBoxDialog.Show($"空白章位里有内容({checkResult.HasErrorPosition.Col},{checkResult.HasErrorPosition.Row},{checkResult.HasErrorPosition.Sheet})，是否继续提交？", "错误(无法签章)", MessageBoxButtons.OKCancel, MessageBoxIcon.Error) == DialogResult.OK)
 						{

@@ -17,7 +17,6 @@ using GarroRa.Events2.Commons;
 using GarroRa.Events2.InfoDatas;
 using GarroRa.Events2.Projects;
 using GarroRa.Forms.Common;
-using GarroRa.Forms.Common.Package;
 using GarroRa.Models;
 using GarroRa.Utils;
 using NortaNia;
@@ -34,6 +33,9 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using System.Windows.Forms;
+using RefreshDataCommand = GarroRa.Commands.UnitProjects.RefreshDataCommand;
+using System.Linq;
+using GarroRa.Forms.Common.Package;
 namespace GarroRa.Forms
 {
 	/// <summary>
@@ -433,7 +435,7 @@ namespace GarroRa.Forms
 			{
 				// Every table added here uses a node title and no random filling.
 				var nodeText = true;
-				var importMode = RandomFillingRangeType.None;
+				RandomFillingRangeType? importMode = null;
 				this.Invoke(() =>
 				{
 					PackageTreeView.SetCurrentNode(folderNode, true);

@@ -9,17 +9,12 @@ using SyroRex.Bus;
 using SyroRex.Delegates;
 using SyroRex.Exceptions;
 using SyroRex.Extensions;
-using SyroRex.WinForm.Delegates;
-using SyroRex.WinForm.Extensions;
 using SyroRex.Logging;
-using SyroRex.Options;
 using SyroRex.WinForm.Forms;
-using SyroRex.WinForm.Services;
 using SyroRex.WinForm.UserControls;
 using BraroRia.Utils;
 using WelvoZo.Commands.CenterForms;
 using WelvoZo.Commands.CenterForms.Cells;
-using GarroRa.Commands;
 using GarroRa.Commands.Apis.Info;
 using GarroRa.Commands.Apis.SpaceSelfExample;
 using GarroRa.Commands.AppSettings;
@@ -40,6 +35,7 @@ using GarroRa.Events2.SpaceExamples;
 using GarroRa.Forms.Common;
 using GarroRa.Models;
 using GarroRa.Utils;
+using PrintCommand = GarroRa.Commands2.Commons.PrintCommand;
 
 namespace GarroRa.Forms
 {

@@ -12,12 +12,10 @@ using SyroRex.Extensions;
 using SyroRex.Logging;
 using SyroRex.WinForm.Forms;
 using WelvoZo.Commands.CenterForms;
-using GarroRa.Commands;
 using GarroRa.Commands.AppDatas;
 using GarroRa.Commands.Mbs;
 using GarroRa.Commands.PageUrls;
 using GarroRa.Commands.UnitProjects;
-using GarroRa.Commands.UnitProjects.UnitProjectWbsCell;
 using GarroRa.Commands2.Commons;
 using GarroRa.Commands2.Identities;
 using GarroRa.Commands2.InfoDatas;
@@ -38,6 +36,10 @@ using GarroRa.Forms2.Common;
 using GarroRa.Models;
 using GarroRa.Models.Wbs1;
 using GarroRa.Utils;
+using RefreshDataCommand = GarroRa.Commands.UnitProjects.RefreshDataCommand;
+using GarroRa.Commands.UnitProjects.UnitProjectWbsCell;
+using GetOrLoadWbsCommand = GarroRa.Commands2.Wbs1Datas.GetOrLoadWbsCommand;
+using WelvoZo.Forms.Common;
 
 namespace GarroRa.Forms
 {
@@ -82,7 +84,7 @@ namespace GarroRa.Forms
         // signing over filing, and this also sets the title. An empty list is passed on unchanged.
         private void InfosSubmit(List<InfoModel> infos, bool sign)
         {
-            string url = _commandSender.SendAndGetResult<GetInfoSubmitPageCommand, string>(
+            string url = _commandSender.SendAndGetResult<string, GetInfoSubmitPageCommand>(
                 new GetInfoSubmitPageCommand()
                 {
                     InfoIds = infos.Mapping(m => m.Id),
@@ -241,8 +243,7 @@ namespace GarroRa.Forms
                     // The node id is taken before switching threads, and the tab state is read on
                     // the calling thread.
                     string nodeId = GetInfoPackageNodeId(item.Package.Id);
-                    var currentLeftTab = _commandSender.SendAndGetResult<GetCurrentLeftTabCommand,
-                        GetCurrentLeftTabCommand.TabType>(new GetCurrentLeftTabCommand(),
+                    var currentLeftTab = _commandSender.SendAndGetResult<GetCurrentLeftTabCommand.TabType, GetCurrentLeftTabCommand>(new GetCurrentLeftTabCommand(),
                         m => m.ReturnCurrentTab);
                     ThreadUtils.QueueUserWorkItem((state) =>
                     {
@@ -280,7 +281,7 @@ namespace GarroRa.Forms
                             }
                         });
                     }, null);
-                }, () => _commandSender.SendAndGetResult<GetSearchKeywordsCommand, List<string>>(
+                }, () => _commandSender.SendAndGetResult<List<string>, GetSearchKeywordsCommand>(
                     new GetSearchKeywordsCommand(), m => m.ReturnKeywordList), (keywords) =>
                 {
                     _commandSender.Send(new AppendSearchKeywordCommand()
@@ -329,18 +330,16 @@ namespace GarroRa.Forms
             {
                 throw new UnOpenUnitProjectException();
             }
-            var unitProjectPermission = _commandSender.SendAndGetResult<GetUnitProjectPermissionCommand,
-                UnitProjectPermissionModel>(
+            var unitProjectPermission = _commandSender.SendAndGetResult<UnitProjectPermissionModel, GetUnitProjectPermissionCommand>(
                 new GetUnitProjectPermissionCommand()
                 {
                     UnitProjectId = _unitProject.Id,
                 }, m => m.ReturnPermission);
-            var unitProjectInfos = _commandSender.SendAndGetResult<GetOrLoadInfosCommand,
-                List<InfoModel>>(new GetOrLoadInfosCommand()
+            var unitProjectInfos = _commandSender.SendAndGetResult<List<InfoModel>, GetOrLoadInfosCommand>(new GetOrLoadInfosCommand()
                 {
                     UnitProjectId = _unitProject.Id,
                 }, m => m.ReturnInfos);
-            var stationState = _commandSender.SendAndGetResult<GetStationStateCommand, GetStationStateCommand.StateModel>(
+            var stationState = _commandSender.SendAndGetResult<GetStationStateCommand.StateModel, GetStationStateCommand>(
                 new GetStationStateCommand(),
                 m => m.ReturnState);
             // The trial limit applies only when the station is not local and is in trial or
@@ -375,7 +374,7 @@ namespace GarroRa.Forms
                 return;
             }
 
-            var currentPackageItems = _commandSender.SendAndGetResult<GetCurrentPackageItemsCommand, List<UniteMbNodeModel>>(
+            var currentPackageItems = _commandSender.SendAndGetResult<List<UniteMbNodeModel>, GetCurrentPackageItemsCommand>(
                 new GetCurrentPackageItemsCommand(), m => m.ReturnCurrentPackageItems);
 
             // The null-conditional compare is false for a null list, so only an empty list raises
@@ -391,7 +390,7 @@ namespace GarroRa.Forms
             // silently.
             if (command.TablePackageId != null && command.TablePackageSetId != null)
             {
-                var list = _commandSender.SendAndGetResult<GetOrLoadSetPackagesCommand, List<TablePackageModel>>(
+                var list = _commandSender.SendAndGetResult<List<TablePackageModel>, GetOrLoadSetPackagesCommand>(
                     new GetOrLoadSetPackagesCommand()
                     {
                         SetId = command.TablePackageSetId.Value,
@@ -420,8 +419,7 @@ namespace GarroRa.Forms
                 // 使用WbsSelectForm来快速新建
                 if (_wbs1NodeSelectorForm == null)
                 {
-                    var nodes = _commandSender.SendAndGetResult<GetOrLoadWbsCommand,
-                        List<WbsNodeModel>>(
+                    var nodes = _commandSender.SendAndGetResult<List<WbsNodeModel>, GetOrLoadWbsCommand>(
                         new GetOrLoadWbsCommand(), m => m.ReturnList);
                     _wbs1NodeSelectorForm = new WbsNodeSelectorForm(nodes, 2);
                     _wbs1NodeSelectorForm.StartPosition = FormStartPosition.CenterParent;
@@ -433,8 +431,7 @@ namespace GarroRa.Forms
                     // Only official templates are offered as selectable tables in the selector.
                     if (!item.OfficialMb) continue;
 
-                    var info = _commandSender.SendAndGetResult<GetUniteMbNodeCommand,
-                        UniteMbNodeModel>(new GetUniteMbNodeCommand()
+                    var info = _commandSender.SendAndGetResult<UniteMbNodeModel, GetUniteMbNodeCommand>(new GetUniteMbNodeCommand()
                     {
                         MbNodeId = item.MbNodeId,
                         OfficialMb = item.OfficialMb
@@ -451,7 +448,7 @@ namespace GarroRa.Forms
                 {
                     // parts and currentProjectNameItems refer to the same list, so the Count check
                     // below is true whenever parts has items.
-                    var parts = model.NameItems.ToList();
+                    var parts = new List<string> { model.WbsName };
                     var currentProjectNameItems = parts;
 
                     var addingModel = new AddingModel("Folder")
@@ -464,7 +461,6 @@ namespace GarroRa.Forms
                                 OfficialMb = m.OfficialMb,
                                 MbNodeId = m.MbNodeId,
                                 MbFolderName = m.MbFolderName,
-                                GetCellDataFunc = m.GetCellDataFunc
                             }).ToList()
                         },
                         Current = 0,
@@ -496,8 +492,7 @@ namespace GarroRa.Forms
                             {
                                 long nodeid = para.MbNodeId;
                                 string name = part;
-                                var paraInfo = _commandSender.SendAndGetResult<GetMbParaInfoCommand,
-                                    MbParaInfoModel>(new GetMbParaInfoCommand()
+                                var paraInfo = _commandSender.SendAndGetResult<MbParaInfoModel, GetMbParaInfoCommand>(new GetMbParaInfoCommand()
                                 {
                                     NodeId = nodeid,
                                     MbId = nodeid
@@ -510,7 +505,6 @@ namespace GarroRa.Forms
                                     if (currentProjectNameItems?.Count > 0) //有项目名称集时按顺序写入入表格
                                     {
                                         //4 依次写入表号，表名，部位
-                                        CellTableDataUtils.SetProjectInfo(part, nodeid, command.GetCellDataFunc, command.FillAllProjectInfo);
                                         // When ForceUseProjectNameItemTitlePrefix is set the
                                         // template prefix is dropped and the name is used as is;
                                         // for example a prefix "A-" and name "1F" give "A-1F" only
@@ -520,7 +514,7 @@ namespace GarroRa.Forms
                                         this.Invoke(() =>
                                         {
                                             // 创建新记录
-                                            InfoModel savePars = _commandSender.SendAndGetResult<NewInfoCommand, InfoModel>(
+                                            InfoModel savePars = _commandSender.SendAndGetResult<InfoModel, NewInfoCommand>(
                                                 new NewInfoCommand()
                                                 {
                                                     MbParaInfo = paraInfo,
@@ -558,7 +552,7 @@ namespace GarroRa.Forms
                             // and the task was not cancelled.
                             if (saveInfos != null && saveInfos.Count > 0)
                             {
-                                this.SafeInvoke(() =>
+                                this.Invoke(() =>
                                 {
                                     // An open cell is saved before the WBS cell names are written,
                                     // so pending edits are stored first.
@@ -594,9 +588,9 @@ namespace GarroRa.Forms
                         // On cancel the task state is marked and project data is refreshed, so
                         // records made before the cancel show up.
                         state.State = TaskStateModel.StateType.Cancel;
-                        this.SafeInvoke(() =>
+                        this.Invoke(() =>
                         {
-                            _commandSender.Send(new RefreshUnitProjectDataCommand()
+                            _commandSender.Send(new RefreshDataCommand()
                             {});
                         });
                     }, _log, 300);
@@ -627,8 +621,7 @@ namespace GarroRa.Forms
                     // each package item's node.
                     foreach (TablePackageItemModel packageItem in tablePackage.Items)
                     {
-                        UniteMbNodeModel node = _commandSender.SendAndGetResult<GetUniteMbNodeCommand,
-                              UniteMbNodeModel>(
+                        UniteMbNodeModel node = _commandSender.SendAndGetResult<UniteMbNodeModel, GetUniteMbNodeCommand>(
                             new GetUniteMbNodeCommand()
                             {
                                 OfficialMb = packageItem.OfficialMb,
@@ -638,8 +631,10 @@ namespace GarroRa.Forms
                     }
                     parts = this.Invoke(() =>
                     {
-                        ShowAddTable(null, null);
-                        return _addTableForm.CurrentProjectNameItems?.ToList();
+                        using (var partBuilderDialog = new PartBuilderDialog())
+                        {
+                            return partBuilderDialog.ShowDialog(this) == DialogResult.OK ? partBuilderDialog.ReturnResult.Parts : null;
+                        }
                     });
                 }
 
@@ -725,8 +720,8 @@ namespace GarroRa.Forms
                             {
                                 MessageBox.Show("填写成功!", "提示",
                                     MessageBoxButtons.OK, MessageBoxIcon.Information);
-                                this.PackageTreeView.ReloadData();
-                                this.InfoTreeView.ReloadData();
+                                LoadPackageTreeNodes(mustRefresh: true);
+                                LoadInfoTreeNodes(true);
                             });
 
                             // Statistics package flags are set only when the result lists

@@ -12,59 +12,32 @@ using SyroRex.Extensions;
 using SyroRex.Logging;
 using SyroRex.Utils;
 using SyroRex.WebViews;
-using SyroRex.WinForm;
 using SyroRex.WinForm.Dialogs;
-using SyroRex.WinForm.Extensions;
 using SyroRex.WinForm.Forms;
 using SyroRex.WinForm.Forms.ToastNotifications;
 using SyroRex.WinForm.UserControls;
 using BraroRia.Formulas;
-using NYAppCell.Printers;
-using NYCCPApp.Apis.InfoDatas;
-using NYCCPApp.Caches.Printers;
-using NYCCPApp.Cells.Formulas;
-using GarroRa.Commands;
-using GarroRa.Commands.Apis;
-using GarroRa.Commands.Apis.Files;
 using GarroRa.Commands.Apis.Info;
-using GarroRa.Commands.Outpost;
 using GarroRa.Commands.PageUrls;
 using GarroRa.Commands.UnitProjects;
 using GarroRa.Commands2.Commons;
 using GarroRa.Commands2.Identities;
-using GarroRa.Commands2.Info;
-using GarroRa.Commands2.Infos;
 using GarroRa.Commands2.InfoDatas;
 using GarroRa.Commands2.Mains;
 using GarroRa.Commands2.Mbs;
 using GarroRa.Commands2.Projects;
-using GarroRa.Commands2.QrCodes;
-using GarroRa.Events;
-using GarroRa.Events.Infos;
 using GarroRa.Events.Mains;
 using GarroRa.Events.Mbs;
 using GarroRa.Events.Packages;
 using GarroRa.Events.UnitProjects;
 using GarroRa.Events2.Commons;
-using GarroRa.Events2.Infos;
 using GarroRa.Events2.InfoDatas;
-using GarroRa.Events2.Printers;
 using GarroRa.Events2.Projects;
-using NYCCPApp.Exceptions;
 using GarroRa.Forms;
 using GarroRa.Forms.Default;
-using GarroRa.Forms.Info;
-using GarroRa.Forms.Package;
-using GarroRa.Forms.UnitProject;
 using GarroRa.Forms.Wbs1;
 using GarroRa.Models;
-using GarroRa.Models.Infos;
-using GarroRa.Models.Printers.Views;
-using GarroRa.Models.ToolsSets;
 using GarroRa.Models.Wbs1;
-using NYCCPApp.Outposts;
-using NYCCPApp.Outposts.InjectModel;
-using NYCCPApp.Outposts.QrCodes;
 using NYCCPApp.Properties;
 using GarroRa.Utils;
 using Spring.Context.Support;
@@ -136,7 +109,7 @@ namespace GarroRa.Forms
                     var createFlag = true;
 
                     //  获取随机填写范围类型
-                    var rangeType = RandomFillingRangeType.No;
+                    RandomFillingRangeType? rangeType = null;
 
                     // One pooled cell is shared by every selected table. The fill function loads
                     // that table's content into it just before FillPrimaryCell uses it.
@@ -269,7 +242,7 @@ namespace GarroRa.Forms
                         : packageWbsInfo.WbsName;
 
                     //  获取随机填写范围类型
-                    var rangeType = RandomFillingRangeType.No;
+                    RandomFillingRangeType? rangeType = null;
 
                     // Equivalent to index < amount, so it runs amount times with serial numbers
                     // serial .. serial+amount-1; e.g. serial 3, amount 2 creates packages 3 and 4.
@@ -412,7 +385,7 @@ namespace GarroRa.Forms
                         // The tree is reloaded on the UI thread after each package, so packages
                         // appear one by one while the copy is still running rather than only at
                         // the end.
-                        Invoke(() => { LoadPackageTreeNodes(newInfoPackage.Id, null, false); });
+                        this.Invoke(() => { LoadPackageTreeNodes(newInfoPackage.Id, null, false); });
                     }
                     // Only reached when every copy succeeded; a throw skips this line and the
                     // error handler below releases the cell instead.
@@ -439,7 +412,7 @@ namespace GarroRa.Forms
 
         void ICommandHandler<ShowUnitProjectSelectCommand>.Handle(ShowUnitProjectSelectCommand command)
         {
-            Invoke(() =>
+            this.Invoke(() =>
             {
                 var url = _commandSender.SendAndGetResult<string, GetUnitProjectsPageCommand>(
                     new GetUnitProjectsPageCommand(),
@@ -600,7 +573,7 @@ namespace GarroRa.Forms
 
             Collection(node, mbNode, node2 =>
             {
-                Invoke(() =>
+                this.Invoke(() =>
                 {
                     //  窗口界面激活
                     SetCurrentFormActive();
@@ -636,7 +609,7 @@ namespace GarroRa.Forms
             // unchanged.
             _isMbViewMode = command.Mode == TurnViewModeCommand.ViewMode.Mb;
             _isPackageMode = command.Mode == TurnViewModeCommand.ViewMode.Package;
-            Invoke(() =>
+            this.Invoke(() =>
             {
                 //  界面布局
                 if (_isMbViewMode)

@@ -8,19 +8,13 @@ using GarroRa.Commands.UnitProjects;
 using SyroRex.Exceptions;
 using SyroRex.Extensions;
 using SyroRex.Logging;
-using SyroRex.Scene;
 using SyroRex.Utils;
-using SyroRex.WinForm;
 using SyroRex.WinForm.UserControls;
-using GarroRa.Commands;
 using GarroRa.Commands.AppSettings;
-using GarroRa.Commands.OpenForm;
-using GarroRa.Commands.Print;
 using GarroRa.Commands2.Commons;
 using GarroRa.Commands2.InfoDatas;
 using GarroRa.Commands2.Mains;
 using GarroRa.Commands2.Mbs;
-using GarroRa.Events.InfoDatas;
 using GarroRa.Events.Mbs;
 using GarroRa.Events.Packages;
 using GarroRa.Events.UnitProjects;
@@ -30,10 +24,8 @@ using GarroRa.Events2.Projects;
 using GarroRa.Forms.Common;
 using GarroRa.Models;
 using WelvoZo.Commands.CenterForms;
-using NYAppCommon.Utils;
 using GarroRa.Events.Mains;
-using GarroRa.Forms.Settings;
-using GarroRa.Models.Settings;
+using WelvoZo.Utils;
 
 
 namespace GarroRa.Forms
@@ -358,8 +350,8 @@ namespace GarroRa.Forms
 
         void ICommandHandler<RefreshDataCommand>.Handle(RefreshDataCommand command)
         {
-            // Reopens the current unit project with refreshData set, reloading its trees.
-            OpenUnitProject(_unitProject, refreshData: true);
+            // Reopens the current unit project with refreshUnitProjectLinks set, reloading its trees.
+            OpenUnitProject(_unitProject, refreshUnitProjectLinks: true);
         }
 
         void ICommandHandler<ExportCommand>.Handle(ExportCommand command)

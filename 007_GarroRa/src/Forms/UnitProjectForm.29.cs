@@ -1,11 +1,8 @@
 using AxCELL50LibU;
-using MyCommon;
-using MyNY.App;
 using NortaNia;
 using SyroRex;
 using SyroRex.Bus;
 using SyroRex.Delegates;
-using SyroRex.Enums;
 using SyroRex.Exceptions;
 using SyroRex.Extensions;
 using SyroRex.Logging;
@@ -13,104 +10,40 @@ using SyroRex.Utils;
 using SyroRex.WinForm.Dialogs;
 using SyroRex.WinForm.Forms;
 using SyroRex.WinForm.UserControls;
-using SyroRexTableHandle;
-using NY.TreeListView;
 using BraroRia.Commands.Common;
-using NYAppCell.Cs.Infrastructure.DAL.DataProject;
 using BraroRia.Formulas;
-using NYAppCellV2.Cs.Infrastructure.Common.DAL.DataProject.Info;
-using NYAppCommon;
 using WelvoZo.Commands.CenterForms;
-using WelvoZo.Commands.Common;
-using NYAppCommon.Events.CenterForms;
-using WelvoZo.Forms;
-using NYAppCommonV2.Forms;
 
-using NYAppSetting.Availability;
 using GarroRa.Commands.UnitProjects;
-using GarroRa.Extensions;
-using GarroRa.Extensions.Projects;
-using GarroRa.Filters;
-using GarroRa.Forms.Settings;
-using GarroRa.Loaders;
 using GarroRa.Models;
-using GarroRa.Models.Contracts;
 using GarroRa.Utils;
-using GarroRa.ViewModeIcons;
-using NYCCPBizCore.BizLibrary.Bundles;
-using NYCCPBizCoreV2.BizLibrary.Handle;
-using NYCCPBizCoreV2.BizLibrary.Loaders;
 using SyveNor;
-using SyveNor.Loaders;
-using NYMiddleware.CrossCutting;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Microsoft.SqlServer.Server;
-using SyroRex.Jsons;
-using SyroRex.Utils.Imaging;
-using NYAppCellV2.BizLibrary.Excel.Transactions;
 using SyroRex.Extensions;
-using SyroRex.WinForm.Dialogs.UploadPhotos.Mp4Utils;
-using GarroRa.ControlUtils;
-using AxInterop.WMPLib;
 using SyroRex.WinForm.Forms;
-using SyroRex.WinForm.Dialogs.UploadPhotos;
-using NYAppSetting.Commands;
 using GarroRa.Commands.AppSettings;
 using GarroRa.Commands.UnitProjects;
-using SubInfoTypeCommands = GarroRa.Commands.UnitProjects.SubInfoTypeCommands;
 using Guid = System.Guid;
 using GarroRa.Events.Mains;
 using GarroRa.Events.Mbs;
 using GarroRa.Events.Packages;
 using GarroRa.Events2.Projects;
-using GarroRa.Commands2.InfoAttachResults;
 using GarroRa.Commands2.Mbs;
-using GarroRa.Commands2.Mbs.PrimaryMbs;
-using GarroRa.Commands2.TableHtmls;
-using GarroRa.Extensions.FileInfos;
-using GarroRa.Extensions.FileInfos.Defines;
 using GarroRa.Commands2.Commons;
-using GarroRa.Commands2.UnitProjects;
-using GarroRa.Events;
 using GarroRa.Events2.Commons;
 using GarroRa.Events2.InfoDatas;
-using GarroRa.Forms.Dialogs;
 using GarroRa.Commands2.Identities;
-using GarroRa.Commands2.Jcbgs;
-using GarroRa.Commands2.Jgs;
 using GarroRa.Commands2.Mains;
-using NYCCPBizCore.BizLibrary.Extensions;
-using WelvoZo.Commands.Mains;
-using GarroRa.Enums;
-using NYCCPBizCore.BizLibrary.Readers;
-using static GarroRa.Constants.AppConstants;
-using SyroRex.WinForm.Dialogs.ActiveX;
-using SyroRex.Exceptions.Biz;
-using GarroRa.Syncs;
-using GarroRa.Commands2.QingKongYueBao;
-using NYAppSetting.Forms;
-using GarroRa.Commands2.FailedMbReasons;
-using GarroRa.Commands2.ExcelOnStorages;
 using GarroRa.Commands2.InfoDatas;
-using GarroRa.Utils.Handlers.Infos;
 using GarroRa.Events2.InfoDatas;
-using GarroRa.Syncs.ReplaceInfoSyncs;
-using GarroRa.ViewModels2.Mains;
-using SyroRex.Win32;
 using System.IO.Compression;
-using GarroRa.Commands2.PackageTablePdfs;
-using NYAppCommon.Mappers;
-using NYAppCellV2.BizLibrary.Excel;
-using GarroRa.Forms.Dialogs2.Others;
-using GarroRa.Commands2.ExcelForCcps;
-using NYAppCellV2.BizLibrary.CalculationReport;
-using NYCCPBizCoreV2.BizLibrary.ValueSheets.ViewModels;
-using SyroRex.Navigations;
-using SyroRex.Outlooks;
 using System.Web.WebSockets;
+using PathUtils = GarroRa.Utils.PathUtils;
+using InfoCellFileType = GarroRa.Models.InfoCellFileType;
 
 namespace GarroRa.Forms
 {
@@ -614,7 +547,7 @@ namespace GarroRa.Forms
         {
           if (node.Tag is InfoModel info && info.Id == command.InfoId)
           {
-            node.Text = GetInfoNodeText(info);
+            node.Text = GetInfoNodeText(info, false);
 
             if (InfoTreeView.CurrentNode == node && _isMbViewMode)
             {

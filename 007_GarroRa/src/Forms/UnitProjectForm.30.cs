@@ -13,73 +13,33 @@ using NortaNia;
 using SyroRex;
 using SyroRex.Bus;
 using SyroRex.Delegates;
-using SyroRex.Enums;
 using SyroRex.Exceptions;
 using SyroRex.Extensions;
 using SyroRex.Ioc;
 using SyroRex.Logging;
-using SyroRex.WinForm; 
-using SyroRex.WinForm.APIs; 
-using SyroRex.WinForm.Extensions;
 using SyroRex.WinForm.Forms;
 using SyroRex.WinForm.Forms.ToastNotifications;
-using SyroRex.WinForm.Helpers;
 using SyroRex.WinForm.UserControls;
-using SyroRex.WinForm.UserControls.CalendarBoxs;
-using SyroRex.WinForm.UserControls.MvTreeTags;
-using SyroRex.WinForm.UserControls.TreeListViews;
-using SyroRex2.Extensions;
 using BraroRia;
 using BraroRia.Commands.Common;
-using GarroRa.Commands;
 using GarroRa.Commands.UnitProjects;
-using GarroRa.Commands2; 
 using GarroRa.Commands2.Commons; 
 using GarroRa.Commands2.InfoDatas;
 using GarroRa.Commands2.Identities;
-using GarroRa.Commands2.ImportDatas;
-using GarroRa.Commands2.InfoSigns;
 using GarroRa.Commands2.Mains;
 using GarroRa.Commands2.Mbs;
 using GarroRa.Commands2.Packages;
-using GarroRa.Commands2.Permissions; 
 using GarroRa.Commands2.Projects;
-using GarroRa.Events; 
 using GarroRa.Events.Mains; 
 using GarroRa.Events.Mbs;
 using GarroRa.Events.Packages; 
 using GarroRa.Events2.Commons; 
 using GarroRa.Events2.InfoDatas;
-using GarroRa.Events2.InfoSigns;
 using GarroRa.Events2.Projects;
-using NYCCPApp.Extensions;
-using NYCCPApp.Extensions.CellTableExtensions;
-using GarroRa.Forms.InfoForms.Controls;
-using GarroRa.Forms2.Permissions;
-using GarroRa.Forms2.Prints;
-using GarroRa.Forms2.QrCodes;
 using GarroRa.Models;
-using NYCCPApp.Models2.Mbs;
-using NYCCPApp.Models2.Packages;
-using NYCCPApp.Models2.Projects; 
-using NYCCPApp.Resources;
-using NYCCPApp.Services;
-using NYCCPApp.Services.Limits; 
-using NYCCPApp.Settings;
-using NYCCPApp.Settings.UserSettings; 
-using NYCCPApp.ThisAdd.SuperTools;
-using NYCCPApp.ThisAdd.SuperTools.Logs;
-using NYCCPApp.UserControls.WebChat;
-using NYCCPApp.UserControls.WebChat.Models;
-using NYCCPApp.UserControls.WebChat.Models.Log;
-using NYCCPApp.Views.SheetDatas;
-using NYCCPApp.WebApis;
-using NYCCPApp.WebApis2.Files;
-using NYCCPApp.WebApis2.InfoSigns;
 using WelvoZo.Commands.CenterForms.Cells;
-using WelvoZo.Commands.CenterForms.ImageDatas;
 using SyveNor;
-using NortaNiaV2.Common;
+using PrintCommand = GarroRa.Commands2.Commons.PrintCommand;
 
 namespace GarroRa.Forms
 {
@@ -141,6 +101,7 @@ namespace GarroRa.Forms
             bool wbs1Enabled
         )
         {
+            _container = SyroRex.AppContext.Container;
             _cellSettingEnabled = cellSettingEnabled;
 
             _structedExportEnabled = structedExportEnabled;
@@ -198,7 +159,7 @@ namespace GarroRa.Forms
                 {
                     Cell = cell,
                     AllFill = allFill,
-                    GetLinkFirstValueFunc = this.GetLinkFirstValue
+                    GetLinkFirstValueFunc = this.bat
                 });
             });
         }

@@ -5,116 +5,42 @@ using SyroRex.Bus;
 using SyroRex.Delegates;
 using SyroRex.Extensions;
 using SyroRex.Logging;
-using SyroRex.Module;
-using SyroRex.TreeGrid;
-using SyroRex.TreeGrid.Events;
 using SyroRex.Utils;
-using SyroRex.WinForm.Dialog;
 using BraroRia.Commands.Jians;
-using NYAppCell.Commons;
 using BraroRia.Jians.JianGD;
 using BraroRia.Jians.JianTF;
 using BraroRia.Jians.JianUnity;
-using NYAppCell.PrimaryTables.JyMinMb;
-using NYCCPApp.CommandHandlers;
-using NYCCPApp.CommandHandlers.Mbs;
 using GarroRa.Commands.Mains;
 using GarroRa.Commands.Mbs;
 using GarroRa.Commands.UnitProjects;
 using GarroRa.Commands2.Commons;
 using GarroRa.Commands2.Mains;
 using GarroRa.Commands2.Mbs;
-using NYCCPApp.Commons;
-using NYCCPApp.Core.Events;
-using NYCCPApp.Core.Queries;
-using GarroRa.Events;
-using GarroRa.Events.Infos;
 using GarroRa.Events.Mains;
 using GarroRa.Events.Mbs;
 using GarroRa.Events.Packages;
 using GarroRa.Events.UnitProjects;
 using GarroRa.Events2.Commons;
 using GarroRa.Events2.InfoDatas;
-using GarroRa.Events2.Infos;
-using GarroRa.Events2.Mbs;
 using GarroRa.Events2.Projects;
-using GarroRa.Forms.Dailogs.Mains;
-using GarroRa.Forms.Dailogs.Print;
-using GarroRa.Forms.Dailogs.Record;
-using GarroRa.Forms.Dialogs.Mains;
-using GarroRa.Forms.Dialogs.UnitProjects;
-using GarroRa.Forms.Forms;
-using GarroRa.Forms.Forms.Mains;
-using GarroRa.Forms.Helpers;
-using GarroRa.Forms.Jians;
-using GarroRa.Forms.Mbs;
-using GarroRa.Forms.Packages;
-using GarroRa.Forms.Shared;
-using GarroRa.Forms.Table;
-using NYCCPApp.Managers;
-using NYCCPApp.Managers.Collects;
 using GarroRa.Models;
-using GarroRa.Models.InfoEntities;
 using GarroRa.Models.Wbs1;
-using NYCCPApp.Queries.Infos;
-using NYCCPApp.Queries.Mbs;
-using NYCCPApp.Queries.Packages;
-using NYCCPApp.Queries.UnitProjects;
-using NYCCPApp.Queries2.Infos;
-using NYCCPApp.Queries2.Maps;
-using NYCCPApp.Queries2.Mbs;
-using NYCCPApp.Services;
-using NYCCPApp.Storages;
 using GarroRa.Utils;
-using NYCCPApp.Validations.Befores.Infos;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using Spring.Context;
-using GarroRa.Models.TableData;
 using AxCELL50LibU;
 using SyroRex.WinForm.Forms;
-using SyroRex.Helpers;
 using NLog;
 using NortaNia;
-using NYAppCell.Collections;
-using GarroRa.Commands.Packages;
-using GarroRa.Commands.Shared;
-using NYCCPApp.Extensions;
-using GarroRa.Forms.Commons.DataExports;
-using GarroRa.Forms.Mains.Tip;
-using NYTable.Transfer.Spring.Api.Models;
-using NYTable.Transfer.Core.TableFtp.Configs;
-using NYTable.Transfer.Core.TableFtp.Requests;
-using GarroRa.Commands.InfoDatas;
-using SyroRex.TreeGrid2.Nodes;
-using NYAppCell.Signs.Qrs;
 using BraroRia.Commands.Collects;
-using NYAppCell.Extensions;
-using NYAppCellV2.Document;
-using SyroRex.WinForm.Columns.CheckedComboBoxes;
-using NYCCPApp.Icons;
-using SyroRex.TreeGrid.Extensions;
-using NYAppCellV2.Document.TableStructure;
-using static BraroRia.PrimaryTables.JyMinMb.JyMinMbTable;
 using PdfiumViewer;
 using System.Web;
-using NYCCPApp.Monitors;
-using SyroRex.WebSocket;
-using NYCCPApp.Dialogs;
-using SyroRex2.Forms;
 using AxWMPLib;
-using NYAppCell.Signs;
-using GarroRa.Forms.Forms.Mbs;
-using NYAppCell.Texts;
-using NYAppCell.CellHandler;
-using GarroRa.Forms2.Copys;
-using SyroRex.Extensions.Objects;
-using System.Windows.Forms.TreeListView;
-using NYCCPApp.CommandHandlers.Managers;
-using NYAppCellV2.Cells;
 using System.Xml.Serialization;
+using RefreshDataCommand = GarroRa.Commands.UnitProjects.RefreshDataCommand;
+using JianUtils = BraroRia.Jians.JianUnity.JianUtils;
 
 namespace GarroRa.Forms
 {
@@ -601,21 +527,21 @@ namespace GarroRa.Forms
         private string bat(string linkCode)
         {
             string linkContent = GetLinkContent(linkCode);
-            string linkId = linkContent?.Split(Environment.NewLine.ToCharArray(), StringSplitOptions.RemoveEmptyEntries)?.FirstOrDefault();
+            string linkId = linkContent?.Split(Environment.NewLine.ToCharArray(), StringSplitOptions.RemoveEmptyEntries)?.GetFirstOrDefault();
             return linkId;
         }
 
         private string bck(string linkId)
         {
             string linkContent = GetLinkContent(linkId);
-            string linkCode = linkContent?.Split('\n')?.FirstOrDefault();
+            string linkCode = linkContent?.Split('\n')?.GetFirstOrDefault();
             return linkCode;
         }
 
         private string bcm(string linkId)
         {
             string linkContent = GetLinkContent(linkId);
-            string linkCode = linkContent?.Split('\n')?.FirstOrDefault();
+            string linkCode = linkContent?.Split('\n')?.GetFirstOrDefault();
             return linkCode;
         }
 

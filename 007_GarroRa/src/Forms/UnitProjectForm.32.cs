@@ -9,46 +9,29 @@ using AxCELL50LibU;
 using Newtonsoft.Json;
 using NPOI.HSSF.Record;
 using WelvoZo.Commands.CenterForms;
-using NYAppCommon.Identifics;
 using WelvoZo.Models;
-using NYAppCommon.Plugins;
 using NortaNia.Models;
-using GarroRa.Commands;
 using GarroRa.Commands.PageUrls;
 using GarroRa.Commands.UnitProjects;
-using GarroRa.Commands2.AppSettings;
 using GarroRa.Commands2.Commons;
 using GarroRa.Commands2.Identities;
-using GarroRa.Commands2.Infos;
 using GarroRa.Commands2.InfoDatas;
-using GarroRa.Commands2.InfoPage;
 using GarroRa.Commands2.Mains;
 using GarroRa.Commands2.Mbs;
-using NYCCPApp.Components;
-using GarroRa.Events;
 using GarroRa.Events.Mains;
 using GarroRa.Events.Mbs;
 using GarroRa.Events.Packages;
 using GarroRa.Events2.Commons;
 using GarroRa.Events2.InfoDatas;
 using GarroRa.Events2.Projects;
-using NYCCPApp.ExportPackages;
 using GarroRa.Models;
-using NYCCPApp.Services;
-using NYCCPApp.Services.Caches;
-using NYCCPApp.Services.Configs;
-using NYCCPApp.Services.Consts;
-using NYCCPApp.Services.WebViewFactories;
 using GarroRa.Utils;
 using SyveNor;
-using NortaNia.Extensions;
 using SyroRex.Bus;
-using SyroRex.CollectionDev;
 using SyroRex.Delegates;
 using SyroRex.Extensions;
-using SyroRex.Logger;
-using SyroRex.Ui;
 using SyroRex.Utils;
+using InfoCellFileType = GarroRa.Models.InfoCellFileType;
 
 namespace GarroRa.Forms
 {
@@ -88,6 +71,14 @@ namespace GarroRa.Forms
         IEventHandler<RefreshDataEvent>,
         IEventHandler<UpdateInfoStateEvent>
     {
+        // The editor's save action for one form file of the record: the permission is read at save
+        // time, so SaveInfoCellFile writes the file only while the user may still edit.
+        private void SaveCell(InfoModel info, AxCell cell, InfoCellFileType cellFileType)
+        {
+            var unitProjectPermission = _commandSender.SendAndGetResult<UnitProjectPermissionModel, GetUnitProjectPermissionCommand>(new GetUnitProjectPermissionCommand { UnitProjectId = _unitProject.Id }, m => m.ReturnPermission);
+            SaveInfoCellFile(cell, info, unitProjectPermission, cellFileType);
+        }
+
         // Rebuilds the centre editor for an info node: gathers the record's forms, wires the save
         // and cell actions allowed by the user's permission, builds the context menu, then opens
         // everything through one OpenInfoCommand. defaultShowTable picks the tab to select, unless
@@ -133,7 +124,7 @@ namespace GarroRa.Forms
                 // switched off.
                 var askAiAction = _cellAiAskEnabled == false ? null : new XAction<AxCell, string>((cell, text) =>
                   {
-                      ExecuteAiAsk(info.Id, text);
+                      AskCell(mbNode, info, text);
                   });
 
                 OpenInfoCommand
@@ -395,7 +386,7 @@ namespace GarroRa.Forms
 
                     itemPen.Click += (a, b) =>
                     {
-                        CreateHidden(new List<TreeNode> { node }, node2 => ReOpenInfoNode(node, InfoCellFileType.HiddenEngineering));
+                        HiddenEngineeringCreateMenuItem_Click(a, b);
                     };
 
                     var itemRefreshHidden = new ToolStripMenuItem
@@ -405,7 +396,7 @@ namespace GarroRa.Forms
 
                     itemRefreshHidden.Click += (a, b) =>
                     {
-                        RefreshHidden(new List<TreeNode> { node }, node2 => ReOpenInfoNode(node, InfoCellFileType.HiddenEngineering));
+                        HiddenEngineeringRefreshMenuItem_Click(a, b);
                     };
 
                     var itemClearHidden = new ToolStripMenuItem
@@ -415,7 +406,7 @@ namespace GarroRa.Forms
 
                     itemClearHidden.Click += (a, b) =>
                     {
-                        ClearHidden(new List<TreeNode> { node }, node2 => ReOpenInfoNode(node, InfoCellFileType.Table));
+                        HiddenEngineeringClearMenuItem_Click(a, b);
                     };
 
                     if (unitProjectPermission.ReadOnly == false)

@@ -14,7 +14,6 @@ using SyroRex.WinForm.Forms.ToastNotifications;
 using BraroRia.Formulas;
 using WelvoZo.Commands.CenterForms;
 using WelvoZo.Models;
-using GarroRa.Commands;
 using GarroRa.Commands.InfoChangedCells;
 using GarroRa.Commands.TablePackage;
 using GarroRa.Commands.UnitProjects;
@@ -30,7 +29,7 @@ using GarroRa.Events2.Commons;
 using GarroRa.Events2.InfoDatas;
 using GarroRa.Events2.Projects;
 using GarroRa.Models;
-using NYCCPApp.Queries;
+using GarroRa.Commands2.UnitProjectDatas;
 
 namespace GarroRa.Forms
 {
@@ -45,11 +44,9 @@ namespace GarroRa.Forms
          var mbNode = this._currentMbNode;
          if(mbNode == null)
             return;
-         var openInfoCommand = new OpenInfoCommand();
-         openInfoCommand.CenterOpenNodeViewModel = new CenterOpenNodeViewModel();
-         openInfoCommand.CenterOpenNodeViewModel.Node = mbNode;
-         openInfoCommand.CenterOpenNodeViewModel.Info = this._info;
-         SyroRex.Bus.Extensions.SendAndGetResult<OpenInfoCommand.ReturnHandlerModel, OpenInfoCommand>(this._commandSender, openInfoCommand, m => m.ReturnHandler);
+         var node = this._centerFormOpenNode;
+         if(node != null)
+            this.ReOpenInfoNode(node, InfoCellFileType.Table);
          // The cached open node is cleared after the reopen so later lookups do not reuse the node
          // from before the reload.
          this._centerFormOpenNode = null;
@@ -120,14 +117,14 @@ namespace GarroRa.Forms
          // link code. That value is the key into the stored link settings.
          string pattern = @"BD(\d+)";
          var linkIdMatchValue = Regex.Match(linkCode, pattern).Value;
-         var toUnitProjectLinkAndSettings = this._appService.Read<Dictionary<string, string>>(this._toUnitProjectLinkAndSettingsKey);
+         var toUnitProjectLinkAndSettings = this._commandSender.SendAndGetResult<Dictionary<string, string>, GetOrLoadLinksCommand>(new GetOrLoadLinksCommand() { UnitProjectId = this._unitProject.Id }, m => m.ReturnLinks);
          if(toUnitProjectLinkAndSettings != null && toUnitProjectLinkAndSettings.ContainsKey(linkIdMatchValue))
          {
             // Only the first non-empty line of the linked content is returned. Splitting on the
             // characters of NewLine breaks on both '\r' and '\n', and RemoveEmptyEntries drops the
             // blank pieces between them.
-            var link = GetLinkContentFunc(toUnitProjectLinkAndSettings[linkIdMatchValue])
-                  ?.Split(Environment.NewLine.ToCharArray(), StringSplitOptions.RemoveEmptyEntries).FirstOrDefault();
+            var link = GetLinkContent(toUnitProjectLinkAndSettings[linkIdMatchValue])
+                  ?.Split(Environment.NewLine.ToCharArray(), StringSplitOptions.RemoveEmptyEntries).GetFirstOrDefault();
             return link;
          }
 
@@ -144,7 +141,7 @@ namespace GarroRa.Forms
          string content = this.GetLinkContent(linkCode);
          // As with the unit link, the result is null when there is no linked content. Otherwise it
          // is the first non-empty line.
-         return content?.Split(Environment.NewLine.ToCharArray(), StringSplitOptions.RemoveEmptyEntries).FirstOrDefault();
+         return content?.Split(Environment.NewLine.ToCharArray(), StringSplitOptions.RemoveEmptyEntries).GetFirstOrDefault();
       }
 
       /// <summary>
@@ -159,7 +156,7 @@ namespace GarroRa.Forms
          string[] codes = linkCode.Split('|');
          var result = codes.LastOrDefault();
          string content = this.GetLinkContent(result);
-         return content?.Split(Environment.NewLine.ToCharArray(), StringSplitOptions.RemoveEmptyEntries).FirstOrDefault();
+         return content?.Split(Environment.NewLine.ToCharArray(), StringSplitOptions.RemoveEmptyEntries).GetFirstOrDefault();
       }
 
       /// <summary>
@@ -171,7 +168,7 @@ namespace GarroRa.Forms
       {
          // Returns the stored setting text unchanged, or null when no settings are stored or the
          // id is missing.
-         var toUnitProjectLinkAndSettings = this._appService.Read<Dictionary<string, string>>(this._toUnitProjectLinkAndSettingsKey);
+         var toUnitProjectLinkAndSettings = this._commandSender.SendAndGetResult<Dictionary<string, string>, GetOrLoadLinksCommand>(new GetOrLoadLinksCommand() { UnitProjectId = this._unitProject.Id }, m => m.ReturnLinks);
          if(toUnitProjectLinkAndSettings != null && toUnitProjectLinkAndSettings.ContainsKey(linkId))
          {
             return toUnitProjectLinkAndSettings[linkId];
@@ -258,61 +255,6 @@ namespace GarroRa.Forms
 
       #endregion
 
-      void ICommandHandler<ShowAddPackageCommand>.Handle(ShowAddPackageCommand command)
-      {
-         var tablePackage = this._commandSender.SendAndGetResult<List<TablePackageModel>, GetTablePackagesQuery>(new GetTablePackagesQuery(this._unitProject.Id)).FirstOrDefault(m=>m.Id== command.TablePackageId.Value);
-         if(tablePackage == null)
-            return;
-         var unitProjectPermission = this.SetPermission2();
-         if(unitProjectPermission == null)
-            return;
-         if(!unitProjectPermission.AllowAdd)
-         {
-            this._commandSender.Send(new ShowMessageCommand("没有新增权限"));
-            return;
-         }
-         // ShowType 0 opens the selector for individual items. Any other value opens it for
-         // general items. A null task means the selection was not started.
-         var ts = command.ShowType == 0 ? this._wbs1NodeSelectorForm.ShowForIndividualWithStart() : this._wbs1NodeSelectorForm.ShowForGeneralWithStart();
-         if(ts == null)
-            return;
-         ts.ContinueWith(a =>
-         {
-            if(a.Result == null)
-               return;
-            var response = a.Result;
-            if(a.Exception != null)
-            {
-               if(!response.NotExistsWbs1)
-                  MessageBox.Show(a.Exception.Message);
-               return;
-            }
-            if(response == null)
-               return;
-            // Tag "0" adds tables under the chosen item through a dialog at the cursor. Tag "2"
-            // creates package infos for the chosen item. Other tags do nothing.
-            if(response.Tag as string == "0")
-            {
-               #region 分部分项项目
-
-               var form = new AddTableForm();
-               form.SetCommandSender(this._commandSender);
-               form.TablePackage = tablePackage;
-               form.SetParentInfoId(response.InfoId);
-               form.StartPosition = FormStartPosition.Manual;
-               form.Location = Cursor.Position;
-               form.ShowDialog();
-
-               #endregion
-
-            }
-            else if(response.Tag as string == "2")
-            {
-               this.CreateWbs1PackageInfo(this._wbs1NodeSelectorForm, response, tablePackage);
-            }
-         });
-      }
-
       #region 表格包填报
 
       /// <summary>
@@ -341,7 +283,7 @@ namespace GarroRa.Forms
          // Every generated form is both compiled and approved, and random range filling is limited
          // to the current project.
          var aproveState = true; //审核状态：false表示只编制不审核，true表示编制且审核
-         RandomFillingRangeType fillRange = RandomFillingRangeType.Current;//区间随机填报范围类型：RandomFillingRangeType.Current当前工程填报
+         RandomFillingRangeType fillRange = RandomFillingRangeType.All;//区间随机填报范围类型：RandomFillingRangeType.All当前工程填报
          // All package items share this one cell control. initCellDataFunc reloads it with the
          // item's data each time it is called, so a returned cell is only valid until the next
          // call.

@@ -3,13 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using GarroRa.Models;
-using NYCCPApp.Framework;
-using GarroRa.Commands;
-using GarroRa.Events;
 using GarroRa.Utils;
 using AxCELL50LibU;
-using SendCommand;
-using GarroRa.Events2.Mbs;
 using NortaNia;
 using NortaNia.Models;
 using GarroRa.Commands2.Mbs;
@@ -24,29 +19,19 @@ using SyroRex.Utils;
 using SyroRex.Extensions;
 using static SyroRex.Extensions.ListExtensions;
 using System.Timers;
-using GarroRa.Events2.Infos;
-using GarroRa.Models.YuanShis;
 using BraroRia.Formulas;
-using GarroRa.Commands2.YuanShis;
 using GarroRa.Events2.Commons;
-using static GarroRa.Commands2.Commons.GetPrimaryTableCellContentCommand;
 using GarroRa.Commands2.Commons;
 using GarroRa.Commands2.Mains;
 using static SyroRex.Utils.CollectionUtils;
 using static SyroRex.Extensions.StringExtensions;
 using GarroRa.Commands.AppSettings;
-using static BraroRia.Commands.Common.GetCellInheritInfoCommand.InheritModel;
-using NYCCPApp.Device;
 using GarroRa.Events.Mbs;
-using GarroRa.Commands.ExportToExcel;
 using GarroRa.Commands.UnitProjects;
-using static GarroRa.Commands2.InfoDatas.CopyInfoCommand;
 using GarroRa.Events.Packages;
-using static GarroRa.Commands2.Commons.CheckCellChangedCommand;
 using GarroRa.Events.Mains;
 using GarroRa.Events2.InfoDatas;
 using System.Resources;
-using NYAppCellV2;
 
 namespace GarroRa.Forms
 {
@@ -335,28 +320,28 @@ namespace GarroRa.Forms
 
                 // Next has an exclusive upper bound, so adding 1 makes the configured end percent
                 // reachable, for example start 80 and end 95 give 80 through 95.
-                _commandSender.Send(new FillRandomCommand(cell, randomFillingRangeType.Value, randomPassPercentFunc: () => RandomUtils.CreateRandom().Next(userSettings.RandomPassPercentStart, userSettings.RandomPassPercentEnd + 1),
-                        randomValueDecimalDigits: userSettings.RandomDecimalDigits,
-                        randomLessThan2DecimalDigits: userSettings.RandomLess2DecimalDigits,
-                        averagePassRateDecimalDigits: userSettings.AveragePassRateDecimalDigits,
-                        autoFillStringValuesModel: null,
-                        isRandomFailPoint: userSettings.RandomPassPercentEnd > 0,
-                        jianRecordIncludeTFPercent: userSettings.JianTFCheckRecordFormat,
-                        randomTFPrimaryProjectQualifiedPercent: () => RandomUtils.CreateRandom().Next(userSettings.TFPrimaryProjectRandomQualifiedPercentStart, userSettings.TFPrimaryProjectRandomQualifiedPercentEnd + 1),
-                        randomTFCommonProjectQualifiedPercent: () => RandomUtils.CreateRandom().Next(userSettings.TFCommonProjectRandomQualifiedPercentStart, userSettings.TFCommonProjectRandomQualifiedPercentEnd + 1),
-                        compareFormula: null,
-                        compareFormula2: null,
-                        jianPrimaryProjectCheckRecordFormat1: userSettings.JianPrimaryProjectCheckRecordFormatAll,
-                        jianGeneralProjectCheckRecordFormat1: userSettings.JianGeneralProjectCheckRecordFormatAll,
-                        jianPrimaryProjectCheckResultFormat1: userSettings.JianPrimaryProjectCheckResultFormatAll,
-                        jianGeneralProjectCheckResultFormat1: userSettings.JianGeneralProjectCheckResultFormatAll,
-                        jianPrimaryProjectCheckRecordFormat2: userSettings.JianPrimaryProjectCheckRecordFormat,
-                        jianGeneralProjectCheckRecordFormat2: userSettings.JianGeneralProjectCheckRecordFormat,
-                        jianPrimaryProjectCheckResultFormat2: userSettings.JianPrimaryProjectCheckResultFormat,
-                        jianGeneralProjectCheckResultFormat2: userSettings.JianGeneralProjectCheckResultFormat,
-                        jianPrimaryProjectUnCheckCheckResult: userSettings.JianPrimaryProjectUnCheckResult,
-                        jianGeneralProjectUnCheckCheckResult: userSettings.JianGeneralProjectUnCheckResult,
-                        randomFailNumberFormat: FailNumberIcon,
+                _commandSender.Send(new FillRandomCommand(cell, randomFillingRangeType.Value, () => RandomUtils.CreateRandom().Next(userSettings.RandomPassPercentStart, userSettings.RandomPassPercentEnd + 1),
+                        userSettings.RandomDecimalDigits,
+                        userSettings.RandomLess2DecimalDigits,
+                        userSettings.AveragePassRateDecimalDigits,
+                        null,
+                        userSettings.RandomPassPercentEnd > 0,
+                        userSettings.JianTFCheckRecordFormat,
+                        () => RandomUtils.CreateRandom().Next(userSettings.TFPrimaryProjectRandomQualifiedPercentStart, userSettings.TFPrimaryProjectRandomQualifiedPercentEnd + 1),
+                        () => RandomUtils.CreateRandom().Next(userSettings.TFCommonProjectRandomQualifiedPercentStart, userSettings.TFCommonProjectRandomQualifiedPercentEnd + 1),
+                        null,
+                        null,
+                        userSettings.JianPrimaryProjectCheckRecordFormatAll,
+                        userSettings.JianGeneralProjectCheckRecordFormatAll,
+                        userSettings.JianPrimaryProjectCheckResultFormatAll,
+                        userSettings.JianGeneralProjectCheckResultFormatAll,
+                        userSettings.JianPrimaryProjectCheckRecordFormat,
+                        userSettings.JianGeneralProjectCheckRecordFormat,
+                        userSettings.JianPrimaryProjectCheckResultFormat,
+                        userSettings.JianGeneralProjectCheckResultFormat,
+                        userSettings.JianPrimaryProjectUnCheckResult,
+                        userSettings.JianGeneralProjectUnCheckResult,
+                        randomFailNumberIconType: FailNumberIcon,
                         noPassMultiple: userSettings.NoPassMultiple
                         ));
 
@@ -441,28 +426,28 @@ namespace GarroRa.Forms
             {
                 var FailNumberIcon = BizUtils.GetRandomFailNumberIcon(userSettings.FailNumberIcon);
 
-                _commandSender.Send(new FillRandomCommand(cell, randomFillingRangeType.Value, randomPassPercentFunc: () => RandomUtils.CreateRandom().Next(userSettings.RandomPassPercentStart, userSettings.RandomPassPercentEnd + 1),
-                        randomValueDecimalDigits: userSettings.RandomDecimalDigits,
-                        randomLessThan2DecimalDigits: userSettings.RandomLess2DecimalDigits,
-                        averagePassRateDecimalDigits: userSettings.AveragePassRateDecimalDigits,
-                        autoFillStringValuesModel: null,
-                        isRandomFailPoint: userSettings.RandomPassPercentEnd > 0,
-                        jianRecordIncludeTFPercent: userSettings.JianTFCheckRecordFormat,
-                        randomTFPrimaryProjectQualifiedPercent: () => RandomUtils.CreateRandom().Next(userSettings.TFPrimaryProjectRandomQualifiedPercentStart, userSettings.TFPrimaryProjectRandomQualifiedPercentEnd + 1),
-                        randomTFCommonProjectQualifiedPercent: () => RandomUtils.CreateRandom().Next(userSettings.TFCommonProjectRandomQualifiedPercentStart, userSettings.TFCommonProjectRandomQualifiedPercentEnd + 1),
-                        compareFormula: null,
-                        compareFormula2: null,
-                        jianPrimaryProjectCheckRecordFormat1: userSettings.JianPrimaryProjectCheckRecordFormatAll,
-                        jianGeneralProjectCheckRecordFormat1: userSettings.JianGeneralProjectCheckRecordFormatAll,
-                        jianPrimaryProjectCheckResultFormat1: userSettings.JianPrimaryProjectCheckResultFormatAll,
-                        jianGeneralProjectCheckResultFormat1: userSettings.JianGeneralProjectCheckResultFormatAll,
-                        jianPrimaryProjectCheckRecordFormat2: userSettings.JianPrimaryProjectCheckRecordFormat,
-                        jianGeneralProjectCheckRecordFormat2: userSettings.JianGeneralProjectCheckRecordFormat,
-                        jianPrimaryProjectCheckResultFormat2: userSettings.JianPrimaryProjectCheckResultFormat,
-                        jianGeneralProjectCheckResultFormat2: userSettings.JianGeneralProjectCheckResultFormat,
-                        jianPrimaryProjectUnCheckCheckResult: userSettings.JianPrimaryProjectUnCheckResult,
-                        jianGeneralProjectUnCheckCheckResult: userSettings.JianGeneralProjectUnCheckResult,
-                        randomFailNumberFormat: FailNumberIcon,
+                _commandSender.Send(new FillRandomCommand(cell, randomFillingRangeType.Value, () => RandomUtils.CreateRandom().Next(userSettings.RandomPassPercentStart, userSettings.RandomPassPercentEnd + 1),
+                        userSettings.RandomDecimalDigits,
+                        userSettings.RandomLess2DecimalDigits,
+                        userSettings.AveragePassRateDecimalDigits,
+                        null,
+                        userSettings.RandomPassPercentEnd > 0,
+                        userSettings.JianTFCheckRecordFormat,
+                        () => RandomUtils.CreateRandom().Next(userSettings.TFPrimaryProjectRandomQualifiedPercentStart, userSettings.TFPrimaryProjectRandomQualifiedPercentEnd + 1),
+                        () => RandomUtils.CreateRandom().Next(userSettings.TFCommonProjectRandomQualifiedPercentStart, userSettings.TFCommonProjectRandomQualifiedPercentEnd + 1),
+                        null,
+                        null,
+                        userSettings.JianPrimaryProjectCheckRecordFormatAll,
+                        userSettings.JianGeneralProjectCheckRecordFormatAll,
+                        userSettings.JianPrimaryProjectCheckResultFormatAll,
+                        userSettings.JianGeneralProjectCheckResultFormatAll,
+                        userSettings.JianPrimaryProjectCheckRecordFormat,
+                        userSettings.JianGeneralProjectCheckRecordFormat,
+                        userSettings.JianPrimaryProjectCheckResultFormat,
+                        userSettings.JianGeneralProjectCheckResultFormat,
+                        userSettings.JianPrimaryProjectUnCheckResult,
+                        userSettings.JianGeneralProjectUnCheckResult,
+                        randomFailNumberIconType: FailNumberIcon,
                         noPassMultiple: userSettings.NoPassMultiple
                         ));
 

@@ -6,37 +6,19 @@ using System.Windows.Forms;
 using AxCELL50LibU;
 using SyroRex.Bus;
 using SyroRex.Delegates;
-using SyroRex.Services;
 using SyroRex.Extensions;
-using SyroRex.Messages;
-using SyroRex.PluginInterfaces;
 using SyroRex.Utils;
-using LANRIVEX.WinForm.controls;
-using LANRIVEX.WinForm.extends;
-using NYAppCommonV2.PluginInterfaces.Bus;
-using NYAppCommonV2.PluginInterfaces.Bus.Handlers;
-using NYAppCommonV2.Services;
-using GarroRa.Commands;
 using GarroRa.Commands2.Commons;
-using GarroRa.Commands.FormBaoJieDan;
 using GarroRa.Commands.UnitProjects;
 using GarroRa.Commands2.InfoDatas;
 using GarroRa.Commands.Apis.Info;
 using GarroRa.Commands2.Mains;
 using GarroRa.Commands2.Mbs;
-using NYCCPApp.Entities;
 using GarroRa.Events2.Projects;
 using GarroRa.Models;
-using NYCCPApp.Resources;
-using NYCCPApp.Services;
 using GarroRa.Utils;
-using GarroRa.Commands2;
-using GarroRa.Events;
-using GarroRa.Events.Apis;
-using GarroRa.Forms.ContextMenus;
 using GarroRa.Events.Mbs;
 using GarroRa.Events.UnitProjects;
-using GarroRa.Commands.Apis.InfoPackages2;
 using OpenFileDialog = System.Windows.Forms.OpenFileDialog;
 using SaveFileDialog = System.Windows.Forms.SaveFileDialog;
 using Spring.Context.Support;
@@ -44,14 +26,13 @@ using Extensions = SyroRex.Bus.Extensions;
 using WebBrowser = System.Windows.Forms.WebBrowser;
 using GarroRa.Events.Packages;
 using NortaNia.Models;
-using NYAppCell.Events;
 using NortaNia;
 using GarroRa.Events2.Commons;
 using BraroRia.BaoYan;
 using BraroRia.Commands.Common;
 using BraroRia.Formulas;
-using GarroRa.Events2.Mains;
 using GarroRa.Events2.InfoDatas;
+using PathUtils = GarroRa.Utils.PathUtils;
 
 namespace GarroRa.Forms
 {
@@ -142,27 +123,27 @@ namespace GarroRa.Forms
                     userSettings.RandomDecimalDigits,
                     userSettings.RandomLess2DecimalDigits,
                     userSettings.AveragePassRateDecimalDigits,
-                    randomFillTimeContent: null, 
-                    overTheLimit: userSettings.RandomPassPercentEnd > 0,
-                    checkRecordRandomFormat: userSettings.JianTFCheckRecordFormat,
-                    randomTfPrimaryPercent: () => RandomUtils.CreateRandom()
+                    null, 
+                    userSettings.RandomPassPercentEnd > 0,
+                    userSettings.JianTFCheckRecordFormat,
+                    () => RandomUtils.CreateRandom()
                         .Next(userSettings.TFPrimaryProjectRandomQualifiedPercentStart,
                             userSettings.TFPrimaryProjectRandomQualifiedPercentEnd + 1),
-                    randomTfCommonPercent: () => RandomUtils.CreateRandom()
+                    () => RandomUtils.CreateRandom()
                         .Next(userSettings.TFCommonProjectRandomQualifiedPercentStart,
                             userSettings.TFCommonProjectRandomQualifiedPercentEnd + 1),        
                     null,
                     null,
-                    checkPrimarySjAllRecordFormat: userSettings.JianPrimaryProjectCheckRecordFormatAll,
-                    checkGeneralSjAllRecordFormat: userSettings.JianGeneralProjectCheckRecordFormatAll,
-                    checkPrimarySjAllResultFormat: userSettings.JianPrimaryProjectCheckResultFormatAll,
-                    checkGeneralSjAllResultFormat: userSettings.JianGeneralProjectCheckResultFormatAll,
-                    checkPrimarySjRecordFormat: userSettings.JianPrimaryProjectCheckRecordFormat,
-                    checkGeneralSjRecordFormat: userSettings.JianGeneralProjectCheckRecordFormat,
-                    checkPrimarySjResultFormat: userSettings.JianPrimaryProjectCheckResultFormat,
-                    checkGeneralSjResultFormat: userSettings.JianGeneralProjectCheckResultFormat,
-                    checkPrimarySjUnCheckResult: userSettings.JianPrimaryProjectUnCheckResult,
-                    checkGeneralSjUnCheckResult: userSettings.JianGeneralProjectUnCheckResult,
+                    userSettings.JianPrimaryProjectCheckRecordFormatAll,
+                    userSettings.JianGeneralProjectCheckRecordFormatAll,
+                    userSettings.JianPrimaryProjectCheckResultFormatAll,
+                    userSettings.JianGeneralProjectCheckResultFormatAll,
+                    userSettings.JianPrimaryProjectCheckRecordFormat,
+                    userSettings.JianGeneralProjectCheckRecordFormat,
+                    userSettings.JianPrimaryProjectCheckResultFormat,
+                    userSettings.JianGeneralProjectCheckResultFormat,
+                    userSettings.JianPrimaryProjectUnCheckResult,
+                    userSettings.JianGeneralProjectUnCheckResult,
                     randomFailNumberIconType: failNumberIconType,
                     noPassMultiple: userSettings.NoPassMultiple
                     ));
@@ -412,7 +393,7 @@ namespace GarroRa.Forms
             }, m => m.ReturnFolder);
         }
 
-        private InfoPackageModel AddPackage(long tablePackageId, string name, List<long> infoIds)
+        private InfoPackageModel AddPackage(long tablePackageId, string name, List<long> infoIds = null)
         {
             // MustRefresh forces a reload so the sort number below is computed from current
             // packages rather than a cached list.

@@ -3,25 +3,17 @@ using NortaNia;
 using SyroRex;
 using SyroRex.Bus;
 using SyroRex.Delegates;
-using SyroRex.Events;
 using SyroRex.Extensions;
 using SyroRex.Logging;
 using SyroRex.Models;
 using SyroRex.Utils;
 using SyroRex.WinForm.Dialogs;
-using SyroRex.WinForm.EventArgs;
-using SyroRex.WinForm.Extensions;
 using SyroRex.WinForm.Forms;
 using SyroRex.WinForm.UserControls;
-using LANRIVEX.Services.ComInvokeServices.BaoJiaServices;
-using LANRIVEX.Services.ComInvokeServices.CommonServices;
 using BraroRia.Formulas;
 using WelvoZo.Forms.Common;
-using NYAppCommonV2.Models;
-using GarroRa.Commands;
 using GarroRa.Commands.AppSettings;
 using GarroRa.Commands.Mbs;
-using GarroRa.Commands.Summaries;
 using GarroRa.Commands.UnitProjects;
 using GarroRa.Commands2.Commons;
 using GarroRa.Commands2.Identities;
@@ -29,38 +21,20 @@ using GarroRa.Commands2.InfoDatas;
 using GarroRa.Commands2.Mains;
 using GarroRa.Commands2.Mbs;
 using GarroRa.Commands2.Packages;
-using GarroRa.Commands2.Print;
-using GarroRa.Commands2.Reports;
 using GarroRa.Commands2.Stations;
-using GarroRa.Commands2.Summarys;
-using GarroRa.Events;
-using GarroRa.Events.JsfBaoJias;
-using GarroRa.Events.JsxBaoJias;
 using GarroRa.Events.Mains;
-using GarroRa.Events.PriceEvaluation;
-using GarroRa.Events.SumRates;
 using GarroRa.Events.UnitProjects;
 using GarroRa.Events2.Commons;
 using GarroRa.Events2.InfoDatas;
-using GarroRa.Events2.Mbs;
 using GarroRa.Events2.Projects;
 using GarroRa.Forms.Common;
-using GarroRa.Forms.UnitProjectTabForm;
 using GarroRa.Models;
-using NYCCPApp.Services.InvokeServices.Mbs;
-using NYCCPApp.Services.InvokeServices.Packages;
-using NYCCPApp.Services.QrCodeServices.UnitProjects;
 using GarroRa.Utils;
-using GarroRa.Utils.DataDictionary;
-using GarroRa.Utils.Localization;
-using NYCCPPTableHandle;
-using NYCCPPTableHandle.Tables;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using SyroRex.ComInvokeAppServices;
 
 namespace GarroRa.Forms
 {
@@ -213,7 +187,7 @@ namespace GarroRa.Forms
                 if (getCellDataFunc != null)
                 {
                     mbCellData = getCellDataFunc();
-                    fillingType = RandomFillingRangeType.ClipboardData;
+                    fillingType = RandomFillingRangeType.HasValueCells;
                 }
                 else
                 {
@@ -223,7 +197,7 @@ namespace GarroRa.Forms
                             MbNodeId = this._currentMbNode.Id,
                             OfficialMb = this._currentMbNode.OfficialMb
                         }, m => m.ReturnCellData);
-                    fillingType = RandomFillingRangeType.MbCellFileData;
+                    fillingType = RandomFillingRangeType.All;
                 }
 
                 //缓存界面对象

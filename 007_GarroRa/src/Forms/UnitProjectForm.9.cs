@@ -3,43 +3,30 @@ using NortaNia;
 using SyroRex;
 using SyroRex.Bus;
 using SyroRex.Delegates;
-using SyroRex.Disk;
 using SyroRex.Extensions;
 using SyroRex.Logging;
 using SyroRex.Utils;
 using SyroRex.WinForm.Dialogs;
-using SyroRex.WinForm.Extensions;
 using SyroRex.WinForm.Forms;
 using SyroRex.WinForm.UserControls;
 using BraroRia.Formulas;
-using GarroRa.Commands;
 using GarroRa.Commands.Mains;
 using GarroRa.Commands.Mbs;
-using GarroRa.Commands.Packages;
-using GarroRa.Commands.UnitProjectDirs;
 using GarroRa.Commands.UnitProjects;
 using GarroRa.Commands2.Commons;
 using GarroRa.Commands2.InfoDatas;
 using GarroRa.Commands2.Mains;
 using GarroRa.Commands2.Mbs;
-using NYCCPApp.Datas;
-using NYCCPApp.Datas2.Asps;
-using NYCCPApp.Datas2.Infos;
-using GarroRa.Events;
 using GarroRa.Events.Mains;
 using GarroRa.Events.Mbs;
 using GarroRa.Events.Packages;
 using GarroRa.Events.UnitProjects;
 using GarroRa.Events2.Commons;
 using GarroRa.Events2.InfoDatas;
-using GarroRa.Events2.Mbs;
 using GarroRa.Events2.Projects;
 using GarroRa.Models;
-using NYCCPApp.Strategies;
-using NYCCPApp.UserControls;
 using GarroRa.Utils;
 using SyveNor;
-using SyveNor.Models;
 using Spring.Context.Support;
 using System;
 using System.Collections.Generic;
@@ -50,6 +37,8 @@ using System.Threading.Tasks;
 using System.Web;
 using System.Web.SessionState;
 using System.Windows.Forms;
+using RefreshDataCommand = GarroRa.Commands.UnitProjects.RefreshDataCommand;
+using InfoCellFileType = GarroRa.Models.InfoCellFileType;
 
 namespace GarroRa.Forms
 {
@@ -180,12 +169,12 @@ namespace GarroRa.Forms
                 RandomFillingRangeType? rangeType = default(RandomFillingRangeType);
                 byte[] mbCellData;
                 // Cell data supplied by the caller takes the place of the template's data and
-                // switches the fill range to Arranged; otherwise the range stays at the enum's
+                // switches the fill range to HasValueCells; otherwise the range stays at the enum's
                 // default value.
                 if (getCellDataFunc != null)
                 {
                     mbCellData = getCellDataFunc();
-                    rangeType = RandomFillingRangeType.Arranged;
+                    rangeType = RandomFillingRangeType.HasValueCells;
                 }
                 else
                 {

@@ -454,13 +454,6 @@ namespace GarroRa.Forms
             return sb.ToString();
         }
 
-        // The centre page is shown before the content is loaded into it, so the form opens in a
-        // visible page.
-        private void ReOpenInfoNode(TreeNode node, InfoCellFileType defaultShowTable = InfoCellFileType.Table)
-        {
-            ShowCenterPage();
-            OpenNodeContent(node, defaultShowTable);
-        }
         // Rebuilds the label with the template title and then pads it again; the text must be
         // regenerated first, because padding an existing label would keep adding spaces on every
         // call.

@@ -13,7 +13,7 @@ namespace GarroRa.Forms
         private bool _isRunning;
         private Thread _listenThread;
 
-        public event Newtonsoft.Json.Serialization.Action<WebSocketSession, string> NewMessageReceived;
+        public event Action<WebSocketSession, string> NewMessageReceived;
         public event Action<WebSocketSession> NewSessionConnected;
 
         /// <summary>

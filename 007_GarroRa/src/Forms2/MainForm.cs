@@ -34,6 +34,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
+using PathUtils = GarroRa.Utils.PathUtils;
 
 namespace GarroRa.Forms2
 {
@@ -938,7 +939,7 @@ namespace GarroRa.Forms2
             // 
             // SearchButton
             // 
-            this.SearchButton.Image = Properties.Resources.search;
+            this.SearchButton.Image = NYCCPApp.Properties.Resources.search;
             this.SearchButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.SearchButton.Name = "SearchButton";
             this.SearchButton.Size = new System.Drawing.Size(43, 66);
@@ -1014,7 +1015,7 @@ namespace GarroRa.Forms2
             // 
             // JianCellSettingToolButton
             // 
-            this.JianCellSettingToolButton.Image = Properties.Resources.edit;
+            this.JianCellSettingToolButton.Image = NYCCPApp.Properties.Resources.edit;
             this.JianCellSettingToolButton.Name = "JianCellSettingToolButton";
             this.JianCellSettingToolButton.Size = new System.Drawing.Size(242, 26);
             this.JianCellSettingToolButton.Text = "检验批设置";
@@ -1148,7 +1149,7 @@ namespace GarroRa.Forms2
             // 
             // GotoHeLiiToolButton
             // 
-            this.GotoHeLiiToolButton.Image = Properties.Resources.heli;
+            this.GotoHeLiiToolButton.Image = NYCCPApp.Properties.Resources.heli;
             this.GotoHeLiiToolButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.GotoHeLiiToolButton.Name = "GotoHeLiiToolButton";
             this.GotoHeLiiToolButton.Size = new System.Drawing.Size(73, 66);

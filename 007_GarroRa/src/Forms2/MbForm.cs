@@ -551,7 +551,7 @@ namespace GarroRa.Forms2
             var completedAction2 = new XAction(() =>
             {
                 completedAction?.Invoke();
-                Invoke(() =>
+                this.Invoke(() =>
                 {
                     TopTool.Enabled = true;
                 });
@@ -575,7 +575,7 @@ namespace GarroRa.Forms2
             {
                 // The roots are expanded only on success. The error and cancel paths leave them as
                 // they are.
-                Invoke(() =>
+                this.Invoke(() =>
                 {
                     _officeRootTreeNode.Expand();
                     _selfRootTreeNode.Expand();
@@ -697,7 +697,7 @@ namespace GarroRa.Forms2
                     // so editing an example only shows nothing.
                     if (node.Tag is MbNodeModel || node.Tag is SelfMbNodeModel)
                     {
-                        if (this.Invoke(() => this.ShowMessageAndGetResultCode("当前是模板表格，请新建后才编辑！",
+                        if (this.Invoke(() => ShowMessageAndGetResultCode(this, "当前是模板表格，请新建后才编辑！",
                                 new ButtonItem() { Code = "1", Text = "新建表格" },
                                 new ButtonItem() { Code = "2", Text = "取消", Key = Keys.Escape }))
                             == "1")

@@ -4,62 +4,28 @@ using NLog;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
-using NortaNiaV2;
 using SyroRex;
 using SyroRex.Bus;
 using SyroRex.Delegates;
 using SyroRex.Extensions;
-using SyroRex.Mapper;
+using SyroRex.Exceptions;
 using SyroRex.Utils;
-using SyroRex.UtilsV2.RegularUtils;
-using SyroRex.UtilsV2.ResourcesUtils;
 using SyroRex.WinForm;
+using SyroRex.WinForm.Dialogs;
 using SyroRex.WinForm.Forms;
-using SyroRex.WinForm.Handlers;
-using NYAppCommon;
-using NYAppCommon.Cells;
 using WelvoZo.Commands.CenterForms;
 using WelvoZo.Commands.CenterForms.Cells;
-using WelvoZo.Commands.FileTools;
-using WelvoZo.Commands.PrintPageSetups;
-using WelvoZo.Commands.Utils;
-using NYAppCommon.Contexts;
-using NYAppCommon.Utils;
 using GarroRa.Commands;
 using GarroRa.Commands.AppSettings;
 using GarroRa.Commands.Apis.SpaceSelfExample;
 using GarroRa.Commands.Apis.Wbs;
-using GarroRa.Commands.Apis.WbsWorkContents;
-using GarroRa.Commands.DataFilterItems;
-using GarroRa.Commands.Files;
 using GarroRa.Commands.InfoChangedCells;
-using GarroRa.Commands.Infos;
 using GarroRa.Commands.PageUrls;
-using GarroRa.Commands.Stations;
-using GarroRa.Commands.TreeNodeCaches;
-using GarroRa.Commands.WbsCellV2;
-using GarroRa.Events.Stations;
 using GarroRa.Events.UnitProjects;
-using GarroRa.Events.Wbs;
-using GarroRa.Forms2.Infos;
-using GarroRa.Forms2.Infos.Collections;
-using GarroRa.Forms2.Infos.QrCodes;
-using GarroRa.Forms2.Infos.YuanShis;
 using GarroRa.Handlers;
-using GarroRa.Handlers.MbNodes;
 using GarroRa.Models;
-using GarroRa.Models.Filters;
-using GarroRa.Models.InfoChangedCells;
-using GarroRa.Models.Options;
 using GarroRa.Models.Wbs;
-using GarroRa.Models.Wbs.Categories;
-using NYCCPApp.Printer.Forms;
-using NYCCPApp.SelfExtension;
-using NYCCPApp.UserCtrls;
-using NYCCPApp.UserCtrls.TreeView;
 using GarroRa.Utils;
-using GarroRa.Utils.WbsUtils;
-using GarroRa.Utils.WbsUtilsV2;
 using Spring.Context;
 using Spring.Context.Support;
 using System;
@@ -105,6 +71,11 @@ namespace GarroRa.Forms2
         }
 
         /// <summary>
+        /// 工序过滤条件，IsPass 用
+        /// </summary>
+        public List<string> Pipeline { get; set; }
+
+        /// <summary>
         /// Returns true when there is nothing to filter on: an empty pipeline string, or a Pipeline
         /// that is null or has no entries. Otherwise every Pipeline step must be found in the
         /// string.
@@ -122,30 +93,31 @@ namespace GarroRa.Forms2
         }
 
         /// <summary>
-        /// Creates the given folders in one call while a progress dialog is shown. The tree is
-        /// reloaded only if the call succeeds.
+        /// Creates the given folders in one call, under the parent of the first one, while a
+        /// progress dialog is shown. The tree is reloaded only if the call succeeds.
         /// </summary>
         private void CreateWbsFolderBoth(List<WbsModel> wbsFolders)
         {
             ProgressTaskForm.Show(() =>
             {
-                var createResult = Call(new Commands2.InfoDatas.CreateWbsFoldersCommand { WbsFolders = wbsFolders });
-                // A positive ErrorCode is turned into an NYException, so the failure reaches the
-                // completion callback as ex rather than being lost inside the task.
-                if (createResult.ErrorCode > 0)
+                // A failure is thrown as BizException, so it reaches the completion callback as
+                // ex rather than being lost inside the task.
+                _commandSender.Send(new Commands2.InfoDatas.CreateWbsFoldersCommand
                 {
-                    throw new NYException(createResult.ErrorCode, createResult.Tip);
-                }
+                    UnitProjectId = _currentUnitProject.Id,
+                    ParentNodeId = wbsFolders[0].ParentId,
+                    Names = wbsFolders.Select(m => m.Name).ToList()
+                });
             }, this as Control,
             (stat, ex) =>
                 {
-                    // On any exception the reload is skipped. Only NYException shows a message to
+                    // On any exception the reload is skipped. Only BizException shows a message to
                     // the user; other exception types return without any message.
                     if (ex != null)
                     {
-                        if (ex is NYException exception)
+                        if (ex is BizException exception)
                         {
-                            MessageBoxEx4.Show(this, exception.Message);
+                            MessageBoxDialog.Show(this, exception.Message);
                         }
 
                         return;
@@ -153,7 +125,7 @@ namespace GarroRa.Forms2
 
                     // This runs only after the create step has succeeded, so the tree is rebuilt
                     // to show the new folders.
-                    ReloadWbsFolder();
+                    ReloadNodes();
                 });
         }
     }

@@ -1,12 +1,10 @@
 using NortaNia;
 using SyroRex.Bus;
 using SyroRex.Delegates;
-using SyroRex.DesignPattern;
 using SyroRex.Extensions;
 using SyroRex.Utils;
 using SyroRex.WinForm;
 using SyroRex.WinForm.Forms;
-using SyroRex.WinForm.Utils;
 using BraroRia;
 using BraroRia.Commands.Common;
 using BraroRia.GongLus;
@@ -14,53 +12,32 @@ using WelvoZo.Commands.CenterForms;
 using WelvoZo.Commands.CenterForms.Cells;
 using GarroRa.Commands;
 using GarroRa.Commands.AppSettings;
-using GarroRa.Commands.Common;
 using GarroRa.Commands.InfoChangedCells;
-using GarroRa.Commands.Infos;
 using GarroRa.Commands.PageUrls;
-using GarroRa.Commands.ProjectInfo;
 using GarroRa.Commands.UnitProjects;
-using GarroRa.Commands.WbsNodes;
-using GarroRa.Commands.Workspaces;
 using GarroRa.Commands2.Ai;
 using GarroRa.Commands2.Commons;
-using GarroRa.Commands2.Forms.Datas;
 using GarroRa.Commands2.InfoDatas;
 using GarroRa.Commands2.Mains;
 using GarroRa.Commands2.Mbs;
-using GarroRa.Commands2.Wbs;
 using GarroRa.Commands2.WbsForms;
-using GarroRa.Commands2.WbsNodes;
 using GarroRa.Events;
-using GarroRa.Events.Infos;
-using GarroRa.Events.Workspaces;
 using GarroRa.Events2.Commons;
-using GarroRa.Events2.Forms.Datas;
 using GarroRa.Events2.InfoDatas;
 using GarroRa.Events2.Projects;
-using GarroRa.Events2.Wbs;
 using GarroRa.Models;
 using GarroRa.Models.Wbs;
-using NYCCPApp.Pages;
-using NYCCPApp.Qrcodes;
 using GarroRa.Utils;
-using NYCCPApp.Utils2;
-using NYCCPApp.Utils2.Jsons;
-using NYCCPApp.Utils2.Reports;
-using NYCCPApp.Windows;
-using NYCCPApp.WpfUtils;
-using NYCCPTableUtils2;
-using NYCCPTableUtils2.Ys;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Threading;
 using System.Web;
-using System.Web.Support.Ys;
 using System.Windows.Forms;
-using static GarroRa.Commands.Common.ShowEditAreaCommand;
 using Application = System.Windows.Forms.Application;
-using StringUtils = NYCCPApp.Utils2.StringUtils;
+using CreateInfoCommand = GarroRa.Commands2.WbsForms.CreateInfoCommand;
+using PrintCommand = GarroRa.Commands2.Commons.PrintCommand;
+using GongLuUtils = BraroRia.GongLus.GongLuUtils;
 
 namespace GarroRa.Forms2
 {
@@ -115,7 +92,7 @@ namespace GarroRa.Forms2
                         {
                             _centerFormOpenNode = null;
                         },
-                        Infos = [],
+                        Infos = new List<OpenInfoCommand.InfoModel>(),
 
                         IsCellDesign = false,
                         IsCellReadonly = true
@@ -153,7 +130,7 @@ namespace GarroRa.Forms2
                                             // time second, so the date, when enabled, overwrites
                                             // whatever the default fill wrote. The part name comes
                                             // from the record title and is written last.
-                                            CellFillDefaultInfo(cell);
+                                            CellFillDefaultInfo(cell, true);
                                             // Settings are read each time the fill runs, not when
                                             // the record opens, so a changed auto-fill setting
                                             // applies without reopening.
@@ -187,7 +164,7 @@ namespace GarroRa.Forms2
                                 _commandSender.Send(new CloseParameterDesignFormCommand());
                             }
                         },
-                        Infos = [],
+                        Infos = new List<OpenInfoCommand.InfoModel>(),
 
                         IsCellDesign = true,
                         IsCellDesignLimit = !unitProjectPermission.AllowDesign
@@ -386,7 +363,7 @@ namespace GarroRa.Forms2
                 {
                     // The details page shows only for submitted records and is always the selected
                     // tab.
-                    var infoDetailsPageUrl = _commandSender.SendAndGetResult<string, GetInfoDetailsPageCommand>(new GetInfoDetailsPageCommand { InfoId = info.Id }, m => m.ReturnPageUrl);
+                    var infoDetailsPageUrl = _commandSender.SendAndGetResult<string, GetInfoDetailsPageCommand>(new GetInfoDetailsPageCommand { InfoId = info.Id }, m => m.ReturnUrl);
                     openInfoCommand.Infos.Add(new OpenInfoCommand.PageInfoModel(_webViewFactory, infoDetailsPageUrl, new CommonWebBrowserScriptObject(_commandSender, _eventPublisher, this, _logFactory))
                     {
                         Id = "detail",
@@ -473,10 +450,10 @@ namespace GarroRa.Forms2
                             // -1 puts the progress bar in indeterminate mode while collecting. On
                             // failure the central editor is closed, because the record may be left
                             // half-rebuilt.
-                            progressReport(-1);
+                            progressReport(-1, null);
                             Collection(node, node2 => ReOpenNode(node2, InfoCellFileType.Table));
-                            progressReport(100);
-                        }, null, ex =>
+                            progressReport(100, null);
+                        }, null, (ex, f) =>
                         {
                             CloseCenter();
                         }, null, _log);

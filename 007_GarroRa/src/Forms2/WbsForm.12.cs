@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
-using NYCCPApp.Bases;
 using GarroRa.Commands.Apis.Info;
 using GarroRa.Commands.Apis.Wbs;
 using GarroRa.Commands.AppSettings;
@@ -21,7 +20,9 @@ using SyroRex;
 using SyroRex.Bus;
 using SyroRex.Extensions;
 using SyroRex.WinForm.Dialogs;
+using SyroRex.WinForm.Forms;
 using SyroRex.WinForm.UserControls;
+using CreateInfoCommand = GarroRa.Commands2.WbsForms.CreateInfoCommand;
 
 namespace GarroRa.Forms2
 {
@@ -40,6 +41,36 @@ namespace GarroRa.Forms2
         IEventHandler<ChangeUnitProjectEvent>,
         IEventHandler<UpdateInfoStateEvent>
     {
+        /// <summary>
+        /// 在加载窗体中执行（进度只报文字）
+        /// </summary>
+        private void ShowLoadingForm(LoadingTaskForm.WorkWithoutResultHandler work)
+        {
+            LoadingTaskForm.Start("请稍候...", true, work, null, null, null, _log);
+        }
+
+        /// <summary>
+        /// 在进度窗体中执行（进度报百分比和文字，-1 表示不定进度）
+        /// </summary>
+        private void ShowLoadingForm(ProgressTaskForm.WorkWithoutResultHandler work)
+        {
+            ProgressTaskForm.Start("请稍候...", false, work, null, null, null, _log);
+        }
+
+        /// <summary>
+        /// 新建表格用的模板数据：有样表时取样表，否则取模板节点
+        /// </summary>
+        private byte[] GetMbCellData(CreateInfoCommand command)
+        {
+            return command.ExampleCellInfoId == null
+                ? _commandSender.SendAndGetResult<byte[], GetMbNodeCellDataCommand>(
+                    new GetMbNodeCellDataCommand { MbNodeId = command.MbNode.Id, OfficialMb = command.MbNode.OfficialMb },
+                    m => m.ReturnCellData)
+                : _commandSender.SendAndGetResult<byte[], GetMbCellDataCommand>(
+                    new GetMbCellDataCommand { CellInfoId = command.ExampleCellInfoId.Value },
+                    m => m.ReturnCellData);
+        }
+
         private void CollectionByOneTable(CreateInfoCommand command, long? toWbsNodeId, TreeNode toNode, byte[] mbCellData)
         {
             // Runs on the loading form's worker. Every tree or dialog touch below is marshalled
@@ -120,7 +151,7 @@ namespace GarroRa.Forms2
                         {
                             FillAllProjectInfo = true,
                         },
-                        mbCellDataFt: () => mbCellData);
+                        () => mbCellData, null, null);
 
                     // Selecting the new node makes it the current node, so the aggregation below
                     // starts from the table that was just created.
@@ -257,9 +288,9 @@ namespace GarroRa.Forms2
 
             // The template cell data is loaded once, on the calling thread, and shared by every
             // table created in the loop.
-            var mbCellData = this.GetMbCellData(command.MbNode.Id);
+            var mbCellData = this.GetMbCellData(command);
 
-            var randomFillingRangeType = setting.RandomFillingRangeType;
+            var randomFillingRangeType = RandomFillingRangeType.All;
 
             this.ShowLoadingForm((progressReport, checkCancel, form) =>
             {
@@ -319,7 +350,7 @@ namespace GarroRa.Forms2
                             FillAllProjectInfo = true,
                             RandomFillingRangeType = randomFillingRangeType
                         },
-                        mbCellDataFt: () => mbCellData);
+                        () => mbCellData, null, null);
 
                     this.Invoke(() =>
                     {

@@ -1,7 +1,6 @@
 using NPOI.HSSF.Util;
 using SyroRex;
 using SyroRex.Bus;
-using SyroRex.Bus.Support;
 using SyroRex.Delegates;
 using SyroRex.Exceptions;
 using SyroRex.Extensions;
@@ -16,12 +15,9 @@ using GarroRa.Commands2.Commons;
 using GarroRa.Commands2.InfoDatas;
 using GarroRa.Commands2.Mains;
 using GarroRa.Commands2.Mbs;
-using GarroRa.Commands2.WbsFolders;
 using GarroRa.Commands2.WbsForms;
 using GarroRa.Events;
 using GarroRa.Forms2.Common;
-using GarroRa.Forms2.Demos;
-using GarroRa.Forms2.Sets;
 using GarroRa.Models;
 using GarroRa.Models.Wbs;
 using GarroRa.Utils;
@@ -29,41 +25,14 @@ using WelvoZo.Models;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using SyroRex.Encoding;
 using BraroRia;
-using WelvoZo.Models.ConvertTasks;
-using WelvoZo.Commands.QrCodes;
-using GarroRa.Forms2.Converts;
-using GarroRa.Models.InfoDatas;
-using GarroRa.Utils.Consts;
-using GarroRa.Forms2.DataMigrations;
 using GarroRa.Events2.Projects;
 using GarroRa.Events2.InfoDatas;
 using GarroRa.Commands2.Identities;
-using GarroRa.Forms2.XMLs;
 using GarroRa.Events2.Commons;
-using GarroRa.Utils.Print;
-using Cell = BraroRia.Cell;
-using GarroRa.Models.Resource.Masters;
-using WelvoZo.Commands.CellForms;
-using SyroRex.WinForm.Controls.Move;
-using GarroRa.Forms2.Bases;
 using Newtonsoft.Json.Linq;
-using GarroRa.Forms2.Resources.Masters;
-using GarroRa.Commands2.Resource.Masters;
-using GarroRa.Utils.InfoDatas;
-using GarroRa.Forms2.Resources.EquipmentArtify;
-using GarroRa.Forms2.Resources.Masters.Resources;
-using GarroRa.Forms2.SingleFiles;
-using GarroRa.Forms2.Resources.SpecialEquipment;
-using GarroRa.Forms2.Resources.Material;
 using WelvoZo.Commands;
-using GarroRa.Forms2.WbsFolders;
-using SyroRex.ExecProxy;
-using GarroRa.Utils.Cells;
-using System.Windows.Forms.Extensions;
-using System.Windows.Forms.TreeListView;
-using System.Windows.Forms.TreeListView.Collections;
+using CreateInfoCommand = GarroRa.Commands2.WbsForms.CreateInfoCommand;
 
 namespace GarroRa.Forms2
 {
@@ -159,96 +128,8 @@ namespace GarroRa.Forms2
                 UnitProjectId = _currentUnitProject.Id,
             }, m => m.ReturnPermission);
 
-            // The cell file is checked or loaded off the UI thread; everything that touches the
-            // CellForm is marshalled back through Invoke below.
-            ThreadUtils.QueueUserWorkItem(delegate
-            {
-                var unitProjectSettingAccess = new DefaultUnitProjectSettingAccess(_commandSender, wbsNode.UnitProjectId);
-
-                string cellFilePath;
-                bool isLoad;
-                // isLoad reports whether the cell file was loaded in this call; it is passed on to
-                // the permission step, so edit rights can differ between a freshly loaded table
-                // and an existing one.
-                InfoCellUtils.CheckOrLoadInfoCell(_commandSender, wbsNode.UnitProjectId, info, unitProjectSettingAccess, info.OfficialMb, defaultShowTable, false, out cellFilePath, out isLoad);
-
-                //显示中间
-                ShowCenterLoading();
-
-                Invoke(new EventHandler(delegate
-                {
-                    var cellForm = new CellForm();
-
-                    //显示中间页面
-                    ShowCenter(cellForm, null);
-
-                    // The order matters: load the file, name the sheets, apply edit rights,
-                    // recalculate formulas, and only then read results. Results read before the
-                    // recalculation would come from stale formula values.
-                    Action showCell = delegate
-                    {
-                        //显示表格
-                        cellForm.XLoad(cellFilePath);
-
-                        //判断有没有原始表格
-                        if (info.InfoLinks.FindAll(m => m.Type == SelfJoinType.Yuan).Count > 0)
-                        {
-                            // Prefix and Infix joins are handled the same way here; other join
-                            // types keep the sheet names stored in the file.
-                            var yuanJoinType = info.GetYuanJoinType();
-                            if (yuanJoinType == YuanJoinType.Prefix)
-                            {
-                                InfoCellUtils.SetSheetNames(cellForm, info.OfficialMb);
-                            }
-                            else if (yuanJoinType == YuanJoinType.Infix)
-                            {
-                                InfoCellUtils.SetSheetNames(cellForm, info.OfficialMb);
-                            }
-                        }
-
-                        //权限控制
-                        bool isReEdit = unitProjectPermission.IsReEditOlkMb(info.OfficialMb);
-                        // Edit rights depend on the user's permission, the unit project type, the
-                        // template and whether re-editing is allowed for this template in this
-                        // unit project.
-                        MbLogicHelper.SetPermission(permission, _currentUnitProject.Type, info.OfficialMb, cellForm.C, isLoad, isReEdit);
-
-                        //先将公式都计算一次
-                        Utils.Cells.FormulaUtils.CalulateAll(cellForm.C);
-
-                        //记录执行结果
-                        if (info.DateTag <= wbsNode.UpdateDt.Value)
-                        {
-                            // Results are recorded only when the info is not newer than the work
-                            // item's update time. UpdateDt must have a value here or .Value
-                            // throws.
-                            InfoResultUtils.SetPart3Result(_commandSender, _logFactory, wbsNode.UnitProjectId, wbsNode.Id, cellForm.C);
-                        }
-                    };
-
-                    // showCell may be reached from a thread that does not own cellForm, so it is
-                    // re-marshalled onto that form's thread when needed.
-                    if (cellForm.InvokeRequired)
-                    {
-                        cellForm.Invoke(new EventHandler(delegate
-                        {
-                            showCell();
-                        }));
-                    }
-                    else
-                    {
-                        showCell();
-                    }
-                }));
-            }, delegate (Exception ex)
-            {
-                // The failure is logged and shown to the user, then rethrown as BizException so
-                // the worker's caller still sees it.
-                _logFactory.GetCurrentClassLogger().Error(ex, "获取事件失败");
-                ShowErrorDialog("获取信息失败");
-
-                throw new BizException("获取信息失败", ex);
-            });
+            // The record opens through 打开信息, which builds its tabs off the UI thread.
+            打开信息(node, wbsNode, info, unitProjectPermission, defaultShowTable);
         }
 
         private IUnitProjectSettingAccess CreateUnitProjectSettingAccess(long unitProjectId)

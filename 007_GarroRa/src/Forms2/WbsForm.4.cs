@@ -5,90 +5,29 @@ using System.Data.SqlTypes;
 using System.Windows.Forms;
 using AxCELL50LibU;
 using Newtonsoft.Json;
-using NY3DDll;
 using SyroRex;
 using SyroRex.Bus;
 using SyroRex.Delegates;
 using SyroRex.Exceptions;
 using SyroRex.Extensions;
-using SyroRex.LogRecord;
-using SyroRex.Print;
 using SyroRex.WinForm;
 using SyroRex.WinForm.Dialogs;
-using SyroRex.WinForm.Messages;
-using SyroRex.WinForm.TreeViewLabelEditor;
-using NY.Compoment;
-using NY.MainAppV2.Winform;
-using NY.MainAppV2.Winform.CurrentNodeContainers;
-using NY.MainAppV2.Winform.ExplorerPanels;
-using NY.MainAppV2.Winform.SpellWords;
-using NY.MainAppV2.Winform.TabPages.CellTabs;
-using NY.Media.Winforms;
-using NY.Serialization;
 using BraroRia;
 using BraroRia.Commands.Collects;
-using BraroRia.Commands.SettingGroups;
-using BraroRia.Commands.Tabs;
-using NYAppCell.Extensions;
-using NYAppCommon.DbAccess;
-using NYAppCommon.LocalClients;
-using NYAppCommon.VersionUpdate;
-using NYCCPApp.Claims;
-using NYCCPApp.Claims.DingdingExtensions;
 using GarroRa.Commands;
 using GarroRa.Commands.AppSettings;
-using GarroRa.Commands.SettingGroups;
-using GarroRa.Commands.TaskCenter;
-using GarroRa.Commands2.ClaimCommands;
 using GarroRa.Commands2.Commons;
-using GarroRa.Commands2.GlodonProjects;
 using GarroRa.Commands2.InfoDatas;
-using GarroRa.Commands2.Invites;
-using GarroRa.Commands2.InviteTaskCenter;
 using GarroRa.Commands2.Mains;
-using GarroRa.Commands2.Mains.AppSettings;
-using GarroRa.Commands2.Mains.TaskCenter;
 using GarroRa.Commands2.Mbs;
-using GarroRa.Commands2.Mbs.Extensions;
-using GarroRa.Commands2.Mbs.MbMange;
-using GarroRa.Commands2.MbStandards;
-using GarroRa.Commands2.Supports;
-using GarroRa.Commands2.Tasks;
 using GarroRa.Commands2.WbsForms;
-using GarroRa.Commands2.XpwjChanges;
-using GarroRa.Commands2.XPWJChange;
-using NYCCPApp.Controls.Settings;
-using NYCCPApp.Daos.InfoDatas;
-using NYCCPApp.Daos.Supports;
 using GarroRa.Events;
 using GarroRa.Events2;
-using GarroRa.Events2.Agencies;
-using GarroRa.Events2.DocNumbers;
-using GarroRa.Events2.Extensions;
-using GarroRa.Events2.InfoAttachments;
 using GarroRa.Events2.InfoDatas;
-using GarroRa.Events2.Invites;
-using GarroRa.Events2.Mains.Custom;
-using GarroRa.Events2.Mains.WbsSelectors;
-using GarroRa.Events2.Mbs;
-using GarroRa.Events2.MbStandards;
-using GarroRa.Events2.Mobiles;
 using GarroRa.Events2.Projects;
-using GarroRa.Events2.Singles;
-using NYCCPApp.Exceptions;
-using NYCCPApp.Extensions;
-using GarroRa.Forms2.Commons;
-using NYCCPApp.HttpAccess;
-using NYCCPApp.Local;
-using NYCCPApp.Loggings;
 using GarroRa.Models;
 using GarroRa.Models.Wbs;
-using NYCCPApp.Notifications;
-using NYCCPApp.Services;
-using NYCCPApp.Services.Glodon;
-using NYCCPApp.Services.GlodonServices.Responses;
-using NYCCPApp.Services.NyServices;
-using NYCCPApp.Services.Settings;
+using CreateInfoCommand = GarroRa.Commands2.WbsForms.CreateInfoCommand;
 
 namespace GarroRa.Forms2
 {
@@ -204,7 +143,7 @@ namespace GarroRa.Forms2
                             (
                                 commandSender: _commandSender,
                                 ziMbNode: UniteMbNodeModel.FromOfficialMbNode(ziMbNode),
-                                getZiAmountFunc: () =>
+                                getXiangAmountFunc: () =>
                                 {
                                     //下级数量
                                     var result = 0;
@@ -215,7 +154,7 @@ namespace GarroRa.Forms2
                                     {
                                         var xiangInfos = FindSameMbInfos
                                         (
-                                           wbsNodeId: collectionWbsNodeId, isRecursion: true,
+                                           parentWbsNodeId: collectionWbsNodeId, officialMb: true,
                                             mbNodeIds: _commandSender.SendAndGetResult(new GetNextLevelNodesCommand { NodeId = xiangNode.Id }, m => m.ReturnNodes).Mapping(m => m.Id)
                                         );
                                         result += xiangInfos?.Count ?? 0;
@@ -227,7 +166,7 @@ namespace GarroRa.Forms2
                                     //下级件数量
                                     var jianInfos = FindSameMbInfos
                                     (
-                                        wbsNodeId: collectionWbsNodeId, isRecursion: true,
+                                        parentWbsNodeId: collectionWbsNodeId, officialMb: true,
                                         mbNodeIds: _commandSender.SendAndGetResult(new GetNextLevelNodesCommand { NodeId = ziMbNode.Id }, m => m.ReturnNodes).Mapping(m => m.Id)
                                     );
                                     return jianInfos?.Count ?? 0;
@@ -241,7 +180,7 @@ namespace GarroRa.Forms2
                                     {
                                         var xiangInfos = FindSameMbInfos
                                             (
-                                               wbsNodeId: collectionWbsNodeId, isRecursion: true,
+                                               parentWbsNodeId: collectionWbsNodeId, officialMb: true,
                                                mbNodeIds: _commandSender.SendAndGetResult(new GetNextLevelNodesCommand { NodeId = xiangNode.Id }, m => m.ReturnNodes).Mapping(m => m.Id)
                                             ) ?? new List<InfoModel>();
                                         foreach (var xiangInfo in xiangInfos)
@@ -289,8 +228,8 @@ namespace GarroRa.Forms2
                                 var item = new XiangItemModel
                                 (
                                      commandSender: this._commandSender,
-                                     xiangMbNode: ziMbNode,
-                                     jianMbNode: UniteMbNodeModel.FromOfficialMbNode(maxXiangMbNode),
+                                     ziMb: ziMbNode,
+                                     xiangMb: UniteMbNodeModel.FromOfficialMbNode(maxXiangMbNode),
                                      getJianAmountFunc: () =>
                                      {
                                          // The captured result of the earlier search is reused, so

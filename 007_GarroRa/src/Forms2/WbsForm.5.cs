@@ -21,6 +21,7 @@ using GarroRa.Models.Wbs;
 using SyroRex.Extensions;
 using SyroRex.WinForm.Dialogs;
 using SyroRex.WinForm.Forms;
+using CreateInfoCommand = GarroRa.Commands2.WbsForms.CreateInfoCommand;
 
 namespace GarroRa.Forms2
 {
@@ -100,7 +101,7 @@ namespace GarroRa.Forms2
                 foreach (var copyNode in willCopyNodes)
                 {
                     nodeTotal += 1;
-                    nodeTotal += new List<TreeNode>(copyNode.GetChildNodes()).Count;
+                    nodeTotal += new List<TreeNode>(GarroRa.Utils.TreeNodeUtils.GetChildNodes(copyNode)).Count;
                 }
                 var addTotal = 0;
                 foreach (var copyNode in willCopyNodes)
@@ -340,7 +341,7 @@ namespace GarroRa.Forms2
                 var total = 0;
                 foreach (var node in willDeleteNodes)
                 {
-                    var child = new List<TreeNode>(node.GetChildNodes());
+                    var child = new List<TreeNode>(GarroRa.Utils.TreeNodeUtils.GetChildNodes(node));
                     total += child.Count;
                     total += 1;
                 }

@@ -9,46 +9,31 @@ using SyroRex.WinForm.Dialogs;
 
 using AxCELL50LibU;
 using NortaNia;
-using NYAppCommon.Common;
 using WelvoZo.Forms.Common;
-using NYAppCommon.Managers;
 using GarroRa.Commands;
-using GarroRa.Commands.Authors;
 using GarroRa.Commands.InfoChangedCells;
-using GarroRa.Commands.Projects;
-using GarroRa.Commands2.Authors;
 using GarroRa.Commands2.Commons;
-using GarroRa.Commands2.Dictionaries;
 using GarroRa.Commands2.Identities;
 using GarroRa.Commands2.InfoDatas;
 using GarroRa.Commands2.Mains;
 using GarroRa.Commands2.Mbs;
 using GarroRa.Commands2.Projects;
-using GarroRa.Commands2.Projects.OuterMbs;
-using GarroRa.Commands2.SpaceExamples;
-using GarroRa.Commands2.SpaceSubs;
 using GarroRa.Commands2.Stations;
-using GarroRa.Commands2.UnEditInfoMbNodes;
-using GarroRa.Commands2.UnitProjectSubs;
 using GarroRa.Commands2.WbsForms;
-using GarroRa.Common;
 using GarroRa.Events;
 using GarroRa.Events2.InfoDatas;
 using GarroRa.Events2.Projects;
 using GarroRa.Forms.Default;
-using GarroRa.Managers;
 using GarroRa.Models;
 using GarroRa.Models.Wbs;
 using GarroRa.Utils;
-using GarroRa.Commands2.Commons.DocumentParts;
 using GarroRa.Commands.PageUrls;
-using GarroRa.Commands2.SpaceSubMessages;
 using GarroRa.Commands.Apis.SpaceSelfExample;
 using GarroRa.Events2.SpaceExamples;
 using GarroRa.Events2.Commons;
 using SyroRex.Delegates;
 using SyroRex.Exceptions;
-using GarroRa.Events3.SpaceSubWorkerFiles;
+using CreateInfoCommand = GarroRa.Commands2.WbsForms.CreateInfoCommand;
 
 namespace GarroRa.Forms2
 {
@@ -518,7 +503,7 @@ namespace GarroRa.Forms2
 
             var folderNames = this.Invoke(() =>
             {
-                using (var form = new MultipleTextForm(texts =>
+                using (var form = new GarroRa.Forms.EditMultipleTextForm(null, (f, texts) =>
                 {
                     // The dialog's validator rejects empty input with a message instead of
                     // closing.
@@ -535,7 +520,7 @@ namespace GarroRa.Forms2
 
                     // Blank lines are dropped, so a dialog containing only blank lines creates
                     // nothing.
-                    return form.InputTexts.XFindAll(m => !string.IsNullOrEmpty(m));
+                    return form.Content.XFindAll(m => !string.IsNullOrEmpty(m));
                 }
             });
 

@@ -10,91 +10,38 @@ using AxCELL50LibU;
 using NortaNia;
 using SyroRex;
 using SyroRex.Bus;
-using SyroRex.Compress;
 using SyroRex.Delegates;
-using SyroRex.Datas;
 using SyroRex.Exceptions;
 using SyroRex.Extensions;
-using SyroRex.Extensions.Excel;
-using SyroRex.Files;
 using SyroRex.Logging;
-using SyroRex.Password;
-using SyroRex.Utilities;
 using SyroRex.WinForm.Dialogs;
 using SyroRex.WinForm.Forms;
 using SyroRex.WinForm.Forms.ToastNotifications;
 using SyroRex.WinForm.UserControls;
-using SyroRex2.Datas;
-using NYAppCell.Attributes;
-using NYAppCell.Authorities;
 using BraroRia.Commands;
 using BraroRia.Commands.Common;
-using NYAppCell.Common;
-using NYAppCell.Common.Extensions;
-using NYAppCell.Common.Utils;
 using BraroRia.Formulas;
-using NYAppCell.Events;
-using NYAppCell.Forms.OperationRecords;
-using NYAppCell.Helpers;
-using NYAppCell.Helpers.Tables;
 using BraroRia.Utils;
-using NYAppCommon;
-using NYAppCommon.BroadcastMessages;
 using WelvoZo.Commands.CenterForms;
-using NYAppCommon.CommonForms;
-using NYAppCommon.Datas;
-using NYAppCommon.Events;
-using NYAppCommon.Extensions;
 using WelvoZo.Forms;
-using NYAppCommon.Messages;
-using NYAppCommon.Utils;
 using GarroRa.Commands;
 using GarroRa.Commands.AppSettings;
-using GarroRa.Commands.ResourceUseds;
-using GarroRa.Commands.Summaries;
-using GarroRa.Commands2.Authorities;
 using GarroRa.Commands2.Commons;
 using GarroRa.Commands2.Identities;
 using GarroRa.Commands2.InfoDatas;
-using GarroRa.Commands2.Infos;
 using GarroRa.Commands2.Mains;
 using GarroRa.Commands2.Mbs;
-using GarroRa.Commands2.Mbs.GlobalVariables;
 using GarroRa.Commands2.Projects;
-using GarroRa.Commands2.Summaries;
-using GarroRa.Commands2.Wbs;
 using GarroRa.Commands2.WbsForms;
-using NYCCPApp.Commands4.WbsForms;
-using NYCCPApp.Common.Extensions;
-using NYCCPApp.Common.Utils;
-using NYCCPApp.Components;
-using NYCCPApp.Controllers;
-using NYCCPApp.Devices;
-using NYCCPApp.Emitters.Events;
 using GarroRa.Events2.Projects;
-using GarroRa.Events2.Wbs;
-using GarroRa.Forms.AppSettings;
 using GarroRa.Forms2;
 using GarroRa.Forms2.Common;
-using NYCCPApp.Formulas;
-using NYCCPApp.Infos;
-using NYCCPApp.Mains;
 using GarroRa.Models;
-using GarroRa.Models.Conditions;
-using GarroRa.Models.Infos;
-using GarroRa.Models.InfoSeals;
-using GarroRa.Models.Mbs;
-using GarroRa.Models.Supervisions;
-using GarroRa.Models.Supervisions.Request;
 using GarroRa.Models.Wbs;
 using NYCCPApp.Properties;
-using NYCCPApp.Services.Attachments;
-using NYCCPApp.Services.FileSystem;
-using NYCCPApp.Services.Identities;
-using NYCCPApp.Services.Info;
 using GarroRa.Utils;
-using NYCCPApp.Views;
 using GetCellByIdCommand = WelvoZo.Commands.CenterForms.Cells.GetCellByIdCommand;
+using CreateInfoCommand = GarroRa.Commands2.WbsForms.CreateInfoCommand;
 
 #endregion
 
@@ -166,8 +113,8 @@ namespace GarroRa.Forms2
 
             switch (command.MbNode.NodeType)
             {
-                case MbNodeType.File:
-                case MbNodeType.SecondFile:
+                case MbNodeType.Shi:
+                case MbNodeType.Jian:
                 {
                     bool isRefresh = false;
                     bool isCopyResourceTable = false;
@@ -176,16 +123,8 @@ namespace GarroRa.Forms2
 
                     // The dialog is shown on the UI thread; its options are copied into locals
                     // because the creation step runs later inside a task form.
-                    List<string> parts = this.Invoke(() =>
-                    {
-                        var instance = ResourceUsedNewForm.New(toNode, command.CallbackAction, command.ShowMode);
-                        instance.ShowDialog(this);
-                        isRefresh = instance.IsRefresh;
-                        isCopyResourceTable = instance.IsCopyResourceTable;
-                        isCopyBy = instance.IsCopyBy;
-                        isCopyYs = instance.IsCopyYs;
-                        return instance.NewParts;
-                    });
+                    List<string> parts = this.Invoke(() => GetParts(command, defaultPartContent,
+                        out isCopyBy, out isCopyYs, out isRefresh, out isCopyResourceTable));
 
                     // A null or empty list of parts means the dialog was cancelled or nothing was
                     // entered, so no table is created.
@@ -194,51 +133,14 @@ namespace GarroRa.Forms2
                         return;
                     }
 
-                    // With an example record id the template data comes from that record,
-                    // otherwise from the template node itself.
-                    var mbCellData = command.ExampleCellInfoId == null
-                        ? _commandSender.SendAndGetResult<byte[], GetMbNodeCellDataCommand>(
-                            new GetMbNodeCellDataCommand
-                            {
-                                MbNodeId = command.MbNode.Id,
-                                OfficialMb = command.MbNode.OfficialMb
-                            },
-                            m => m.ReturnCellData)
-                        : _commandSender.SendAndGetResult<byte[], GetMbCellDataCommand>(
-                            new GetMbCellDataCommand {CellInfoId = command.ExampleCellInfoId.Value},
-                            m => m.ReturnCellData);
-
-                    // The random fill range follows the data source: the template for template
-                    // data, the record for example data.
-                    var randomFillingRangeType = command.ExampleCellInfoId == null
-                        ? RandomFillingRangeType.Mb
-                        : RandomFillingRangeType.Cell;
-
-                    LoadingTaskForm.Start("新建表格", true, (p, c, f) =>
-                    {
-                        // Each creation runs in its own database scope so that the services
-                        // resolved for it share one context.
-                        using (var scope = DbContext.CreateScope())
-                        {
-                            var serviceProvider = scope.ServiceProvider;
-
-                            // Only the SecondFile node type marks the new tables as second files.
-                            PreNew(serviceProvider, _projectId, _currentUnitProject.Id, parts, toWbsNodeId,
-                                mbCellData, command.MbNode.NodeType == MbNodeType.SecondFile, command.SourceType,
-                                command.SealInfoId, defaultPartContent,
-                                isRefresh, isCopyResourceTable, isCopyBy, isCopyYs, command.IsUseGlobal,
-                                command.IsUseGlobalBy, command.MbNode.Id, command.EnginePlantId,
-                                command.IsUseGlobalRandom,randomFillingRangeType);
-                        }
-                    }, _ => { }, null, null, _log);
+                    CreateByParts(command, toWbsNodeId, toNode, parts, isRefresh, isCopyResourceTable);
                 }
                     break;
-                case MbNodeType.Report:
-                case MbNodeType.SecondReport:
-                case MbNodeType.SummaryReport:
+                case MbNodeType.Bu:
+                case MbNodeType.Zhi:
+                case MbNodeType.Xiang:
                 {
-                    // Reports pass no part list and switch off all copy and global options; only
-                    // SecondReport marks them as second reports.
+                    // A summary table takes no part list; CollectionByOneTable names it 汇总表.
                     var mbCellData = command.ExampleCellInfoId == null
                         ? _commandSender.SendAndGetResult<byte[], GetMbNodeCellDataCommand>(
                             new GetMbNodeCellDataCommand
@@ -251,22 +153,7 @@ namespace GarroRa.Forms2
                             new GetMbCellDataCommand {CellInfoId = command.ExampleCellInfoId.Value},
                             m => m.ReturnCellData);
 
-                    // Unlike file creation, report creation shows step progress and passes the
-                    // progress, cancel and form callbacks on to PreNew.
-                    ProgressTaskForm.Start("新建表格", false, (progressReport, checkCancel, form) =>
-                    {
-                        using (var scope = DbContext.CreateScope())
-                        {
-                            var serviceProvider = scope.ServiceProvider;
-
-                            PreNew(serviceProvider, _projectId, _currentUnitProject.Id, null, toWbsNodeId, mbCellData,
-                                command.MbNode.NodeType == MbNodeType.SecondReport, command.SourceType,
-                                command.SealInfoId, defaultPartContent,
-                                false, false, false, false, false, false, command.MbNode.Id, command.EnginePlantId,
-                                false, null,
-                                progressReport, checkCancel, form);
-                        }
-                    }, _ => { }, null, null, _log);
+                    CollectionByOneTable(command, toWbsNodeId, toNode, mbCellData);
                 }
                     break;
                 default:
@@ -343,32 +230,7 @@ namespace GarroRa.Forms2
                         return;
                     }
 
-                    ProgressTaskForm.Start("正在重命名,请稍候...", false, (progressReport, checkCancel, form) =>
-                    {
-                        progressReport.Invoke(10, null);
-
-                        using (var scope = DbContext.CreateScope())
-                        {
-                            var serviceProvider = scope.ServiceProvider;
-
-                            var reNamer = new WbsReNamer(
-                                serviceProvider.GetRequiredService<IInfoService>(),
-                                _currentUnitProject.Id,
-                                serviceProvider.GetRequiredService<IProjectService>(),
-                                serviceProvider.GetRequiredService<IPermissionService>(),
-                                serviceProvider.GetRequiredService<IIdentityService>());
-
-                            progressReport.Invoke(50, null);
-
-                            // The rename and the save run in the same scope; nothing is written if
-                            // ReName throws.
-                            reNamer.ReName(wbs.Id, newTitle);
-
-                            scope.SaveChanges();
-
-                            progressReport.Invoke(100, null);
-                        }
-                    }, null, null, null, _log);
+                    RenameNode(currentNode, wbs, newTitle);
                 }
             }
         }

@@ -2,7 +2,6 @@ using AxCELL50LibU;
 using NortaNia;
 using SyroRex.Bus;
 using SyroRex.Delegates;
-using SyroRexV2;
 using BraroRia.Commands.Collects;
 using BraroRia.Jians.JianTF;
 using BraroRia.Jians.JianUnity;
@@ -11,27 +10,16 @@ using GarroRa.Commands2.InfoDatas;
 using GarroRa.Commands2.Mains;
 using GarroRa.Commands2.Mbs;
 using GarroRa.Commands2.Projects;
-using GarroRa.Commands2.StatisticsForms;
-using NYCCPApp.Contexts;
-using NYCCPApp.Controllers;
 using GarroRa.Events2.InfoDatas;
 using GarroRa.Events2.Projects;
-using NYCCPApp.Infrastructure.Utils;
 using GarroRa.Models;
 using NYCCPApp.Properties;
-using NYCCPApp.Services;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using GarroRa.Events.InfoDatas;
 using GarroRa.Commands2.WbsForms;
-using BraroRia.Commands.Bases;
-using NYAppCellV2.Utils;
-using GarroRa.Commands2.BodyForms;
 using AxWMPLib;
-using NYAppCellV2.PromiseLib;
-using NYAppCellV2.Commands.Attachs;
 using System.Web;
-using NYCCPApp.Features.Commons;
+using CreateInfoCommand = GarroRa.Commands2.WbsForms.CreateInfoCommand;
 
 namespace GarroRa.Forms2
 {

@@ -5,29 +5,22 @@ using SyroRex.Logging;
 using SyroRex.Utils;
 using SyroRex.WinForm.Forms;
 using SyroRex.WinForm.UserControls;
-using SyroRex.WinForm.Utils;
-using NYCCPApp.Business.Excels;
 using GarroRa.Commands.AppSettings;
-using GarroRa.Commands.Core;
 using GarroRa.Commands2.Commons;
 using GarroRa.Commands2.InfoDatas;
 using GarroRa.Commands2.Mains;
 using GarroRa.Commands2.Stations;
 using GarroRa.Commands2.WbsForms;
-using GarroRa.Commands2.Workbenches;
-using GarroRa.Events.BizBases;
-using GarroRa.Events2.Infos.InfoDatas;
 using GarroRa.Events2.InfoDatas;
-using GarroRa.Events2.Mains;
 using GarroRa.Events2.Projects;
-using GarroRa.Events2.WbsTrees;
 using GarroRa.Models.UnitProjects;
 using GarroRa.Models.Wbs;
-using NYCCPApp.Operators.Commons;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using GarroRa.Utils;
+using CreateInfoCommand = GarroRa.Commands2.WbsForms.CreateInfoCommand;
 
 namespace GarroRa.Forms2
 {
@@ -270,7 +263,7 @@ namespace GarroRa.Forms2
                         IsCopyResourceTable = isCopyResourceTable,
                         IsRefresh = isRefresh,
                         FillAllProjectInfo = true,
-                        RandomFillingRangeType = BraroRia.Formulas.RandomFillingRangeType.AllInRange,
+                        RandomFillingRangeType = BraroRia.Formulas.RandomFillingRangeType.All,
                         CopyBaoYan = isCopyBy,
                         CopyYuanShi = isCopyYs
                     };

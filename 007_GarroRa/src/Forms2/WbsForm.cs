@@ -2,7 +2,6 @@ using SyroRex.Extensions;
 using SyroRex.WebViews;
 using GarroRa.Models;
 using GarroRa.Models.Wbs;
-using GarroRa.Properties;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -19,7 +18,6 @@ using SyroRex.WinForm.Forms;
 using SyroRex.Bus;
 using SyroRex.Logging;
 using SyroRex.Utils;
-using SyroRex.WinForm.Utils;
 using SyroRex.WinForm.UserControls;
 using NortaNia;
 
@@ -471,7 +469,7 @@ namespace GarroRa.Forms2
                 {
                     // MoveUp is marshalled to the UI thread because this lambda runs inside the
                     // progress task.
-                    currentNode.MoveUp();
+                    GarroRa.Utils.TreeNodeUtils.MoveUp(currentNode);
                 });
             });
         }

@@ -29,13 +29,18 @@ namespace GarroRa.Handlers
         ICommandHandler<GetFileDataCommand>,
         ICommandHandler<SaveFileDataCommand>,
         ICommandHandler<RemoveFileDataCommand>,
-        ICommandHandler<GetFileCountCommand>
+        ICommandHandler<GetFileCountCommand>,
+        ICommandHandler<GetFileFolderLastUploadTimeCommand>
     {
         long _projectId;
         List<ChangedFileModel> _list = new List<ChangedFileModel>();
         Queue<ChangedFileModel> _commonQueue = new Queue<ChangedFileModel>();
         Queue<ChangedFileModel> _failQueue = new Queue<ChangedFileModel>();
         object _listLocker = new object();
+        /// <summary>
+        /// 信息项ID >> 本次运行中最后一次上传成功的时间
+        /// </summary>
+        Dictionary<long, DateTime> _lastUploadTimes = new Dictionary<long, DateTime>();
         IContainer _container;
         ICommandSender _commandSender => _container.GetObject<ICommandSender>();
         IEventPublisher _eventPublisher => _container.GetObject<IEventPublisher>();
@@ -121,6 +126,10 @@ namespace GarroRa.Handlers
                 CellFileType = file.CellFileType,
                 CellData = fileData
             });
+            lock (_lastUploadTimes)
+            {
+                _lastUploadTimes[file.InfoId] = DateTime.Now;
+            }
         }
 
         /// <summary>
@@ -504,6 +513,17 @@ namespace GarroRa.Handlers
         {
             // Counts only versions not yet uploaded or replaced.
             command.ReturnAmount = _list.XFindAll(m => !m.Deleted).Count;
+        }
+
+        public void Handle(GetFileFolderLastUploadTimeCommand command)
+        {
+            lock (_lastUploadTimes)
+            {
+                if (_lastUploadTimes.TryGetValue(command.FileFolderId, out var time))
+                {
+                    command.ReturnTime = time.ToString("yyyy-MM-dd HH:mm:ss");
+                }
+            }
         }
     }
 }

@@ -12,12 +12,20 @@ using System.Linq;
 using SyroRex.Logging;
 using System.Collections.Generic;
 using AppContext = SyroRex.AppContext;
+using BraroRia.Formulas;
+using BraroRia.Links;
+using GarroRa.Commands.Common;
+using NortaNia;
+using NortaNia.Model;
+using NortaNia.Models;
 
 namespace GarroRa.Handlers
 {
     class LinkHandlers :
         ICommandHandler<GetLinksCommand>,
-        ICommandHandler<GetLinkPathStringCommand>
+        ICommandHandler<GetLinkPathStringCommand>,
+        ICommandHandler<UnlockRandomStatInfoCommand>,
+        ICommandHandler<SetLinkContentVarsCommand>
     {
         IContainer _container;
         ICommandSender _commandSender => _container.GetObject<ICommandSender>();
@@ -104,6 +112,59 @@ namespace GarroRa.Handlers
                 // With SplitChar "/", a link with parent "A" and name "B" under 'a' gives
                 // "工程概况:A/B".
                 command.ReturnPathString = prefix + ":" + string.Join(command.SplitChar, paths.ToArray());
+            }
+        }
+
+        public void Handle(UnlockRandomStatInfoCommand command)
+        {
+            var cell = command.Cell;
+            // The stat cells of each pass-judgement area are found by the variable names the
+            // statistics are written under, as UpdateRandomStatInfoCommand does.
+            foreach (var model in LinkUtils.GetCellLinkModels(cell))
+            {
+                if (!(model.Formula?.Count > 0)) continue;
+                foreach (var formula in model.Formula)
+                {
+                    CellArea area;
+                    switch (Analyzer.AnalyzeModel(formula))
+                    {
+                        case SinglePingDingModel single:
+                            area = new CellArea { Sheet = single.Sheet, StartCol = single.StartCol, StartRow = single.StartRow, EndCol = single.EndCol, EndRow = single.EndRow };
+                            break;
+                        case MultiplePingDingModel multiple:
+                            area = new CellArea { Sheet = multiple.Sheet, StartCol = multiple.StartCol, StartRow = multiple.StartRow, EndCol = multiple.EndCol, EndRow = multiple.EndRow };
+                            break;
+                        default:
+                            continue;
+                    }
+                    foreach (var varName in new[] { SinglePingDingModel.GetCheckNumberVarName(area), SinglePingDingModel.GetPassNumberVarName(area), SinglePingDingModel.GetPassRateVarName(area) })
+                    {
+                        var position = CellUtils.GetCellPositionByCellVar(cell, varName);
+                        if (position != null)
+                        {
+                            CellUtils.SetInputType(cell, position.Sheet, position.Col, position.Row, InputType.Normal);
+                        }
+                    }
+                }
+            }
+        }
+
+        public void Handle(SetLinkContentVarsCommand command)
+        {
+            // A table that may not be edited keeps its variables as they are.
+            if (!command.AllowEdit)
+            {
+                return;
+            }
+            var cell = command.Cell;
+            foreach (var model in LinkUtils.GetCellLinkModels(cell))
+            {
+                if (string.IsNullOrEmpty(model.Note)) continue;
+                var content = command.GetDisableContentFunc?.Invoke(model.Note);
+                if (content != null)
+                {
+                    CellUtils.SetStringVarContent(cell, model.Note, content);
+                }
             }
         }
     }

@@ -33,6 +33,11 @@ namespace GarroRa.Handlers2
         SyroRex.Bus.ICommandHandler<GarroRa.Commands2.InfoDatas.GetOrLoadWbsCommand>,
         SyroRex.Bus.ICommandHandler<GarroRa.Commands2.InfoDatas.GetInfoCommand>,
         SyroRex.Bus.ICommandHandler<GarroRa.Commands2.InfoDatas.GetInfoExtenCommand>,
+        SyroRex.Bus.ICommandHandler<GarroRa.Commands2.InfoDatas.GetInfoCommand2>,
+        SyroRex.Bus.ICommandHandler<GarroRa.Commands2.InfoDatas.GetHasUploadToZhanGuiCommand>,
+        SyroRex.Bus.ICommandHandler<GarroRa.Commands2.InfoDatas.GetOriginalIdFromCopyInfoCommand>,
+        SyroRex.Bus.ICommandHandler<GarroRa.Commands2.InfoDatas.GetBaoyanCellDataCommand>,
+        SyroRex.Bus.ICommandHandler<GarroRa.Commands2.InfoDatas.GetExtendTextDataCommand>,
         SyroRex.Bus.ICommandHandler<GarroRa.Commands2.InfoDatas.GetWbsNodeCommand>,
         SyroRex.Bus.ICommandHandler<GarroRa.Commands2.InfoDatas.RemoveInfoCellDataCommand>,
         SyroRex.Bus.ICommandHandler<GarroRa.Commands2.InfoDatas.DeleteInfoCommand>,
@@ -685,6 +690,76 @@ namespace GarroRa.Handlers2
             if (_infos.ContainsKey(command.InfoId))
             {
                 command.ReturnInfo = _infos[command.InfoId];
+            }
+        }
+
+        /// <summary>
+        /// 以文字形式的标识获取项
+        /// </summary>
+        /// <param name="command"></param>
+        public void Handle(GetInfoCommand2 command)
+        {
+            if (long.TryParse(command.Id, out var id) && _infos.ContainsKey(id))
+            {
+                command.ReturnInfo = _infos[id];
+            }
+        }
+
+        /// <summary>
+        /// 获取项的上传（提交）状态
+        /// </summary>
+        /// <param name="command"></param>
+        public void Handle(GetHasUploadToZhanGuiCommand command)
+        {
+            if (_infos.TryGetValue(command.InfoId, out var info))
+            {
+                command.ReturnData = (int)info.State;
+            }
+        }
+
+        /// <summary>
+        /// 沿复制来源找到最初的项；来源项未加载时，来源本身即为所知的最初项
+        /// </summary>
+        /// <param name="command"></param>
+        public void Handle(GetOriginalIdFromCopyInfoCommand command)
+        {
+            var id = command.CopyInfoId;
+            var visited = new HashSet<long>();
+            while (id.HasValue && visited.Add(id.Value) && _infos.TryGetValue(id.Value, out var info) && info.SourceInfoId.HasValue)
+            {
+                id = info.SourceInfoId;
+            }
+            command.ReturnData = id?.ToString();
+        }
+
+        /// <summary>
+        /// 获取项的报验单单元格数据
+        /// </summary>
+        /// <param name="command"></param>
+        public void Handle(GetBaoyanCellDataCommand command)
+        {
+            command.ReturnCellData = _commandSender.SendAndGetResult(new GetInfoCellDataCommand
+            {
+                InfoId = command.InfoId,
+                CellFileType = InfoCellFileType.BaoYan
+            }, m => m.ReturnCellData);
+        }
+
+        /// <summary>
+        /// 获取项的扩展文字数据
+        /// </summary>
+        /// <param name="command"></param>
+        public void Handle(GetExtendTextDataCommand command)
+        {
+            if (!_infos.TryGetValue(command.InfoId, out var info))
+            {
+                return;
+            }
+            switch (command.ExtendName)
+            {
+                case ExtendTextKeys.BaoYanDate:
+                    command.ReturnText = info.BaoYanDate?.ToString("yyyy-MM-dd HH:mm:ss");
+                    break;
             }
         }
 

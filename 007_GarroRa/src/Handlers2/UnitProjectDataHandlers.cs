@@ -21,7 +21,8 @@ namespace GarroRa.Handlers2
         ICommandHandler<GetOrLoadLinksCommand>,
         ICommandHandler<GetLinkContentCommand>,
         ICommandHandler<SaveLinksCommand>,
-        ICommandHandler<SaveLinkCommand>
+        ICommandHandler<SaveLinkCommand>,
+        ICommandHandler<GarroRa.Commands2.Commons.GetYnMaterialInfoCommand.GetYnMaterialInfoCommandData>
     {
         Dictionary<long, Dictionary<string, string>> _unitProjectLinks = new Dictionary<long, Dictionary<string, string>>();
 
@@ -163,6 +164,23 @@ namespace GarroRa.Handlers2
         public void Handle(SaveLinkCommand command)
         {
             SaveLinks(command.UnitProjectId, new Dictionary<string, string>().AddItem(command.LinkId, command.Content).ToDictionary());
+        }
+
+        /// <summary>
+        /// 原材料信息的建议值：选定的名称，检测单位未选定时取单位工程设置中的第一行
+        /// </summary>
+        public void Handle(GarroRa.Commands2.Commons.GetYnMaterialInfoCommand.GetYnMaterialInfoCommandData command)
+        {
+            var appraiseUnitName = command.AppraiseUnitName;
+            if (string.IsNullOrEmpty(appraiseUnitName))
+            {
+                appraiseUnitName = command.AppraiseUnitSettingProjectMever?.Split(Environment.NewLine.ToCharArray(), StringSplitOptions.RemoveEmptyEntries).ElementAtOrDefault(0);
+            }
+            command.ReturnInfo = new GarroRa.Commands2.Commons.GetYnMaterialInfoCommand.YnMaterialInfoModel()
+            {
+                AppraiseUnitName = appraiseUnitName,
+                BuildUnitName = command.BuildUnitName
+            };
         }
     }
 }

@@ -70,6 +70,29 @@ namespace GarroRa.Models
         public TreeNode TreeNode { get; }
 
         /// <summary>
+        /// 完成一项：已完成的数量加一
+        /// </summary>
+        public void Next()
+        {
+            Current++;
+        }
+
+        /// <summary>
+        /// 按工序新建的结果；没有结果时为 null
+        /// </summary>
+        public ResultModel Result { get; set; }
+
+        /// <summary>
+        /// 按工序新建的结果：生成的统计表格包与新建失败的表格
+        /// </summary>
+        public class ResultModel
+        {
+            public List<TablePackageModel> StatisticsPackageNodes { get; set; }
+
+            public List<string> FailTables { get; set; }
+        }
+
+        /// <summary>
         /// 一张已填写、待上传的表格：数据暂存在文件中
         /// </summary>
         public class AddingTemplateModel

@@ -91,5 +91,35 @@ namespace GarroRa.Models
         /// 审查结果
         /// </summary>
         public string PdfResult { get; set; }
+
+        /// <summary>
+        /// 所属项目ID
+        /// </summary>
+        public long ProjectId { get; set; }
+
+        /// <summary>
+        /// 是否为文件夹项
+        /// </summary>
+        public bool IsFolder { get; set; }
+
+        /// <summary>
+        /// 表格（模板表）ID
+        /// </summary>
+        public long? TableId { get; set; }
+
+        /// <summary>
+        /// 是否为复制得到的项
+        /// </summary>
+        public bool IsCopy { get; set; }
+
+        /// <summary>
+        /// 是否已被复制过
+        /// </summary>
+        public bool HasCopy { get; set; }
+
+        /// <summary>
+        /// 复制来源项ID
+        /// </summary>
+        public long? SourceInfoId { get; set; }
     }
 }

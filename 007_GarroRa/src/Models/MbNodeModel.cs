@@ -19,6 +19,8 @@ namespace GarroRa.Models
 
         public string TableName { get; set; }
 
+        public string Name { get; set; }
+
         public string TableNumber { get; set; }
 
         public bool Obsolete { get; set; }

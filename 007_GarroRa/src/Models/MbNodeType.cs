@@ -37,5 +37,10 @@ namespace GarroRa.Models
         /// </summary>
         [Description("项")]
         Xiang = 5,
+        /// <summary>
+        /// Excel 表格（自建模板）
+        /// </summary>
+        [Description("Excel")]
+        Excel = 6,
     }
 }

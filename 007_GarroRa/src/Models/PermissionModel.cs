@@ -6,5 +6,9 @@ namespace GarroRa.Models
     internal class PermissionModel
     {
         public bool IsManager { get; set; }
+
+        public long UserId { get; set; }
+
+        public bool IsStationManager { get; set; }
     }
 }

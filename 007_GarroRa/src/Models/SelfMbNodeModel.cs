@@ -27,5 +27,13 @@ namespace GarroRa.Models
         /// 当前节点对应表格的文件数据ID
         /// </summary>
         public long? CellFileId { get; set; }
+        /// <summary>
+        /// 是否对所有人可见；不可见时只有创建人和站点管理员可以查看
+        /// </summary>
+        public bool Visible { get; set; }
+        /// <summary>
+        /// 创建人ID
+        /// </summary>
+        public long CreateUserId { get; set; }
     }
 }

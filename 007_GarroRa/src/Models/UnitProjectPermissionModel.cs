@@ -10,6 +10,11 @@ namespace GarroRa.Models
         public bool AllowDesign { get; set; }
 
         /// <summary>
+        /// 专业名称
+        /// </summary>
+        public string SpecialtyName { get; set; }
+
+        /// <summary>
         /// 只读.
         /// </summary>
         public bool ReadOnly => !AllowEdit;

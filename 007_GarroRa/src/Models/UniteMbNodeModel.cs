@@ -23,6 +23,11 @@ namespace GarroRa.Models
         public long? XmlTemplateId { get; set; }
 
         /// <summary>
+        /// Excel 表格节点的 Excel 文件数据
+        /// </summary>
+        public byte[] ExcelOutputData { get; set; }
+
+        /// <summary>
         /// XmlTemplateId is copied only from official nodes.
         /// </summary>
         public static UniteMbNodeModel FromOfficialMbNode(MbNodeModel mbNode)

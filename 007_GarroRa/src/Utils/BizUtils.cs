@@ -7,6 +7,7 @@ using BraroRia.Links;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 
 namespace GarroRa.Utils
 {
@@ -113,6 +114,46 @@ namespace GarroRa.Utils
                     return RandomFailNumberIconType.ShanJiaoXing;
             }
             throw new ArgumentOutOfRangeException("randomFailNumberIcon");
+        }
+
+        #endregion
+        #region 报验日期
+
+        /// <summary>
+        /// 报验单内容中的报验日期，以 Ticks 文字返回；内容中没有报验日期时为空字符串
+        /// </summary>
+        public static string GetBaoyanCellDate(long infoId, byte[] baoYanCellContent)
+        {
+            var cell = CellUtils.GetCellFromPool(baoYanCellContent);
+            try
+            {
+                var date = LinkUtils.GetBaoYanDate(cell);
+                return date == null ? string.Empty : $"{date.Value.Ticks}";
+            }
+            finally
+            {
+                cell.ReleaseCellToPool();
+            }
+        }
+
+        /// <summary>
+        /// 从报验单文件名（信息项标题）中读出的日期，如 “基础报验2023-05-08”、“2023年5月8日”、“20230508”；没有时为null
+        /// </summary>
+        public static DateTime? GetDateFromBaoyanFileName(AxCell cell, GarroRa.Models.InfoModel info)
+        {
+            var match = Regex.Match(info?.Title ?? string.Empty, @"(\d{4})(?:[-./年](\d{1,2})[-./月](\d{1,2})日?|(\d{2})(\d{2}))");
+            while (match.Success)
+            {
+                var year = int.Parse(match.Groups[1].Value);
+                var month = int.Parse(match.Groups[2].Success ? match.Groups[2].Value : match.Groups[4].Value);
+                var day = int.Parse(match.Groups[3].Success ? match.Groups[3].Value : match.Groups[5].Value);
+                if (year >= 1 && month >= 1 && month <= 12 && day >= 1 && day <= DateTime.DaysInMonth(year, month))
+                {
+                    return new DateTime(year, month, day);
+                }
+                match = match.NextMatch();
+            }
+            return null;
         }
 
         #endregion

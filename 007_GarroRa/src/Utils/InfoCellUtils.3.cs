@@ -33,22 +33,11 @@ using GarroRa.Commands.AppDatas;
 using GarroRa.Commands.AppSettings;
 using GarroRa.Commands.Common;
 using GarroRa.Commands.InfoChangedCells;
-using GarroRa.Commands.Logs;
 using GarroRa.Commands2.BaoYanDans;
 using GarroRa.Commands2.Commons;
-using GarroRa.Commands2.Documents;
-using GarroRa.Commands2.InfoChanges;
 using GarroRa.Commands2.InfoDatas;
-using GarroRa.Commands2.InfoTasks;
-using GarroRa.Commands2.Jians;
 using GarroRa.Commands2.Mbs;
-using GarroRa.Commands2.PictureAndNotes;
-using GarroRa.Commands2.PictureAndNotes.TakePhotoModes;
-using GarroRa.Commands2.Queries;
 using GarroRa.Forms.Common;
-using GarroRa.Forms.CompleteAndPatrols;
-using GarroRa.Forms.Dialogs;
-using GarroRa.Forms.Mb;
 using GarroRa.Models;
 
 namespace GarroRa.Utils
@@ -767,6 +756,37 @@ namespace GarroRa.Utils
 					}
 				};
 			return action;
+		}
+
+		/// <summary>
+		/// 从服务端更新项（及其复制来源项）的提交状态到本地
+		/// </summary>
+		private static void UpdateZhanGuiState(ICommandSender commandSender, InfoModel info,
+			IUnitProjectSettingAccess unitProjectSettingAccess, ILog log, bool includeSource)
+		{
+			var infoIds = new List<long> { info.Id };
+			if (includeSource && info.SourceInfoId.HasValue && info.SourceInfoId.Value != info.Id)
+				infoIds.Add(info.SourceInfoId.Value);
+			var states = commandSender
+				.SendAndGetResult<GarroRa.Commands.Apis.Info.GetInfoStateCommand, GarroRa.Commands.Apis.Info.GetInfoStateCommand>(
+					new GarroRa.Commands.Apis.Info.GetInfoStateCommand() { infoIds = infoIds }, m => m)
+				?.infoIdsAndStates;
+			if (states == null) return;
+			foreach (var state in states)
+			{
+				commandSender.Send(new UpdateInfoStateCommand() { InfoId = state.Key, State = state.Value });
+			}
+		}
+
+		/// <summary>
+		/// 链接在单位工程设置中的内容（第一行）；没有设置时为null
+		/// </summary>
+		private static string GetDisableContentByConfig(string linkCode, InfoModel info, ILog log,
+			IUnitProjectSettingAccess unitProjectSettingAccess, ICommandSender commandSender)
+		{
+			return unitProjectSettingAccess?.GetItem(linkCode)
+				?.Split(Environment.NewLine.ToCharArray(), StringSplitOptions.RemoveEmptyEntries)
+				.ElementAtOrDefault(0);
 		}
 	}
 }

@@ -21,6 +21,12 @@ using BraroRia.Commands.Common;
 using Newtonsoft.Json;
 using System.IO;
 using WelvoZo.Commands.CenterForms;
+using WelvoZo.Forms.Common;
+using WelvoZo.Models;
+using BraroRia.Commands.Yuans;
+using SyroRex.Exceptions;
+using GarroRa.Commands.Apis.Axis;
+using GarroRa.Commands2.Commons;
 
 namespace GarroRa.Utils
 {
@@ -321,6 +327,272 @@ namespace GarroRa.Utils
                 }
                 , null, null,
                 _logFactory?.Create("CreateYuan"), 500);
+        }
+
+        /// <summary>
+        /// 生成原始记录：选择原始记录表后，为每个检验批项按其表格生成原始记录并保存
+        /// </summary>
+        private static void CreateYuan(Form invokeForm,
+            ICommandSender _commandSender,
+            ILogFactory _logFactory,
+            XFunc<string, string> GetLinkContent,
+            long _unitProjectId,
+            List<TreeNode> nodes,
+            XFunc<InfoModel, TreeNode> getNodeInfoFunc,
+            Action<TreeNode> eachNodeBuildedCallback,
+            XAction<int, string> progressReport,
+            XFunc<bool> checkCancel)
+        {
+            progressReport.Invoke(-1, null);
+
+            //读取第一项的表格，获取容量类型
+            var firstInfo = getNodeInfoFunc.Invoke(nodes[0]);
+            var firstCellContent = _commandSender.SendAndGetResult(new GetInfoCellDataCommand()
+            {
+                InfoId = firstInfo.Id,
+                CellFileType = InfoCellFileType.Table
+            }, m => m.ReturnCellData);
+            if (firstCellContent == null)
+            {
+                throw new BizException("表格内容找不到");
+            }
+            List<string> capacityTypes;
+            var firstCell = CellUtils.GetCell(firstCellContent);
+            try
+            {
+                var jian = BraroRia.Jians.JianUnity.JianUtils.GetJian(firstCell);
+                var jianTF = JianTFUtils.GetJian(firstCell);
+                if (jian == null && jianTF == null)
+                {
+                    throw new BizException("表格的检验批设置为空");
+                }
+                var partAndUnits = jian != null ? jian.PartAndUnits : jianTF.PartAndUnits;
+                capacityTypes = partAndUnits?.Where(m => m.Value != null).Select(m => m.Key).ToList();
+            }
+            finally
+            {
+                CellUtils.Release(firstCell);
+            }
+
+            //选择原始记录信息
+            var baoYanDate = GetBaoYanDate(_commandSender, firstInfo.Id);
+            var yuanTables = _commandSender.SendAndGetResult(new GetDbDataCommand(), m => m.ReturnData).YuanShiTables;
+            var appSetting = _commandSender.SendAndGetResult(new GarroRa.Commands.AppSettings.GetSettingsCommand(), m => m.ReturnSetting);
+            var selectResult = SyroRex.Extensions.FormExtensions.Invoke(invokeForm, () =>
+            {
+                using (var f = new SelectOriginalRecordInfoForm(_logFactory, yuanTables.Select(m => new SelectTableModel()
+                {
+                    Id = m.Title,
+                    IsFolder = false,
+                    ParentId = null,
+                    Title = m.Title,
+                    GetCellFunc = () => _commandSender.SendAndGetResult(new GetMbCellDataCommand()
+                    {
+                        CellInfoId = m.CellInfoId
+                    }, m2 => m2.ReturnCellData)
+                }).ToList(), capacityTypes?.ToArray(), appSetting.AutoFillRandom, appSetting.OriginalRecordNumberCellSplited, appSetting.OriginalRecordSameProjectOutputMode, baoYanDate, appSetting.OriginalRecordTable, () =>
+                {
+                    // 轴线管理直接通过命令保存到单位工程
+                    return new GarroRa.Forms.Common.AxesManageForm4CloudEdition(() =>
+                    {
+                        var axes = _commandSender.SendAndGetResult(new GetAxesCommand()
+                        {
+                            UnitProjectId = _unitProjectId
+                        }, m => m.ReturnAxisModelList);
+                        return axes?.Select(axis => new GarroRa.Forms.Common.AxesManageForm4CloudEdition.AxisModel4CloudEdition()
+                        {
+                            AxisId = axis.Id,
+                            AxisName = axis.Name,
+                            AxisItems = axis.AxisItems
+                        }).ToList();
+                    }, arg => _commandSender.Send(new DeleteAxisCommand()
+                    {
+                        AxisId = arg.AxisId
+                    }), arg =>
+                    {
+                        arg.ReturnAxisId = _commandSender.SendAndGetResult(new AddAxisCommand()
+                        {
+                            UnitProjectId = _unitProjectId,
+                            AxisName = arg.AxisName
+                        }, m => m.ReturnId);
+                    }, arg => _commandSender.Send(new UpdateAxisItemsCommand()
+                    {
+                        AxisId = arg.AxisId,
+                        AxisItemNames = arg.AxisItemNames
+                    }));
+                }))
+                {
+                    f.StartPosition = FormStartPosition.CenterParent;
+                    return f.ShowDialog(invokeForm) == DialogResult.OK ? f.ReturnResult : null;
+                }
+            });
+            if (selectResult == null)
+            {
+                return;
+            }
+
+            //保存设置
+            _commandSender.Send(new GarroRa.Commands.AppSettings.SaveSettingsCommand()
+            {
+                OriginalRecordTable = selectResult.TableName,
+                OriginalRecordNumberCellSplited = selectResult.NumberCellSplited,
+                OriginalRecordSameProjectOutputMode = selectResult.SameProjectOutputMode
+            });
+
+            //处理原始记录表格：填充链接与报验日期
+            var originalRecordCell = CellUtils.GetCell(selectResult.CellContent);
+            _commandSender.Send(new FillLinkDefaultContentCommand()
+            {
+                Cell = originalRecordCell,
+                AllFill = true,
+                GetLinkFirstValueFunc = linkCode => GetLinkContent(linkCode)?.Split(Environment.NewLine.ToCharArray(), StringSplitOptions.RemoveEmptyEntries)?.FirstOrDefault()
+            });
+            if (selectResult.FillDateTime.HasValue)
+            {
+                _commandSender.Send(new FillBaoYanDateTimeCommand()
+                {
+                    Cell = originalRecordCell,
+                    DateTime = selectResult.FillDateTime.Value
+                });
+            }
+            var originalRecordData = CellUtils.GetContent(originalRecordCell);
+
+            //处理检验批
+            var totalCount = nodes.Count;
+            var handledCount = 0;
+            foreach (var node in nodes)
+            {
+                if (checkCancel.Invoke())
+                {
+                    break;
+                }
+
+                var nodeInfo = getNodeInfoFunc.Invoke(node);
+                var mb = _commandSender.SendAndGetResult(new GetUniteMbNodeCommand()
+                {
+                    MbNodeId = nodeInfo.MbNodeId,
+                    OfficialMb = nodeInfo.OfficialMb
+                }, m => m.ReturnInfo);
+                // 只有检验批生成原始记录
+                if (mb?.NodeType != MbNodeType.Jian)
+                {
+                    continue;
+                }
+                var mbCellContent = _commandSender.SendAndGetResult(new GetInfoCellDataCommand()
+                {
+                    InfoId = nodeInfo.Id,
+                    CellFileType = InfoCellFileType.Table
+                }, m => m.ReturnCellData);
+
+                var capaCityName = string.Empty;
+                CellUtils.SetContent(originalRecordCell, mbCellContent);
+                var jian = BraroRia.Jians.JianUnity.JianUtils.GetJian(originalRecordCell);
+                if (jian != null)
+                {
+                    capaCityName = CellUtils.GetCellString(originalRecordCell, jian.CapacityPosition);
+                }
+                else
+                {
+                    var jianTF = JianTFUtils.GetJian(originalRecordCell);
+                    if (jianTF != null)
+                    {
+                        capaCityName = CellUtils.GetCellString(originalRecordCell, jianTF.CapacityPosition);
+                    }
+                }
+
+                var yuanCellData = _commandSender.SendAndGetResult(new BuildYuanCommand()
+                {
+                    Cell = originalRecordCell,
+                    ProjectInfoName = nodeInfo.Title,
+                    ProjectInfoSerialNumber = nodeInfo.SerialNumber,
+                    ProjectInfoCellContent = mbCellContent,
+                    AutoFillRandom = selectResult.Random,
+                    Less2RandomDecimalDigits = appSetting.RandomLess2DecimalDigits,
+                    RandomDecimalDigits = appSetting.RandomDecimalDigits,
+                    JianPrimaryCheckRecordFormat = appSetting.JianPrimaryProjectCheckRecordFormat,
+                    JianGeneralCheckRecordFormat = appSetting.JianGeneralProjectCheckRecordFormat,
+                    JianPrimaryCheckRecordFormatAll = appSetting.JianPrimaryProjectCheckRecordFormatAll,
+                    JianGeneralCheckRecordFormatAll = appSetting.JianGeneralProjectCheckRecordFormatAll,
+                    JianTFCheckRecordFormatContent = appSetting.JianTFCheckRecordFormat,
+                    GetProjectInfoFbfxBuZiName = () => _commandSender.SendAndGetResult(new GetFbfxNameCommand()
+                    {
+                        MbNodeId = mb.Id,
+                        OfficialMb = mb.OfficialMb
+                    }, m => m.ReturnName),
+                    GetProjectInfoFbfxName = () => mb.TableName,
+                    GetProjectInfoFbfxNumber = () => mb.TableNumber,
+                    CapacityAndPartes = selectResult.CapacityAndPartNames,
+                    YuanName = selectResult.TableName,
+                    YuanCellContent = originalRecordData,
+                    PrimaryProjectCheckSituation = appSetting.YuanCheckSituationUseDefaultValue ? "符合要求" : appSetting.YuanPrimaryProjectCheckSituation,
+                    GeneralProjectCheckSituation = appSetting.YuanCheckSituationUseDefaultValue ? "合格" : appSetting.YuanGeneralProjectCheckSituation,
+                    SameProjectOutputMode = selectResult.SameProjectOutputMode,
+                    SplitCell = selectResult.NumberCellSplited,
+                    AutoFillTableNumber = appSetting.AutoFillTableNumber
+                }, m => m.ReturnCellContent);
+                CellUtils.SetContent(originalRecordCell, yuanCellData);
+                _commandSender.Send(new FillPartNameCommand()
+                {
+                    Cell = originalRecordCell,
+                    PartName = nodeInfo.Title
+                });
+                if (!string.IsNullOrEmpty(capaCityName))
+                {
+                    _commandSender.Send(new FillCapacityCommand()
+                    {
+                        Cell = originalRecordCell,
+                        Capacity = capaCityName
+                    });
+                }
+                if (!string.IsNullOrEmpty(appSetting.TableFont) || !string.IsNullOrEmpty(appSetting.UserFont))
+                {
+                    BizUtils.UpdateCellFont(originalRecordCell, appSetting.TableFont, appSetting.UserFont);
+                }
+
+                //保存到原始记录
+                _commandSender.Send(new GarroRa.Commands.InfoChangedCells.SaveFileDataCommand()
+                {
+                    InfoId = nodeInfo.Id,
+                    FileData = CellUtils.GetContent(originalRecordCell),
+                    CellFileType = InfoCellFileType.YuanShi
+                });
+
+                // 已有原始记录时，按主表日期更新原始记录的报验日期
+                if (nodeInfo.YuanShiCellFileId != null)
+                {
+                    var primaryDate = GetPrimaryDate(_commandSender, nodeInfo, originalRecordCell);
+                    var yuanShiCellData = _commandSender.SendAndGetResult(new GetInfoCellDataCommand()
+                    {
+                        InfoId = nodeInfo.Id,
+                        CellFileType = InfoCellFileType.YuanShi
+                    }, m => m.ReturnCellData);
+                    if (primaryDate != null && yuanShiCellData != null)
+                    {
+                        CellUtils.SetContent(originalRecordCell, yuanShiCellData);
+                        var fillAmount = _commandSender.SendAndGetResult(new FillBaoYanDateTimeCommand()
+                        {
+                            Cell = originalRecordCell,
+                            DateTime = primaryDate
+                        }, m => m.ReturnFillAmount);
+                        if (fillAmount > 0)
+                        {
+                            _commandSender.Send(new GarroRa.Commands.InfoChangedCells.SaveFileDataCommand()
+                            {
+                                InfoId = nodeInfo.Id,
+                                FileData = CellUtils.GetContent(originalRecordCell),
+                                CellFileType = InfoCellFileType.YuanShi
+                            });
+                        }
+                    }
+                }
+
+                invokeForm.Invoke((Action)(() => node.EnsureVisible()));
+                handledCount++;
+                progressReport.Invoke(NumberUtils.GetPercentage(handledCount, totalCount), $"{handledCount}/{totalCount}");
+            }
+            CellUtils.Release(originalRecordCell);
+
+            eachNodeBuildedCallback?.Invoke(nodes[nodes.Count - 1]);
         }
 
         public static void ClearYuan(Form invokeForm,

@@ -27,6 +27,33 @@ namespace SyroRex.Bus
         }
 
         /// <summary>
+        /// 发送命令，不抛出处理中的异常：成功或失败（异常与消息）都交给 callback
+        /// </summary>
+        public static void Send<TCommand>(this ICommandSender sender, TCommand command, Action<CommandResult> callback)
+        {
+            CommandResult result;
+            try
+            {
+                sender.Send(command);
+                result = new CommandResult { IsSuccess = true };
+            }
+            catch (Exception ex)
+            {
+                result = new CommandResult { IsSuccess = false, Ex = ex, Message = ex.Message };
+            }
+            callback?.Invoke(result);
+        }
+
+        /// <summary>
+        /// 只写结果类型的写法：发送命令后用 getResult 从命令上取结果（命令以运行时类型动态取值）
+        /// </summary>
+        public static TResult SendAndGetResult<TResult>(this ICommandSender sender, Command command, Func<dynamic, TResult> getResult)
+        {
+            sender.Send(command);
+            return getResult(command);
+        }
+
+        /// <summary>
         /// 发送一个新建的（无参构造）命令，再用 getResult 从命令上取结果
         /// </summary>
         public static TResult SendAndGetResult<TResult, TCommand>(this ICommandSender sender, XFunc<TResult, TCommand> getResult) where TCommand : new()

@@ -1094,6 +1094,14 @@ namespace SyroRex.Extensions
         }
 
         /// <summary>
+        /// 对每个元素执行操作，null 时不执行
+        /// </summary>
+        public static void EachDo<T>(this IEnumerable<T> source, Action<T> action)
+        {
+            CollectionUtils.EachDo(source, action);
+        }
+
+        /// <summary>
         /// 打乱顺序后的副本，原列表不变
         /// </summary>
         public static List<T> Intermingle<T>(this IEnumerable<T> source)

@@ -64,5 +64,13 @@ namespace SyroRex.Extensions
             return NumberUtils.IfLtBecome(source, compareValue, becomeValue);
         }
 
+        /// <summary>
+        /// current 占 total 的百分比（current 为源），见 NumberUtils.GetPercentage
+        /// </summary>
+        public static int GetPercentage(this int current, int total)
+        {
+            return NumberUtils.GetPercentage(current, total);
+        }
+
     }
 }

@@ -171,6 +171,10 @@ namespace WelvoZo.Commands.CenterForms
         public class FormInfoMode : InfoModel
         {
             public Form FormControl { get; set; }
+            /// <summary>
+            /// 不复用已打开的同 Id 页签。FormInfoMode 的页签本来就不缓存，所以它只是说明调用方的意图
+            /// </summary>
+            public bool IgnoreCahced { get; set; }
         }
     }
 }

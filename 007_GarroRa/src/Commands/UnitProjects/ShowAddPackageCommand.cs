@@ -37,6 +37,18 @@ namespace GarroRa.Commands.UnitProjects
         //表格部位集合
         public List<string> Parts { get; set; }
 
+        // 获取数据包数据的方法
+        public XFunc<byte[]> GetCellDataFunc { get; set; }
+
+        // 是否填充所有项
+        public bool FillAllProjectInfo { get; set; }
+
+        // 是否强制使用名称集中的标题前缀
+        public bool ForceUseProjectNameItemTitlePrefix { get; set; }
+
+        // 检验批表格是否生成文件及子表格包
+        public bool ExamTableToCreateFilesAndChildPackage { get; set; }
+
         /// <summary>
         /// Defaults to Folder, so callers that never set MbType still get a valid type.
         /// </summary>

@@ -5,7 +5,7 @@ namespace GarroRa.Events2.Commons
     /// <summary>
     /// 打开工程事件
     /// </summary>
-    internal class OpenUnitProjectEvent : Event
+    public class OpenUnitProjectEvent : Event
     {
         /// <summary>
         /// The Id and name of the unit project that should be opened.

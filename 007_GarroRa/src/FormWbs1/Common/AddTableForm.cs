@@ -6,8 +6,6 @@ using SyroRex.Delegates;
 using SyroRex.WinForm.Dialogs;
 using SyroRex.WinForm.UserControls;
 using BraroRia;
-using NYAppCommon.Tables;
-using GarroRa.FormWbs1.Common.IdentifyChanges;
 using GarroRa.Models;
 using System;
 using System.Collections.Generic;

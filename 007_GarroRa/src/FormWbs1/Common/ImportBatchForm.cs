@@ -2,6 +2,7 @@ using AxCELL50LibU;
 using NortaNia;
 using NortaNia.Models;
 using SyroRex;
+using AppContext = SyroRex.AppContext;
 using SyroRex.Bus;
 using SyroRex.Delegates;
 using SyroRex.Extensions;
@@ -11,7 +12,7 @@ using SyroRex.Models;
 using SyroRex.WinForm.Dialogs;
 using SyroRex.WinForm.Forms;
 using BraroRia.Commands.Links;
-using NYAppCommon.Utils.XlsXlsxUtils;
+using WelvoZo.Utils.XlsXlsxUtils;
 using GarroRa.Commands.Apis.Wbs1;
 using GarroRa.Models;
 using GarroRa.Models.Wbs1;
@@ -107,6 +108,29 @@ namespace GarroRa.FormWbs1.Common
             TableTreeView.Nodes.Clear();
             LoadTableTree(packageTitle, tables);
         }
+
+        /// <summary>
+        /// 按模板节点建表格列表打开；确认时触发 CreateBatchFunction。partTypeName 显示在标题中。
+        /// </summary>
+        public ImportBatchForm(string packageTitle, List<MbNodeModel> mbNodes, string partTypeName)
+            : this(packageTitle, (mbNodes ?? new List<MbNodeModel>()).ConvertAll(m => new MbTableModel
+            {
+                Id = m.Id,
+                NodeType = m.NodeType,
+                Name = m.Title,
+                TableNumber = m.TableNumber,
+                GetCellDataFunc = () => AppContext.Container.GetObject<ICommandSender>().SendAndGetResult<byte[], Commands2.Mbs.GetMbNodeCellDataCommand>(
+                    new Commands2.Mbs.GetMbNodeCellDataCommand { OfficialMb = true, MbNodeId = m.Id }, r => r.ReturnCellData),
+            }), null)
+        {
+            _selectCallback = model => CreateBatchFunction?.Invoke(model);
+            Text = $"导入批次（{partTypeName}）";
+        }
+
+        /// <summary>
+        /// 确认提交时触发（用按模板节点打开的构造时）
+        /// </summary>
+        public event Action<SelectInfoModel> CreateBatchFunction;
         /// <summary>
         /// 创建节点
         /// </summary>
@@ -183,7 +207,7 @@ namespace GarroRa.FormWbs1.Common
             var sheetCount = CellUtils.GetSheetCount(cell);
             for (int i = 0; i < sheetCount; i++)
             {
-                var positions = CellUtils.GetCellPositions(cell, sheetIndex: i);
+                var positions = CellUtils.GetSheetPositions(cell, i);
                 foreach (var position in positions)
                 {
                     var cellText = CellUtils.GetCellString(cell, position)?.Trim();
@@ -420,12 +444,11 @@ namespace GarroRa.FormWbs1.Common
         {
             #region 选择文件
             List<string> filePaths;
-            using (var dialog = new ImportPartSelectFileForm())
+            using (var dialog = new OpenFileDialog { Multiselect = true, Filter = "Excel文件|*.xls;*.xlsx" })
             {
-                dialog.StartPosition = FormStartPosition.CenterParent;
                 if (dialog.ShowDialog() == DialogResult.OK)
                 {
-                    filePaths = dialog.SelectedFilePaths;
+                    filePaths = new List<string>(dialog.FileNames);
                 }
                 else
                 {
@@ -482,7 +505,7 @@ namespace GarroRa.FormWbs1.Common
                     if (isXlsx)
                     {
                         var status = CopyATableFile.CopyWorkbook(path);
-                        if (status == CopyATableFile.ProcessStatus.Success)
+                        if (status == CopyATableFile.ProcessStatus.ConvertSuccess)
                         {
                             CellUtils.ImportExcel(cell, CopyATableFile.ExcelName);
                         }
@@ -639,7 +662,7 @@ namespace GarroRa.FormWbs1.Common
                                                     valuePosition = CellUtils.GetNextPosition(cell, position, CellUtils.NextPositionDirection.Right);
                                                     break;
                                                 case AutoSetLinkModel.DirectionType.Down:
-                                                    valuePosition = CellUtils.GetNextPosition(cell, position, CellUtils.NextPositionDirection.Down);
+                                                    valuePosition = CellUtils.GetNextPosition(cell, position, CellUtils.NextPositionDirection.Bottom);
                                                     break;
                                                 case AutoSetLinkModel.DirectionType.Self:
                                                     valuePosition = position;
@@ -834,6 +857,21 @@ namespace GarroRa.FormWbs1.Common
 
 
         #region 内部对象
+        /// <summary>
+        /// 按模板新建批次时的表格
+        /// </summary>
+        public class TableModel
+        {
+            public long Id { get; set; }
+            public long MbNodeId { get; set; }
+            public string Title { get; set; }
+        }
+
+        /// <summary>
+        /// 用给定表格打开新建批次窗口
+        /// </summary>
+        public delegate void CreateBatchFunc(List<TableModel> tables);
+
         public class MbTableModel
         {
             public MbNodeType NodeType { get; set; }
@@ -856,6 +894,10 @@ namespace GarroRa.FormWbs1.Common
         {
             public long MbNodeId { get; set; }
             public byte[] CellData { get; set; }
+            /// <summary>
+            /// 只放入该桩号的批次；为空时放入每个批次
+            /// </summary>
+            public string PileFilter { get; set; }
         }
         public class SelectInfoModel
         {
@@ -874,6 +916,20 @@ namespace GarroRa.FormWbs1.Common
             public DateTime? CheckDate { get; set; }
 
             public List<ExcelTableModel> SelectedTables { get; set; }
+
+            /// <summary>
+            /// 要建的批次：本窗口一次导入一个批次，即填写的桩号及部位
+            /// </summary>
+            public List<AmountModel> AmountList => new List<AmountModel> { new AmountModel { Pile = Pile, PierFilter = PilePart } };
+        }
+
+        /// <summary>
+        /// 一个批次的桩号及部位
+        /// </summary>
+        public class AmountModel
+        {
+            public string Pile { get; set; }
+            public string PierFilter { get; set; }
         }
         #endregion
 

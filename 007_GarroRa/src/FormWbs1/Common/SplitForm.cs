@@ -3,6 +3,7 @@ using GarroRa.Commands.Apis.Sjbconfig;
 using GarroRa.Commands2.Identities;
 using GarroRa.Models;
 using SyroRex;
+using AppContext = SyroRex.AppContext;
 using SyroRex.Bus;
 using SyroRex.WinForm.Dialogs;
 using System;

@@ -434,7 +434,7 @@ namespace GarroRa.FormWbs1.Common
 
         // This runs on the loading task, so node creation and tree changes are marshalled to the
         // UI thread.
-        TreeNode wbsNode = Invoke(() =>
+        TreeNode wbsNode = this.Invoke(() =>
         {
           var node = CreateWbsNode(wbs);
           // The node is checked before it is added to the tree, so AfterCheck does not fire for
@@ -458,7 +458,7 @@ namespace GarroRa.FormWbs1.Common
       // load. Expanding raises BeforeExpand, which starts the lazy folder load for those children.
       if (_defaultExpandLevel >= level)
       {
-        Invoke(() => parentNode.Expand());
+        this.Invoke(() => parentNode.Expand());
       }
     }
 
@@ -474,7 +474,7 @@ namespace GarroRa.FormWbs1.Common
         }
         if (!HasFolderInSubtree(wbs, _folderWbsCodesSet)) continue;
 
-        var node = Invoke(() =>
+        var node = this.Invoke(() =>
         {
           var newNode = CreateWbsNode(wbs);
           if (ShouldWbsNodeChecked(wbs))
@@ -491,10 +491,10 @@ namespace GarroRa.FormWbs1.Common
         }
         if (_defaultExpandLevel >= 1)
         {
-          Invoke(() => node.Expand());
+          this.Invoke(() => node.Expand());
         }
       }
-      Invoke(() =>
+      this.Invoke(() =>
       {
         SubmitButton.Text = _checkedAmount > 0
             ? string.Format("确定({0})", _checkedAmount)
@@ -511,7 +511,7 @@ namespace GarroRa.FormWbs1.Common
         return;
       }
       _wbsLoading = true;
-      Invoke(() =>
+      this.Invoke(() =>
       {
         WbsTreeView.Visible = false;
       });
@@ -571,7 +571,7 @@ namespace GarroRa.FormWbs1.Common
           _wbsLoading = false;
           _wbsLoaded = true;
 
-          Invoke(() =>
+          this.Invoke(() =>
           {
             WbsTreeView.Visible = true;
             // Nodes are found by Name, which is "wbs" + code, so the entries must be in that form.
@@ -591,7 +591,7 @@ namespace GarroRa.FormWbs1.Common
         }, (error, form) =>
         {
           _wbsLoading = false;
-          Invoke(() =>
+          this.Invoke(() =>
           {
             WbsTreeView.Visible = true;
           });
@@ -694,7 +694,7 @@ namespace GarroRa.FormWbs1.Common
         var folders = _commandSender.SendAndGetResult(new GetFolderByWbsCommand() { WbsCode = GetBaseWbsCode(wbs.Code) }, m => m.ReturnFolders)?.OrderByAsc(m => m.SortNo);
         if (folders?.Count > 0)
         {
-          Invoke(() =>
+          this.Invoke(() =>
           {
             // Each folder goes in ahead of the existing WBS children, and the index moves forward
             // each time. Folders therefore stay in SortNo order and sit above the sub-nodes. For

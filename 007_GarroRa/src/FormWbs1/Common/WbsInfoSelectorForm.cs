@@ -6,25 +6,15 @@ using SyroRex.Logging;
 using SyroRex.Utils;
 using SyroRex.WinForm;
 using SyroRex.WinForm.Forms;
-using SyroRex.WinForm.HotKeys;
 using SyroRex.WinForm.UserControls;
-using GarroRa.Clients;
 using GarroRa.Commands;
-using GarroRa.Commands.Apis.Cells2s;
 using GarroRa.Commands.Apis.Wbs1;
-using GarroRa.Commands.Worklogs;
 using GarroRa.Commands2;
 using GarroRa.Commands2.Mbs;
-using GarroRa.Commands2.Users;
 using GarroRa.Commands2.Wbs1Datas;
-using GarroRa.Commands2.WbsInfos;
 using GarroRa.Models;
-using GarroRa.Models.Worklogs;
 using GarroRa.Models.Wbs1;
 using GarroRa.Utils;
-using GarroRa.Utils.Locals;
-using GarroRa.Utils.Uis;
-using GarroRa.Utils.Wbs1s;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -525,7 +515,7 @@ namespace GarroRa.FormWbs1.Common
         {
             // Searches this level first, then each child subtree in order; returns null when no
             // code matches.
-            var node = wbsNodes.FindAll(n => n.Code == targetCode).FirstOrDefault();
+            var node = ListExtensions.FirstOrDefault(wbsNodes.FindAll(n => n.Code == targetCode));
             if (node != null)
             { return node; }
             else

@@ -3,7 +3,6 @@ using SyroRex.Bus;
 using SyroRex.Delegates;
 using SyroRex.Extensions;
 using SyroRex.Logging;
-using SyroRex.UIExtensions;
 using SyroRex.WinForm;
 using SyroRex.WinForm.Dialogs;
 using SyroRex.WinForm.Forms;

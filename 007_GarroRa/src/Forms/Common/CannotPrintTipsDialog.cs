@@ -6,6 +6,7 @@ using GarroRa.Commands2.Commons;
 using SyroRex;
 using SyroRex.Bus;
 using SyroRex.WinForm.Dialogs;
+using AppContext = SyroRex.AppContext;
 
 namespace GarroRa.Forms.Common
 {

@@ -10,7 +10,6 @@ using SyroRex.WinForm.Dialogs;
 using SyroRex.WinForm.UserControls;
 using SyroRex.Exceptions;
 using SyroRex.Utils;
-using SyroRex.Constants;
 
 namespace GarroRa.Forms.Common
 {

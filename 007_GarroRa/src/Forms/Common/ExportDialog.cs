@@ -27,6 +27,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Linq;
+using PathUtils = GarroRa.Utils.PathUtils;
 
 namespace GarroRa.Forms.Common
 {
@@ -195,9 +196,9 @@ namespace GarroRa.Forms.Common
                 Name = $"pdf_{info.Id}",
                 Checked = _checkedIds.Contains(info.Id)
             };
-            // Tables use their TableType, or Table when none is set, and everything else uses
+            // Tables use their TableType, or Shi when none is set, and everything else uses
             // Folder. The resulting key must exist in TreeViewNodeImageList.
-            var imageKey = info.IsTable ? (info.TableType ?? MbNodeType.Table).ToString() : MbNodeType.Folder.ToString();
+            var imageKey = info.IsTable ? (info.TableType ?? MbNodeType.Shi).ToString() : MbNodeType.Folder.ToString();
             treeNode.ImageKey = imageKey;
             treeNode.SelectedImageKey = imageKey;
             foreach (var child in info.ChildNodes ?? new List<PrintNodeModel>())
@@ -219,7 +220,7 @@ namespace GarroRa.Forms.Common
                         Name = $"pdf_{info.Id}"
                     };
 
-                    var imageKey = info.IsTable ? (info.TableType ?? MbNodeType.Table).ToString() : MbNodeType.Folder.ToString();
+                    var imageKey = info.IsTable ? (info.TableType ?? MbNodeType.Shi).ToString() : MbNodeType.Folder.ToString();
                     newNode.ImageKey = imageKey;
                     newNode.SelectedImageKey = imageKey;
                     newNode.Checked = _checkedIds.Contains(info.Id);

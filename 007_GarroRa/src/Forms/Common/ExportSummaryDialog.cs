@@ -2,28 +2,16 @@ using NortaNia;
 using NortaNia.Models;
 using SyroRex.Bus;
 using SyroRex.Delegates;
-using SyroRex.ErrorBus;
 using SyroRex.Exceptions;
 using SyroRex.Extensions;
-using SyroRex.Extensions.Json;
-using SyroRex.Extensions.Xml;
 using SyroRex.Logging;
 using SyroRex.Utils;
-using SyroRex.Validate;
 using SyroRex.WinForm.Dialogs;
-using SyroRex.WinForm.Events;
-using SyroRex.WinForm.Extensions;
 using SyroRex.WinForm.Forms;
-using SyroRex.WinForm.TreeViewExpand;
 using SyroRex.WinForm.UserControls;
-using NYAppCell.CellVars;
+using static BraroRia.CellVars;
 using BraroRia.Links;
-using NYCCPApp.Dao;
-using GarroRa.Forms.Case;
-using NYCCPApp.IService;
 using GarroRa.Models;
-using GarroRa.Models.Enums;
-using GarroRa.Models.Events;
 using NYCCPApp.Properties;
 using System;
 using System.Collections;
@@ -83,9 +71,9 @@ namespace GarroRa.Forms.Common
 
                     treeNode.Tag = info;
                     treeNode.Name = "pdf_" + info.Id;
-                    // Table nodes use their TableType as the image key, falling back to MbXm when
+                    // Table nodes use their TableType as the image key, falling back to Shi when
                     // it is null. Non-table nodes use the Folder key.
-                    var key = info.IsTable ? (info.TableType ?? MbNodeType.MbXm).ToString() : MbNodeType.Folder.ToString();
+                    var key = info.IsTable ? (info.TableType ?? MbNodeType.Shi).ToString() : MbNodeType.Folder.ToString();
 
                     treeNode.ImageKey = key;
                     treeNode.SelectedImageKey = key;
@@ -124,7 +112,7 @@ namespace GarroRa.Forms.Common
 
                     treeNode.Tag = info;
                     treeNode.Name = "pdf_" + info.Id;
-                    var key = info.IsTable ? (info.TableType ?? MbNodeType.MbXm).ToString() : MbNodeType.Folder.ToString();
+                    var key = info.IsTable ? (info.TableType ?? MbNodeType.Shi).ToString() : MbNodeType.Folder.ToString();
 
                     treeNode.ImageKey = key;
                     treeNode.SelectedImageKey = key;
@@ -450,7 +438,7 @@ namespace GarroRa.Forms.Common
                 foreach (var treeItem in nodes)
                 {
                     i++;
-                    progressReport(total.GetPercentage(i), $"{i}/{total}");
+                    progressReport(i.GetPercentage(total), $"{i}/{total}");
 
                     // On cancel the register is not rebuilt, and BuildCell keeps whatever it
                     // showed before.
@@ -535,13 +523,13 @@ namespace GarroRa.Forms.Common
                 BuildCell.SetSheetLabel(fromSheet, "第1页");
                 if (pageNumberLength > 1)
                 {
-                    for (int i = 1; i < pageNumberLength; i++)
+                    for (int j = 1; j < pageNumberLength; j++)
                     {
                         // Every copy is taken from sheet 0 before any row is written, so each new
                         // page starts as the empty template. Filling rows before copying would
                         // repeat page 1's rows on every page.
-                        CopySheet(BuildCell, fromSheet, fromSheet+i);
-                        BuildCell.SetSheetLabel(fromSheet + i, $"第{i + 1}页");
+                        CopySheet(BuildCell, fromSheet, fromSheet+j);
+                        BuildCell.SetSheetLabel(fromSheet + j, $"第{j + 1}页");
                     }
                 }
 

@@ -8,7 +8,6 @@ using AxCELL50LibU;
 using NortaNia;
 using SyroRex.Bus;
 using SyroRex.Delegates;
-using SyroRex.Environment;
 using SyroRex.Exceptions;
 using SyroRex.Extensions;
 using SyroRex.Logging;
@@ -98,9 +97,9 @@ namespace GarroRa.Forms.Common
                         Name = "xml_" + tempPrintNode.Id,
                     };
                     {
-                        // A table without TableType falls back to Table, and every non-table uses
+                        // A table without TableType falls back to Shi, and every non-table uses
                         // Folder. The key should name an image in TreeViewNodeImageList.
-                        var imageKey = tempPrintNode.IsTable ? (tempPrintNode.TableType ?? MbNodeType.Table).ToString() : MbNodeType.Folder.ToString();
+                        var imageKey = tempPrintNode.IsTable ? (tempPrintNode.TableType ?? MbNodeType.Shi).ToString() : MbNodeType.Folder.ToString();
                         tv.ImageKey = imageKey;
                         tv.SelectedImageKey = imageKey;
                     }
@@ -140,7 +139,7 @@ namespace GarroRa.Forms.Common
                         Name = "xml_" + tempPrintNode.Id,
                     };
                     {
-                        var imageKey = tempPrintNode.IsTable ? (tempPrintNode.TableType ?? MbNodeType.Table).ToString() : MbNodeType.Folder.ToString();
+                        var imageKey = tempPrintNode.IsTable ? (tempPrintNode.TableType ?? MbNodeType.Shi).ToString() : MbNodeType.Folder.ToString();
                         tv.ImageKey = imageKey;
                         tv.SelectedImageKey = imageKey;
                     }

@@ -1,7 +1,4 @@
 using SyroRex.WinForm.Dialogs;
-using SyroRex.WinForm.UserControl;
-using NYCCPApp.Infrastructure.Common;
-using NYCCPApp.Infrastructure.Constants;
 using System;
 using System.ComponentModel;
 using System.Drawing;

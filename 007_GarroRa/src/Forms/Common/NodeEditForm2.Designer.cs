@@ -3,12 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using SyroRex;
-using SyroRex.DbSchema;
 using SyroRex.WinForm.Dialogs;
-using SyroRex.WinForm.UserControl;
-using NYCCPApp.Infrastructure.Common;
-using NYCCPApp.Infrastructure.Constants;
-using NYCCPApp.Infrastructure.ProjectFile;
 
 namespace GarroRa.Forms.Common
 {

@@ -1,14 +1,13 @@
 using AxCELL50LibU;
 using NortaNia;
+using SyroRex.Bus;
 using SyroRex.Exceptions;
 using SyroRex.Extensions;
 using SyroRex.Utils;
 using SyroRex.WinForm.Forms;
-using NYAppCommon.Utils;
-using BraroRia.Commands.Commons;
+using WelvoZo.Utils;
 using BraroRia.Commands.Yuans;
 using GarroRa.Commands.AppSettings;
-using NYCCPApp.Configs;
 using GarroRa.Models;
 using GarroRa.Utils;
 using System;

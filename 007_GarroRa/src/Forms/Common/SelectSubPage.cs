@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using SyroRex.Bus;
 using SyroRex.Delegates;
 using SyroRex.Ioc;
-using SyroRex.Serializers;
 using SyroRex.Utils;
 using GarroRa.Commands.Apis.Mb;
 using GarroRa.Commands2.Commons;

@@ -7,7 +7,6 @@ using BraroRia.BaoYan;
 using BraroRia.Commands.Common;
 using BraroRia.Commands.Links;
 using BraroRia.Links;
-using NYAppCommon;
 using WelvoZo.Forms.Common;
 using WelvoZo.Models;
 using GarroRa.Commands.AppDatas;
@@ -32,7 +31,6 @@ using SyroRex.Logging;
 using SyroRex.Utils;
 using SyroRex.WinForm.Dialogs;
 using SyroRex.WinForm.Forms;
-using SyroRex.XLSX;
 
 namespace GarroRa.Forms.Common
 {
@@ -839,7 +837,7 @@ namespace GarroRa.Forms.Common
                                             // null.
                                             switch (bydWorkNameSetting.formType)
                                             {
-                                                case WorkNameSettingFormType.WithAll:
+                                                case WorkNameSettingFormType.WorkNameSettingsWithAllForm:
                                                 {
                                                     using (var dialog =
                                                            new WorkNameSettingsWithAllForm(bydWorkNameSetting))
@@ -853,7 +851,7 @@ namespace GarroRa.Forms.Common
 
                                                     break;
                                                 }
-                                                case WorkNameSettingFormType.WithPartNameAndAdditionalContent:
+                                                case WorkNameSettingFormType.WorkNameSettingsWithPartNameAndAdditionalContentForm:
                                                 {
                                                     using (var dialog =
                                                            new WorkNameSettingsWithPartNameAndAdditionalContentForm(
@@ -868,7 +866,7 @@ namespace GarroRa.Forms.Common
 
                                                     break;
                                                 }
-                                                case WorkNameSettingFormType.WithTableNameAndAdditionalContent:
+                                                case WorkNameSettingFormType.WorkNameSettingsWithTableNameAndAdditionalContentForm:
                                                 {
                                                     using (var dialog =
                                                            new WorkNameSettingsWithTableNameAndAdditionalContentForm(

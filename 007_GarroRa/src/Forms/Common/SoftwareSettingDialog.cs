@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using SyroRex.Bus;
 using SyroRex.Logging;
 using SyroRex.Utils;
-using SyroRex.SpecialMessageBox;
 using System.Drawing;
 using WelvoZo.Forms.Common;
 

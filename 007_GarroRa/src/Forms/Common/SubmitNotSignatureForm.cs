@@ -9,7 +9,6 @@ using GarroRa.Commands.Apis.Signature;
 using GarroRa.Commands.Apis.InfoSubmition;
 using GarroRa.Commands2.Mbs;
 using GarroRa.Models;
-using SyroRexApp.VO.Btm;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

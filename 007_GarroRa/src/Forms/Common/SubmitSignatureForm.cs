@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using GarroRa.Models;
 using SyroRex.Bus;
 using SyroRex.Extensions;
-using SyroRex.WinForm.Controls;
 using SyroRex.Logging;
 using SyroRex.WinForm.Dialogs;
 using SyroRex.WinForm.Forms;

@@ -350,7 +350,7 @@ namespace GarroRa.Forms.Default
             // 
             // CreateSetButton
             // 
-            this.CreateSetButton.Image = global::GarroRa.Properties.Resources.create_new_folder;
+            this.CreateSetButton.Image = global::NYCCPApp.Properties.Resources.create_new_folder;
             this.CreateSetButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.CreateSetButton.Name = "CreateSetButton";
             this.CreateSetButton.Size = new System.Drawing.Size(92, 27);
@@ -374,7 +374,7 @@ namespace GarroRa.Forms.Default
             // LeftButton
             // 
             this.LeftButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.LeftButton.Image = global::GarroRa.Properties.Resources.arrow_back;
+            this.LeftButton.Image = global::NYCCPApp.Properties.Resources.arrow_back;
             this.LeftButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.LeftButton.Name = "LeftButton";
             this.LeftButton.Size = new System.Drawing.Size(24, 27);
@@ -384,7 +384,7 @@ namespace GarroRa.Forms.Default
             // UpButton
             // 
             this.UpButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.UpButton.Image = global::GarroRa.Properties.Resources.arrow_upward;
+            this.UpButton.Image = global::NYCCPApp.Properties.Resources.arrow_upward;
             this.UpButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.UpButton.Name = "UpButton";
             this.UpButton.Size = new System.Drawing.Size(24, 27);
@@ -394,7 +394,7 @@ namespace GarroRa.Forms.Default
             // DownButton
             // 
             this.DownButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.DownButton.Image = global::GarroRa.Properties.Resources.arrow_downward;
+            this.DownButton.Image = global::NYCCPApp.Properties.Resources.arrow_downward;
             this.DownButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.DownButton.Name = "DownButton";
             this.DownButton.Size = new System.Drawing.Size(24, 27);
@@ -404,7 +404,7 @@ namespace GarroRa.Forms.Default
             // RightButton
             // 
             this.RightButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.RightButton.Image = global::GarroRa.Properties.Resources.arrow_forward;
+            this.RightButton.Image = global::NYCCPApp.Properties.Resources.arrow_forward;
             this.RightButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.RightButton.Name = "RightButton";
             this.RightButton.Size = new System.Drawing.Size(24, 27);

@@ -1259,7 +1259,7 @@ namespace GarroRa.Forms.Default
                 int sortNo = all.XMax(m => m.SortNo) + 1;
                 ProgressTaskForm.Start("新建工序包", false, (f2, p, c) =>
                 {
-                    TablePackageSetModel set = _commandSender.SendAndGetResult(new CreateSetCommand() { Name = value, SortNo = sortNo }, m => m.ReturnSet);
+                    TablePackageSetModel set = _commandSender.SendAndGetResult(new Commands2.TablePackageDatas.CreateSetCommand() { Name = value, SortNo = sortNo }, m => m.ReturnSet);
                     
                     this.Invoke(() =>
                     {
@@ -1929,7 +1929,7 @@ namespace GarroRa.Forms.Default
                     if (node.Tag is TablePackageSetModel)
                     {
                         TablePackageSetModel setNode = (TablePackageSetModel)node.Tag;
-                        _commandSender.Send(new DeleteSetCommand()
+                        _commandSender.Send(new Commands2.TablePackageDatas.DeleteSetCommand()
                         {
                             Id = setNode.Id
                         });

@@ -10,15 +10,10 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
-using GarroRa.Commands.Apis.TableItems;
-using GarroRa.Commands.Apis.TablePackageSetBinding;
 using GarroRa.Commands.Apis.TablePackages;
-using GarroRa.Commands2.Configs;
 using GarroRa.Commands2.Mbs;
 using GarroRa.Commands2.SelfMbs;
-using GarroRa.Commands2.TableInfos;
 using GarroRa.Commands2.TablePackageDatas;
-using GarroRa.Events.TableItems;
 using GarroRa.Models;
 using GarroRa.Utils;
 

@@ -15,7 +15,7 @@ using BraroRia.Commands.Links;
 using BraroRia.Links;
 using BraroRia.Models;
 using WelvoZo.Forms.CellSetting;
-using NYAppCommon.Utils.XlsXlsxUtils;
+using WelvoZo.Utils.XlsXlsxUtils;
 using GarroRa.Commands.Apis.BaoYanDanMbs;
 using GarroRa.Commands.Apis.OtherProjects;
 using GarroRa.Commands.Links;
@@ -1733,13 +1733,13 @@ namespace GarroRa.Forms.MbManager
                         if (Path.GetExtension(filePath) == ".xlsx")
                         {
                             var copyStatus = CopyATableFile.CopyWorkbook(filePath, false);
-                            if (copyStatus == CopyATableFile.ProcessStatus.Finish)
+                            if (copyStatus == CopyATableFile.ProcessStatus.ConvertSuccess)
                             {
                                 //把中间文件导入到cell中
                                 cell.ImportExcelFile(CopyATableFile.ExcelName);
 
                                 var deleteTempFileStatus = CopyATableFile.DeleteTempFile(Path.GetDirectoryName(filePath));
-                                if (deleteTempFileStatus != CopyATableFile.ProcessStatus.DeleteFinish)
+                                if (deleteTempFileStatus != CopyATableFile.ProcessStatus.DeleteSuccess)
                                 {
                                     // A temp file left behind is treated as a failure even though
                                     // the import itself already succeeded.
@@ -1751,9 +1751,9 @@ namespace GarroRa.Forms.MbManager
                                 //异常处理
                                 switch (copyStatus)
                                 {
-                                    case CopyATableFile.ProcessStatus.NotFundFile1:
+                                    case CopyATableFile.ProcessStatus.NoExists:
                                         throw new BizException("所选的excel文件不存在");
-                                    case CopyATableFile.ProcessStatus.IOException1:
+                                    case CopyATableFile.ProcessStatus.IsOccupied:
                                         throw new BizException("所选的excel文件被占用");
                                     default:
                                         throw new Exception("导入excel文件失败");
@@ -1843,7 +1843,7 @@ namespace GarroRa.Forms.MbManager
             // link opens the dialog with no selection.
             string selectedTreePath = LinkUtils.GetCellLinkModel(cell, CellUtils.GetCurrentPosition(cell))?.Note;
             var nodes = _commandSender.SendAndGetResult(new GetLinksCommand(), m => m.ReturnLinks);
-            using (LinkSelectDialog viewer = new LinkSelectDialog(_commandSender, _eventPublisher, _logFactory, LinkSelectDialog.Mode.OnlyTree, nodes, selectedTreePath))
+            using (LinkSelectDialog viewer = new LinkSelectDialog(_commandSender, _eventPublisher, _logFactory, LinkSelectDialog.Mode.SelectLeaf, nodes, selectedTreePath))
             {
                 viewer.StartPosition = FormStartPosition.CenterScreen;
                 if (viewer.ShowDialog(this) == DialogResult.OK)

@@ -13,7 +13,6 @@ using NortaNia.Forms;
 using SyroRex.Logging;
 using SyroRex.Utils;
 using BraroRia.Commands.Links;
-using NYAppCommon.Extensions;
 using BraroRia.Models;
 using GarroRa.Commands.Links;
 using GarroRa.Commands2.BaoYanDans;
@@ -594,7 +593,7 @@ namespace GarroRa.Forms.MbManager
             List<LinkNodeModel> links = _commandSender.SendAndGetResult<List<LinkNodeModel>, GetLinksCommand>(
                  new GetLinksCommand(), m => m.ReturnLinks);
 
-            using (LinkSelectDialog dialog = new LinkSelectDialog(_commandSender, _eventPublisher, _logFactory, LinkSelectDialog.Mode.Cell, links, linkId))
+            using (LinkSelectDialog dialog = new LinkSelectDialog(_commandSender, _eventPublisher, _logFactory, LinkSelectDialog.Mode.SelectLeaf, links, linkId))
             {
                 dialog.StartPosition = FormStartPosition.CenterScreen;
                 if (dialog.ShowDialog(this) == DialogResult.OK)

@@ -436,7 +436,7 @@ namespace GarroRa.Forms.MbManager
             // and then the dialog opens with no preselection.
             string id = LinkUtils.GetCellLinkModel(cell, CellUtils.GetCurrentPosition(cell))?.Note;
             List<LinkNodeModel> links = _commandSender.SendAndGetResult(new GetLinksCommand(), m => m.ReturnLinks);
-            using (LinkSelectDialog dialog = new LinkSelectDialog(_commandSender, _eventPublisher, _logFactory, LinkSelectDialog.Mode.Other, links, id))
+            using (LinkSelectDialog dialog = new LinkSelectDialog(_commandSender, _eventPublisher, _logFactory, LinkSelectDialog.Mode.SelectLeaf, links, id))
             {
                 dialog.StartPosition = FormStartPosition.CenterScreen;
                 if (dialog.ShowDialog(this) == DialogResult.OK)

@@ -6,7 +6,6 @@ using NortaNia;
 using NortaNia.Forms;
 using NortaNia.Models;
 using SyroRex.Bus;
-using SyroRex.Enums;
 using SyroRex.Exceptions;
 using SyroRex.Extensions;
 using SyroRex.Logging;
@@ -19,12 +18,7 @@ using SyroRex.Delegates;
 using BraroRia.Links;
 using GarroRa.Commands;
 using GarroRa.Commands.Apis.OtherProjects;
-using GarroRa.Commands.Libraries;
-using GarroRa.Commands.Libraries.ForUiForm;
 using GarroRa.Commands.Links;
-using GarroRa.Commands.Projects;
-using GarroRa.Commands.Projects.ForForm;
-using GarroRa.Commands.Projects.ForUiForm;
 using GarroRa.Models;
 using GarroRa.Utils;
 using GarroRa.Commands2.MbForms;
@@ -809,7 +803,7 @@ namespace GarroRa.Forms.MbManager
 
                             progressReport(100, string.Empty);
 
-                            Invoke(() =>
+                            this.Invoke(() =>
                                     {
                                         selectNodeForm.Close();
                                         selectProjectForm.Close();
@@ -891,7 +885,7 @@ namespace GarroRa.Forms.MbManager
                     {
                         progressReport(-1, null);
                         var newNode = AddMbNode(node, emptyCellContent, data.NodeType, data.Title, data.TableName, data.TableNumber);
-                        Invoke(() =>
+                        this.Invoke(() =>
                         {
                             this.MBTreeView.SetCurrentNode(newNode, true);
                         });
@@ -928,7 +922,7 @@ namespace GarroRa.Forms.MbManager
                         foreach (var title in titles)
                         {
                             var newNode = AddMbNode(node, null, MbNodeType.Folder, title, null, null);
-                            Invoke(() =>
+                            this.Invoke(() =>
                             {
                                 this.MBTreeView.SetCurrentNode(newNode, true);
                             });
@@ -952,7 +946,7 @@ namespace GarroRa.Forms.MbManager
             var nodeModel = node.Tag as SelfMbNodeModel;
             if (nodeModel != null && nodeModel.NodeType != MbNodeType.Folder)
             {
-                Invoke(() => MBTreeView.SetCurrentNode(node, true));
+                this.Invoke(() => MBTreeView.SetCurrentNode(node, true));
                 return true;
             }
             foreach (TreeNode childNode in node.Nodes)
@@ -1008,7 +1002,7 @@ namespace GarroRa.Forms.MbManager
                 }
             }
 
-            Invoke(() =>
+            this.Invoke(() =>
             {
                 CurrentCellTagNameTextBox.Text = showName;
             });
@@ -1149,7 +1143,7 @@ namespace GarroRa.Forms.MbManager
                             continue;
                         }
 
-                        Invoke(() =>
+                        this.Invoke(() =>
                         {
                             this.Close();
                         });
@@ -1288,7 +1282,7 @@ namespace GarroRa.Forms.MbManager
                         foreach (var title in titles)
                         {
                             var newNode = AddMbNode(node, emptyCellContent, MbNodeType.Shi, title, null, null);
-                            Invoke(() =>
+                            this.Invoke(() =>
                             {
                                 this.MBTreeView.SetCurrentNode(newNode, true);
                             });
@@ -1442,12 +1436,12 @@ namespace GarroRa.Forms.MbManager
                         // failure to delete the temp file is reported as an error.
                         if (System.IO.Path.GetExtension(filePath).ToLower() == ".xlsx")
                         {
-                            var result = NYAppCommon.Utils.XlsXlsxUtils.CopyATableFile.CopyWorkbook(filePath);
-                            if (result == NYAppCommon.Utils.XlsXlsxUtils.CopyATableFile.ProcessStatus.ConvertSuccuss)
+                            var result = WelvoZo.Utils.XlsXlsxUtils.CopyATableFile.CopyWorkbook(filePath);
+                            if (result == WelvoZo.Utils.XlsXlsxUtils.CopyATableFile.ProcessStatus.ConvertSuccess)
                             {
 
-                                cell.ImportExcelFile(NYAppCommon.Utils.XlsXlsxUtils.CopyATableFile.ExcelName);
-                                if (NYAppCommon.Utils.XlsXlsxUtils.CopyATableFile.DeleteTempFile(System.IO.Path.GetDirectoryName(filePath)) != NYAppCommon.Utils.XlsXlsxUtils.CopyATableFile.ProcessStatus.RemoveSuccuss)
+                                cell.ImportExcelFile(WelvoZo.Utils.XlsXlsxUtils.CopyATableFile.ExcelName);
+                                if (WelvoZo.Utils.XlsXlsxUtils.CopyATableFile.DeleteTempFile(System.IO.Path.GetDirectoryName(filePath)) != WelvoZo.Utils.XlsXlsxUtils.CopyATableFile.ProcessStatus.DeleteSuccess)
                                 {
                                     throw new Exception("删除临时文件发生意外");
                                 }
@@ -1456,16 +1450,15 @@ namespace GarroRa.Forms.MbManager
                             {
                                 switch (result)
                                 {
-                                    case NYAppCommon.Utils.XlsXlsxUtils.CopyATableFile.ProcessStatus.FileNotExist:
+                                    case WelvoZo.Utils.XlsXlsxUtils.CopyATableFile.ProcessStatus.NoExists:
                                         throw new BizException("所选的excel文件不存在");
-                                    case NYAppCommon.Utils.XlsXlsxUtils.CopyATableFile.ProcessStatus.FileExist:
+                                    case WelvoZo.Utils.XlsXlsxUtils.CopyATableFile.ProcessStatus.IsOccupied:
                                         throw new BizException("所选的excel文件被占用");
-                                    case NYAppCommon.Utils.XlsXlsxUtils.CopyATableFile.ProcessStatus.ConvertFail:
-                                    case NYAppCommon.Utils.XlsXlsxUtils.CopyATableFile.ProcessStatus.HadExistTempFile:
-                                    case NYAppCommon.Utils.XlsXlsxUtils.CopyATableFile.ProcessStatus.ConvertSuccuss:
-                                    case NYAppCommon.Utils.XlsXlsxUtils.CopyATableFile.ProcessStatus.CreateTempFileSuccuss:
-                                    case NYAppCommon.Utils.XlsXlsxUtils.CopyATableFile.ProcessStatus.RemoveSuccuss:
-                                    case NYAppCommon.Utils.XlsXlsxUtils.CopyATableFile.ProcessStatus.RemoveFail:
+                                    case WelvoZo.Utils.XlsXlsxUtils.CopyATableFile.ProcessStatus.UnknownError:
+                                    case WelvoZo.Utils.XlsXlsxUtils.CopyATableFile.ProcessStatus.ConvertSuccess:
+                                    case WelvoZo.Utils.XlsXlsxUtils.CopyATableFile.ProcessStatus.GenerateSuccess:
+                                    case WelvoZo.Utils.XlsXlsxUtils.CopyATableFile.ProcessStatus.DeleteSuccess:
+                                    case WelvoZo.Utils.XlsXlsxUtils.CopyATableFile.ProcessStatus.DeleteFail:
                                     default:
                                         throw new Exception("导入excel文件失败");
                                 }
@@ -1534,7 +1527,7 @@ namespace GarroRa.Forms.MbManager
             var linkId = LinkUtils.GetCellLinkModel(cell, CellUtils.GetCurrentPosition(cell))?.Note;
 
             var linkNodes = _commandSender.SendAndGetResult(new GetLinksCommand(), m => m.ReturnLinks);
-            using (var frm = new WelvoZo.Forms.CellSetting.LinkSelectDialog(_commandSender, _eventPublisher, _logFactory, WelvoZo.Forms.CellSetting.LinkSelectDialog.Mode.TixingCellLink, linkNodes, linkId))
+            using (var frm = new WelvoZo.Forms.CellSetting.LinkSelectDialog(_commandSender, _eventPublisher, _logFactory, WelvoZo.Forms.CellSetting.LinkSelectDialog.Mode.SelectLeaf, linkNodes, linkId))
             {
                 frm.StartPosition = FormStartPosition.CenterScreen;
                 if (frm.ShowDialog(this) == DialogResult.OK)
@@ -1698,14 +1691,14 @@ namespace GarroRa.Forms.MbManager
 
                             if (ext == ".xlsx")
                             {
-                                var result = NYAppCommon.Utils.XlsXlsxUtils.CopyATableFile.CopyWorkbook(file);
+                                var result = WelvoZo.Utils.XlsXlsxUtils.CopyATableFile.CopyWorkbook(file);
                                 // An .xlsx file that fails to convert is not imported. The cell
                                 // still holds the previous file's content, which is then saved
                                 // under this title.
-                                if (result == NYAppCommon.Utils.XlsXlsxUtils.CopyATableFile.ProcessStatus.ConvertSuccuss)
+                                if (result == WelvoZo.Utils.XlsXlsxUtils.CopyATableFile.ProcessStatus.ConvertSuccess)
                                 {
-                                    cell.ImportExcelFile(NYAppCommon.Utils.XlsXlsxUtils.CopyATableFile.ExcelName);
-                                    NYAppCommon.Utils.XlsXlsxUtils.CopyATableFile.DeleteTempFile(System.IO.Path.GetDirectoryName(file));
+                                    cell.ImportExcelFile(WelvoZo.Utils.XlsXlsxUtils.CopyATableFile.ExcelName);
+                                    WelvoZo.Utils.XlsXlsxUtils.CopyATableFile.DeleteTempFile(System.IO.Path.GetDirectoryName(file));
                                 }
                             }
                             else
@@ -1714,7 +1707,7 @@ namespace GarroRa.Forms.MbManager
                             }
                             var cellContent = CellUtils.GetContent(cell);
                             var newNode = AddMbNode(node, cellContent, MbNodeType.Shi, title, null, null);
-                            Invoke(() =>
+                            this.Invoke(() =>
                             {
                                 this.MBTreeView.SetCurrentNode(newNode, true);
                             });

@@ -13,7 +13,6 @@ using GarroRa.Models;
 using GarroRa.Utils;
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -150,8 +149,8 @@ namespace GarroRa.Forms2.Common
                 {
                     return m.ParentId == parentId;
                 })
-                .OrderBy(m => m.SortNo, XOrderBy.Asc,
-                    m => m.Id, XOrderBy.Asc);
+                .OrderBy(m => m.SortNo, true,
+                    m => m.Id, true);
             foreach (var childPackage in childPackages)
             {
                 // Runs on a worker thread, since nodes are added through Invoke. Recursion
@@ -288,7 +287,7 @@ namespace GarroRa.Forms2.Common
                 // The new set goes after existing ones; sets with SortNo values of 1 to 3 give 4.
                 // An empty or null list gives 1.
                 int maxSortNo = (sets?.XMax(m => m.SortNo) ?? 0);
-                _set = _commandSender.SendAndGetResult(new CreateSetCommand()
+                _set = _commandSender.SendAndGetResult(new GarroRa.Commands2.TablePackageDatas.CreateSetCommand()
                 {
                     Name = package.Name,
                     SortNo = maxSortNo + 1
@@ -378,7 +377,7 @@ namespace GarroRa.Forms2.Common
                         var source = _source.XFindAll(m =>
                         {
                             return m.ParentId == oldParentPackage.Id;
-                        }).OrderBy(m => m.SortNo, XOrderBy.Asc, m => m.Id, XOrderBy.Asc);
+                        }).OrderBy(m => m.SortNo, true, m => m.Id, true);
                         // A package with no selected children ends this branch successfully.
                         if (!(source?.Count > 0)) { return true; }
 

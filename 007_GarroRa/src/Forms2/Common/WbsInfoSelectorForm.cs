@@ -1,22 +1,16 @@
 using SyroRex.Delegates;
 using SyroRex.WinForm.Forms;
 using SyroRex;
-using NYAppCommonV2.Forms.DiplayForms;
 using GarroRa.Commands2.InfoDatas;
 using GarroRa.Commands2.Mbs;
 using GarroRa.Forms2.Common;
-using GarroRa.Methods;
-using GarroRa.Models.Enums;
 using GarroRa.Models;
-using GarroRa.ViewModels;
 using System;
 using System.Windows.Forms;
 using GarroRa.Models.Wbs;
 using SyroRex.Bus;
 using SyroRex.Extensions;
 using SyroRex.Utils;
-using GarroRa.Commands2.UnitProjects;
-using GarroRa.Models.Mb;
 using SyroRex.WinForm.Dialogs;
 using System.Collections.Generic;
 

@@ -1,4 +1,5 @@
 using System;
+using SyroRex.Extensions;
 using SyroRex.Utils;
 using BraroRia.BaoYan;
 
@@ -11,16 +12,16 @@ namespace GarroRa.Forms.Common.BaoYanDataSettings
     {
         /// <summary>
         /// The settings passed in must be a BydWorkNameDataSettings whose form type is
-        /// TableNamePlusAdditionalContent; a different form type throws FormTypeMismatchException.
+        /// WorkNameSettingsWithTableNameAndAdditionalContentForm; a different form type throws FormTypeMismatchException.
         /// </summary>
         public WorkNameSettingsWithTableNameAndAdditionalContentForm(BydDataSettingsModel bydDataSettings)
             : base(bydDataSettings)
         {
             var model = bydDataSettings as BydWorkNameDataSettings;
-            if (model.formType != WorkNameSettingFormType.TableNamePlusAdditionalContent)
+            if (model.formType != WorkNameSettingFormType.WorkNameSettingsWithTableNameAndAdditionalContentForm)
             {
                 throw new FormTypeMismatchException(model.formType.GetDisplay(),
-                   WorkNameSettingFormType.TableNamePlusAdditionalContent.GetDisplay());
+                   WorkNameSettingFormType.WorkNameSettingsWithTableNameAndAdditionalContentForm.GetDisplay());
             }
 
             // Both fields refer to the same object, so values written in LoadReturnData also show
@@ -32,7 +33,7 @@ namespace GarroRa.Forms.Common.BaoYanDataSettings
             // saved texts and fall back to the defaults where a saved text is null.
             switch (model.FillType)
             {
-                case BydDataSettingsFillModeType.AutoFillDefaultFill:
+                case BydDataSettingsFillModeType.NeverSet:
                      this.AutoFillRadioButton.Checked = true;
                      this.ManualInputRadioButton.Checked = false;
 
@@ -41,7 +42,7 @@ namespace GarroRa.Forms.Common.BaoYanDataSettings
                     this.AdditionalContentTextBox.Text = model.AdditionalContentDefault;
                     this.ManualInputTextBox.Text = model.ManualInputTextDefault;
                     break;
-                case BydDataSettingsFillModeType.AutoFillCustomFill:
+                case BydDataSettingsFillModeType.AutoFill:
                     this.AutoFillRadioButton.Checked = true;
                     this.ManualInputRadioButton.Checked = false;
 
@@ -71,7 +72,7 @@ namespace GarroRa.Forms.Common.BaoYanDataSettings
             SetFirstRowVisible(false);
             SetFirstRowPos2Default();
 
-            DynamicAdjustment(InterfaceSizeType.OptionMode100);
+            DynamicAdjustment(InterfaceSizeType.MIN);
 
             SetFirstRowVisible(false);
             SetControlCombination2Pos(TableNameLabel,TableNameTextBox,SetPositionType.First);
@@ -101,12 +102,12 @@ namespace GarroRa.Forms.Common.BaoYanDataSettings
         {
             switch (optionDataType)
             {
-                case OptionDataType.AutoFill:
+                case OptionDataType.FirstOptionData:
                     TableNameTextBox.Text = this._originalBydWorkNameDataSettings.TableName ?? _originalBydWorkNameDataSettings.TableNameDefault;
                     AdditionalContentTextBox.Text =
                         _originalBydWorkNameDataSettings.AdditionalContent ?? _originalBydWorkNameDataSettings.AdditionalContentDefault;
                     break;
-                case OptionDataType.ManualInput:
+                case OptionDataType.SecondOptionData:
                     ManualInputTextBox.Text = _originalBydWorkNameDataSettings.ManualInputText ?? _originalBydWorkNameDataSettings.ManualInputTextDefault;
                     break;
             }
@@ -120,7 +121,7 @@ namespace GarroRa.Forms.Common.BaoYanDataSettings
         protected override  void  LoadReturnData()
         {
             this._bydWorkNameDataSettings.FillType = AutoFillRadioButton.Checked
-                ? BydDataSettingsFillModeType.AutoFillCustomFill
+                ? BydDataSettingsFillModeType.AutoFill
                 : BydDataSettingsFillModeType.ManualInput;
 
             this._bydWorkNameDataSettings.TableName = TableNameTextBox.Text;

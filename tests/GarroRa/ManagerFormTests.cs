@@ -1,0 +1,210 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using GarroRa.Forms;
+using GarroRa.Forms.Common;
+using GarroRa.Forms.Default;
+using GarroRa.Forms.MbManager;
+using GarroRa.Handlers;
+using GarroRa.Handlers.Apis;
+using GarroRa.Handlers2;
+using GarroRa.Utils;
+using Newtonsoft.Json.Linq;
+using NortaNia;
+using SyroRex.Bus.Impls;
+using SyroRex.Logging;
+using SyroRex.WebViews;
+using SyroRex.WinForm.Dialogs;
+using Xunit;
+
+namespace NYCCPApp.Tests.GarroRa
+{
+    /// <summary>
+    /// The template and package manager forms on the bus as the start joins them, against a test project API.
+    /// Needs a display: run under xvfb-run.
+    /// </summary>
+    [Collection("AppContext")]
+    public class ManagerFormTests : IDisposable
+    {
+        private const string Api = "api/project/1/";
+        private readonly TestApiServer _server = new TestApiServer();
+        private readonly InProcessBus _bus = GarroRaStart.NewBus();
+        private readonly Form _uiThreadControl = new Form();
+
+        public ManagerFormTests()
+        {
+            IntPtr handle = _uiThreadControl.Handle;
+            CellUtils.SetUIControl(_uiThreadControl);
+            _bus.Register(new ApiHandlers(_server.ApiUrl, "tk", 1));
+            _bus.Register(new TablePackageApiHandlers(_server.ApiUrl, "tk", 1));
+            _bus.Register(new SelfMbHandlers());
+            _bus.Register(new BaoYanDanHandlers());
+            _bus.Register(new TablePackageDataHandlers());
+        }
+
+        public void Dispose()
+        {
+            _uiThreadControl.Dispose();
+            _server.Dispose();
+        }
+
+        private static T Field<T>(object form, string name)
+        {
+            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        }
+
+        private static void Show(Form form)
+        {
+            form.Show();
+            Application.DoEvents();
+        }
+
+        /// <summary>
+        /// Runs act while a timer answers the first dialog of type T; a message box shown meanwhile is closed and
+        /// fails the test with its text.
+        /// </summary>
+        private static void Answering<T>(Action<T> answer, Action act) where T : Form
+        {
+            var messages = new List<string>();
+            var answered = false;
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (var open in Application.OpenForms.Cast<Form>().ToList())
+                    {
+                        if (!answered && open is T dialog && open.Visible)
+                        {
+                            answered = true;
+                            answer(dialog);
+                        }
+                        else if (open is MessageDialog message)
+                        {
+                            messages.Add(Field<Label>(message, "TextLabel").Text);
+                            message.Close();
+                        }
+                    }
+                };
+                timer.Start();
+                act();
+            }
+            Assert.Empty(messages);
+            Assert.True(answered);
+        }
+
+        [Fact]
+        public void UserTableMbManager_NewTable_UploadsABlankCellAndAddsTheSelfTemplate()
+        {
+            _server.Reply(Api + "selfmb/GetNodes", "[]");
+            _server.Reply(Api + "common/getTempFileUploadInfo", $"{{\"PutUrl\":\"{_server.Root}files/up1\",\"FilePath\":\"tmp/up1\"}}");
+            _server.Reply("files/up1", "");
+            _server.Reply(Api + "selfmb/AddNode", "{\"Id\":41,\"CellFileId\":null}");
+
+            using (var form = new UserTableMbManager(_bus, _bus, new NLogLogFactory(), new IEWebViewFactory(), true))
+            {
+                Show(form);
+                Answering<NodeEditForm>(dialog =>
+                {
+                    Field<TextBox>(dialog, "TitleTextBox").Text = "自建表一";
+                    Field<TextBox>(dialog, "TableNumberTextBox").Text = "B-1";
+                    Field<Button>(dialog, "SubmitButton").PerformClick();
+                }, () => Field<ToolStripButton>(form, "CreateTableButton").PerformClick());
+
+                Assert.NotEmpty(_server.BodiesOf("PUT", "files/up1").Single());
+                var body = JObject.Parse(_server.BodiesOf("POST", Api + "selfmb/AddNode").Single());
+                Assert.Equal("自建表一", (string)body["Title"]);
+                Assert.Equal("B-1", (string)body["TableNumber"]);
+                Assert.Equal(1, (int)body["NodeType"]);
+                Assert.Equal(JTokenType.Null, body["ParentNodeId"].Type);
+                Assert.Equal(1, (int)body["SortNo"]);
+                Assert.Equal("tmp/up1", (string)body["CellFilePath"]);
+                var node = Field<TreeView>(form, "MBTreeView").Nodes[0].Nodes.Find("41", false).Single();
+                Assert.Equal("自建表一", node.Text);
+            }
+        }
+
+        [Fact]
+        public void BaoYanDanMbManager_NewFolders_AddsOneNodePerNonEmptyLine()
+        {
+            _server.Reply(Api + "BaoYanDan/GetBaoYanDanList", "[]");
+            _server.Reply(Api + "BaoYanDan/AddBaoYanDan", "{\"Id\":7,\"CellFileId\":null}");
+
+            using (var form = new BaoYanDanMbManager(_bus, _bus, new NLogLogFactory(), new IEWebViewFactory(), true))
+            {
+                Show(form);
+                Answering<EditMultipleTextForm>(dialog =>
+                {
+                    Field<TextBox>(dialog, "ContentTextBox").Lines = new[] { "目录一", "", "目录二" };
+                    Field<Button>(dialog, "SubmitButton").PerformClick();
+                }, () => Field<ToolStripButton>(form, "CreateFolderButton").PerformClick());
+
+                var bodies = _server.BodiesOf("POST", Api + "BaoYanDan/AddBaoYanDan").Select(JObject.Parse).ToList();
+                Assert.Equal(new[] { "目录一", "目录二" }, bodies.Select(m => (string)m["Title"]));
+                Assert.Equal(new[] { 1, 2 }, bodies.Select(m => (int)m["SortNo"]));
+                Assert.All(bodies, m => Assert.Equal(0, (int)m["Type"]));
+                var root = Field<TreeView>(form, "MBTreeView").Nodes[0];
+                Assert.Equal(new[] { "目录一", "目录二" }, root.Nodes.Cast<TreeNode>().Select(m => m.Text));
+            }
+        }
+
+        /// <summary>Set 1 holds root package 10 (the set itself), 11 and 13 below it, and 12 below 11.</summary>
+        private void ReplyOnePackageSet()
+        {
+            _server.Reply(Api + "tablePackage/GetSets",
+                $"[{{\"Id\":1,\"Name\":\"工序集一\",\"SortNo\":1,\"DataVersion\":1,\"PackageDataFileUrl\":\"{_server.Root}files/set1.json\"}}]");
+            _server.Reply("files/set1.json", "{\"DataVersion\":1,\"Packages\":[" +
+                "{\"Id\":10,\"ParentId\":null,\"SetId\":1,\"Name\":\"根\",\"SortNo\":1}," +
+                "{\"Id\":13,\"ParentId\":10,\"SetId\":1,\"Name\":\"基础\",\"SortNo\":2}," +
+                "{\"Id\":11,\"ParentId\":10,\"SetId\":1,\"Name\":\"主体\",\"SortNo\":1}," +
+                "{\"Id\":12,\"ParentId\":11,\"SetId\":1,\"Name\":\"钢筋\",\"SortNo\":1}]}");
+        }
+
+        [Fact]
+        public void PackageManageForm_Shown_ListsEachSetWithItsPackageTree()
+        {
+            ReplyOnePackageSet();
+
+            using (var form = new PackageManageForm(_bus, _bus, new NLogLogFactory(), new IEWebViewFactory(),
+                new List<global::GarroRa.Models.MbModel>(), new List<global::GarroRa.Models.MbNodeModel>(),
+                new List<global::GarroRa.Models.SelfMbNodeModel>(), false))
+            {
+                Show(form);
+
+                var setNode = Field<TreeView>(form, "PackageTreeView").Nodes.Cast<TreeNode>().Single();
+                Assert.Equal("工序集一", setNode.Text);
+                Assert.Equal(new[] { "主体", "基础" }, setNode.Nodes.Cast<TreeNode>().Select(m => m.Text));
+                Assert.Equal("钢筋", setNode.Nodes[0].Nodes.Cast<TreeNode>().Single().Text);
+            }
+        }
+
+        [Fact]
+        public void PlannedManagerForm_SaveWithSubNodes_SendsOneDateForThePackageAndItsSubPackages()
+        {
+            ReplyOnePackageSet();
+            _server.Reply(Api + "selfmb/GetNodes", "[]");
+            _server.Reply(Api + "tablePackage/setBatchPlannedCompletionDate", "{}");
+
+            using (var form = new PlannedManagerForm(_bus, _bus, new NLogLogFactory()))
+            {
+                Show(form);
+                var list = Field<TreeListView>(form, "PackageListView");
+                var package = list.Items[0].Items[0];
+                Assert.Equal("主体", package.Text);
+                package.Selected = true;
+                Field<DateTimePicker>(form, "PlannedDateTimePicker").Value = new DateTime(2024, 5, 6);
+                Field<CheckBox>(form, "IncludeSubCheckBox").Checked = true;
+
+                Field<Button>(form, "SaveButton").PerformClick();
+
+                var body = JObject.Parse(_server.BodiesOf("POST", Api + "tablePackage/setBatchPlannedCompletionDate").Single());
+                Assert.Equal(new long[] { 11, 12 }, body["Ids"].Select(m => (long)m));
+                Assert.Equal(new DateTime(2024, 5, 6), ((DateTime)body["PlannedCompletionDate"]).Date);
+                Assert.Equal("2024年05月06日", package.SubItems[1].Text);
+                Assert.Equal("2024年05月06日", package.Items[0].SubItems[1].Text);
+                Assert.Equal(string.Empty, list.Items[0].Items[1].SubItems[1].Text);
+            }
+        }
+    }
+}
