@@ -20,15 +20,8 @@ namespace NYCCPApp.Tests.TableRules
     /// </summary>
     internal static class BraroRiaStart
     {
-        private static readonly Form UiThreadControl = CreateUiThreadControl();
-
-        private static Form CreateUiThreadControl()
-        {
-            var form = new Form();
-            IntPtr handle = form.Handle;
-            CellUtils.SetUIControl(form);
-            return form;
-        }
+        [ThreadStatic]
+        private static Form _uiThreadControl;
 
         public static InProcessBus CreateBus(XFunc<LinkNodeModel, string> getTagInfo = null)
         {
@@ -49,8 +42,15 @@ namespace NYCCPApp.Tests.TableRules
             return bus;
         }
 
+        /// <summary>CellUtils invokes through the UI-thread control: one with a window on the test's thread.</summary>
         public static AxCell NewCell(byte[] content = null)
         {
+            if (_uiThreadControl == null || _uiThreadControl.IsDisposed)
+            {
+                _uiThreadControl = new Form();
+                IntPtr handle = _uiThreadControl.Handle;
+            }
+            CellUtils.SetUIControl(_uiThreadControl);
             return CellUtils.CreateCell(content);
         }
 

@@ -15,25 +15,15 @@ namespace NYCCPApp.Tests.TableHandlers
     /// </summary>
     public class TableHandlerTests
     {
-        private static readonly Form UiThreadControl = CreateUiThreadControl();
-
-        private static Form CreateUiThreadControl()
-        {
-            var form = new Form();
-            IntPtr handle = form.Handle;
-            CellUtils.SetUIControl(form);
-            return form;
-        }
-
         [Fact]
         public void TableHandlers_FoundByReflection_RunOnACellWithoutChangingIt()
         {
             var types = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => a.GetTypes())
                 .Where(t => t.GetInterfaces().Contains(typeof(ITableHandler)) && t.IsClass).ToList();
             var names = types.Select(t => ((ITableHandler)Activator.CreateInstance(t)).Name).OrderBy(n => n).ToList();
-            AxCell source = CellUtils.CreateCell();
+            AxCell source = NYCCPApp.Tests.TableRules.BraroRiaStart.NewCell();
             CellUtils.SetCellString(source, new NortaNia.Models.CellPosition { Sheet = 0, Col = 1, Row = 1 }, "表");
-            AxCell cell = CellUtils.CreateCell();
+            AxCell cell = NYCCPApp.Tests.TableRules.BraroRiaStart.NewCell();
             CellUtils.SetContent(cell, CellUtils.GetContent(source));
             CellUtils.SetModified(cell, false);
 
