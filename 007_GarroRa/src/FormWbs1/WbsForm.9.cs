@@ -622,7 +622,7 @@ namespace GarroRa.FormWbs1
 
         void ICommandHandler<ExportSummaryCommand>.Handle(ExportSummaryCommand command)
         {
-            using (var f = new ExportSummaryDialog(_commandSender, _eventPublisher, _logFactory, GetExportNodes))
+            using (var f = new ExportSummaryDialog(_commandSender, _eventPublisher, _logFactory, GetExportNodes, null))
             {
                 f.StartPosition = FormStartPosition.CenterScreen;
                 f.ShowDialog(this);

@@ -503,7 +503,7 @@ namespace GarroRa.Forms2
 
             var folderNames = this.Invoke(() =>
             {
-                using (var form = new GarroRa.Forms.EditMultipleTextForm(null, (f, texts) =>
+                using (var form = new MultipleTextForm(texts =>
                 {
                     // The dialog's validator rejects empty input with a message instead of
                     // closing.
@@ -520,7 +520,7 @@ namespace GarroRa.Forms2
 
                     // Blank lines are dropped, so a dialog containing only blank lines creates
                     // nothing.
-                    return form.Content.XFindAll(m => !string.IsNullOrEmpty(m));
+                    return form.InputTexts.XFindAll(m => !string.IsNullOrEmpty(m));
                 }
             });
 
