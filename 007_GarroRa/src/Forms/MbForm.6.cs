@@ -37,6 +37,7 @@ namespace GarroRa.Forms
     public partial class MbForm
         : ICommandHandler<OpenOnlyOnceTableCommand>
         , ICommandHandler<ShowTableCommand>
+        , ICommandHandler<ShowMbInfoPanelCommand>
     {
         private System.ComponentModel.IContainer components = null;
 
@@ -815,6 +816,22 @@ namespace GarroRa.Forms
         void ICommandHandler<ShowTableCommand>.Handle(ShowTableCommand command)
         {
             this.Invoke(() => ShowCenterPage());
+        }
+
+        /// <summary>
+        /// 显示模板栏：切到左侧模板页；给了官方模板节点时在模板树中选中它（已是当前节点时不重新打开）
+        /// </summary>
+        void ICommandHandler<ShowMbInfoPanelCommand>.Handle(ShowMbInfoPanelCommand command)
+        {
+            if (!command.ShowMb)
+            {
+                return;
+            }
+            _commandSender.Send(new ShowLeftTabCommand { Tab = ShowLeftTabCommand.TabType.Mb });
+            if (command.MbNodeId.HasValue)
+            {
+                _commandSender.Send(new ShowMbNodeCommand { OfficialMb = true, MbNodeId = command.MbNodeId.Value });
+            }
         }
         #endregion
 

@@ -46,6 +46,7 @@ namespace GarroRa.Forms
     public partial class UnitProjectForm : Form,
         ICommandHandler<ShowAddTableCommand>,
         ICommandHandler<ShowAddPackageCommand>,
+        ICommandHandler<PrepareAddTableAndStatisticsPackageCommand>,
         ICommandHandler<ShowUnitProjectSelectCommand>,
         ICommandHandler<ReloadDataCommand>,
         ICommandHandler<ShowBuildBaoYanCommand>,
@@ -679,7 +680,8 @@ namespace GarroRa.Forms
                                 ExamTableToCreateFilesAndChildPackage = command.ExamTableToCreateFilesAndChildPackage,
                                 GetCellDataFunc = command.GetCellDataFunc,
                                 FillAllProjectInfo = command.FillAllProjectInfo,
-                                ForceUseProjectNameItemTitlePrefix = command.ForceUseProjectNameItemTitlePrefix
+                                ForceUseProjectNameItemTitlePrefix = command.ForceUseProjectNameItemTitlePrefix,
+                                AddingModel = addingModel
                             }, (cr) =>
                             {
                             });
@@ -758,6 +760,61 @@ namespace GarroRa.Forms
                     null,
                     null, _log, 300);
             }
+        }
+
+        void ICommandHandler<PrepareAddTableAndStatisticsPackageCommand>.Handle(PrepareAddTableAndStatisticsPackageCommand command)
+        {
+            var addingModel = command.AddingModel;
+            // 命令未给出表格项时（部位来自对话框），用表格包自身的项
+            if (addingModel.TablePackage.Items == null)
+            {
+                addingModel.TablePackage.Items = command.TablePackage.Items.Mapping(m => new AddingModel.TablePackageItemModel()
+                {
+                    OfficialMb = m.OfficialMb,
+                    MbNodeId = m.MbNodeId,
+                    MbFolderName = m.MbFolderName,
+                    GetCellDataFunc = command.GetCellDataFunc
+                });
+            }
+            var unitProjectInfos = _commandSender.SendAndGetResult<List<InfoModel>, GetOrLoadInfosCommand>(new GetOrLoadInfosCommand()
+            {
+                UnitProjectId = _unitProject.Id,
+            }, m => m.ReturnInfos);
+            // 先填写每个部位的全部表格，再按部位建统计包并上传其中的表格
+            FillPackageData(addingModel, unitProjectInfos, command.Parts);
+            addingModel.Result = new AddingModel.ResultModel()
+            {
+                FailTables = new List<string>()
+            };
+            foreach (var part in command.Parts)
+            {
+                addingModel.Next();
+                var package = AddPackage(addingModel.TablePackage.Id, part);
+                var sortNo = 0;
+                foreach (var nodeItem in addingModel.TablePackage.Items)
+                {
+                    // 包内序号按表格包项的顺序，模板已不存在的项不建表但占一个序号
+                    sortNo++;
+                    if (!addingModel.Packages.TryGetValue($"{nodeItem.MbNodeId}-{part}", out var template))
+                    {
+                        continue;
+                    }
+                    try
+                    {
+                        AddTableForUpload2(template, package.Id, sortNo);
+                    }
+                    catch (Exception ex)
+                    {
+                        _log.Error(ex);
+                        addingModel.Result.FailTables.Add($"{part}：{template.Mb.Title}");
+                    }
+                }
+            }
+            // 通知刷新组合工序数量
+            _eventPublisher.Publish(new ChangeTablePackageUsedCountEvent()
+            {
+                PackageId = addingModel.TablePackage.Id
+            });
         }
 
         #endregion

@@ -2,6 +2,7 @@ using SyroRex.Bus;
 using SyroRex.Securitys;
 using SyroRex.Utils;
 using GarroRa.Commands.SelfMbCells;
+using GarroRa.Commands.BaoYanDanMbCells;
 using GarroRa.Utils;
 using System;
 using System.IO;
@@ -12,7 +13,10 @@ namespace GarroRa.Handlers
 	class SelfMbCellHandlers :
 		ICommandHandler<GetCellCommand>,
 		ICommandHandler<SaveCellCommand>,
-        ICommandHandler<DeleteCellCommand>
+        ICommandHandler<DeleteCellCommand>,
+        ICommandHandler<GetBaoYanDanMbCellCommand>,
+        ICommandHandler<SaveBaoYanDanMbCellCommand>,
+        ICommandHandler<DeleteBaoYanDanMbCellCommand>
     {
 		/// <summary>
 		/// A missing file leaves ReturnCellData untouched, so callers must check it rather than
@@ -51,6 +55,37 @@ namespace GarroRa.Handlers
         {
             var cellPath = PathUtils.GetSelfMbCellPath(command.CellFileId);
             // Deleting a missing file is a no-op, so repeat deletes are harmless.
+            if (File.Exists(cellPath))
+            {
+                File.Delete(cellPath);
+            }
+        }
+
+        // 自建报验单模板的表格文件：与自建模板相同的存法，存在 baoYanDan_mb_node_data 下
+
+        public void Handle(GetBaoYanDanMbCellCommand command)
+        {
+            var cellPath = PathUtils.GetBaoYanDanCellPath(command.CellFileId);
+            if (File.Exists(cellPath))
+            {
+                command.ReturnCellData = SecurityHelper.DecryptCell(File.ReadAllBytes(cellPath));
+            }
+        }
+
+        public void Handle(SaveBaoYanDanMbCellCommand command)
+        {
+            if (command.CellData == null || command.CellData.Length == 0)
+            {
+                throw new ArgumentNullException("CellData");
+            }
+            var cellPath = PathUtils.GetBaoYanDanCellPath(command.CellFileId);
+            IOUtils.CreateDirectoryForFileIfNot(cellPath);
+            File.WriteAllBytes(cellPath, SecurityHelper.EncryptCell(command.CellData, SecurityHelper.EncryptCellVersion.V2));
+        }
+
+        public void Handle(DeleteBaoYanDanMbCellCommand command)
+        {
+            var cellPath = PathUtils.GetBaoYanDanCellPath(command.CellFileId);
             if (File.Exists(cellPath))
             {
                 File.Delete(cellPath);

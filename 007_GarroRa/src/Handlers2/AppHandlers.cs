@@ -50,7 +50,8 @@ namespace GarroRa.Handlers2
         ICommandHandler<ShowBuyWindowCommand>,
         ICommandHandler<GetDbDataCommand>,
         ICommandHandler<GetDbDataVersionCommand>,
-        ICommandHandler<ExecuteClientCommand>
+        ICommandHandler<ExecuteClientCommand>,
+        ICommandHandler<GarroRa.Commands2.Mains.RecordWorkHistoryCommand>
     {
         private readonly Form _mainForm;
         private readonly OpenProjectModel _openData;
@@ -207,6 +208,14 @@ namespace GarroRa.Handlers2
         void ICommandHandler<GetDbDataVersionCommand>.Handle(GetDbDataVersionCommand command)
         {
             command.ReturnVersion = _db.Version;
+        }
+
+        /// <summary>
+        /// 记录操作历史：写入 WorkHistory 日志，参数序列化为 JSON
+        /// </summary>
+        void ICommandHandler<GarroRa.Commands2.Mains.RecordWorkHistoryCommand>.Handle(GarroRa.Commands2.Mains.RecordWorkHistoryCommand command)
+        {
+            _logFactory.Create("WorkHistory").Info(command.Type + " " + JsonConvert.SerializeObject(command.Params));
         }
 
         /// <summary>

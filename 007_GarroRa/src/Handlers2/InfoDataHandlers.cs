@@ -52,7 +52,9 @@ namespace GarroRa.Handlers2
         SyroRex.Bus.ICommandHandler<GarroRa.Commands2.InfoDatas.UpdateCellCommand>,
         SyroRex.Bus.ICommandHandler<GarroRa.Commands2.InfoDatas.CreateWbsFoldersCommand>,
         SyroRex.Bus.ICommandHandler<GarroRa.Commands2.InfoDatas.CreateWbsFolderCommand>,
-        SyroRex.Bus.ICommandHandler<GarroRa.Commands2.InfoDatas.CreateWbsInfoCommand>
+        SyroRex.Bus.ICommandHandler<GarroRa.Commands2.InfoDatas.CreateWbsInfoCommand>,
+        SyroRex.Bus.ICommandHandler<GarroRa.Commands2.InfoDatas.NewInfoCommand>,
+        SyroRex.Bus.ICommandHandler<GarroRa.Commands.UnitProjects.UnitProjectWbsCell.SaveWbsCellNameCommand>
     {
         private SyroRex.Ioc.IContainer _container;
         private SyroRex.Bus.ICommandSender _commandSender => _container.GetObject<SyroRex.Bus.ICommandSender>();
@@ -1465,6 +1467,50 @@ namespace GarroRa.Handlers2
 
             CacheInfoData(command.UnitProjectId, info, command.TableCellData, command.YuanShiCellData, command.BaoYanCellData);
             command.ReturnWbs = wbsNode;
+        }
+
+        /// <summary>
+        /// 按表格包项在当前单位工程中新建一条记录（不在文件夹中）：数据取模板表格，表号、排序接在同模板记录之后
+        /// </summary>
+        /// <param name="command"></param>
+        public void Handle(NewInfoCommand command)
+        {
+            var unitProject = _commandSender.SendAndGetResult(new Commands2.Projects.GetCurrentUnitProjectCommand(), m => m.ReturnUnitProject);
+            var item = command.TablePackageItem;
+            var mbNode = _commandSender.SendAndGetResult(new Commands2.Mbs.GetUniteMbNodeCommand { MbNodeId = item.MbNodeId, OfficialMb = item.OfficialMb }, m => m.ReturnInfo);
+            var infos = _commandSender.SendAndGetResult(new GetOrLoadInfosCommand { UnitProjectId = unitProject.Id }, m => m.ReturnInfos);
+            var sameInfos = infos.XFindAll(m => m.MbNodeId == mbNode.Id && m.OfficialMb == mbNode.OfficialMb && m.FolderId == null);
+            var cellData = _commandSender.SendAndGetResult(new Commands2.Mbs.GetMbNodeCellDataCommand { MbNodeId = item.MbNodeId, OfficialMb = item.OfficialMb }, m => m.ReturnCellData);
+            command.ReturnNewInfo = _commandSender.SendAndGetResult(new CreateInfoCommand
+            {
+                MbNode = mbNode,
+                Title = command.Name,
+                SortNo = SyroRex.Utils.CollectionUtils.Max(sameInfos, m => m.SortNo) + 1,
+                SerialNumber = SyroRex.Utils.CollectionUtils.Max(sameInfos, m => m.SerialNumber) + 1,
+                TableCellData = cellData ?? CellUtils.GetBlankCellContent(),
+                UnitProjectId = unitProject.Id,
+            }, m => m.ReturnInfo);
+        }
+
+        /// <summary>
+        /// 把名称（部位）写入各新建记录的表格并保存
+        /// </summary>
+        /// <param name="command"></param>
+        public void Handle(Commands.UnitProjects.UnitProjectWbsCell.SaveWbsCellNameCommand command)
+        {
+            foreach (var saveInfo in command.SaveInfos)
+            {
+                var cell = _commandSender.SendAndGetResult(new GetInfoCellDataCommand { InfoId = saveInfo.Info.Id, CellFileType = InfoCellFileType.Table }, m => m.ReturnCellData).GetCellFromPool();
+                try
+                {
+                    _commandSender.Send(new FillPartNameCommand { Cell = cell, PartName = saveInfo.CellName });
+                    _commandSender.Send(new Commands2.InfoDatas.UpdateCellCommand { InfoId = saveInfo.Info.Id, CellFileType = InfoCellFileType.Table, CellData = cell.GetContent() });
+                }
+                finally
+                {
+                    cell.ReleaseCellToPool();
+                }
+            }
         }
     }
 }

@@ -8,20 +8,25 @@ using SyroRex.Logging;
 using SyroRex.WebViews;
 using GarroRa.Commands2.Commons;
 using GarroRa.Commands2.Identities;
+using GarroRa.Commands2.Projects;
 using GarroRa.Forms;
 using GarroRa.Forms.MbManager;
 using GarroRa.Models;
+using GarroRa.Utils;
+using System.Collections.Generic;
 using System.Windows.Forms;
 
 namespace GarroRa.Handlers2
 {
     /// <summary>
-    /// Each command opens one modal template-manager window.
+    /// Each command opens one modal window: a template manager, or the unit project's profile (工程概况).
     /// </summary>
     internal class MainFormHandlers :
         HandlerBase,
         ICommandHandler<ShowUserTableMbManagerFormCommand>,
-        ICommandHandler<ShowBaoYanDanMbManagerFormCommand>
+        ICommandHandler<ShowBaoYanDanMbManagerFormCommand>,
+        ICommandHandler<ShowProjectSettingFormCommand>,
+        ICommandHandler<ShowUnitProjectInfoEditCommand>
     {
         private Form _mainForm;
         private IContainer _container;
@@ -85,6 +90,55 @@ namespace GarroRa.Handlers2
                 {
                     form.StartPosition = FormStartPosition.CenterScreen;
                     form.WindowState = FormWindowState.Maximized;
+                    form.ShowDialog(_mainForm);
+                }
+            });
+        }
+
+        void ICommandHandler<ShowProjectSettingFormCommand>.Handle(ShowProjectSettingFormCommand command)
+        {
+            // 启动时刚选了模板的工程还没有填概况，列出全部链接；其他时候只列已填的，可切到全部
+            ShowProjectSetting(!command.IsNullProject);
+        }
+
+        void ICommandHandler<ShowUnitProjectInfoEditCommand>.Handle(ShowUnitProjectInfoEditCommand command)
+        {
+            ShowProjectSetting(false);
+        }
+
+        /// <summary>
+        /// 工程概况：当前单位工程的链接设置；改过的内容存入单位工程设置，再刷新单位工程的数据
+        /// </summary>
+        private void ShowProjectSetting(bool onlyFilled)
+        {
+            var unitProject = _commandSender.SendAndGetResult<UnitProjectModel, GetCurrentUnitProjectCommand>(new GetCurrentUnitProjectCommand(), m => m.ReturnUnitProject);
+            if (unitProject == null)
+            {
+                throw new BizException("请先选择单位工程");
+            }
+            var settingAccess = new DefaultUnitProjectSettingAccess(_commandSender, unitProject.Id);
+            // 逐项取内容读的是已载入的设置，所以先载入
+            settingAccess.GetItems();
+            System.Action<Form, Dictionary<string, string>> save = (form, data) =>
+            {
+                settingAccess.SaveItems(data);
+                _commandSender.Send(new Commands.UnitProjects.RefreshDataCommand());
+                _commandSender.Send(new ShowNotifyCommand { Content = "保存成功" });
+            };
+
+            _mainForm.Invoke(() =>
+            {
+                using (var form = new FormWbs1.ProjectSettingDialog(FormWbs1.ProjectSettingDialog.TableType.GongLu, "工程概况", onlyFilled, settingAccess.GetItem, save, onlyFilled,
+                    () =>
+                    {
+                        using (var allForm = new FormWbs1.ProjectSettingDialog(FormWbs1.ProjectSettingDialog.TableType.GongLu, "工程概况", false, settingAccess.GetItem, save))
+                        {
+                            allForm.StartPosition = FormStartPosition.CenterScreen;
+                            allForm.ShowDialog(_mainForm);
+                        }
+                    }))
+                {
+                    form.StartPosition = FormStartPosition.CenterScreen;
                     form.ShowDialog(_mainForm);
                 }
             });

@@ -35,7 +35,8 @@ namespace GarroRa.Handlers2
         ICommandHandler<BatchGetOrLoadOfficialMbNodesCommand>,
         ICommandHandler<GetNodePathCommand>,
         ICommandHandler<SearchNodeCommand>,
-        ICommandHandler<GetMbNodeCommand>
+        ICommandHandler<GetMbNodeCommand>,
+        ICommandHandler<GetMbParaInfoCommand>
     {
         #region Private Fields
         private Province? _defaultProvinceId;
@@ -1014,6 +1015,18 @@ namespace GarroRa.Handlers2
         public void Handle(GetMbNodeCommand command)
         {
             command.ReturnNode = GetOfficialNodeById(command.NodeId);
+        }
+
+        /// <summary>
+        /// 模板参数信息：只有存在的官方表格节点才有；模板没有标题前缀，前缀为空
+        /// </summary>
+        public void Handle(GetMbParaInfoCommand command)
+        {
+            var node = GetOfficialNodeById(command.NodeId);
+            if (node != null && node.NodeType != MbNodeType.Folder)
+            {
+                command.ReturnInfo = new MbParaInfoModel();
+            }
         }
         #endregion
 

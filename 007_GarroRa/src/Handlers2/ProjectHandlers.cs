@@ -9,6 +9,8 @@ using SyroRex.Extensions;
 using GarroRa.Events2.Projects;
 using GarroRa.Commands2.Stations;
 using GarroRa.Events2.Stations;
+using SyroRex.WinForm.Dialogs;
+using System.Windows.Forms;
 using AppContext = SyroRex.AppContext;
 
 namespace GarroRa.Handlers2
@@ -25,7 +27,8 @@ namespace GarroRa.Handlers2
         ICommandHandler<SetProvinceProfessionCommand>,
         ICommandHandler<GetProvinceProfessionCommand>,
         ICommandHandler<SaveStationStateCommand>,
-        ICommandHandler<GetStationStateCommand>
+        ICommandHandler<GetStationStateCommand>,
+        ICommandHandler<ShowStationRegisterCommand>
     {
         private UnitProjectModel _currentUnitProject;
         private ProjectModel _project;
@@ -224,6 +227,15 @@ namespace GarroRa.Handlers2
                 ExpiredDateTime = _expiredDateTime,
                 AllowExportExcel = _allowExportExcel
             };
+        }
+
+        /// <summary>
+        /// 本程序没有授权码管理界面：只告诉用户工作站状态和获取注册码的途径，状态不变
+        /// </summary>
+        public void Handle(ShowStationRegisterCommand command)
+        {
+            MessageBoxDialog.Show($"软件当前为【{(_isTrialPackage ? "试用期间" : "软件过期")}】，本机没有授权码管理界面，请联系客服获取注册码",
+                "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
     }
 }

@@ -158,7 +158,9 @@ namespace NYCCPApp
             bus.Register(new PageUrlHandlers(data.ProjectId, data.ClientProjectPageUrlBase));
             bus.Register(new SelfMbCellHandlers());
 
+            bus.Register(new AiHandlers());
             bus.Register(new BaoYanDanHandlers());
+            bus.Register(new CheckHandlers());
             bus.Register(new CommonPageUrlHandlers(data.ClientPageUrlBase));
             bus.Register(new IdentityHandlers());
             bus.Register(new LogClearHandlers());

@@ -24,10 +24,12 @@ namespace GarroRa.Utils
 
             // GetResponse already throws WebException for most error statuses, so the check below
             // mainly covers other non-2xx codes.
-            var resp = (HttpWebResponse)req.GetResponse();
-            if (!resp.StatusCode.ToString("D").StartsWith("2"))
+            using (var resp = (HttpWebResponse)req.GetResponse())
             {
-                throw new BizException("上传数据出错");
+                if (!resp.StatusCode.ToString("D").StartsWith("2"))
+                {
+                    throw new BizException("上传数据出错");
+                }
             }
         }
     }

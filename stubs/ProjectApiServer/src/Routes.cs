@@ -518,7 +518,7 @@ namespace ProjectApiServer
             };
         }
 
-        /// <summary>Heartbeat: notes the session's last report and hands over the commands queued for the user.</summary>
+        /// <summary>Heartbeat: notes the session's last report and hands over the commands queued for the user, UpdateDb first when the client's base data is older.</summary>
         static object Report(Ctx c)
         {
             if (c.Session != null)
@@ -528,7 +528,15 @@ namespace ProjectApiServer
             }
             var queued = c.P("clientCommands").Where(q => (long)q["UserId"] == Uid(c)).ToList();
             queued.ForEach(q => q.Remove());
-            return queued.Select(q => new { CommandCode = q["CommandCode"], CommandParameter = q["CommandParameter"] }).ToList();
+            var commands = queued.Select(q => new { CommandCode = q["CommandCode"], CommandParameter = q["CommandParameter"] }).ToList();
+            // A client whose base data is older than the server's gets UpdateDb first.
+            var db = Db.All("dbData").FirstOrDefault();
+            if (db != null && (c.LN("DbDataVersion") ?? 0) < (long)db["DbDataVersion"])
+            {
+                var parameter = new { DbDataVersion = db["DbDataVersion"], DbDataUrl = Db.S(db["DbDataUrl"]).Replace("~/", Server.BaseUrl) };
+                commands.Insert(0, new { CommandCode = (JToken)"UpdateDb", CommandParameter = (JToken)JsonConvert.SerializeObject(parameter) });
+            }
+            return commands;
         }
 
         /// <summary>
@@ -678,6 +686,10 @@ namespace ProjectApiServer
         public static void RegenAll()
         {
             RegenMbs();
+            foreach (var db in Db.All("dbData"))
+            {
+                Regen(db, "DbDataVersion", "DbDataUrl", "gen/db", v => new { Links = db["Links"], BaoYanTables = db["BaoYanTables"], YuanShiTables = db["YuanShiTables"], SystemTables = db["SystemTables"] });
+            }
             foreach (var p in Db.All("projects"))
             {
                 RegenSets(new Ctx { Pid = (long)p["Id"] });

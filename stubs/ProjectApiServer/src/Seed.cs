@@ -1,6 +1,6 @@
 // Stand-in for the remote project API server: the seed data a new data folder starts with (one
 // user, one trial project with two unit projects, a template catalogue with template cell files,
-// a package set, official packages, companies and archive categories).
+// a package set, official packages, companies, archive categories and the base data).
 using System;
 using System.IO;
 using System.Linq;
@@ -74,6 +74,15 @@ namespace ProjectApiServer
             Db.Insert("officialTbPackageSets", O(new { Id = 1, Name = "房建标准工序" }));
             Db.Insert("officialTbPackageNodes", O(new { Id = 1, SetId = 1, ParentId = (long?)null, Name = "地基与基础", Descript = "", SortNo = 0, Items = new object[0] }));
             Db.Insert("officialTbPackageNodes", O(new { Id = 2, SetId = 1, ParentId = 1, Name = "钢筋工程", Descript = "", SortNo = 0, Items = new[] { new { NodeId = 7, MbFolderName = "钢筋" } } }));
+            // Base data (DbModel) handed to the program by the report2 command UpdateDb: the link tree
+            // (a = 工程概况, b = 验收结论) and the built-in table lists.
+            var links = new JArray();
+            foreach (var l in new[] { "a|||工程概况|0", "a1|a||工程名称|1", "a2|a||建设单位|1", "a3|a||施工单位|1", "a4|a||监理单位|1", "b|||验收结论|0", "b1|b|合格|验收合格|1" })
+            {
+                var p = l.Split('|');
+                links.Add(O(new { Id = p[0], ParentId = p[1] == "" ? null : p[1], Name = p[3], Type = int.Parse(p[4]), Data = p[2] == "" ? null : p[2], SortNo = links.Count }));
+            }
+            Db.Insert("dbData", O(new { Links = links, BaoYanTables = new object[0], YuanShiTables = new object[0], SystemTables = new object[0] }));
             Db.Insert("companies", O(new { ProjectId = 1, CompanyType = 1, CompanyName = "示例施工单位" }));
             Db.Insert("companies", O(new { ProjectId = 1, CompanyType = 3, CompanyName = "示例监理单位" }));
             Db.Insert("archiveCategories", O(new { Id = 1, ParentId = (long?)null, Code = "C", Name = "施工文件" }));

@@ -24,5 +24,8 @@ namespace GarroRa.Commands.UnitProjects
 
         // 是否强制使用名称集中的标题前缀
         public bool ForceUseProjectNameItemTitlePrefix { get; set; }
+
+        // 新建任务：发送方建好，处理后其 Result 为新建结果
+        public AddingModel AddingModel { get; set; }
     }
 }

@@ -218,6 +218,21 @@ namespace SyroRex.WinForm.Forms
                 finally
                 {
                     this.Close();
+                    // Mono leaves a disabled form open (a modal dialog elsewhere disables the other forms):
+                    // it is closed once it is enabled again
+                    if (!this.IsDisposed && !this.Enabled)
+                    {
+                        EventHandler closeWhenEnabled = null;
+                        closeWhenEnabled = (s2, e2) =>
+                        {
+                            if (this.Enabled)
+                            {
+                                this.EnabledChanged -= closeWhenEnabled;
+                                this.Close();
+                            }
+                        };
+                        this.EnabledChanged += closeWhenEnabled;
+                    }
                 }
             };
             _backgroundWorker.RunWorkerAsync();

@@ -1,0 +1,85 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using GarroRa.Commands.UnitProjects;
+using GarroRa.Commands2.InfoDatas;
+using GarroRa.Forms;
+using GarroRa.Models;
+using SyroRex.Bus;
+using SyroRex.WinForm.Forms;
+using Xunit;
+
+namespace NYCCPApp.Tests.GarroRa
+{
+    /// <summary>
+    /// Process mode (job 23): tables of a table package made in the open unit project, the program joined by
+    /// its own start against the stand-in server. Needs a display: run under xvfb-run.
+    /// </summary>
+    [Collection("AppContext")]
+    public class AddPackageTests : IDisposable
+    {
+        private readonly StandInServer _server = new StandInServer();
+
+        public void Dispose() => _server.Dispose();
+
+        [Fact]
+        public void ShowAddPackage_MakesAPackageWithItsTablesPerPart()
+        {
+            var mainForm = _server.SetupProgram(out var openData);
+            mainForm.Show();
+            var bus = SyroRex.AppContext.Container.GetObject<ICommandSender>();
+            // the package form's process tree loaded down to its templates, as before a user picks a process (a load still
+            // running would open its modal progress inside the one below)
+            var packageForm = AllControls(mainForm).OfType<PackageForm>().Single();
+            var tree = AllControls(packageForm).OfType<TreeView>().Single(m => m.Name == "PackageTreeView");
+            var until = DateTime.Now.AddSeconds(30);
+            while (!(mainForm.Text.Contains("1#楼") && Nodes(tree.Nodes).Any(m => m.Tag is UniteMbNodeModel)) && DateTime.Now < until)
+            {
+                Application.DoEvents();
+            }
+            var unitProjectId = openData.DefaultUnitProject.Id;
+
+            // "填写成功!" is a modal message box: closed as soon as it shows
+            var closer = new Timer { Interval = 50 };
+            closer.Tick += (s, e) =>
+            {
+                foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible).ToList())
+                {
+                    box.DialogResult = DialogResult.OK;
+                }
+            };
+            closer.Start();
+            // package 2 "钢筋工程" of set 1 holds template 7 in folder "钢筋"
+            bus.Send(new ShowAddPackageCommand
+            {
+                TablePackageId = 2,
+                TablePackageSetId = 1,
+                Parts = new List<string> { "一层", "二层" },
+                Items = new List<ShowAddPackageCommand.PackageItemModel> { new ShowAddPackageCommand.PackageItemModel { OfficialMb = true, MbNodeId = 7, MbFolderName = "钢筋" } },
+            });
+            closer.Stop();
+            mainForm.Hide();
+            mainForm.Dispose();
+
+            // read back from the server
+            var packages = bus.SendAndGetResult(new GetOrLoadPackagesCommand { UnitProjectId = unitProjectId, MustRefresh = true }, m => m.ReturnPackages)
+                .FindAll(m => m.TablePackageId == 2);
+            var infos = bus.SendAndGetResult(new GetOrLoadInfosCommand { UnitProjectId = unitProjectId, MustRefresh = true }, m => m.ReturnInfos)
+                .FindAll(m => m.MbNodeId == 7 && m.FolderId != null);
+            Assert.Equal(new[] { "一层", "二层" }, packages.Select(m => m.Name));
+            Assert.Equal(new[] { "一层", "二层" }, infos.Select(m => m.Title));
+            Assert.Equal(new[] { infos[0].Id, infos[1].Id }, packages.Select(m => m.Items.Single().InfoId));
+        }
+
+        private static IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes)
+        {
+            return nodes.Cast<TreeNode>().SelectMany(m => new[] { m }.Concat(Nodes(m.Nodes)));
+        }
+
+        private static IEnumerable<Control> AllControls(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(m => new[] { m }.Concat(AllControls(m)));
+        }
+    }
+}

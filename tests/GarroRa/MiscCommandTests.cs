@@ -1,0 +1,89 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using GarroRa.Commands2.Ai;
+using GarroRa.Commands2.BaoYanDans;
+using GarroRa.Commands2.Commons;
+using GarroRa.Handlers2;
+using GarroRa.Models;
+using Newtonsoft.Json.Linq;
+using SyroRex.Bus;
+using Xunit;
+
+namespace NYCCPApp.Tests.GarroRa
+{
+    [Collection("AppContext")]
+    public class MiscCommandTests
+    {
+        [Fact]
+        public void CellAsk_GoesToTheAiTabPage()
+        {
+            var bus = GarroRaStart.NewBus();
+            bus.Register(new AiHandlers());
+            var tab = new JsRecorder();
+            bus.Register(tab);
+
+            bus.Send(new CellAskCommand { MbNodeId = 7, MbNodeType = MbNodeType.Jian, MbNodeTitle = "钢筋检验批", InfoId = 9, Content = "问：C30" });
+
+            var js = Assert.Single(tab.Received);
+            Assert.Equal("Ai", js.TabKey);
+            Assert.Equal("cellAsk", js.JsCommandType);
+            var question = JObject.Parse(js.JsCommandData);
+            Assert.Equal(7, (long)question["MbNodeId"]);
+            Assert.Equal(9, (long)question["InfoId"]);
+            Assert.Equal("问：C30", (string)question["Content"]);
+        }
+
+        /// <summary>
+        /// A changed template cell is kept locally under its new file id, so it opens with the server gone.
+        /// </summary>
+        [Fact]
+        public void BaoYanDanTemplateCell_UpdatedCellIsServedFromTheLocalCopy()
+        {
+            using (var server = new StandInServer())
+            using (server.SetupProgram(out _))
+            {
+                var bus = SyroRex.AppContext.Container.GetObject<ICommandSender>();
+                bus.SendAndGetResult(new GetOrLoadNodesCommand(), m => m.ReturnNodes);
+                var node = bus.SendAndGetResult(new CreateNodeCommand { NodeType = BaoYanDanType.BaoYanDan, Title = "报验单", CellData = Encoding.UTF8.GetBytes("old") }, m => m.ReturnNode);
+                bus.Send(new UpdateNodeCellDataCommand { NodeId = node.Id, CellData = Encoding.UTF8.GetBytes("new") });
+
+                server.Stop();
+                try
+                {
+                    Assert.Equal("new", Encoding.UTF8.GetString(bus.SendAndGetResult(new GetNodeCellDataCommand { NodeId = node.Id }, m => m.ReturnCellData)));
+                }
+                finally
+                {
+                    server.Start();
+                }
+            }
+        }
+
+        [Fact]
+        public void YnMaterialInfo_AppraiseUnitFallsBackToFirstSettingLine()
+        {
+            var bus = GarroRaStart.NewBus();
+            bus.Register(new UnitProjectDataHandlers());
+
+            var info = bus.SendAndGetResult(new GetYnMaterialInfoCommand.GetYnMaterialInfoCommandData
+            {
+                BuildUnitName = "1#楼",
+                AppraiseUnitSettingProjectMever = "甲检测站" + Environment.NewLine + "乙检测站",
+            }, m => m.ReturnInfo);
+
+            Assert.Equal("甲检测站", info.AppraiseUnitName);
+            Assert.Equal("1#楼", info.BuildUnitName);
+        }
+
+        private class JsRecorder : ICommandHandler<InvokeRightTabPageJsCommand>
+        {
+            public readonly List<InvokeRightTabPageJsCommand> Received = new List<InvokeRightTabPageJsCommand>();
+
+            public void Handle(InvokeRightTabPageJsCommand command)
+            {
+                Received.Add(command);
+            }
+        }
+    }
+}

@@ -1,0 +1,102 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Windows.Forms;
+using GarroRa.Commands2.MbForms;
+using Newtonsoft.Json.Linq;
+using SyroRex.Bus;
+using SyroRex.WebViews;
+using SyroRex.WinForm.Forms;
+using Xunit;
+using OtherMbForm = GarroRa.Forms2.MbForm;
+
+namespace NYCCPApp.Tests.GarroRa
+{
+    /// <summary>
+    /// A class of another version that the main version calls: the main window's template-tree right tab is the
+    /// other version's GarroRa.Forms2.MbForm, created and registered by the main window. Runs the start against the
+    /// stand-in project API server, whose project is given that right tab. Needs a display: run under xvfb-run.
+    /// </summary>
+    [Collection("AppContext")]
+    public class OtherVersionTests : IDisposable
+    {
+        private readonly StandInServer _server = new StandInServer();
+
+        public OtherVersionTests()
+        {
+            // The seeded project's right tabs get the template tree (TabType 1) before the program starts.
+            _server.Stop();
+            var file = Path.Combine(_server.DataFolder, "db", "projects.json");
+            var db = JObject.Parse(File.ReadAllText(file));
+            ((JArray)db["Items"][0]["RightTabs"]).Add(new JObject { ["TabType"] = 1, ["Key"] = "MbTree", ["Name"] = "模板" });
+            File.WriteAllText(file, db.ToString());
+            _server.Start();
+        }
+
+        public void Dispose() => _server.Dispose();
+
+        private static IEnumerable<Control> AllControls(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                yield return child;
+                foreach (var grandChild in AllControls(child))
+                {
+                    yield return grandChild;
+                }
+            }
+        }
+
+        [Fact]
+        public void MainWindow_MbTreeRightTab_IsTheOtherVersionMbFormOnTheBus()
+        {
+            var mainForm = _server.SetupProgram(out var openData);
+            var bus = SyroRex.AppContext.Container.GetObject<ICommandSender>();
+            try
+            {
+                // Shown, the main window puts the right-tab MbForm in its tab and registers it; the form loads the
+                // project's official templates through the bus.
+                mainForm.Show();
+                OtherMbForm mbForm = null;
+                TreeNode mbNode = null;
+                var until = DateTime.Now.AddSeconds(30);
+                while (mbNode == null && DateTime.Now < until)
+                {
+                    Application.DoEvents();
+                    mbForm = AllControls(mainForm).OfType<OtherMbForm>().SingleOrDefault();
+                    mbNode = mbForm == null ? null : AllControls(mbForm).OfType<TreeView>().Single().Nodes.Find("mb_1", true).SingleOrDefault();
+                }
+                Assert.Equal("房建通用表格", mbNode?.Text);
+
+                // Registered last, the right-tab form takes ShowMbSelectCommand: its template page opens with its own
+                // script object.
+                object hostObject = null;
+                using (var timer = new Timer { Interval = 50 })
+                {
+                    timer.Tick += (s, e) =>
+                    {
+                        var dialog = Application.OpenForms.OfType<WebBrowserForm>().FirstOrDefault(m => m.Visible);
+                        if (dialog != null)
+                        {
+                            hostObject = AllControls(dialog).OfType<WebBrowser>().Single().ObjectForScripting;
+                            dialog.Close();
+                        }
+                    };
+                    timer.Start();
+                    bus.Send(new ShowMbSelectCommand());
+                }
+                Assert.IsType<OtherMbForm.MbSelectPageBrowserScriptExecuter>(hostObject);
+            }
+            finally
+            {
+                mainForm.Hide();
+                mainForm.Dispose();
+            }
+        }
+    }
+}
