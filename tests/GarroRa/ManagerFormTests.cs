@@ -13,6 +13,7 @@ using GarroRa.Handlers2;
 using GarroRa.Utils;
 using Newtonsoft.Json.Linq;
 using NortaNia;
+using NortaNia.Forms;
 using SyroRex.Bus.Impls;
 using SyroRex.Logging;
 using SyroRex.WebViews;
@@ -147,6 +148,32 @@ namespace NYCCPApp.Tests.GarroRa
                 var root = Field<TreeView>(form, "MBTreeView").Nodes[0];
                 Assert.Equal(new[] { "目录一", "目录二" }, root.Nodes.Cast<TreeNode>().Select(m => m.Text));
             }
+        }
+
+        /// <summary>Shows form as a dialog, as the main window does, and tells whether its cell editor takes input then.</summary>
+        private static bool CellEditorEnabledInDialog(Form form)
+        {
+            var enabled = false;
+            using (form)
+            {
+                form.Shown += (s, e) => form.BeginInvoke(new Action(() =>
+                {
+                    enabled = Field<EditFormV3>(form, "_cellForm").Enabled;
+                    form.Close();
+                }));
+                form.ShowDialog();
+            }
+            return enabled;
+        }
+
+        [Fact]
+        public void MbManagers_ShownAsDialogs_TheirCellEditorsTakeInput()
+        {
+            _server.Reply(Api + "selfmb/GetNodes", "[]");
+            _server.Reply(Api + "BaoYanDan/GetBaoYanDanList", "[]");
+
+            Assert.True(CellEditorEnabledInDialog(new UserTableMbManager(_bus, _bus, new NLogLogFactory(), new IEWebViewFactory(), true)));
+            Assert.True(CellEditorEnabledInDialog(new BaoYanDanMbManager(_bus, _bus, new NLogLogFactory(), new IEWebViewFactory(), true)));
         }
 
         /// <summary>Set 1 holds root package 10 (the set itself), 11 and 13 below it, and 12 below 11.</summary>

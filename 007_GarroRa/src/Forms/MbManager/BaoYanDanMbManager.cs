@@ -312,7 +312,6 @@ namespace GarroRa.Forms.MbManager
             _cellForm.OnCellMouseDClick += _cellForm_OnCellMouseDClick;
             _cellForm.OnCellCellMove += _cellForm_OnCellCellMove;
             CellPanel.Controls.Add(_cellForm);
-            _cellForm.Show();
 
             // The editor stays hidden until a table node is opened.
             CellPanel.Visible = false;
@@ -1392,6 +1391,9 @@ namespace GarroRa.Forms.MbManager
         //窗口显示后
         private void BaoYanDanMbManager_Shown(object sender, EventArgs e)
         {
+            // The hosted editor is shown only now: under Mono, ShowDialog disables every form
+            // already shown, a hosted one too, so it would take no input while this window is open.
+            _cellForm.Show();
             // The splitter is set after the form is shown, because the form's final size is only
             // known then.
             MainSplitContainer1.SplitterDistance = 350;

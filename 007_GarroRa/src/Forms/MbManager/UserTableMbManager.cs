@@ -93,7 +93,6 @@ namespace GarroRa.Forms.MbManager
             _cellForm.OnCellMouseDClick += _cellForm_OnCellMouseDClick;
             _cellForm.OnCellCellMove += _cellForm_OnCellCellMove;
             CellPanel.Controls.Add(_cellForm);
-            _cellForm.Show();
             // Both panels start hidden until a non-folder node is shown. ShowNode toggles them
             // afterwards.
             CellPanel.Visible = false;
@@ -1106,6 +1105,9 @@ namespace GarroRa.Forms.MbManager
         /// </summary>
         private void SelfMbManageForm_Shown(object sender, EventArgs e)
         {
+            // The hosted editor is shown only now: under Mono, ShowDialog disables every form
+            // already shown, a hosted one too, so it would take no input while this window is open.
+            _cellForm.Show();
             this.MainSplitContainer1.SplitterDistance = 350;
 
             ProgressTaskForm.Start("加载模板", true, (progressReport, checkCancel, f) =>
