@@ -18,6 +18,7 @@ using SyroRex.Bus.Impls;
 using SyroRex.Logging;
 using SyroRex.WebViews;
 using SyroRex.WinForm.Dialogs;
+using SyroRex.WinForm.UserControls;
 using Xunit;
 
 namespace NYCCPApp.Tests.GarroRa
@@ -203,6 +204,59 @@ namespace NYCCPApp.Tests.GarroRa
                 Assert.Equal("工序集一", setNode.Text);
                 Assert.Equal(new[] { "主体", "基础" }, setNode.Nodes.Cast<TreeNode>().Select(m => m.Text));
                 Assert.Equal("钢筋", setNode.Nodes[0].Nodes.Cast<TreeNode>().Single().Text);
+            }
+        }
+
+        private PackageManageForm NewPackageManageForm()
+        {
+            return new PackageManageForm(_bus, _bus, new NLogLogFactory(), new IEWebViewFactory(),
+                new List<global::GarroRa.Models.MbModel>(), new List<global::GarroRa.Models.MbNodeModel>(),
+                new List<global::GarroRa.Models.SelfMbNodeModel>(), false);
+        }
+
+        [Fact]
+        public void PackageManageForm_DeleteSubPackage_TakesItsNodeOffTheTree()
+        {
+            ReplyOnePackageSet();
+            _server.Reply(Api + "tablePackage/delete", "{}");
+
+            using (var form = NewPackageManageForm())
+            {
+                Show(form);
+                var tree = Field<MyTreeView>(form, "PackageTreeView");
+                var main = tree.Nodes[0].Nodes[0];
+                tree.SetCurrentNode(main.Nodes[0], false);
+                Answering<MessageBoxDialog>(box => box.DialogResult = DialogResult.OK,
+                    () => Field<ToolStripMenuItem>(form, "DeletePackageMenu").PerformClick());
+
+                Assert.Equal(12, (long)JObject.Parse(_server.BodiesOf("POST", Api + "tablePackage/delete").Single())["Id"]);
+                Assert.Empty(main.Nodes);
+            }
+        }
+
+        [Fact]
+        public void PackageManageForm_CreateSet_ClosesTheNameDialogOnceTheSetIsMade()
+        {
+            ReplyOnePackageSet();
+            _server.Reply(Api + "tablePackage/CreateSet", "{\"Id\":2,\"Name\":\"工序集二\",\"SortNo\":2,\"DataVersion\":1}");
+
+            using (var form = NewPackageManageForm())
+            {
+                Show(form);
+                var result = DialogResult.None;
+                Answering<EditTextDialog>(dialog =>
+                {
+                    dialog.Content = "工序集二";
+                    Field<Button>(dialog, "SubmitButton").PerformClick();
+                    result = dialog.DialogResult;
+                    if (result != DialogResult.OK)
+                    {
+                        dialog.DialogResult = DialogResult.Cancel;
+                    }
+                }, () => Field<ToolStripButton>(form, "CreateSetButton").PerformClick());
+
+                Assert.Equal(DialogResult.OK, result);
+                Assert.Equal(new[] { "工序集一", "工序集二" }, Field<MyTreeView>(form, "PackageTreeView").Nodes.Cast<TreeNode>().Select(m => m.Text));
             }
         }
 

@@ -1269,7 +1269,7 @@ namespace GarroRa.Forms.Default
 
                         // The dialog closes only after the set is created; a validation exception
                         // returns before this point.
-                        f.Close();
+                        f.DialogResult = DialogResult.OK;
                     });
                 });
             }, "新建工序包", "工序包名称"))
@@ -1756,10 +1756,10 @@ namespace GarroRa.Forms.Default
                         });
                         this.Invoke(() =>
                         {
-                            // TreeNodeCollection.Remove detaches the node from whatever parent
-                            // holds it, so nested package nodes are removed too, not just
-                            // top-level ones.
-                            this.PackageTreeView.Nodes.Remove(cutNode);
+                            // TreeNode.Remove detaches the node from whatever parent holds it, so
+                            // nested package nodes are removed too (Mono's TreeNodeCollection.Remove
+                            // looks only among the collection's own nodes).
+                            cutNode.Remove();
                         });
                     }
                     _isEdit = true;
@@ -1836,7 +1836,7 @@ namespace GarroRa.Forms.Default
                     this.Invoke(() =>
                     {
                         node.Text = newName;
-                        f.Close();
+                        f.DialogResult = DialogResult.OK;
                     });
                 });
             }, $"修改工序名称", "名称", package.Name))
@@ -1871,7 +1871,7 @@ namespace GarroRa.Forms.Default
                     this.Invoke(() =>
                     {
                         node.Text = newName;
-                        f.Close();
+                        f.DialogResult = DialogResult.OK;
                     });
                 });
             }, $"修改工序包名称", "名称", set.Name))
@@ -1950,7 +1950,7 @@ namespace GarroRa.Forms.Default
 
                     this.Invoke(() =>
                     {
-                        this.PackageTreeView.Nodes.Remove(node);
+                        node.Remove();
                     });
                 }
                 _isEdit = true;
