@@ -135,6 +135,21 @@ namespace NYCCPApp.Tests.GarroRa
         }
 
         [Fact]
+        public void SubmitSignatureForm_Shown_ListsEachTableWithItsStateAndSetting()
+        {
+            _server.Reply(Api + "signature/getSubmittableStatus", "{\"Submittable\":false}");
+            var infos = new List<InfoModel> { new InfoModel { Id = 5, MbNodeId = 9, Title = "检验批一", State = InfoState.SubmitFail } };
+
+            using (var form = new SubmitSignatureForm(_bus, new NLogLogFactory(), 1, 2, infos, true, (id, type) => null, id => null))
+            {
+                NoMessage(() => form.Show());
+
+                var row = Field<DataGridView>(form, "SignatureGridView").Rows.Cast<DataGridViewRow>().Single();
+                Assert.Equal(new object[] { "检验批一", "失败", "未设置" }, row.Cells.Cast<DataGridViewCell>().Take(3).Select(m => m.FormattedValue));
+            }
+        }
+
+        [Fact]
         public void CannotPrintTipsDialog_Buy_AsksForThePurchaseWindow()
         {
             var recorder = new BuyWindowRecorder();

@@ -219,6 +219,10 @@ namespace GarroRa.Forms.Common
                 this.Invoke(() =>
                 {
                     this.bsSubmitTable.DataSource = this._submitDt;
+                    // Mono binds the grid's columns to the table only when the grid's own
+                    // DataSource is set, not when the binding source gets its data.
+                    this.SignatureGridView.DataSource = null;
+                    this.SignatureGridView.DataSource = this.bsSubmitTable;
                 });
 
             }, null, null);
