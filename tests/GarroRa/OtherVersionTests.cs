@@ -60,18 +60,21 @@ namespace NYCCPApp.Tests.GarroRa
             try
             {
                 // Shown, the main window puts the right-tab MbForm in its tab and registers it; the form loads the
-                // project's official templates through the bus.
+                // project's official templates through the bus. Though its tab is not shown, the tree is made on the UI
+                // thread (so it draws) and the loading overlay goes.
                 mainForm.Show();
                 OtherMbForm mbForm = null;
                 TreeNode mbNode = null;
                 var until = DateTime.Now.AddSeconds(30);
-                while (mbNode == null && DateTime.Now < until)
+                while ((mbNode == null || AllControls(mbForm).OfType<TransparentPanel>().Any()) && DateTime.Now < until)
                 {
                     Application.DoEvents();
                     mbForm = AllControls(mainForm).OfType<OtherMbForm>().SingleOrDefault();
                     mbNode = mbForm == null ? null : AllControls(mbForm).OfType<TreeView>().Single().Nodes.Find("mb_1", true).SingleOrDefault();
                 }
                 Assert.Equal("房建通用表格", mbNode?.Text);
+                Assert.False(mbNode.TreeView.InvokeRequired);
+                Assert.Empty(AllControls(mbForm).OfType<TransparentPanel>());
 
                 // Registered last, the right-tab form takes ShowMbSelectCommand: its template page opens with its own
                 // script object.

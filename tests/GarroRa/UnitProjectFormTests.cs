@@ -87,6 +87,12 @@ namespace NYCCPApp.Tests.GarroRa
                 form.Show();
                 WaitFor(() => api.Requests.Any(m => m.Key.EndsWith("/info/infoPackages")));
 
+                // reloaded (刷新) with no template selected, the emptied table tree is shown again
+                var infoTree = (TreeView)form.Controls.Find("InfoTreeView", true).Single();
+                bus.Send(new ReloadDataCommand());
+                Assert.False(infoTree.Visible);
+                WaitFor(() => infoTree.Visible);
+
                 // a template selected in the template tree, then a table made from it
                 var template = CellUtils.GetCell();
                 CellUtils.SetCellString(template, new CellPosition { Sheet = 0, Col = 1, Row = 1 }, "检验批");

@@ -70,6 +70,31 @@ namespace NYCCPApp.Tests.SyroRexDialogs
         }
 
         [Fact]
+        public void LoadingTaskForm_Inline_InATabNotShownYet_TakesItsOverlayAwayWhenDone()
+        {
+            using (var main = new Form())
+            {
+                var tabs = new TabControl();
+                var notShown = new TabPage();
+                tabs.TabPages.Add(new TabPage());
+                tabs.TabPages.Add(notShown);
+                main.Controls.Add(tabs);
+                main.Show();
+                bool completed = false;
+
+                LoadingTaskForm.StartInline(notShown, "加载", false, (progressReport, checkCancel, form) => { }, form => completed = true);
+                var until = DateTime.Now.AddSeconds(10);
+                while (!completed && DateTime.Now < until)
+                {
+                    Application.DoEvents();
+                }
+
+                Assert.True(completed);
+                Assert.Empty(notShown.Controls);
+            }
+        }
+
+        [Fact]
         public void ProgressTaskForm_RunsWorkOffTheUiThread_ThenCompletes_AndReportsErrors()
         {
             int uiThread = Thread.CurrentThread.ManagedThreadId;

@@ -450,6 +450,10 @@ namespace GarroRa.Forms
                     _rightTabPages.Add(rightTab.Key, tabPage);
                 }
 
+                // Mono runs Invoke inline on a control without a handle (a tab not shown yet), so the
+                // form's loading work would make its controls on a worker thread: the handle is made
+                // first, as the start does for the forms embedded above
+                IntPtr rightFormHandle = rightForm.Handle;
                 // A Form has to stop being top level before it can be added to another control's
                 // Controls, or WinForms throws. The same applies to each embedded form above.
                 rightForm.TopLevel = false;

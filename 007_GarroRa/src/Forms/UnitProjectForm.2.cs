@@ -89,8 +89,16 @@ namespace GarroRa.Forms
                 InfoTreeView.Nodes.Clear();
             });
 
+            // With no template the tree stays empty, but is shown again as its view mode has it:
+            // closing the unit project on a reopen or 刷新 hid it
             if (_currentMbNode == null)
+            {
+                this.Invoke(() =>
+                {
+                    InfoTreeView.Visible = _isMbViewMode;
+                });
                 return;
+            }
 
             // The tree is hidden while nodes are added one by one and shown again at the end.
             this.Invoke(() =>

@@ -388,9 +388,10 @@ namespace SyroRex.WinForm.Forms
                 form.TopLevel = false;
                 form.FormBorderStyle = FormBorderStyle.None;
                 form.Location = new Point((panel.Width - form.Width) / 2, (panel.Height - form.Height) / 2);
-                // Closing detaches the form, then removes and disposes the overlay, which gives the
+                // Closing disposes the form (without FormClosing when it never got a window, as in a
+                // tab not shown yet); then the overlay is removed and disposed, which gives the
                 // parent back its input.
-                form.FormClosing += (sender, e) =>
+                form.Disposed += (sender, e) =>
                 {
                     panel.Controls.Remove(form);
                     parent.Controls.Remove(panel);
