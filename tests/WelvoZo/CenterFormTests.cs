@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -46,6 +47,33 @@ namespace NYCCPApp.Tests.WelvoZoForms
                 Assert.False(tabs.Visible);
                 Assert.Empty(tabs.TabPages);
                 Assert.Null(CurrentCell(bus));
+            }
+        }
+
+        [Fact]
+        public void ATableWithASecondSheet_IsReplacedWhole_AndClosedWhole()
+        {
+            using (CenterForm form = WelvoZoStart.CreateCenterForm(out InProcessBus bus))
+            {
+                var tabs = form.Controls.OfType<TabControl>().Single();
+                byte[] content = CellUtils.GetContent(WelvoZoStart.NewCell());
+                var twoSheets = new OpenInfoCommand
+                {
+                    Infos = new List<OpenInfoCommand.InfoModel>
+                    {
+                        new OpenInfoCommand.CellInfoModel { Id = "t0", Title = "检验批", Selected = true, CellContent = content },
+                        new OpenInfoCommand.CellInfoModel { Id = "b0", Title = "报验单", CellContent = content },
+                    },
+                };
+
+                bus.Send(twoSheets);
+                WelvoZoStart.OpenTable(bus, false, Tuple.Create(2, 3, "另一表"));
+                Assert.Equal("表1", tabs.TabPages.Cast<TabPage>().Single().Text);
+                Assert.Equal("另一表", CellUtils.GetCellString(CurrentCell(bus), new CellPosition { Sheet = 0, Col = 2, Row = 3 }));
+
+                bus.Send(twoSheets);
+                bus.Send(new CloseInfoCommand());
+                Assert.Empty(tabs.TabPages);
             }
         }
 

@@ -265,7 +265,9 @@ namespace WelvoZo.Forms.Centers
                 // run the setting-window refresh while the old state's Infos and the tabs drift
                 // apart. Each pooled table or web form is returned before its page is removed.
                 // Pages holding a caller's own form are removed without pooling.
-                var tabPageCollection = TableTab.TabPages;
+                // A copy: Mono's TabPageCollection enumerates the live list, so removing while
+                // enumerating it would skip every other page.
+                var tabPageCollection = new System.Collections.ArrayList(TableTab.TabPages);
                 foreach (TabPage tabPage in tabPageCollection)
                 {
                     if (tabPage.Tag is CellForm)
@@ -654,7 +656,9 @@ namespace WelvoZo.Forms.Centers
                     _openInfoState = null;
                 }
 
-                var tabPageCollection = TableTab.TabPages;
+                // A copy: Mono's TabPageCollection enumerates the live list, so removing while
+                // enumerating it would skip every other page.
+                var tabPageCollection = new System.Collections.ArrayList(TableTab.TabPages);
                 foreach (TabPage tabPage in tabPageCollection)
                 {
                     if (tabPage.Tag is CellForm)
