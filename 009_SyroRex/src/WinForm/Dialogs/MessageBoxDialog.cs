@@ -86,6 +86,8 @@ namespace SyroRex.WinForm.Dialogs
             }
 
             // Removes the designer's placeholder buttons, so only the set built below appears.
+            // The buttons below take their size: Mono scales the form to its font at the end of
+            // InitializeComponent, before they exist, and draws no caption that overflows a button.
             this.BottomPanel.Controls.Clear();
 
             switch (buttons)
@@ -94,7 +96,7 @@ namespace SyroRex.WinForm.Dialogs
                 // gaps. Each click sets the matching DialogResult, which ShowDialog then returns.
                 // BottomPanel.Width is read after any widening above.
                 case MessageBoxButtons.OK:
-                    Button okButton = new Button();
+                    Button okButton = new Button { Size = button5.Size };
                     okButton.Text = "确定";
                     BottomPanel.Controls.Add(okButton);
                     okButton.Location = new Point((BottomPanel.Width - okButton.Width) / 2, (BottomPanel.Height - okButton.Height)/2);
@@ -106,9 +108,9 @@ namespace SyroRex.WinForm.Dialogs
                     break;
                 
                 case MessageBoxButtons.OKCancel:
-                    Button okButton1 = new Button();
+                    Button okButton1 = new Button { Size = button5.Size };
                     okButton1.Text = "确定";
-                    Button cancelButton = new Button();
+                    Button cancelButton = new Button { Size = button5.Size };
                     cancelButton.Text = "取消";
                     BottomPanel.Controls.Add(okButton1);
                     BottomPanel.Controls.Add(cancelButton);
@@ -129,11 +131,11 @@ namespace SyroRex.WinForm.Dialogs
                     };
                     break;
                 case MessageBoxButtons.YesNoCancel:
-                    Button yesButton3 = new Button();
+                    Button yesButton3 = new Button { Size = button5.Size };
                     yesButton3.Text = "是";
-                    Button noButton3 = new Button();
+                    Button noButton3 = new Button { Size = button5.Size };
                     noButton3.Text = "否";
-                    Button cancelButton3 = new Button();
+                    Button cancelButton3 = new Button { Size = button5.Size };
                     cancelButton3.Text = "取消";
                     BottomPanel.Controls.Add(yesButton3);
                     BottomPanel.Controls.Add(noButton3);
@@ -159,9 +161,9 @@ namespace SyroRex.WinForm.Dialogs
                     };
                     break;
                 case MessageBoxButtons.YesNo:
-                    Button yesButton2 = new Button();
+                    Button yesButton2 = new Button { Size = button5.Size };
                     yesButton2.Text = "是";
-                    Button noButton2 = new Button();
+                    Button noButton2 = new Button { Size = button5.Size };
                     noButton2.Text = "否";
                     BottomPanel.Controls.Add(yesButton2);
                     BottomPanel.Controls.Add(noButton2);
@@ -179,9 +181,9 @@ namespace SyroRex.WinForm.Dialogs
                     };
                     break;
                 case MessageBoxButtons.RetryCancel:
-                    Button retryButton4 = new Button();
+                    Button retryButton4 = new Button { Size = button5.Size };
                     retryButton4.Text = "重试";
-                    Button cancelButton4 = new Button();
+                    Button cancelButton4 = new Button { Size = button5.Size };
                     cancelButton4.Text = "取消";
                     BottomPanel.Controls.Add(retryButton4);
                     BottomPanel.Controls.Add(cancelButton4);
@@ -199,11 +201,11 @@ namespace SyroRex.WinForm.Dialogs
                     };
                     break;
                 case MessageBoxButtons.AbortRetryIgnore:
-                    Button abortButton5 = new Button();
+                    Button abortButton5 = new Button { Size = button5.Size };
                     abortButton5.Text = "中止";
-                    Button retryButton5 = new Button();
+                    Button retryButton5 = new Button { Size = button5.Size };
                     retryButton5.Text = "重试";
-                    Button ignoreButton5 = new Button();
+                    Button ignoreButton5 = new Button { Size = button5.Size };
                     ignoreButton5.Text = "忽略";
                     BottomPanel.Controls.Add(abortButton5);
                     BottomPanel.Controls.Add(retryButton5);
