@@ -7,11 +7,13 @@ using GarroRa.Commands.Check;
 using GarroRa.Commands2.BaoYanDans;
 using GarroRa.Commands2.Commons;
 using GarroRa.Commands2.MbForms;
+using GarroRa.Events.Mbs;
 using GarroRa.Forms;
 using GarroRa.Forms2.Common;
 using GarroRa.Models;
 using NortaNia;
 using SyroRex.Bus;
+using SyroRex.Bus.Impls;
 using SyroRex.WinForm.UserControls;
 using Xunit;
 
@@ -109,6 +111,31 @@ namespace NYCCPApp.Tests.GarroRa
                 _bus.SendAndGetResult(new GetLinkSettingsCommand { UnitProjectId = 1 }, m => m.ReturnLinkAndSettings)?.TryGetValue("a2", out value);
             }
             Assert.Equal("某建设集团", value);
+        }
+
+        private MbForm MbFormOf() => Field<TabPage>(_mainForm, "MbTabPage").Controls.OfType<MbForm>().SingleOrDefault();
+
+        private MyTreeView MbTree(string name = "MbTreeView") => MbFormOf() == null ? null : Field<MyTreeView>(MbFormOf(), name);
+
+        /// <summary>A self-made template opens (no lasting 加载中...), and the unit-project tree is told to follow it.</summary>
+        [Fact]
+        public void SelfTemplateNode_OpensAndTheUnitProjectTreeFollows()
+        {
+            var self = _bus.SendAndGetResult(new global::GarroRa.Commands2.SelfMbs.CreateNodeCommand { NodeType = MbNodeType.Shi, Title = "自建表" }, m => m.ReturnNode);
+            var changed = new EventLog<ChangeMbNodeEvent>();
+            ((InProcessBus)_bus).Register(changed);
+            ShowMainForm(() => MbTree()?.Nodes.Find("selfmbnode_" + self.Id, true).Length > 0);
+
+            MbTree().SetCurrentNode(MbTree().Nodes.Find("selfmbnode_" + self.Id, true)[0], true);
+            var end = DateTime.Now.AddSeconds(15);
+            while (!changed.Received.Any(m => m.Node?.Id == self.Id) && DateTime.Now < end)
+            {
+                Application.DoEvents();
+            }
+
+            var node = changed.Received.Single(m => m.Node != null).Node;
+            Assert.Equal(self.Id, node.Id);
+            Assert.False(node.OfficialMb);
         }
 
         /// <summary>An edit attempt on a read-only template brings the template tab back with the node selected.</summary>

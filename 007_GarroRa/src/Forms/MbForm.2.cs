@@ -537,8 +537,8 @@ namespace GarroRa.Forms
                             return;
                         }
 
-                        // Only Excel nodes are handled here. Any other node type leaves the
-                        // loading placeholder on screen.
+                        // Excel nodes open as an Excel form; any other node type opens its
+                        // cell content read-only through ShowMbNode.
                         switch (uniteMbNode.NodeType)
                         {
                             case MbNodeType.Excel:
@@ -602,6 +602,9 @@ namespace GarroRa.Forms
                                         });
                                     }
                                 }
+                                break;
+                            default:
+                                ShowMbNode(node, uniteMbNode);
                                 break;
                         }
                     });
