@@ -6,6 +6,7 @@ using GarroRa.Commands.Apis.Common;
 using GarroRa.Commands.Check;
 using GarroRa.Commands2.BaoYanDans;
 using GarroRa.Commands2.Commons;
+using GarroRa.Commands2.InfoDatas;
 using GarroRa.Commands2.MbForms;
 using GarroRa.Events.Mbs;
 using GarroRa.Forms;
@@ -136,6 +137,29 @@ namespace NYCCPApp.Tests.GarroRa
             var node = changed.Received.Single(m => m.Node != null).Node;
             Assert.Equal(self.Id, node.Id);
             Assert.False(node.OfficialMb);
+        }
+
+        /// <summary>已做: the official part lists the used tables, and a self template is not marked by an official table of the same id.</summary>
+        [Fact]
+        public void HadTableTree_ListsUsedOfficialTablesAndMatchesSelfTemplatesByKind()
+        {
+            _bus.Send(new global::GarroRa.Commands2.SelfMbs.CreateNodeCommand { NodeType = MbNodeType.Shi, Title = "自建表一" });
+            var self = _bus.SendAndGetResult(new global::GarroRa.Commands2.SelfMbs.CreateNodeCommand { NodeType = MbNodeType.Shi, Title = "自建表二" }, m => m.ReturnNode);
+            ShowMainForm(() => _mainForm.Text.Contains("1#楼") && MbTree()?.Nodes.Find("selfmbnode_" + self.Id, true).Length > 0);
+            // an official table made from the official node with the self template's id
+            _bus.SendAndGetResult(new NewInfoCommand { TablePackageItem = new TablePackageItemModel { MbNodeId = self.Id, OfficialMb = true }, Name = "一层" }, m => m.ReturnNewInfo);
+
+            // the 已做 tree's reload (the button also resizes the main window's splitters, which a small Xvfb screen cannot take)
+            typeof(MbForm).GetMethod("ReloadHasTable", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(MbFormOf(), null);
+            var hadTable = MbTree("MBForHasTableTreeView");
+            var end = DateTime.Now.AddSeconds(15);
+            while (hadTable.Nodes.Find("mbnode_" + self.Id, true).Length == 0 && DateTime.Now < end)
+            {
+                Application.DoEvents();
+            }
+
+            Assert.Single(hadTable.Nodes.Find("mbnode_" + self.Id, true));
+            Assert.Empty(hadTable.Nodes.Find("selfmbnode_" + self.Id, true));
         }
 
         /// <summary>An edit attempt on a read-only template brings the template tab back with the node selected.</summary>

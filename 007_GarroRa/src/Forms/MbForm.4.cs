@@ -230,10 +230,12 @@ namespace GarroRa.Forms
 
             var useMbNodeIds = _commandSender.SendAndGetResult(new
                 GetInfoMbNodeIdsCommand(), m => m.ReturnMbNodeIds);
+            var useSelfMbNodeIds = _commandSender.SendAndGetResult(new
+                GetInfoMbNodeIdsCommand(), m => m.ReturnSelfMbNodeIds);
 
             // A null id list keeps no nodes, so both trees end up empty and nothing fails.
             nodes = nodes.FindAll(m => useMbNodeIds?.Contains(m.Id) ?? false);
-            selfNodes = selfNodes.FindAll(m => useMbNodeIds?.Contains(m.Id) ?? false);
+            selfNodes = selfNodes.FindAll(m => useSelfMbNodeIds?.Contains(m.Id) ?? false);
 
             // Only templates with at least one used node are listed. For example, used nodes with
             // MbIds {3,3,5} keep templates 3 and 5.

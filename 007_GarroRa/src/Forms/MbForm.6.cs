@@ -672,6 +672,7 @@ namespace GarroRa.Forms
         void ICommandHandler<GetMbHasTableCommand>.Handle(GetMbHasTableCommand command)
         {
             var useMbNodeIds = _commandSender.SendAndGetResult(new GetInfoMbNodeIdsCommand(), m => m.ReturnMbNodeIds) ?? new List<long>();
+            var useSelfMbNodeIds = _commandSender.SendAndGetResult(new GetInfoMbNodeIdsCommand(), m => m.ReturnSelfMbNodeIds) ?? new List<long>();
             var mbNodes = new List<MbNodeModel>();
             foreach (var node in _nodes.FindAll(m => useMbNodeIds.Contains(m.Id)))
             {
@@ -686,7 +687,7 @@ namespace GarroRa.Forms
                 }
             }
             var selfMbNodes = new List<SelfMbNodeModel>();
-            foreach (var node in _selfNodes.FindAll(m => useMbNodeIds.Contains(m.Id)))
+            foreach (var node in _selfNodes.FindAll(m => useSelfMbNodeIds.Contains(m.Id)))
             {
                 var items = GetSelfNodeParentNodes(node) ?? new List<SelfMbNodeModel>();
                 items.Add(node);

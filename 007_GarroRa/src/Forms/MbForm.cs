@@ -292,7 +292,9 @@ namespace GarroRa.Forms
         private void ReloadHasTableMbs(XFunc<bool> checkCancel, XAction<int, int, string> progressReport = null)
         {
             //先加载当前项目使用过的模板节点
-            var useMbNodeIds = _commandSender.SendAndGetResult<List<long>, GetInfoMbNodeIdsCommand>(new GetInfoMbNodeIdsCommand(), m => m.ReturnMbNodeIds);
+            var useIds = new GetInfoMbNodeIdsCommand();
+            _commandSender.Send(useIds);
+            var useMbNodeIds = useIds.ReturnMbNodeIds;
             var nodes = new List<MbNodeModel>();
             var mbNodes = _nodes.FindAll(m => useMbNodeIds.Contains(m.Id));
             // Each used node is kept along with all of its ancestors, so the filtered tree can
@@ -328,7 +330,7 @@ namespace GarroRa.Forms
                 }
             }
             var selfNodes = new List<SelfMbNodeModel>();
-            var selfMbNodes = _selfNodes.FindAll(m => useMbNodeIds.Contains(m.Id));
+            var selfMbNodes = _selfNodes.FindAll(m => useIds.ReturnSelfMbNodeIds.Contains(m.Id));
             foreach (var mnode in selfMbNodes)
             {
                 if (!selfNodes.Contains(mnode))
@@ -371,6 +373,7 @@ namespace GarroRa.Forms
                             mbTreeNode.SelectedImageKey = "Mb";
                             mbTreeNode.ImageKey = "Mb";
                             mbTypeTreeNode.Nodes.Add(mbTreeNode);
+                            BindMbTreeView(mbTreeNode, nodes.FindAll(m => m.MbId == mb.MbId), (current, total) => true);
                         });
                     }
                     this.Invoke(() => { mbTypeTreeNode.ExpandAll(); });
@@ -481,7 +484,8 @@ namespace GarroRa.Forms
             {
                 var usedCount = _commandSender.SendAndGetResult<int, GetMbUsedCountCommand>(new GetMbUsedCountCommand()
                 {
-                    MbNodeId = mbNode.Id
+                    MbNodeId = mbNode.Id,
+                    OfficialMb = true
                 }, m => m.ReturnCount);
                 if (usedCount > 0)
                 {

@@ -649,8 +649,10 @@ namespace GarroRa.Forms
                     UnitProjectId = _unitProject.Id
                 },
                 m => m.ReturnInfos);
-            // Duplicate template ids are removed. A null info list yields null, not an empty list.
-            command.ReturnMbNodeIds = infos?.Mapping(m => m.MbNodeId).XDistinct();
+            // Duplicate template ids are removed, official and self-built ids apart. A null info
+            // list yields null, not an empty list.
+            command.ReturnMbNodeIds = infos?.XFindAll(m => m.OfficialMb).Mapping(m => m.MbNodeId).XDistinct();
+            command.ReturnSelfMbNodeIds = infos?.XFindAll(m => !m.OfficialMb).Mapping(m => m.MbNodeId).XDistinct();
         }
 
         void ICommandHandler<GetInfoTablePackageIdsCommand>.Handle(GetInfoTablePackageIdsCommand command)

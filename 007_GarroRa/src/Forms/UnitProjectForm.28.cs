@@ -305,7 +305,7 @@ namespace GarroRa.Forms
             if (infos != null)
             {
                 // Counts records in this unit project created from the given template node.
-                command.ReturnCount = infos.XFindAll(m => m.MbNodeId == command.MbNodeId).Count;
+                command.ReturnCount = infos.XFindAll(m => m.MbNodeId == command.MbNodeId && m.OfficialMb == command.OfficialMb).Count;
             }
         }
 
