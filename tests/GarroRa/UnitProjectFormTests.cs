@@ -8,10 +8,13 @@ using BraroRia.Models;
 using GarroRa.Commands.UnitProjects;
 using GarroRa.Commands2.Commons;
 using GarroRa.Commands2.Identities;
+using GarroRa.Commands2.InfoDatas;
+using GarroRa.Commands2.Mbs;
 using GarroRa.Commands2.Projects;
 using GarroRa.Commands2.Stations;
 using GarroRa.Events.Mbs;
 using GarroRa.Forms;
+using GarroRa.Forms.Common;
 using GarroRa.Handlers;
 using GarroRa.Handlers.Apis;
 using GarroRa.Handlers2;
@@ -22,6 +25,8 @@ using NortaNia.Models;
 using SyroRex.Bus;
 using SyroRex.WebViews;
 using SyroRex.WinForm.Dialogs;
+using SyroRex.WinForm.UserControls;
+using WelvoZo.Commands.CenterForms.Cells;
 using WelvoZo.Forms.Centers;
 using Xunit;
 
@@ -119,13 +124,71 @@ namespace NYCCPApp.Tests.GarroRa
             }
         }
 
+        /// <summary>查找替换 on the open table with unsaved edits: the file keeps the edits and the replacement, also after the reselect.</summary>
+        [Fact]
+        public void ReplaceText_OnTheOpenTableWithUnsavedEdits_KeepsEditsAndReplacement()
+        {
+            // a new server's data starts with an empty local cache (cells kept by file id, changes by info id)
+            var cache = System.IO.Path.GetDirectoryName(global::GarroRa.Utils.PathUtils.GetCellPath(0, 1));
+            if (System.IO.Directory.Exists(cache))
+            {
+                System.IO.Directory.Delete(cache, true);
+            }
+            System.IO.File.Delete(global::GarroRa.Utils.PathUtils.GetChangeCellListPathV2(1));
+            using (var server = new StandInServer())
+            using (var main = server.SetupProgram(out _))
+            {
+                var bus = SyroRex.AppContext.Container.GetObject<ICommandSender>();
+                main.Show();
+                WaitFor(() => main.Text.Contains("1#楼") && AllControls(main).OfType<TreeView>().Any(t => t.Nodes.Find("mbnode_2", true).Length > 0)
+                    && !AllControls(main).OfType<SyroRex.WinForm.Forms.LoadingTaskForm>().Any());
+                var info = bus.SendAndGetResult(new NewInfoCommand { TablePackageItem = new TablePackageItemModel { MbNodeId = 2, OfficialMb = true }, Name = "一层" }, m => m.ReturnNewInfo);
+                var mbNode = bus.SendAndGetResult(new GetUniteMbNodeCommand { MbNodeId = 2, OfficialMb = true }, m => m.ReturnInfo);
+                SyroRex.AppContext.Container.GetObject<IEventPublisher>().Publish(new ChangeMbNodeEvent { Node = mbNode });
+                var form = AllControls(main).OfType<UnitProjectForm>().Single();
+                var tree = Field<MyTreeView>(form, "InfoTreeView");
+                WaitFor(() => tree.GetAllNodes().Any(n => (n.Tag as InfoModel)?.Id == info.Id));
+                tree.SetCurrentNode(null, false);
+                tree.SetCurrentNode(tree.GetAllNodes().First(n => (n.Tag as InfoModel)?.Id == info.Id), true);
+                WaitFor(() => bus.SendAndGetResult(new GetCurrentCellCommand(), m => m.ReturnCell) != null);
+
+                // an edit not saved yet, then 查找替换 "A.0.1" -> "B.9.9" on the table (表A.0.1 in the template)
+                var open = bus.SendAndGetResult(new GetCurrentCellCommand(), m => m.ReturnCell);
+                open.SetCellString(2, 2, 0, "编辑");
+                CellUtils.SetModified(open, true);
+                using (var answer = new Timer { Interval = 50 })
+                {
+                    answer.Tick += (s, e) =>
+                    {
+                        foreach (var replace in Application.OpenForms.OfType<TextReplaceForm>().ToList())
+                        {
+                            Field<ComboBox>(replace, "KeywordComboBox").Text = "A.0.1";
+                            Field<ComboBox>(replace, "ReplaceTextComboBox").Text = "B.9.9";
+                            AllControls(replace).OfType<Button>().First(b => b.Text == "替换").PerformClick();
+                        }
+                        AnswerDialogs(_messages, null);
+                    };
+                    answer.Start();
+                    typeof(UnitProjectForm).GetMethod("ReplaceTextMenuItem_Click", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Invoke(form, new object[] { null, EventArgs.Empty });
+                }
+                WaitFor(() => bus.SendAndGetResult(new GetCurrentCellCommand(), m => m.ReturnCell)?.GetCellString(1, 2, 0) == "表B.9.9");
+
+                var saved = CellUtils.GetCellFromPool(bus.SendAndGetResult(new GetInfoCellDataCommand { InfoId = info.Id, CellFileType = global::GarroRa.Models.InfoCellFileType.Table }, m => m.ReturnCellData));
+                Assert.Equal("表B.9.9", saved.GetCellString(1, 2, 0));
+                Assert.Equal("编辑", saved.GetCellString(2, 2, 0));
+                CellUtils.ReleaseCellToPool(saved);
+                main.Hide();
+            }
+        }
+
         /// <summary>Pumps the UI thread until done() holds (15 s at most; the failure names the requests and messages seen).</summary>
         private void WaitFor(Func<bool> done)
         {
             var watch = Stopwatch.StartNew();
             while (!done())
             {
-                Assert.True(watch.ElapsedMilliseconds < 15000, "timed out; requests: " + string.Join(", ", _api.Requests.Select(m => m.Key)) + "; messages: " + string.Join(" | ", _messages));
+                Assert.True(watch.ElapsedMilliseconds < 15000, "timed out; requests: " + string.Join(", ", _api?.Requests.Select(m => m.Key) ?? new string[0]) + "; messages: " + string.Join(" | ", _messages));
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(20);
             }
@@ -148,6 +211,11 @@ namespace NYCCPApp.Tests.GarroRa
                     ok?.PerformClick();
                 }
             }
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(owner);
         }
 
         private static IEnumerable<Control> AllControls(Control parent)

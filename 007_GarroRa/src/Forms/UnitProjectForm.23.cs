@@ -173,6 +173,10 @@ namespace GarroRa.Forms
 				}
 			}
 
+			// The open table is saved first, so the replace reads its unsaved edits and the
+			// reselect at the end does not save the old editor content over the replaced file.
+			_commandSender.Send(new SaveCellIfOpenCommand());
+
 			// The work and completion lambdas capture this counter. The final message reads it
 			// after the background work ends.
 			var replaceTotal = 0;
@@ -361,6 +365,8 @@ namespace GarroRa.Forms
 					return;
 				}
 			}
+
+			_commandSender.Send(new SaveCellIfOpenCommand());
 
 			var replaceTotal = 0;
 
