@@ -15,6 +15,7 @@ using GarroRa.Models;
 using NortaNia;
 using SyroRex.Bus;
 using SyroRex.Bus.Impls;
+using SyroRex.WinForm.Forms.PopUpTips;
 using SyroRex.WinForm.UserControls;
 using Xunit;
 
@@ -160,6 +161,20 @@ namespace NYCCPApp.Tests.GarroRa
 
             Assert.Single(hadTable.Nodes.Find("mbnode_" + self.Id, true));
             Assert.Empty(hadTable.Nodes.Find("selfmbnode_" + self.Id, true));
+        }
+
+        /// <summary>A second submit while the submit window is open shows the new page and mode, in one window.</summary>
+        [Fact]
+        public void SubmitPopUp_ASecondSubmitShowsItsOwnPageAndMode()
+        {
+            ShowMainForm(() => true);
+            _bus.Send(new ShowPopUpWindowsCommand { WindowsKey = "submitinfos", Title = "提交文件", Url = "about:blank?ids=1&withSign=False" });
+            _bus.Send(new ShowPopUpWindowsCommand { WindowsKey = "submitinfos", Title = "提交签章", Url = "about:blank?ids=2&withSign=True" });
+
+            var window = Application.OpenForms.OfType<PopUpWindows>().Single(m => !m.IsDisposed && m.Visible);
+            Assert.Equal("提交签章", window.Text);
+            Assert.Equal("about:blank?ids=2&withSign=True", Field<string>(window, "_url"));
+            window.Close();
         }
 
         /// <summary>An edit attempt on a read-only template brings the template tab back with the node selected.</summary>

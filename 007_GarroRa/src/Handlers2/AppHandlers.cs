@@ -93,7 +93,8 @@ namespace GarroRa.Handlers2
         }
 
         /// <summary>
-        /// 同一 WindowsKey 的窗口只开一个：已开时激活（RefreshIfExists 时刷新页面）；Exists 时只处理已开的窗口
+        /// 同一 WindowsKey 的窗口只开一个：已开且页面相同时激活（RefreshIfExists 时刷新页面）；页面不同时关掉旧窗口，
+        /// 按新页面和标题重开（如再次提交别的表格、换了提交方式）；Exists 时只处理已开的窗口
         /// </summary>
         void ICommandHandler<ShowPopUpWindowsCommand>.Handle(ShowPopUpWindowsCommand command)
         {
@@ -106,12 +107,16 @@ namespace GarroRa.Handlers2
                 }
                 if (window != null && !window.IsDisposed)
                 {
-                    if (command.RefreshIfExists)
+                    if (command.Exists || Equals(window.Tag, command.Url))
                     {
-                        window.ReloadPage();
+                        if (command.RefreshIfExists)
+                        {
+                            window.ReloadPage();
+                        }
+                        window.Activate();
+                        return;
                     }
-                    window.Activate();
-                    return;
+                    window.Close();
                 }
                 if (command.Exists)
                 {
@@ -134,6 +139,7 @@ namespace GarroRa.Handlers2
                     form => _popUpWindows.Remove(command.WindowsKey ?? string.Empty),
                     () => _mainForm.Icon);
                 window.TopMost = command.TopMost;
+                window.Tag = command.Url;
                 if (!string.IsNullOrEmpty(command.WindowsKey))
                 {
                     _popUpWindows[command.WindowsKey] = window;
