@@ -6,12 +6,16 @@ using GarroRa.Commands.Apis.Common;
 using GarroRa.Commands.Check;
 using GarroRa.Commands2.BaoYanDans;
 using GarroRa.Commands2.Commons;
+using GarroRa.Commands2.InfoDatas;
 using GarroRa.Commands2.MbForms;
+using GarroRa.Events.Mbs;
 using GarroRa.Forms;
 using GarroRa.Forms2.Common;
 using GarroRa.Models;
 using NortaNia;
 using SyroRex.Bus;
+using SyroRex.Bus.Impls;
+using SyroRex.WinForm.Forms.PopUpTips;
 using SyroRex.WinForm.UserControls;
 using Xunit;
 
@@ -109,6 +113,68 @@ namespace NYCCPApp.Tests.GarroRa
                 _bus.SendAndGetResult(new GetLinkSettingsCommand { UnitProjectId = 1 }, m => m.ReturnLinkAndSettings)?.TryGetValue("a2", out value);
             }
             Assert.Equal("某建设集团", value);
+        }
+
+        private MbForm MbFormOf() => Field<TabPage>(_mainForm, "MbTabPage").Controls.OfType<MbForm>().SingleOrDefault();
+
+        private MyTreeView MbTree(string name = "MbTreeView") => MbFormOf() == null ? null : Field<MyTreeView>(MbFormOf(), name);
+
+        /// <summary>A self-made template opens (no lasting 加载中...), and the unit-project tree is told to follow it.</summary>
+        [Fact]
+        public void SelfTemplateNode_OpensAndTheUnitProjectTreeFollows()
+        {
+            var self = _bus.SendAndGetResult(new global::GarroRa.Commands2.SelfMbs.CreateNodeCommand { NodeType = MbNodeType.Shi, Title = "自建表" }, m => m.ReturnNode);
+            var changed = new EventLog<ChangeMbNodeEvent>();
+            ((InProcessBus)_bus).Register(changed);
+            ShowMainForm(() => MbTree()?.Nodes.Find("selfmbnode_" + self.Id, true).Length > 0);
+
+            MbTree().SetCurrentNode(MbTree().Nodes.Find("selfmbnode_" + self.Id, true)[0], true);
+            var end = DateTime.Now.AddSeconds(15);
+            while (!changed.Received.Any(m => m.Node?.Id == self.Id) && DateTime.Now < end)
+            {
+                Application.DoEvents();
+            }
+
+            var node = changed.Received.Single(m => m.Node != null).Node;
+            Assert.Equal(self.Id, node.Id);
+            Assert.False(node.OfficialMb);
+        }
+
+        /// <summary>已做: the official part lists the used tables, and a self template is not marked by an official table of the same id.</summary>
+        [Fact]
+        public void HadTableTree_ListsUsedOfficialTablesAndMatchesSelfTemplatesByKind()
+        {
+            _bus.Send(new global::GarroRa.Commands2.SelfMbs.CreateNodeCommand { NodeType = MbNodeType.Shi, Title = "自建表一" });
+            var self = _bus.SendAndGetResult(new global::GarroRa.Commands2.SelfMbs.CreateNodeCommand { NodeType = MbNodeType.Shi, Title = "自建表二" }, m => m.ReturnNode);
+            ShowMainForm(() => _mainForm.Text.Contains("1#楼") && MbTree()?.Nodes.Find("selfmbnode_" + self.Id, true).Length > 0);
+            // an official table made from the official node with the self template's id
+            _bus.SendAndGetResult(new NewInfoCommand { TablePackageItem = new TablePackageItemModel { MbNodeId = self.Id, OfficialMb = true }, Name = "一层" }, m => m.ReturnNewInfo);
+
+            // the 已做 tree's reload (the button also resizes the main window's splitters, which a small Xvfb screen cannot take)
+            typeof(MbForm).GetMethod("ReloadHasTable", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(MbFormOf(), null);
+            var hadTable = MbTree("MBForHasTableTreeView");
+            var end = DateTime.Now.AddSeconds(15);
+            while (hadTable.Nodes.Find("mbnode_" + self.Id, true).Length == 0 && DateTime.Now < end)
+            {
+                Application.DoEvents();
+            }
+
+            Assert.Single(hadTable.Nodes.Find("mbnode_" + self.Id, true));
+            Assert.Empty(hadTable.Nodes.Find("selfmbnode_" + self.Id, true));
+        }
+
+        /// <summary>A second submit while the submit window is open shows the new page and mode, in one window.</summary>
+        [Fact]
+        public void SubmitPopUp_ASecondSubmitShowsItsOwnPageAndMode()
+        {
+            ShowMainForm(() => true);
+            _bus.Send(new ShowPopUpWindowsCommand { WindowsKey = "submitinfos", Title = "提交文件", Url = "about:blank?ids=1&withSign=False" });
+            _bus.Send(new ShowPopUpWindowsCommand { WindowsKey = "submitinfos", Title = "提交签章", Url = "about:blank?ids=2&withSign=True" });
+
+            var window = Application.OpenForms.OfType<PopUpWindows>().Single(m => !m.IsDisposed && m.Visible);
+            Assert.Equal("提交签章", window.Text);
+            Assert.Equal("about:blank?ids=2&withSign=True", Field<string>(window, "_url"));
+            window.Close();
         }
 
         /// <summary>An edit attempt on a read-only template brings the template tab back with the node selected.</summary>
