@@ -96,8 +96,14 @@ namespace GarroRa.Forms
                 PackageTreeView.Nodes.Clear();
             });
 
+            // With no package the tree stays empty, but is shown again as its view mode has it:
+            // closing the unit project on a reopen or 刷新 hid it
             if (_currentTablePackage == null)
             {
+                this.Invoke(() =>
+                {
+                    PackageTreeView.Visible = _isPackageMode;
+                });
                 return;
             }
 
