@@ -75,7 +75,10 @@ namespace NYCCPApp.Tests.GarroRa
                 .SelectMany(r => r.Cells.Cast<DataGridViewCell>()), c => !string.IsNullOrEmpty(c.Value as string));
         }
 
-        /// <summary>工程概况: the base data's links of the current unit project; a changed one is saved to the server.</summary>
+        /// <summary>
+        /// 工程概况: the base data's links of the current unit project; 确定 lies inside the dialog, and Enter, taken before
+        /// the grid's own, saves a changed one to the server.
+        /// </summary>
         [Fact]
         public void ProjectSetting_SavesTheChangedLinkOfTheCurrentUnitProject()
         {
@@ -85,6 +88,7 @@ namespace NYCCPApp.Tests.GarroRa
             }
             ShowMainForm(() => _mainForm.Text.Contains("1#楼"));
             var names = new string[0];
+            var okInside = false;
             using (var timer = new Timer { Interval = 50 })
             {
                 timer.Tick += (s, e) =>
@@ -95,13 +99,17 @@ namespace NYCCPApp.Tests.GarroRa
                     var grid = Field<DataGridView>(dialog, "_settingGridView");
                     names = grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[0].Value).ToArray();
                     grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == "建设单位").Cells[1].Value = "某建设集团";
-                    dialog.Controls.OfType<Panel>().SelectMany(p => p.Controls.OfType<Button>()).Single(b => b.Text == "确定").PerformClick();
+                    var ok = dialog.Controls.OfType<Panel>().SelectMany(p => p.Controls.OfType<Button>()).Single(b => b.Text == "确定");
+                    okInside = ok.Right <= ok.Parent.ClientSize.Width;
+                    var msg = new Message();
+                    typeof(Form).GetMethod("ProcessCmdKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { msg, Keys.Enter });
                 };
                 timer.Start();
                 _bus.Send(new ShowProjectSettingFormCommand { IsNullProject = true });
             }
 
             Assert.Contains("工程名称", names);
+            Assert.True(okInside);
             var end = DateTime.Now.AddSeconds(10);
             string value = null;
             while (value != "某建设集团" && DateTime.Now < end)

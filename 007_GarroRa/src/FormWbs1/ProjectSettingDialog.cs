@@ -67,7 +67,7 @@ namespace GarroRa.FormWbs1
                 AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill,
                 DefaultCellStyle = new DataGridViewCellStyle { WrapMode = DataGridViewTriState.True },
             });
-            var buttonPanel = new Panel { Dock = DockStyle.Bottom, Height = 44 };
+            var buttonPanel = new Panel { Dock = DockStyle.Bottom, Height = 44, Width = ClientSize.Width };
             var okButton = new Button { Text = "确定", Size = new Size(80, 28), Location = new Point(520, 8), Anchor = AnchorStyles.Top | AnchorStyles.Right };
             var cancelButton = new Button { Text = "取消", Size = new Size(80, 28), Location = new Point(610, 8), Anchor = AnchorStyles.Top | AnchorStyles.Right, DialogResult = DialogResult.Cancel };
             okButton.Click += (s, e) => EnterHandler();
@@ -90,7 +90,18 @@ namespace GarroRa.FormWbs1
             Load += (s, e) => LoadSettings();
         }
 
-        protected override bool HandleEnterKey { get { return false; } }
+        /// <summary>
+        /// 回车保存：表格自己处理回车（提交编辑、换行），所以在它之前取回车
+        /// </summary>
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            if (keyData == Keys.Enter)
+            {
+                EnterHandler();
+                return true;
+            }
+            return base.ProcessCmdKey(ref msg, keyData);
+        }
 
         private void LoadSettings()
         {
