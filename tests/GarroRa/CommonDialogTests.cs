@@ -5,6 +5,8 @@ using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using AxCELL50LibU;
+using BraroRia.Formulas;
+using GarroRa.Commands.AppSettings;
 using GarroRa.Commands2.Commons;
 using GarroRa.Forms.Common;
 using GarroRa.Handlers;
@@ -16,6 +18,8 @@ using SyroRex.Bus;
 using SyroRex.Bus.Impls;
 using SyroRex.Logging;
 using SyroRex.WinForm.Dialogs;
+using WelvoZo.Commands.CenterForms.Cells;
+using WelvoZo.Forms.Common;
 using Xunit;
 
 namespace NYCCPApp.Tests.GarroRa
@@ -146,6 +150,34 @@ namespace NYCCPApp.Tests.GarroRa
                 Assert.Equal(1, recorder.Requests);
                 Assert.Equal(DialogResult.OK, dialog.DialogResult);
             }
+        }
+
+        /// <summary>示例数: the dialog starts from the settings; 确定 saves its values and fills the range chosen.</summary>
+        [Fact]
+        public void RandomDialog_SavesTheSettingsAndFillsTheChosenRange()
+        {
+            _bus.Register(new AppSettingHandlers(new Dictionary<string, string>()));
+            _bus.Register(new global::BraroRia.Handlers.JianV41CommandHanlders());
+            _bus.Send(new SaveSettingsCommand { RandomPassPercentStart = 90, TFCommonProjectRandomQualifiedPercentEnd = 92 });
+            BuildRandomCommand command;
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    var dialog = Application.OpenForms.OfType<RandomDialog>().FirstOrDefault(m => m.Visible);
+                    if (dialog == null) return;
+                    timer.Stop();
+                    dialog.RandomFillingRangeSelectedCellRadioButton.Checked = true;
+                    Field<ComboBox>(dialog, "RandomPassPercentEndComboBox").SelectedItem = "95%";
+                    Field<Button>(dialog, "OkButton").PerformClick();
+                };
+                timer.Start();
+                command = BizUtils.ShowRandomDialog(_uiThreadControl, _bus);
+            }
+
+            Assert.Equal(RandomFillingRangeType.SelectedCells, command.RandomFillingRange);
+            Assert.Equal(new[] { 90, 95, 92 }, new[] { command.RandomPassPercentStart, command.RandomPassPercentEnd, command.TFCommonProjectRandomQualifiedPercentEnd });
+            Assert.Equal(95, _bus.SendAndGetResult(new GetSettingsCommand(), m => m.ReturnSetting).RandomPassPercentEnd);
         }
     }
 }

@@ -1,11 +1,18 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
+using System.Windows.Forms;
+using GarroRa.Commands.UnitProjects;
 using GarroRa.Commands2.Ai;
 using GarroRa.Commands2.BaoYanDans;
 using GarroRa.Commands2.Commons;
+using GarroRa.Events.Mains;
 using GarroRa.Handlers2;
 using GarroRa.Models;
+using GarroRa.Models.ServerCommands;
+using WelvoZo.Commands.CenterForms.Cells;
+using WelvoZo.Commands.CenterForms.CellSettings;
 using Newtonsoft.Json.Linq;
 using SyroRex.Bus;
 using Xunit;
@@ -74,6 +81,81 @@ namespace NYCCPApp.Tests.GarroRa
 
             Assert.Equal("甲检测站", info.AppraiseUnitName);
             Assert.Equal("1#楼", info.BuildUnitName);
+        }
+
+        /// <summary>
+        /// Each toolbar code of the server goes to the command of the job it names, as the main window's own buttons send it.
+        /// </summary>
+        [Theory]
+        [InlineData(CommandCodes.Refresh, typeof(RefreshDataCommand))]
+        [InlineData(CommandCodes.CellSettingOfJian, typeof(ShowJianSettingCommand))]
+        [InlineData(CommandCodes.CellSettingOfGDJian, typeof(ShowJianGDSettingCommand))]
+        [InlineData(CommandCodes.CellSettingOfTongFengJian, typeof(ShowJianTFSettingCommand))]
+        [InlineData(CommandCodes.CellSettingOfGongLuBaoGaoDang, typeof(ShowBaoGaoDangSettingCommand))]
+        [InlineData(CommandCodes.CellSettingOfGongLuPingDingBiao, typeof(ShowPingDingBiaoSettingCommand))]
+        [InlineData(CommandCodes.CellSettingOfRandom, typeof(ShowRandomSettngCommand))]
+        [InlineData(CommandCodes.CellSettingOfMultipleRandom, typeof(ShowMultipleRandomSettingCommand))]
+        [InlineData(CommandCodes.CellSettingOfAveragePassRate, typeof(ShowHglSettingCommand))]
+        [InlineData(CommandCodes.CellAdvancePanel, typeof(ShowCellVarManageCommand))]
+        [InlineData(CommandCodes.Screenshot, typeof(InsertImageFromCutScreenCommand))]
+        [InlineData(CommandCodes.ShowSpecialChar, typeof(ShowInsertSpecialCharCommand))]
+        [InlineData(CommandCodes.ShowSwitchProject, typeof(ShowPopUpWindowsCommand))]
+        [InlineData(CommandCodes.UnitProjectLinksSimpleSetting, typeof(ShowProjectSettingFormCommand))]
+        [InlineData(CommandCodes.UnitProjectLinksSetting, typeof(ShowUnitProjectInfoEditCommand))]
+        public void ToolbarCode_SendsTheCommandOfItsJob(string code, Type expected)
+        {
+            var bus = GarroRaStart.NewBus();
+            bus.Register(new IdentityHandlers());
+            bus.Register(new AppHandlers(new Form(), new OpenProjectModel(), "tk"));
+            var sent = new List<object>();
+            bus.Register(Activator.CreateInstance(typeof(Recorder<>).MakeGenericType(expected), sent));
+
+            bus.Send(new ExecuteClientCommand { ClientCommand = new ClientCommand { CommandCode = code } });
+
+            Assert.IsType(expected, Assert.Single(sent));
+        }
+
+        /// <summary>查询 and 搜索 open the search of the left tab shown: templates or processes.</summary>
+        [Fact]
+        public void SearchCodes_OpenTheSearchOfTheLeftTabShown()
+        {
+            var bus = GarroRaStart.NewBus();
+            bus.Register(new AppHandlers(new Form(), new OpenProjectModel(), "tk"));
+            var leftTab = new LeftTab();
+            bus.Register(leftTab);
+            var searches = new EventLog<OpenSearchFormEvent>();
+            bus.Register(searches);
+
+            bus.Send(new ExecuteClientCommand { ClientCommand = new ClientCommand { CommandCode = CommandCodes.ShowSearch } });
+            leftTab.Tab = GetCurrentLeftTabCommand.TabType.Package;
+            bus.Send(new ExecuteClientCommand { ClientCommand = new ClientCommand { CommandCode = CommandCodes.Search } });
+
+            Assert.Equal(new[] { OpenSearchFormEvent.ViewMode.Mb, OpenSearchFormEvent.ViewMode.Package }, searches.Received.Select(m => m.Mode).ToArray());
+        }
+
+        private class Recorder<T> : ICommandHandler<T>
+        {
+            private readonly List<object> _sent;
+
+            public Recorder(List<object> sent)
+            {
+                _sent = sent;
+            }
+
+            public void Handle(T command)
+            {
+                _sent.Add(command);
+            }
+        }
+
+        private class LeftTab : ICommandHandler<GetCurrentLeftTabCommand>
+        {
+            public GetCurrentLeftTabCommand.TabType Tab = GetCurrentLeftTabCommand.TabType.Mb;
+
+            public void Handle(GetCurrentLeftTabCommand command)
+            {
+                command.ReturnCurrentTab = Tab;
+            }
         }
 
         private class JsRecorder : ICommandHandler<InvokeRightTabPageJsCommand>

@@ -304,7 +304,8 @@ namespace NortaNia.Forms
         /// </summary>
         public void AddImageFromCutScreen()
         {
-            if (!Clipboard.ContainsImage())
+            // Mono answers ContainsImage true for any clipboard content; GetImage then gives null
+            if (!Clipboard.ContainsImage() || Clipboard.GetImage() == null)
             {
                 MessageBox.Show(this, "剪贴板中没有截图", "插入图片", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;

@@ -11,6 +11,7 @@ using SyroRex.WinForm.Dialogs;
 using SyroRex.WinForm.Forms;
 using WelvoZo.Commands.CenterForms;
 using WelvoZo.Commands.CenterForms.Cells;
+using WelvoZo.Commands.CenterForms.CellSettings;
 using WelvoZo.Models;
 using GarroRa.Commands;
 using GarroRa.Commands.Apis.Common;
@@ -749,6 +750,7 @@ namespace GarroRa.Forms
         #region 顶部工具栏菜单
         private void BuyTopMenu_Click(object sender, EventArgs e)
         {
+            _commandSender.Send<ShowBuyWindowCommand>(new ShowBuyWindowCommand());
         }
         
         private void ServiceTopMenu_Click(object sender, EventArgs e)
@@ -758,6 +760,11 @@ namespace GarroRa.Forms
 
         private void TopToolRandomButton_Click(object sender, EventArgs e)
         {
+            var command = BizUtils.ShowRandomDialog(this, _commandSender);
+            if (command != null)
+            {
+                _commandSender.Send<BuildRandomCommand>(command);
+            }
         }
 
         private void TopToolTestButton_Click(object sender, EventArgs e)
@@ -793,35 +800,44 @@ namespace GarroRa.Forms
 
         private void InsertCharToolButton_Click(object sender, EventArgs e)
         {
+            _commandSender.Send<ShowInsertSpecialCharCommand>(new ShowInsertSpecialCharCommand());
         }
 
         private void CutImageToolButton_Click(object sender, EventArgs e)
         {
+            _commandSender.Send<InsertImageFromCutScreenCommand>(new InsertImageFromCutScreenCommand());
         }
 
         private void JianCellSettingToolButton_Click(object sender, EventArgs e)
         {
+            _commandSender.Send<ShowJianSettingCommand>(new ShowJianSettingCommand());
         }
         private void GongLuBaoGaoDangCellSettingToolButton_Click(object sender, EventArgs e)
         {
+            _commandSender.Send<ShowBaoGaoDangSettingCommand>(new ShowBaoGaoDangSettingCommand());
         }
         private void GongLuPingDingBiaoCellSettingToolButton_Click(object sender, EventArgs e)
         {
+            _commandSender.Send<ShowPingDingBiaoSettingCommand>(new ShowPingDingBiaoSettingCommand());
         }
         private void JianTFCellSettingToolButton_Click(object sender, EventArgs e)
         {
+            _commandSender.Send<ShowJianTFSettingCommand>(new ShowJianTFSettingCommand());
         }
 
         private void RandomSettingMenuItem_Click(object sender, EventArgs e)
         {
+            _commandSender.Send<ShowRandomSettngCommand>(new ShowRandomSettngCommand());
         }
 
         private void CellVarManagerMenuItem_Click(object sender, EventArgs e)
         {
+            _commandSender.Send<ShowCellVarManageCommand>(new ShowCellVarManageCommand());
         }
 
         private void RandomSetting2MenuItem_Click(object sender, EventArgs e)
         {
+            _commandSender.Send<ShowMultipleRandomSettingCommand>(new ShowMultipleRandomSettingCommand());
         }
 
         private void GotoCloudToolButton_Click(object sender, EventArgs e)
@@ -830,10 +846,12 @@ namespace GarroRa.Forms
         
         private void SelfMbManageToolButton_Click(object sender, EventArgs e)
         {
+            _commandSender.Send<ShowUserTableMbManagerFormCommand>(new ShowUserTableMbManagerFormCommand());
         }
         
         private void ChangeProjectMenu_Click(object sender, EventArgs e)
         {
+            _commandSender.Send<ShowSwitchProjectCommand>(new ShowSwitchProjectCommand());
         }
 
         private void toolStripButton1_Click(object sender, EventArgs e)
@@ -842,6 +860,7 @@ namespace GarroRa.Forms
 
         private void TopToolUpdateInfo_Click(object sender, EventArgs e)
         {
+            _commandSender.Send<ReloadDataCommand>(new ReloadDataCommand());
         }
 
         private void TopMenuOfSystemOfDefaultProjectInfo_Click(object sender, EventArgs e)
@@ -850,6 +869,7 @@ namespace GarroRa.Forms
 
         private void TopTool_Export_Click(object sender, EventArgs e)
         {
+            _commandSender.Send<ExportCommand>(new ExportCommand());
         }
 
         private void GotoLzzxButton_Click(object sender, EventArgs e)
@@ -862,10 +882,16 @@ namespace GarroRa.Forms
 
         private void BtnVideo_Click(object sender, EventArgs e)
         {
+            using (NewTeachingDialog dialog = new NewTeachingDialog())
+            {
+                dialog.StartPosition = FormStartPosition.CenterScreen;
+                dialog.ShowDialog(this);
+            }
         }
 
         private void PZHGLSettingsMenuItem_Click(object sender, EventArgs e)
         {
+            _commandSender.Send<ShowHglSettingCommand>(new ShowHglSettingCommand());
         }
 
         /// <summary>
@@ -887,6 +913,7 @@ namespace GarroRa.Forms
 
         private void TopTool_ExportSummary_Click(object sender, EventArgs e)
         {
+            _commandSender.Send<ExportSummaryCommand>(new ExportSummaryCommand());
         }
 
         private void GotoHeLiToolButton_Click(object sender, EventArgs e)

@@ -20,11 +20,13 @@ using SyroRex.WinForm.Forms.PopUpTips;
 using SyroRex.WinForm.Forms.ToastNotifications;
 using WelvoZo.Commands.CenterForms;
 using WelvoZo.Commands.CenterForms.Cells;
+using WelvoZo.Commands.CenterForms.CellSettings;
 using GarroRa.Commands.UnitProjects;
 using GarroRa.Commands2.Commons;
 using GarroRa.Commands2.Identities;
 using GarroRa.Commands2.Projects;
 using GarroRa.Commands2.Stations;
+using GarroRa.Events.Mains;
 using GarroRa.Events2.Commons;
 using GarroRa.Forms.Common;
 using GarroRa.Models;
@@ -48,6 +50,7 @@ namespace GarroRa.Handlers2
         ICommandHandler<RestartAppCommand>,
         ICommandHandler<TipsExceptionCommand>,
         ICommandHandler<ShowBuyWindowCommand>,
+        ICommandHandler<ShowSwitchProjectCommand>,
         ICommandHandler<GetDbDataCommand>,
         ICommandHandler<GetDbDataVersionCommand>,
         ICommandHandler<ExecuteClientCommand>,
@@ -200,6 +203,18 @@ namespace GarroRa.Handlers2
             });
         }
 
+        void ICommandHandler<ShowSwitchProjectCommand>.Handle(ShowSwitchProjectCommand command)
+        {
+            _commandSender.Send(new ShowPopUpWindowsCommand
+            {
+                WindowsKey = PopUpWindowKeys.SwitchProject,
+                Url = _openData.SwitchUrl,
+                Title = "切换项目",
+                Position = ShowPopUpWindowsCommand.PositionType.Center,
+                Resizeable = true,
+            });
+        }
+
         void ICommandHandler<GetDbDataCommand>.Handle(GetDbDataCommand command)
         {
             command.ReturnData = _db;
@@ -344,6 +359,75 @@ namespace GarroRa.Handlers2
                     break;
                 case CommandCodes.ReloadDatas:
                     _commandSender.Send(new ReloadDataCommand());
+                    break;
+                case CommandCodes.Refresh:
+                    _commandSender.Send(new RefreshDataCommand());
+                    break;
+                case CommandCodes.BuildRandom:
+                    var buildRandom = _mainForm.Invoke(() => BizUtils.ShowRandomDialog(_mainForm, _commandSender));
+                    if (buildRandom != null)
+                    {
+                        _commandSender.Send(buildRandom);
+                    }
+                    break;
+                case CommandCodes.CellSettingOfJian:
+                    _commandSender.Send(new ShowJianSettingCommand());
+                    break;
+                case CommandCodes.CellSettingOfGDJian:
+                    var permission = _commandSender.SendAndGetResult(new GetPermissionCommand(), m => m.ReturnPermission);
+                    _commandSender.Send(new ShowJianGDSettingCommand { CanManageFormulaVariables = permission.IsManager });
+                    break;
+                case CommandCodes.CellSettingOfTongFengJian:
+                    _commandSender.Send(new ShowJianTFSettingCommand());
+                    break;
+                case CommandCodes.CellSettingOfGongLuBaoGaoDang:
+                    _commandSender.Send(new ShowBaoGaoDangSettingCommand());
+                    break;
+                case CommandCodes.CellSettingOfGongLuPingDingBiao:
+                    _commandSender.Send(new ShowPingDingBiaoSettingCommand());
+                    break;
+                case CommandCodes.CellSettingOfRandom:
+                    _commandSender.Send(new ShowRandomSettngCommand());
+                    break;
+                case CommandCodes.CellSettingOfMultipleRandom:
+                    _commandSender.Send(new ShowMultipleRandomSettingCommand());
+                    break;
+                case CommandCodes.CellSettingOfAveragePassRate:
+                    _commandSender.Send(new ShowHglSettingCommand());
+                    break;
+                case CommandCodes.CellAdvancePanel:
+                    _commandSender.Send(new ShowCellVarManageCommand());
+                    break;
+                case CommandCodes.ShowSearch:
+                case CommandCodes.Search:
+                    // 与主窗体的 Ctrl+F 相同：按当前左边的模式打开模板或工序的搜索
+                    var leftTab = _commandSender.SendAndGetResult(new GetCurrentLeftTabCommand(), m => m.ReturnCurrentTab);
+                    _eventPublisher.Publish(new OpenSearchFormEvent { Mode = leftTab == GetCurrentLeftTabCommand.TabType.Mb ? OpenSearchFormEvent.ViewMode.Mb : OpenSearchFormEvent.ViewMode.Package });
+                    break;
+                case CommandCodes.Screenshot:
+                    _commandSender.Send(new InsertImageFromCutScreenCommand());
+                    break;
+                case CommandCodes.ShowSpecialChar:
+                    _commandSender.Send(new ShowInsertSpecialCharCommand());
+                    break;
+                case CommandCodes.VideoTutorial:
+                    _mainForm.Invoke(() =>
+                    {
+                        using (var dialog = new NewTeachingDialog())
+                        {
+                            dialog.StartPosition = FormStartPosition.CenterScreen;
+                            dialog.ShowDialog(_mainForm);
+                        }
+                    });
+                    break;
+                case CommandCodes.ShowSwitchProject:
+                    _commandSender.Send(new ShowSwitchProjectCommand());
+                    break;
+                case CommandCodes.UnitProjectLinksSimpleSetting:
+                    _commandSender.Send(new ShowProjectSettingFormCommand());
+                    break;
+                case CommandCodes.UnitProjectLinksSetting:
+                    _commandSender.Send(new ShowUnitProjectInfoEditCommand());
                     break;
                 default:
                     throw new BizException("不支持的指令：" + code);

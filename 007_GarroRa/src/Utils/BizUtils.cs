@@ -4,10 +4,15 @@ using NortaNia.Model;
 using NortaNia.Models;
 using BraroRia.Formulas;
 using BraroRia.Links;
+using SyroRex.Bus;
+using WelvoZo.Commands.CenterForms.Cells;
+using WelvoZo.Forms.Common;
+using GarroRa.Commands.AppSettings;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
+using System.Windows.Forms;
 
 namespace GarroRa.Utils
 {
@@ -114,6 +119,65 @@ namespace GarroRa.Utils
                     return RandomFailNumberIconType.ShanJiaoXing;
             }
             throw new ArgumentOutOfRangeException("randomFailNumberIcon");
+        }
+
+        /// <summary>
+        /// 示例数：按软件设置打开示例数设定，确定后保存设置，返回按所选范围填写示例数的命令；取消时返回 null
+        /// </summary>
+        public static BuildRandomCommand ShowRandomDialog(Form owner, ICommandSender commandSender)
+        {
+            var setting = commandSender.SendAndGetResult(new GetSettingsCommand(), m => m.ReturnSetting);
+            using (var dialog = new RandomDialog(new RandomDialog.DataModel
+            {
+                RandomDecimalDigits = setting.RandomDecimalDigits,
+                RandomLess2DecimalDigits = setting.RandomLess2DecimalDigits,
+                AverageDecimalDigits = setting.AverageDecimalDigits,
+                RandomPassPercentStart = setting.RandomPassPercentStart,
+                RandomPassPercentEnd = setting.RandomPassPercentEnd,
+                PassRateDecimalDigits = setting.AveragePassRateDecimalDigits,
+                TFPrimaryProjectRandomQualifiedPercentStart = setting.TFPrimaryProjectRandomQualifiedPercentStart,
+                TFPrimaryProjectRandomQualifiedPercentEnd = setting.TFPrimaryProjectRandomQualifiedPercentEnd,
+                TFCommonProjectRandomQualifiedPercentStart = setting.TFCommonProjectRandomQualifiedPercentStart,
+                TFCommonProjectRandomQualifiedPercentEnd = setting.TFCommonProjectRandomQualifiedPercentEnd,
+                DecimalPoint = setting.PassRateDecimalPoint,
+                FailNumberIcon = setting.FailNumberIcon,
+                NoPassMultiple = setting.NoPassMultiple,
+            }))
+            {
+                dialog.StartPosition = FormStartPosition.CenterScreen;
+                if (dialog.ShowDialog(owner) != DialogResult.OK)
+                {
+                    return null;
+                }
+                var data = dialog.Result;
+                commandSender.Send(new SaveSettingsCommand
+                {
+                    RandomDecimalDigits = data.RandomDecimalDigits,
+                    RandomLess2DecimalDigits = data.RandomLess2DecimalDigits,
+                    AverageDecimalDigits = data.AverageDecimalDigits,
+                    RandomPassPercentStart = data.RandomPassPercentStart,
+                    RandomPassPercentEnd = data.RandomPassPercentEnd,
+                    AveragePassRateDecimalDigits = data.PassRateDecimalDigits,
+                    TFPrimaryProjectRandomQualifiedPercentStart = data.TFPrimaryProjectRandomQualifiedPercentStart,
+                    TFPrimaryProjectRandomQualifiedPercentEnd = data.TFPrimaryProjectRandomQualifiedPercentEnd,
+                    TFCommonProjectRandomQualifiedPercentStart = data.TFCommonProjectRandomQualifiedPercentStart,
+                    TFCommonProjectRandomQualifiedPercentEnd = data.TFCommonProjectRandomQualifiedPercentEnd,
+                    PassRateDecimalPoint = data.DecimalPoint,
+                    FailNumberIcon = data.FailNumberIcon,
+                    NoPassMultiple = data.NoPassMultiple,
+                });
+                return new BuildRandomCommand(data.RandomFillingRange, data.RandomDecimalDigits, data.RandomLess2DecimalDigits,
+                    data.RandomPassPercentStart, data.RandomPassPercentEnd, data.PassRateDecimalDigits, null, setting.JianTFCheckRecordFormat,
+                    data.TFPrimaryProjectRandomQualifiedPercentStart, data.TFPrimaryProjectRandomQualifiedPercentEnd,
+                    data.TFCommonProjectRandomQualifiedPercentStart, data.TFCommonProjectRandomQualifiedPercentEnd,
+                    null, null,
+                    setting.JianPrimaryProjectCheckRecordFormatAll, setting.JianGeneralProjectCheckRecordFormatAll,
+                    setting.JianPrimaryProjectCheckResultFormatAll, setting.JianGeneralProjectCheckResultFormatAll,
+                    setting.JianPrimaryProjectCheckRecordFormat, setting.JianGeneralProjectCheckRecordFormat,
+                    setting.JianPrimaryProjectCheckResultFormat, setting.JianGeneralProjectCheckResultFormat,
+                    setting.JianPrimaryProjectUnCheckResult, setting.JianGeneralProjectUnCheckResult,
+                    GetRandomFailNumberIcon(data.FailNumberIcon), data.NoPassMultiple);
+            }
         }
 
         #endregion

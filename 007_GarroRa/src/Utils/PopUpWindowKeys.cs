@@ -9,5 +9,10 @@ namespace GarroRa.Utils
         /// 购买
         /// </summary>
         public const string Buy = "buy";
+
+        /// <summary>
+        /// 切换项目
+        /// </summary>
+        public const string SwitchProject = "switchProject";
     }
 }
