@@ -6,11 +6,16 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Windows.Forms;
+using GarroRa.Commands.UnitProjects;
 using GarroRa.Commands2.MbForms;
+using GarroRa.Events.Mbs;
 using Newtonsoft.Json.Linq;
 using SyroRex.Bus;
+using SyroRex.Bus.Impls;
 using SyroRex.WebViews;
+using SyroRex.WinForm.Dialogs;
 using SyroRex.WinForm.Forms;
 using Xunit;
 using OtherMbForm = GarroRa.Forms2.MbForm;
@@ -53,28 +58,54 @@ namespace NYCCPApp.Tests.GarroRa
         }
 
         [Fact]
-        public void MainWindow_MbTreeRightTab_IsTheOtherVersionMbFormOnTheBus()
+        public void MainWindow_MbTreeRightTab_MakesTablesAsTheMainTreeAndLeavesItsCommandsToIt()
         {
             var mainForm = _server.SetupProgram(out var openData);
-            var bus = SyroRex.AppContext.Container.GetObject<ICommandSender>();
+            var bus = (InProcessBus)SyroRex.AppContext.Container.GetObject<ICommandSender>();
             try
             {
                 // Shown, the main window puts the right-tab MbForm in its tab and registers it; the form loads the
                 // project's official templates through the bus.
                 mainForm.Show();
                 OtherMbForm mbForm = null;
-                TreeNode mbNode = null;
+                TreeNode tableNode = null;
                 var until = DateTime.Now.AddSeconds(30);
-                while (mbNode == null && DateTime.Now < until)
+                while (tableNode == null && DateTime.Now < until)
                 {
                     Application.DoEvents();
                     mbForm = AllControls(mainForm).OfType<OtherMbForm>().SingleOrDefault();
-                    mbNode = mbForm == null ? null : AllControls(mbForm).OfType<TreeView>().Single().Nodes.Find("mb_1", true).SingleOrDefault();
+                    tableNode = mbForm == null ? null : AllControls(mbForm).OfType<TreeView>().Single().Nodes.Find("mbnode_3", true).SingleOrDefault();
                 }
-                Assert.Equal("房建通用表格", mbNode?.Text);
+                Assert.Equal("图纸会审记录", tableNode?.Text);
 
-                // Registered last, the right-tab form takes ShowMbSelectCommand: its template page opens with its own
-                // script object.
+                // 新建表格 on the right tab makes the table as the main template tree does: the node becomes the
+                // current template, then the add-table command goes to the unit-project form.
+                var changes = new EventLog<ChangeMbNodeEvent>();
+                bus.Register(changes);
+                var adds = new AddTableRecorder();
+                bus.Register(adds);
+                var messages = new List<string>();
+                using (var timer = new Timer { Interval = 50 })
+                {
+                    timer.Tick += (s, e) => Application.OpenForms.OfType<MessageBoxDialog>().ToList().ForEach(m =>
+                    {
+                        messages.Add(m.Text);
+                        m.Close();
+                    });
+                    timer.Start();
+                    typeof(OtherMbForm).GetMethod("AddTable", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(mbForm, new object[] { tableNode, false });
+                    until = DateTime.Now.AddSeconds(10);
+                    while (adds.Received.Count == 0 && messages.Count == 0 && DateTime.Now < until)
+                    {
+                        Application.DoEvents();
+                    }
+                }
+                Assert.Empty(messages);
+                Assert.Single(adds.Received);
+                Assert.Equal(3, changes.Received.Single().Node.Id);
+
+                // Registered after the main template tree, the right-tab form leaves ShowMbSelectCommand to it: the
+                // template page opens with the main tree's script object.
                 object hostObject = null;
                 using (var timer = new Timer { Interval = 50 })
                 {
@@ -90,12 +121,22 @@ namespace NYCCPApp.Tests.GarroRa
                     timer.Start();
                     bus.Send(new ShowMbSelectCommand());
                 }
-                Assert.IsType<OtherMbForm.MbSelectPageBrowserScriptExecuter>(hostObject);
+                Assert.IsType<global::GarroRa.Forms.MbForm.MbSelectPageBrowserScriptExecuter>(hostObject);
             }
             finally
             {
                 mainForm.Hide();
                 mainForm.Dispose();
+            }
+        }
+
+        private class AddTableRecorder : ICommandHandler<ShowAddTableCommand>
+        {
+            public readonly List<ShowAddTableCommand> Received = new List<ShowAddTableCommand>();
+
+            public void Handle(ShowAddTableCommand command)
+            {
+                Received.Add(command);
             }
         }
     }

@@ -17,7 +17,6 @@ using GarroRa.Commands2.MbForms;
 using GarroRa.Commands2.Mbs;
 using GarroRa.Commands2.Projects;
 using GarroRa.Commands2.SelfMbs;
-using GarroRa.Commands2.WbsForms;
 using GarroRa.Events2.Commons;
 using GarroRa.Forms2.Common;
 using GarroRa.Models;
@@ -32,9 +31,6 @@ using static SyroRex.WinForm.Dialogs.MessageDialog;
 namespace GarroRa.Forms2
 {
     public partial class MbForm : Form,
-        ICommandHandler<ShowMbSelectCommand>,
-        ICommandHandler<ReloadSelfMbCommand>, 
-        ICommandHandler<ReloadSelfBaoYanDanCommand>,
         IEventHandler<OpenUnitProjectEvent>
 
     {
@@ -714,10 +710,8 @@ namespace GarroRa.Forms2
                                 mbNode = UniteMbNodeModel.FromOfficialMbNode(officeMbNode);
                             }
 
-                            _commandSender.Send(new CreateInfoCommand()
-                            {
-                                MbNode = mbNode,
-                            });
+                            _eventPublisher.Publish(new Events.Mbs.ChangeMbNodeEvent() { DateTime = DateTime.Now, Node = mbNode });
+                            _commandSender.Send(new Commands.UnitProjects.ShowAddTableCommand());
                         }
                     }
                 });
@@ -932,8 +926,8 @@ namespace GarroRa.Forms2
         #region 新建表格相关函数
 
         /// <summary>
-        /// Creates a table from the node in the open project. withFolder also creates a folder
-        /// named after the node's title. There is no open project: throws
+        /// Creates a table from the node in the open project, as the main template tree does
+        /// (withFolder makes no folder: the main version has no such route). There is no open project: throws
         /// UnOpenUnitProjectException. No edit right, or a node that is not a table or example:
         /// returns quietly. For an example, the new table starts from the example's cell data.
         /// </summary>
@@ -984,11 +978,11 @@ namespace GarroRa.Forms2
                 case MbNodeType.Jian:
                     ThreadUtils.Execute(this, _log, _commandSender, () =>
                     {
-                        _commandSender.Send(new CreateInfoCommand()
+                        _eventPublisher.Publish(new Events.Mbs.ChangeMbNodeEvent() { DateTime = DateTime.Now, Node = uniteMbNode });
+                        _commandSender.Send(new Commands.UnitProjects.ShowAddTableCommand()
                         {
-                            MbNode = uniteMbNode,
-                            WithCreateFolderName = withFolder ? uniteMbNode.Title : null,
-                            ExampleCellInfoId = exampleCellInfoId,
+                            GetCellDataFunc = exampleCellInfoId.HasValue ? () => _commandSender.SendAndGetResult(new GetMbCellDataCommand { CellInfoId = exampleCellInfoId.Value }, m => m.ReturnCellData) : (XFunc<byte[]>)null,
+                            FillAllProjectInfo = exampleCellInfoId.HasValue,
                         });
                     });
                     // A double-click also toggles the node. This flag makes the next expand or
@@ -1119,7 +1113,7 @@ namespace GarroRa.Forms2
 
         private void AddToolButton_Click(object sender, EventArgs e)
         {
-            _commandSender.Send(new ShowMbSelectCommand());
+            Handle(new ShowMbSelectCommand());
         }
 
         private void ExpandTreeNodeButton_Click(object sender, EventArgs e)
@@ -1258,17 +1252,6 @@ namespace GarroRa.Forms2
         public void Handle(OpenUnitProjectEvent @event)
         {
             this._unitProjectId = @event.UnitProjectId;
-        }
-        #endregion
-
-        #region ICommandHandler<ReloadSelfMbCommand>
-        void ICommandHandler<ReloadSelfMbCommand>.Handle(ReloadSelfMbCommand command)
-        {
-
-        }
-
-        void ICommandHandler<ReloadSelfBaoYanDanCommand>.Handle(ReloadSelfBaoYanDanCommand command)
-        {
         }
         #endregion
 
