@@ -7,6 +7,7 @@ using BraroRia.Commands.JianGDs;
 using BraroRia.Commands.Others;
 using BraroRia.Commands.Yuans;
 using BraroRia.GongLus;
+using BraroRia.HiddenEngineering;
 using BraroRia.Jians.JianGD;
 using BraroRia.Jians.JianTF;
 using BraroRia.Jians.JianUnity;
@@ -57,6 +58,26 @@ namespace NYCCPApp.Tests.TableRules
             Assert.Equal(new[] { "3", "三层", "", "" },
                 new[] { Get(cell, At(1, 1, 2)), Get(cell, At(1, 3, 2)), Get(cell, At(1, 1, 3)), Get(cell, At(1, 3, 3)) });
             Assert.Equal("3", Get(cell, At(1, 5, 1)));
+        }
+
+        /// <summary>The headers shipped in the program's data folder fit a sheet with the three data columns.</summary>
+        [Fact]
+        public void HiddenEngineeringRender_ShippedHeaders_WriteEachSectionsTitleHeaderAndRows()
+        {
+            CreateBus();
+            var cell = NewCell();
+            CellUtils.DefineAreaVar(cell, "数据列一[]", Area(0, 1, 5, 1, 14));
+            CellUtils.DefineAreaVar(cell, "数据列二[]", Area(0, 2, 5, 2, 14));
+            CellUtils.DefineAreaVar(cell, "数据列三[]", Area(0, 3, 5, 12, 14));
+            var data = new HiddenEngineeringData();
+            data.PrimaryProjects.Add(new HiddenPrimaryProjectData { ProjectName = "钢筋品种", CheckBasis = "设计要求", CheckResult = "符合" });
+            data.GeneralProjects.Add(new HiddenGeneralProjectData { ProjectName = "保护层厚度", AllowableDeviation = "±5", MeasurementContent = "3" });
+
+            HiddenEngineeringRenderer.Render(cell, data);
+
+            Assert.Equal(new[] { "主控项目", "检查项目", "钢筋品种", "符合", "一般项目", "允许偏差", "保护层厚度", "3" },
+                new[] { Get(cell, At(0, 1, 5)), Get(cell, At(0, 1, 6)), Get(cell, At(0, 1, 7)), Get(cell, At(0, 3, 7)),
+                    Get(cell, At(0, 1, 8)), Get(cell, At(0, 2, 9)), Get(cell, At(0, 1, 10)), Get(cell, At(0, 3, 10)) });
         }
 
         [Fact]
