@@ -160,7 +160,10 @@ namespace GarroRa.Forms.Common
 
             if (e.ColumnIndex == row.Cells[this.SignatureGridView_SubmitStatus.Name].ColumnIndex)
             {
-                e.Value = ((InfoState)e.Value).GetDisplay();
+                if (e.Value != null)
+                {
+                    e.Value = ((InfoState)e.Value).GetDisplay();
+                }
             }
             else if (e.ColumnIndex == row.Cells[this.SignatureGridView_SettingStauts.Name].ColumnIndex)
             {
