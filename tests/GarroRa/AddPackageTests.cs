@@ -50,10 +50,10 @@ namespace NYCCPApp.Tests.GarroRa
                 }
             };
             closer.Start();
-            // package 2 "钢筋工程" of set 1 holds template 7 in folder "钢筋"
+            // package 3 "钢筋工程" of set 1 holds template 7 in folder "钢筋"
             bus.Send(new ShowAddPackageCommand
             {
-                TablePackageId = 2,
+                TablePackageId = 3,
                 TablePackageSetId = 1,
                 Parts = new List<string> { "一层", "二层" },
                 Items = new List<ShowAddPackageCommand.PackageItemModel> { new ShowAddPackageCommand.PackageItemModel { OfficialMb = true, MbNodeId = 7, MbFolderName = "钢筋" } },
@@ -64,7 +64,7 @@ namespace NYCCPApp.Tests.GarroRa
 
             // read back from the server
             var packages = bus.SendAndGetResult(new GetOrLoadPackagesCommand { UnitProjectId = unitProjectId, MustRefresh = true }, m => m.ReturnPackages)
-                .FindAll(m => m.TablePackageId == 2);
+                .FindAll(m => m.TablePackageId == 3);
             var infos = bus.SendAndGetResult(new GetOrLoadInfosCommand { UnitProjectId = unitProjectId, MustRefresh = true }, m => m.ReturnInfos)
                 .FindAll(m => m.MbNodeId == 7 && m.FolderId != null);
             Assert.Equal(new[] { "一层", "二层" }, packages.Select(m => m.Name));

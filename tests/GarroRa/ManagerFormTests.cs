@@ -13,6 +13,7 @@ using GarroRa.Handlers2;
 using GarroRa.Utils;
 using Newtonsoft.Json.Linq;
 using NortaNia;
+using SyroRex.Bus;
 using SyroRex.Bus.Impls;
 using SyroRex.Logging;
 using SyroRex.WebViews;
@@ -176,6 +177,34 @@ namespace NYCCPApp.Tests.GarroRa
                 Assert.Equal("工序集一", setNode.Text);
                 Assert.Equal(new[] { "主体", "基础" }, setNode.Nodes.Cast<TreeNode>().Select(m => m.Text));
                 Assert.Equal("钢筋", setNode.Nodes[0].Nodes.Cast<TreeNode>().Single().Text);
+            }
+        }
+
+        /// <summary>
+        /// A process added under a new set (as 添加工序 adds it: under the set's id) is listed under that set, with the
+        /// program and the stand-in server joined by the start.
+        /// </summary>
+        [Fact]
+        public void PackageManageForm_ProcessAddedUnderANewSet_IsListedUnderThatSet()
+        {
+            using (var server = new StandInServer())
+            using (server.SetupProgram(out _))
+            {
+                var bus = (InProcessBus)SyroRex.AppContext.Container.GetObject<ICommandSender>();
+                var set = bus.SendAndGetResult(new global::GarroRa.Commands2.TablePackageDatas.CreateSetCommand { Name = "主体结构", SortNo = 1 }, m => m.ReturnSet);
+                bus.Send(new global::GarroRa.Commands2.TablePackageDatas.CreatePackageCommand { Name = "混凝土工程", SortNo = 1, ToPackageId = set.Id, SetId = set.Id });
+
+                using (var form = new PackageManageForm(bus, bus, new NLogLogFactory(), new IEWebViewFactory(),
+                    new List<global::GarroRa.Models.MbModel>(), new List<global::GarroRa.Models.MbNodeModel>(),
+                    new List<global::GarroRa.Models.SelfMbNodeModel>(), false))
+                {
+                    Show(form);
+
+                    var sets = Field<TreeView>(form, "PackageTreeView").Nodes.Cast<TreeNode>().ToList();
+                    Assert.Equal(new[] { "默认工序", "主体结构" }, sets.Select(m => m.Text));
+                    Assert.Equal(new[] { "地基与基础" }, sets[0].Nodes.Cast<TreeNode>().Select(m => m.Text));
+                    Assert.Equal(new[] { "混凝土工程" }, sets[1].Nodes.Cast<TreeNode>().Select(m => m.Text));
+                }
             }
         }
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using GarroRa.Forms;
@@ -32,6 +33,13 @@ namespace NYCCPApp.Tests.GarroRa
             probe.Start();
             _port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
+            // the program's local cache (data/ beside it, keyed by file and node ids only) starts empty with each new data
+            // folder; the catalogues (mb_data) are kept under their version, which names their content
+            var cache = Path.Combine(System.Windows.Forms.Application.StartupPath, "data");
+            foreach (var dir in (Directory.Exists(cache) ? Directory.GetDirectories(cache) : new string[0]).Where(m => Path.GetFileName(m) != "mb_data"))
+            {
+                Directory.Delete(dir, true);
+            }
             Start();
             // the main window's icon is read from beside the program (here the test host)
             if (!File.Exists(_iconPath))

@@ -119,6 +119,63 @@ namespace NYCCPApp.Tests.GarroRa
             }
         }
 
+        /// <summary>
+        /// 汇总 on the 分项 template node makes its summary table from the template cell, one row a 检验批 table, with
+        /// the program joined by its start against the stand-in server.
+        /// </summary>
+        [Fact]
+        public void BuildCollection_OnTheXiangTemplate_ListsItsJianTables()
+        {
+            using (var server = new StandInServer())
+            using (var mainForm = server.SetupProgram(out _))
+            {
+                mainForm.Show();
+                var bus = SyroRex.AppContext.Container.GetObject<ICommandSender>();
+                var events = SyroRex.AppContext.Container.GetObject<IEventPublisher>();
+                var until = DateTime.Now.AddSeconds(30);
+                while (!mainForm.Text.Contains("1#楼") && DateTime.Now < until)
+                {
+                    Application.DoEvents();
+                }
+                UniteMbNodeModel Node(long id) => bus.SendAndGetResult(new global::GarroRa.Commands2.Mbs.GetUniteMbNodeCommand { MbNodeId = id, OfficialMb = true }, m => m.ReturnInfo);
+                InfoModel Info(long mbNodeId) => bus.SendAndGetResult(new global::GarroRa.Commands2.InfoDatas.GetOrLoadInfosCommand { UnitProjectId = 1 }, m => m.ReturnInfos).Find(m => m?.MbNodeId == mbNodeId);
+                void Until(Func<bool> done)
+                {
+                    var end = DateTime.Now.AddSeconds(30);
+                    while (!done() && DateTime.Now < end)
+                    {
+                        Application.DoEvents();
+                    }
+                }
+
+                var answer = new Timer { Interval = 50 };
+                answer.Tick += (s, e) => AnswerDialogs(_messages, null);
+                answer.Start();
+                // a 检验批 table "一层" from template 7, then 汇总 on its 分项 template 6
+                var template = bus.SendAndGetResult(new global::GarroRa.Commands2.Mbs.GetMbNodeCellDataCommand { MbNodeId = 7, OfficialMb = true }, m => m.ReturnCellData);
+                events.Publish(new ChangeMbNodeEvent { Node = Node(7) });
+                bus.Send(new ShowAddTableCommand { Parts = new List<string> { "一层" }, GetCellDataFunc = () => template });
+                // the table's upload has ended when the form holds no adding task
+                var form = AllControls(mainForm).OfType<UnitProjectForm>().Single();
+                var adding = (System.Collections.IDictionary)typeof(UnitProjectForm).GetField("_addingTasks", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form);
+                Until(() => Info(7) != null && adding.Count == 0);
+                events.Publish(new ChangeMbNodeEvent { Node = Node(6) });
+                bus.Send(new ShowBuildCollectionCommand());
+                Until(() => Info(6) != null);
+
+                answer.Stop();
+                var summary = Info(6);
+                var cell = CellUtils.GetCell(bus.SendAndGetResult(new global::GarroRa.Commands2.InfoDatas.GetInfoCellDataCommand { InfoId = summary.Id, CellFileType = global::GarroRa.Models.InfoCellFileType.Table }, m => m.ReturnCellData));
+                mainForm.Hide();
+                Assert.Empty(_messages);
+                Assert.Equal("钢筋汇总表", summary.Title);
+                // 序号[] and 部位/区段[] of the first row, 检验批数量[] above the rows
+                Assert.Equal(new[] { "1", "一层", "1" }, new[] { At(cell, 1, 5), At(cell, 4, 5), At(cell, 4, 3) });
+            }
+        }
+
+        private static string At(AxCELL50LibU.AxCell cell, int col, int row) => CellUtils.GetCellString(cell, new CellPosition { Sheet = 0, Col = col, Row = row });
+
         /// <summary>Pumps the UI thread until done() holds (15 s at most; the failure names the requests and messages seen).</summary>
         private void WaitFor(Func<bool> done)
         {

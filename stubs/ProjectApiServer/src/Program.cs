@@ -3,7 +3,7 @@
 //
 // Start:  mono ProjectApiServer.exe <port> [dataFolder]
 //         Listens on http://127.0.0.1:<port>/ only. dataFolder defaults to "data" beside the exe;
-//         a new folder is seeded with one project (two unit projects), a template catalogue and
+//         a new folder is seeded with two projects (see Seed.cs), a template catalogue and
 //         template cell files. The seeded user's token is printed at start ("TOKEN <token>") and
 //         kept in <dataFolder>/db/users.json.
 //

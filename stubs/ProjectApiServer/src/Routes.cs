@@ -80,7 +80,9 @@ namespace ProjectApiServer
                 f["UserId"] = Uid(c);
                 return Upsert(c, "userProjectBgds", f, "UserId");
             });
-            R("common/GetUserProjectBgd", c => c.P("userProjectBgds").FirstOrDefault(b => (long)b["UserId"] == Uid(c)));
+            // A user without a choice gets an empty one (no UserId, NodeId and CellId 0), as the program reads it.
+            R("common/GetUserProjectBgd", c => c.P("userProjectBgds").FirstOrDefault(b => (long)b["UserId"] == Uid(c))
+                ?? new JObject { ["UserId"] = null, ["ProjectId"] = c.Pid, ["NodeId"] = 0, ["CellId"] = 0 });
 
             // ---- self templates, BaoYanDan templates, axes, examples
             R("selfmb/GetNodes", List("selfMbNodes"));
@@ -301,8 +303,8 @@ namespace ProjectApiServer
             // ---- table packages (the set data files are written again after each call, see RegenSets)
             R("tablePackage/GetSets", List("tablePackageSets"));
             R("tablePackage/GetSet", GetById("tablePackageSets"));
-            R("tablePackage/CreateSet", c => c.Add("tablePackageSets", new JObject { ["Name"] = c.V("Name"), ["SortNo"] = c.V("SortNo"), ["DataVersion"] = 0L }));
-            R("tablePackage/UpdateSet", Upd("tablePackageSets"));
+            R("tablePackage/CreateSet", c => NewSet(c, c.V("Name"), c.V("SortNo")));
+            R("tablePackage/UpdateSet", c => Upd("tablePackageSets", result: s => c.Need("tablePackages", (long)s["Id"])["Name"] = s["Name"])(c));
             R("tablePackage/UpdateSetSortNos", Sort("tablePackageSets", "IdAndSortNos"));
             R("tablePackage/DeleteSet", Do(c =>
             {
@@ -317,7 +319,7 @@ namespace ProjectApiServer
                 var set = (long)DefaultSet(c)["Id"];
                 foreach (JObject p in c.V("Packages") as JArray ?? new JArray())
                 {
-                    BatchAdd(c, p, null, set);
+                    BatchAdd(c, p, set, set);
                 }
             }));
             R("tablePackage/updateName", Upd("tablePackages"));
@@ -639,22 +641,36 @@ namespace ProjectApiServer
             return (name ?? throw new ApiError(400, "无效的 CellFileType: " + s)) + "CellFileId";
         }
 
-        static JObject DefaultSet(Ctx c) => c.P("tablePackageSets").OrderBy(s => (int?)s["SortNo"] ?? 0).FirstOrDefault()
-            ?? c.Add("tablePackageSets", new JObject { ["Name"] = "默认工序", ["SortNo"] = 0, ["DataVersion"] = 0L });
+        static JObject DefaultSet(Ctx c) => c.P("tablePackageSets").OrderBy(s => (int?)s["SortNo"] ?? 0).FirstOrDefault() ?? NewSet(c, "默认工序", 0);
 
+        /// <summary>
+        /// A package set with its root package: the program takes a set's id as the id of the package that stands
+        /// for the set (no ParentId), so both get one id, the next free one of either list.
+        /// </summary>
+        public static JObject NewSet(Ctx c, JToken name, JToken sortNo)
+        {
+            var id = Math.Max(Db.NextId("tablePackageSets"), Db.NextId("tablePackages"));
+            c.Add("tablePackages", new JObject
+            {
+                ["Id"] = id, ["SetId"] = id, ["ParentId"] = null, ["Name"] = name, ["Descript"] = "", ["SortNo"] = 0, ["IsHidden"] = false, ["Items"] = new JArray(),
+            });
+            return c.Add("tablePackageSets", new JObject { ["Id"] = id, ["Name"] = name, ["SortNo"] = sortNo, ["DataVersion"] = 0L });
+        }
+
+        /// <summary>Adds a package under parentId, or under the root package of setId (else of the first set).</summary>
         static JObject AddPackage(Ctx c, JObject src, long? parentId, long? setId)
         {
             JToken F(string n) => src.GetValue(n, StringComparison.OrdinalIgnoreCase);
-            var parent = parentId > 0 ? c.Need("tablePackages", parentId) : null;
-            var set = setId ?? (long?)parent?["SetId"] ?? (long)DefaultSet(c)["Id"];
+            var parent = c.Need("tablePackages", parentId > 0 ? parentId : setId ?? (long)DefaultSet(c)["Id"]);
+            var set = (long)parent["SetId"];
             return c.Add("tablePackages", new JObject
             {
                 ["SetId"] = set,
-                ["ParentId"] = parent?["Id"],
+                ["ParentId"] = parent["Id"],
                 ["Name"] = F("Name"),
                 ["TbTablePackageId"] = F("TbTablePackageId"),
                 ["Descript"] = F("Descript"),
-                ["SortNo"] = Db.L(F("SortNo")) ?? c.P("tablePackages").Count(p => (long?)p["ParentId"] == (long?)parent?["Id"] && (long)p["SetId"] == set),
+                ["SortNo"] = Db.L(F("SortNo")) ?? c.P("tablePackages").Count(p => (long?)p["ParentId"] == (long)parent["Id"]),
                 ["IsHidden"] = false,
                 ["Items"] = F("Items") ?? new JArray(),
                 ["PlanDate"] = null,
@@ -708,14 +724,18 @@ namespace ProjectApiServer
 
         static void Regen(JObject owner, string versionField, string urlField, string name, Func<long, object> content)
         {
-            var hash = Convert.ToBase64String(MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(content(0)))));
+            var hashBytes = MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(content(0))));
+            var hash = Convert.ToBase64String(hashBytes);
             var version = (long?)owner[versionField] ?? 0;
             var rel = $"{name}-{version}.json";
             if (Db.S(owner["DataHash"]) == hash && File.Exists(Server.FilePath(rel)))
             {
                 return;
             }
-            owner[versionField] = ++version;
+            // A version names one content: the program keeps a downloaded catalogue under its id and version, also
+            // one from another data folder, so the new version is at least a number taken from the content's hash.
+            version = Math.Max(version + 1, BitConverter.ToInt32(hashBytes, 0) & 0xFFFFFF);
+            owner[versionField] = version;
             rel = $"{name}-{version}.json";
             WriteFile(rel, content(version));
             owner[urlField] = "~/files/" + rel;

@@ -40,6 +40,9 @@ namespace ProjectApiServer
             return t;
         }
 
+        /// <summary>The id the next item of a list gets unless it brings one.</summary>
+        public static long NextId(string table) => (long)Table(table)["NextId"];
+
         public static List<JObject> All(string table) => ((JArray)Table(table)["Items"]).Cast<JObject>().ToList();
 
         /// <summary>Stores an item, giving it the next id unless it has one, and returns the stored item.</summary>
