@@ -101,6 +101,11 @@ namespace NYCCPApp.Tests.GarroRa
                 Assert.Single(api.BodiesOf("PUT", "files/t1"));
                 WaitFor(() => api.Requests.Any(m => m.Key.StartsWith("GET") && m.Key.EndsWith("/mb/getNode")));
 
+                // an example loaded into the open table (载入示例) marks it modified, so leaving it saves it
+                WaitFor(() => typeof(UnitProjectForm).GetField("_centerFormOpenNode", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form) != null);
+                bus.Send(new global::GarroRa.Commands2.Mains.ReplacePrimaryTableCellContentCommand { CellContent = templateData });
+                Assert.True(CellUtils.CheckModified(bus.SendAndGetResult(new WelvoZo.Commands.CenterForms.Cells.GetCellByIdCommand { Id = "table" }, m => m.ReturnCell)));
+
                 // renamed through the form's own rename handler (the dialog is answered "二层")
                 bus.Send(new ShowCurrentNodePropertyEditCommand());
                 WaitFor(() => api.BodiesOf("POST", Info + "updateTitle").Count == 1);
@@ -168,9 +173,13 @@ namespace NYCCPApp.Tests.GarroRa
         }
 
         /// <summary>Commands of the main window and the template tab, which this test does not create.</summary>
-        private class MainWindowCommands : ICommandHandler<global::GarroRa.Commands.Mbs.StartAddingMbCommand>
+        private class MainWindowCommands : ICommandHandler<global::GarroRa.Commands.Mbs.StartAddingMbCommand>, ICommandHandler<ShowNotifyCommand>
         {
             public void Handle(global::GarroRa.Commands.Mbs.StartAddingMbCommand command)
+            {
+            }
+
+            public void Handle(ShowNotifyCommand command)
             {
             }
         }

@@ -220,6 +220,7 @@ void ICommandHandler<ReplacePrimaryTableCellContentCommand>.Handle(ReplacePrimar
             }
 
             tableCell.SetContent(command.CellContent);
+            tableCell.SetModified(true);
 
             this.CellFillDefaultInfo(tableCell, true);
 
