@@ -382,7 +382,7 @@ namespace GarroRa.Utils
 													{
 														InfoId = info.Id,
 														FileData =
-															topCellContent2,
+															CellUtils.GetContent(cell),
 														CellFileType =
 															InfoCellFileType.BaoYan
 													});
