@@ -1,9 +1,16 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
 using System.Text;
+using System.Threading;
 using GarroRa.Commands2.Ai;
 using GarroRa.Commands2.BaoYanDans;
 using GarroRa.Commands2.Commons;
+using GarroRa.Commands2.InfoDatas;
+using GarroRa.Handlers;
 using GarroRa.Handlers2;
 using GarroRa.Models;
 using Newtonsoft.Json.Linq;
@@ -74,6 +81,45 @@ namespace NYCCPApp.Tests.GarroRa
 
             Assert.Equal("甲检测站", info.AppraiseUnitName);
             Assert.Equal("1#楼", info.BuildUnitName);
+        }
+
+        /// <summary>
+        /// At a start the saved tables left from the last run are uploaded, except those already uploaded then.
+        /// </summary>
+        [Fact]
+        public void ChangedCells_AtStart_UploadsOnlyTheTablesNotYetUploaded()
+        {
+            var bus = GarroRaStart.NewBus();
+            var uploads = new UploadRecorder();
+            bus.Register(uploads);
+            const long projectId = 77;
+            foreach (var id in new[] { "uploaded", "pending" })
+            {
+                var path = global::GarroRa.Utils.PathUtils.GetChangeCellPath(projectId, id);
+                Directory.CreateDirectory(Path.GetDirectoryName(path));
+                File.WriteAllBytes(path, Encoding.UTF8.GetBytes(id));
+            }
+            File.WriteAllText(global::GarroRa.Utils.PathUtils.GetChangeCellListPathV2(projectId),
+                "[{\"Id\":\"uploaded\",\"InfoId\":1,\"Deleted\":true},{\"Id\":\"pending\",\"InfoId\":2}]");
+
+            new InfoChangedCellHandlers(projectId);
+
+            var watch = Stopwatch.StartNew();
+            while (!uploads.Received.Contains(2) && watch.ElapsedMilliseconds < 15000)
+            {
+                Thread.Sleep(50);
+            }
+            Assert.Equal(new long[] { 2 }, uploads.Received.ToArray());
+        }
+
+        private class UploadRecorder : ICommandHandler<UpdateCellCommand>
+        {
+            public readonly ConcurrentQueue<long> Received = new ConcurrentQueue<long>();
+
+            public void Handle(UpdateCellCommand command)
+            {
+                Received.Enqueue(command.InfoId);
+            }
         }
 
         private class JsRecorder : ICommandHandler<InvokeRightTabPageJsCommand>

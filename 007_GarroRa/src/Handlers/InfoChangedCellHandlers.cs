@@ -385,7 +385,7 @@ namespace GarroRa.Handlers
             _container = AppContext.Container;
             _projectId = projectId;
             _list = GetList(projectId);
-            foreach (var item in _list)
+            foreach (var item in _list.XFindAll(m => !m.Deleted))
             {
                 // After a restart, entries that have failed before go straight back to the retry
                 // queue.
