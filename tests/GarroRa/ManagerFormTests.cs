@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Text;
 using System.Windows.Forms;
 using GarroRa.Forms;
 using GarroRa.Forms.Common;
@@ -112,7 +113,10 @@ namespace NYCCPApp.Tests.GarroRa
                     Field<Button>(dialog, "SubmitButton").PerformClick();
                 }, () => Field<ToolStripButton>(form, "CreateTableButton").PerformClick());
 
-                Assert.NotEmpty(_server.BodiesOf("PUT", "files/up1").Single());
+                // the template's page setup: top 25 mm, left 20 mm (in 0.1 mm; side 1 top, 0 left)
+                var template = CellUtils.GetCell(Encoding.UTF8.GetBytes(_server.BodiesOf("PUT", "files/up1").Single()));
+                Assert.Equal(new[] { 250, 200 }, new[] { template.PrintGetMargin(1), template.PrintGetMargin(0) });
+                CellUtils.Release(template);
                 var body = JObject.Parse(_server.BodiesOf("POST", Api + "selfmb/AddNode").Single());
                 Assert.Equal("自建表一", (string)body["Title"]);
                 Assert.Equal("B-1", (string)body["TableNumber"]);

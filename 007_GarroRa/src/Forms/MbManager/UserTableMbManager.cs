@@ -875,7 +875,7 @@ namespace GarroRa.Forms.MbManager
                     const int RIGHT = 200;
                     const int TOP = 250;
                     const int BOTTOM = 200;
-                    cell.PrintSetMargin(LEFT, TOP, RIGHT, BOTTOM);
+                    cell.PrintSetMargin(TOP, LEFT, BOTTOM, RIGHT);
                     cell.PrintSetAlign(1, 1);
                     var emptyCellContent = CellUtils.GetContent(cell);
                     // The temporary cell is released once its bytes are captured. Only the byte
@@ -1271,7 +1271,7 @@ namespace GarroRa.Forms.MbManager
                     const int RIGHT = 200;
                     const int TOP = 250;
                     const int BOTTOM = 200;
-                    cell.PrintSetMargin(LEFT, TOP, RIGHT, BOTTOM);
+                    cell.PrintSetMargin(TOP, LEFT, BOTTOM, RIGHT);
                     cell.PrintSetAlign(1, 1);
                     var emptyCellContent = CellUtils.GetContent(cell);
                     CellUtils.Release(cell);
@@ -1682,7 +1682,7 @@ namespace GarroRa.Forms.MbManager
                         const int RIGHT = 200;
                         const int TOP = 250;
                         const int BOTTOM = 200;
-                        cell.PrintSetMargin(LEFT, TOP, RIGHT, BOTTOM);
+                        cell.PrintSetMargin(TOP, LEFT, BOTTOM, RIGHT);
                         cell.PrintSetAlign(1, 1);
                         foreach (var file in files)
                         {
