@@ -18,6 +18,7 @@ namespace CellStandIn
     internal class CellData
     {
         public const int CheckBoxType = 4;
+        public const int ReadonlyInput = 1;
 
         public string Text = "";
         public double Number;

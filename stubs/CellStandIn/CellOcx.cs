@@ -1078,7 +1078,7 @@ namespace CellStandIn
 
         internal bool AllowEdit(int col, int row)
         {
-            if (WorkbookReadonly)
+            if (WorkbookReadonly || CurSheet.Find(col, row)?.Input == CellData.ReadonlyInput)
             {
                 return false;
             }
@@ -1120,7 +1120,7 @@ namespace CellStandIn
                 {
                     CellData d = CurSheet.Find(c, r);
                     int approve = 1;
-                    if (d == null || d.Display.Length == 0 && d.Formula.Length == 0)
+                    if (d == null || d.Display.Length == 0 && d.Formula.Length == 0 || d.Input == CellData.ReadonlyInput)
                     {
                         continue;
                     }
