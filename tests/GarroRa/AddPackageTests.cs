@@ -4,6 +4,8 @@ using System.Linq;
 using System.Windows.Forms;
 using GarroRa.Commands.UnitProjects;
 using GarroRa.Commands2.InfoDatas;
+using GarroRa.Commands2.Mbs;
+using GarroRa.Events.Mbs;
 using GarroRa.Forms;
 using GarroRa.Models;
 using SyroRex.Bus;
@@ -70,6 +72,48 @@ namespace NYCCPApp.Tests.GarroRa
             Assert.Equal(new[] { "一层", "二层" }, packages.Select(m => m.Name));
             Assert.Equal(new[] { "一层", "二层" }, infos.Select(m => m.Title));
             Assert.Equal(new[] { infos[0].Id, infos[1].Id }, packages.Select(m => m.Items.Single().InfoId));
+        }
+
+        /// <summary>新建工序表格 in process mode, a template picked before: the process tree stays shown, the template tree hidden.</summary>
+        [Fact]
+        public void ShowAddPackage_InProcessMode_KeepsTheProcessTreeShown()
+        {
+            var mainForm = _server.SetupProgram(out _);
+            mainForm.Show();
+            var bus = SyroRex.AppContext.Container.GetObject<ICommandSender>();
+            var form = AllControls(mainForm).OfType<UnitProjectForm>().Single();
+            void Loaded()
+            {
+                var until = DateTime.Now.AddSeconds(30);
+                while (!(mainForm.Text.Contains("1#楼") && !AllControls(mainForm).OfType<LoadingTaskForm>().Any()) && DateTime.Now < until)
+                {
+                    Application.DoEvents();
+                }
+            }
+            Loaded();
+            SyroRex.AppContext.Container.GetObject<IEventPublisher>().Publish(new ChangeMbNodeEvent
+            {
+                Node = bus.SendAndGetResult(new GetUniteMbNodeCommand { MbNodeId = 2, OfficialMb = true }, m => m.ReturnInfo)
+            });
+            Loaded();
+            bus.Send(new TurnViewModeCommand { Mode = TurnViewModeCommand.ViewMode.Package });
+            var closer = new Timer { Interval = 50 };
+            closer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible).ToList().ForEach(f => f.DialogResult = DialogResult.OK);
+            closer.Start();
+            bus.Send(new ShowAddPackageCommand
+            {
+                TablePackageId = 3,
+                TablePackageSetId = 1,
+                Parts = new List<string> { "一层" },
+                Items = new List<ShowAddPackageCommand.PackageItemModel> { new ShowAddPackageCommand.PackageItemModel { OfficialMb = true, MbNodeId = 7, MbFolderName = "钢筋" } },
+            });
+            closer.Stop();
+            Loaded();
+
+            Assert.True(AllControls(form).Single(m => m.Name == "PackageTreeView").Visible);
+            Assert.False(AllControls(form).Single(m => m.Name == "InfoTreeView").Visible);
+            mainForm.Hide();
+            mainForm.Dispose();
         }
 
         private static IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes)

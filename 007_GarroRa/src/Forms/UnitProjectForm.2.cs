@@ -160,9 +160,10 @@ namespace GarroRa.Forms
                     });
                 }
 
+                // Shown again as its view mode has it: after 新建工序表格 both trees are reloaded
                 this.Invoke(() =>
                 {
-                    InfoTreeView.Visible = true;
+                    InfoTreeView.Visible = _isMbViewMode;
                 });
             }, null, null, null, _log);
         }
