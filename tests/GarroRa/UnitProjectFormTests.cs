@@ -154,7 +154,8 @@ namespace NYCCPApp.Tests.GarroRa
                 WaitFor(() => tree.GetAllNodes().Any(n => (n.Tag as InfoModel)?.Id == info.Id));
                 tree.SetCurrentNode(null, false);
                 tree.SetCurrentNode(tree.GetAllNodes().First(n => (n.Tag as InfoModel)?.Id == info.Id), true);
-                WaitFor(() => bus.SendAndGetResult(new GetCurrentCellCommand(), m => m.ReturnCell) != null);
+                // the open is done once the form knows the node its editor shows
+                WaitFor(() => Field<TreeNode>(form, "_centerFormOpenNode") != null && bus.SendAndGetResult(new GetCurrentCellCommand(), m => m.ReturnCell) != null);
 
                 // an edit not saved yet, then 查找替换 "A.0.1" -> "B.9.9" on the table (表A.0.1 in the template)
                 var open = bus.SendAndGetResult(new GetCurrentCellCommand(), m => m.ReturnCell);

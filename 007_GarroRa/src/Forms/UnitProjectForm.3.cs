@@ -289,9 +289,10 @@ namespace GarroRa.Forms
                     }
                 }
 
+                // Shown again as its view mode has it: after 新建工序表格 both trees are reloaded
                 this.Invoke(() =>
                 {
-                    PackageTreeView.Visible = true;
+                    PackageTreeView.Visible = _isPackageMode;
                 });
 
                 // The batch selector is refreshed only while it is visible. Only official

@@ -107,7 +107,7 @@ namespace ProjectApiServer
             // Base data (DbModel) handed to the program by the report2 command UpdateDb: the link tree
             // (a = 工程概况, b = 验收结论), the 报验单 and 原始记录 templates and the built-in table lists.
             var links = new JArray();
-            foreach (var l in new[] { "a|||工程概况|0", "a1|a||工程名称|1", "a2|a||建设单位|1", "a3|a||施工单位|1", "a4|a||监理单位|1", "b|||验收结论|0", "b1|b|合格|验收合格|1" })
+            foreach (var l in new[] { "a|||工程概况|0", "a100|a||工程名称|1", "a2|a||建设单位|1", "a3|a||施工单位|1", "a4|a||监理单位|1", "b|||验收结论|0", "b1|b|合格|验收合格|1" })
             {
                 var p = l.Split('|');
                 links.Add(O(new { Id = p[0], ParentId = p[1] == "" ? null : p[1], Name = p[3], Type = int.Parse(p[4]), Data = p[2] == "" ? null : p[2], SortNo = links.Count }));
