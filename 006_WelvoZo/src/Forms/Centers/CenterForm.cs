@@ -631,8 +631,8 @@ namespace WelvoZo.Forms.Centers
         /// <param name="command"></param>
         void ICommandHandler<CloseInfoCommand>.Handle(CloseInfoCommand command)
         {
-            // Saves every table, runs BeforeCloseAction, returns the pooled forms and hides the
-            // tab control, all in one UI-thread call.
+            // Saves every table, runs BeforeCloseAction, hides the tab control and returns the
+            // pooled forms, all in one UI-thread call.
             this.Invoke(() =>
             {
                 //先保存，再执行关闭动作
@@ -656,6 +656,10 @@ namespace WelvoZo.Forms.Centers
                     _openInfoState = null;
                 }
 
+                // Hidden before the pages go, as when opening: on Mono a repaint queued during the
+                // removal would otherwise run with no page left at the selected index.
+                TableTab.Visible = false;
+
                 // A copy: Mono's TabPageCollection enumerates the live list, so removing while
                 // enumerating it would skip every other page.
                 var tabPageCollection = new System.Collections.ArrayList(TableTab.TabPages);
@@ -673,8 +677,6 @@ namespace WelvoZo.Forms.Centers
                     }
                     TableTab.TabPages.Remove(tabPage);
                 }
-
-                TableTab.Visible = false;
             });
 
         }
