@@ -76,6 +76,7 @@ namespace CellStandIn
             if (d != null)
             {
                 change(d);
+                modified = true;
                 Changed();
             }
         }
@@ -148,6 +149,7 @@ namespace CellStandIn
             {
                 Cur = Math.Max(0, Cur + by);
             }
+            modified = true;
             Changed();
         }
 
@@ -156,6 +158,7 @@ namespace CellStandIn
             if (At(dest) != null && At(src) != null && dest != src)
             {
                 At(dest).CopyFrom(At(src));
+                modified = true;
                 Changed();
             }
         }
@@ -165,6 +168,7 @@ namespace CellStandIn
             if (At(Sheet) != null)
             {
                 At(Sheet).Label = label ?? "";
+                modified = true;
                 Changed();
             }
         }
@@ -205,7 +209,7 @@ namespace CellStandIn
 
         public void SetScreenScale(int SheetIndex, double Scale) => SheetEdit(SheetIndex, s => s.Scale = Scale);
 
-        public void SetBackImage(int imageindex, int Option, int SheetIndex) => SheetEdit(SheetIndex, s => { s.BackImage = imageindex; s.BackImageOption = Option; });
+        public void SetBackImage(int imageindex, int Option, int SheetIndex) => SheetEdit(SheetIndex, s => { s.BackImage = imageindex; s.BackImageOption = Option; modified = true; });
 
         void SheetEdit(int sheet, Action<Sheet> change)
         {
@@ -384,6 +388,7 @@ namespace CellStandIn
                     }
                 }
             }
+            modified = true;
             Changed();
         }
 
@@ -423,6 +428,7 @@ namespace CellStandIn
         {
             CurSheet.Merges.RemoveAll(m => m[0] <= Math.Max(Col1, Col2) && m[2] >= Math.Min(Col1, Col2)
                 && m[1] <= Math.Max(Row1, Row2) && m[3] >= Math.Min(Row1, Row2));
+            modified = true;
             Changed();
         }
 
@@ -522,6 +528,7 @@ namespace CellStandIn
             v.Col2 = c2;
             v.Row2 = r2;
             v.Sheet = sheet;
+            modified = true;
             return true;
         }
 
@@ -596,6 +603,7 @@ namespace CellStandIn
             if (Index >= 0 && Index < Doc.Vars.Count)
             {
                 Doc.Vars.RemoveAt(Index);
+                modified = true;
             }
         }
 
@@ -659,6 +667,7 @@ namespace CellStandIn
                 return -1;
             }
             Doc.Images.Add(data);
+            modified = true;
             return Doc.Images.Count - 1;
         }
 
@@ -670,6 +679,7 @@ namespace CellStandIn
                 return false;
             }
             Doc.Images[imageindex] = data;
+            modified = true;
             Changed();
             return true;
         }
@@ -693,6 +703,7 @@ namespace CellStandIn
                     d.Image = renumber(d.Image);
                 }
             }
+            modified = true;
             Changed();
         }
 
@@ -761,6 +772,7 @@ namespace CellStandIn
                     Height = image.Height,
                 });
             }
+            modified = true;
             Changed();
             return 1;
         }
@@ -777,6 +789,7 @@ namespace CellStandIn
             f.Y = YPos;
             f.Width = Width < 0 ? f.Width : Width;
             f.Height = Height < 0 ? f.Height : Height;
+            modified = true;
             Changed();
             return 1;
         }

@@ -103,6 +103,34 @@ namespace NYCCPApp.Tests.WelvoZoForms
             }
         }
 
+        /// <summary>示例数 on the open table, with no typing: leaving the table (CloseInfo) saves the filled numbers.</summary>
+        [Fact]
+        public void BuildRandom_FillsTheOpenTable_AndLeavingItSavesTheFill()
+        {
+            using (CenterForm form = WelvoZoStart.CreateCenterForm(out InProcessBus bus))
+            {
+                bus.Register(new BraroRia.Handlers.CommonHandlers());
+                AxCell source = WelvoZoStart.NewCell();
+                string area = new BraroRia.Formulas.SinglePingDingModel { StartCol = 3, StartRow = 6, EndCol = 4, EndRow = 7, AllowMinValue = 1, AllowMaxValue = 5, PassRatePercent = 80, OverweightMultiples = 1.5 }.SerializeFormula();
+                BraroRia.Links.LinkUtils.SetLinkModel(source, new CellPosition { Sheet = 0, Col = 3, Row = 6 }, null, new List<string> { area });
+                byte[] saved = null;
+                bus.Send(new OpenInfoCommand
+                {
+                    Infos = new List<OpenInfoCommand.InfoModel>
+                    {
+                        new OpenInfoCommand.CellInfoModel { Id = "t1", Title = "表1", Selected = true, CellContent = CellUtils.GetContent(source), SaveAction = c => saved = CellUtils.GetContent(c) },
+                    },
+                });
+
+                bus.Send(new BuildRandomCommand(BraroRia.Formulas.RandomFillingRangeType.All, 0, 1, 80, 100, 0, null, null, 95, 98, 85, 94));
+                bus.Send(new CloseInfoCommand());
+
+                Assert.NotNull(saved);
+                CellUtils.SetContent(source, saved);
+                Assert.InRange(double.Parse(CellUtils.GetCellString(source, new CellPosition { Sheet = 0, Col = 4, Row = 7 })), 1, 5);
+            }
+        }
+
         [Fact]
         public void HglSetting_OpensOnTheCurrentTable_AndSaveWritesThePositionsBack()
         {
