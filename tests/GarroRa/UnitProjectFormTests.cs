@@ -135,7 +135,10 @@ namespace NYCCPApp.Tests.GarroRa
             }
         }
 
-        /// <summary>查找替换 on the open table with unsaved edits: the file keeps the edits and the replacement, also after the reselect.</summary>
+        /// <summary>
+        /// A left click on the table the tree made current (without opening it) opens it; 查找替换 on it with unsaved
+        /// edits: the file keeps the edits and the replacement, also after the reselect.
+        /// </summary>
         [Fact]
         public void ReplaceText_OnTheOpenTableWithUnsavedEdits_KeepsEditsAndReplacement()
         {
@@ -152,8 +155,10 @@ namespace NYCCPApp.Tests.GarroRa
                 var form = AllControls(main).OfType<UnitProjectForm>().Single();
                 var tree = Field<MyTreeView>(form, "InfoTreeView");
                 WaitFor(() => tree.GetAllNodes().Any(n => (n.Tag as InfoModel)?.Id == info.Id));
-                tree.SetCurrentNode(null, false);
-                tree.SetCurrentNode(tree.GetAllNodes().First(n => (n.Tag as InfoModel)?.Id == info.Id), true);
+                WaitFor(() => (tree.CurrentNode?.Tag as InfoModel)?.Id == info.Id);
+                var bounds = tree.CurrentNode.Bounds;
+                typeof(TreeView).GetMethod("OnNodeMouseClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(tree, new object[] { new TreeNodeMouseClickEventArgs(tree.CurrentNode, MouseButtons.Left, 1, bounds.X + 2, bounds.Y + 2) });
                 // the open is done once the form knows the node its editor shows
                 WaitFor(() => Field<TreeNode>(form, "_centerFormOpenNode") != null && bus.SendAndGetResult(new GetCurrentCellCommand(), m => m.ReturnCell) != null);
 

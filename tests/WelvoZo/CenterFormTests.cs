@@ -155,6 +155,36 @@ namespace NYCCPApp.Tests.WelvoZoForms
             }
         }
 
+        /// <summary>检验批设置: a part renamed in the part grid (the edit ended as a click elsewhere ends it) is saved and read back.</summary>
+        [Fact]
+        public void JianSetting_APartRenamedInTheGrid_IsSavedAndReadBack()
+        {
+            using (CenterForm form = WelvoZoStart.CreateCenterForm(out InProcessBus bus))
+            {
+                WelvoZoStart.OpenTable(bus, false);
+                bus.Send(new ShowJianSettingCommand());
+                JianV42SettingForm setting = WelvoZoStart.FindOpenForm<JianV42SettingForm>();
+                foreach (var link in new[] { "getCheckAmountColumnlinkLabel", "getMinColumnlinkLabel", "getCheckResultColumnlinkLabel", "getCheckRecordColumnlinkLabel", "getCapcityPositionlinkLabel", "AddPartLinkLabel" })
+                {
+                    typeof(JianV42SettingForm).GetMethod(link + "_LinkClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(setting, new object[] { null, null });
+                }
+                var parts = (DataGridView)setting.Controls.Find("PartSettingGridView", true).Single();
+                parts.EditingControl.Text = "一层";
+                using (WelvoZoStart.CloseMessageBoxes())
+                {
+                    parts.EndEdit();
+                    ((Button)setting.Controls.Find("SaveButton", true).Single()).PerformClick();
+                }
+                setting.Close();
+
+                bus.Send(new ShowJianSettingCommand());
+                setting = WelvoZoStart.FindOpenForm<JianV42SettingForm>();
+                parts = (DataGridView)setting.Controls.Find("PartSettingGridView", true).Single();
+                Assert.Contains("一层", parts.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value as string));
+                setting.Close();
+            }
+        }
+
         [Fact]
         public void ImportExcel_ConvertsAnXlsxBesideIt_ImportsIt_AndRemovesTheCopy()
         {

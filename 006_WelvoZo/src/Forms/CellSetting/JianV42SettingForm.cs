@@ -1922,13 +1922,31 @@ namespace WelvoZo.Forms.CellSetting
         }
 
         /// <summary>
+        /// Set while SavePartAndUnit runs: ending the edit can raise CellValueChanged again, which
+        /// would save again without end.
+        /// </summary>
+        private bool _savingPartAndUnit;
+
+        /// <summary>
         /// Applies the renames and unit changes from the part grid to _jianModel.PartAndUnits. Both
         /// grids are ended first so that a pending edit is committed before it is read.
         /// </summary>
         private void SavePartAndUnit()
         {
-            ProjectGridView.EndEdit();
-            PartSettingGridView.EndEdit();
+            if (_savingPartAndUnit)
+            {
+                return;
+            }
+            _savingPartAndUnit = true;
+            try
+            {
+                ProjectGridView.EndEdit();
+                PartSettingGridView.EndEdit();
+            }
+            finally
+            {
+                _savingPartAndUnit = false;
+            }
             var pUs = PartSettingGridView.DataSource as List<PartData>;
             if (pUs == null)
             {

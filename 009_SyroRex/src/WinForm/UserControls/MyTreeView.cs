@@ -36,6 +36,11 @@ namespace SyroRex.WinForm.UserControls
         /// </summary>
         private bool _settingSelectedNode;
         private bool _handlingKeyDown;
+        /// <summary>
+        /// The current node when SetCurrentNode made it current without raising TreeNodeChanged; a
+        /// left click on it raises the event then.
+        /// </summary>
+        private TreeNode _unreportedNode;
 
         /// <summary>
         /// 当前节点；已从树中移除的节点不再是当前节点
@@ -98,6 +103,7 @@ namespace SyroRex.WinForm.UserControls
                 return;
             }
             _currentNode = node;
+            _unreportedNode = raiseEvent ? null : node;
             _settingSelectedNode = true;
             try
             {
@@ -211,6 +217,10 @@ namespace SyroRex.WinForm.UserControls
                 {
                     // A right click inside the selection keeps it, so a context menu can act on
                     // all selected nodes.
+                    if (e.Node == _unreportedNode)
+                    {
+                        _currentNode = null;
+                    }
                     SetCurrentNode(e.Node, true);
                 }
             }
