@@ -17,13 +17,13 @@ namespace NYCCPAppNet4
         [STAThread]
         static void Main(string[] args)
         {
-            // Debug mode is switched on unconditionally before any check, so web views built later
-            // read it as set unless it is changed elsewhere.
-            AppContextExt.SetDebug(true);
-
             var hadWebVew2 = CheckHadWebView2();
 
             var debug = ConfigUtils.GetConfig("debug") == "true";
+
+            // Debug mode follows the "debug" config setting, so web views built later
+            // read it as set only when that setting is "true".
+            AppContextExt.SetDebug(debug);
 
             try
             {
