@@ -57,7 +57,7 @@ namespace BraroRia.Formulas
 
                         //再生成第二部分等式
                         text2 += string.Format("fcu,min={0}{1}λ\uE033fcu,k={2}", Math.Round(bc, 2),
-                            bc > lambda22fcukmin.Value ? "≥" : "<", Math.Round(lambda22fcukmin.Value, 2));
+                            bc >= lambda22fcukmin.Value ? "≥" : "<", Math.Round(lambda22fcukmin.Value, 2));
 
                         conclunsion = text2;
                     }
@@ -76,7 +76,7 @@ namespace BraroRia.Formulas
 
                         //再生成第二部分等式
                         text += string.Format("fcu,min={0}{1}λ\uE031fcu,k={2}", Math.Round(bc, 2),
-                            bc > lambda21fcukmin.Value ? "≥" : "<", Math.Round(lambda21fcukmin.Value, 2));
+                            bc >= lambda21fcukmin.Value ? "≥" : "<", Math.Round(lambda21fcukmin.Value, 2));
 
                         conclunsion = text;
                     }
