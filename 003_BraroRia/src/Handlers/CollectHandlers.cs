@@ -192,6 +192,7 @@ namespace BraroRia.Handlers
             var parts = new string[] {
                 CellVars.BuZiCollectionVars.AREAVAR_CHECK_RESULT,
                 CellVars.BuZiCollectionVars.AREAVAR_JIAN_AMOUNT,
+                CellVars.BuZiCollectionVars.AREAVAR_XIANG_AMOUNT,
                 CellVars.BuZiCollectionVars.AREAVAR_XIANG,
                 CellVars.BuZiCollectionVars.AREAVAR_ZI,
                 CellVars.BuZiCollectionVars.AREAVAR_XH,
@@ -341,8 +342,8 @@ namespace BraroRia.Handlers
             else
             {
                 var ziList = command.GetZiListFunc();
-                // Page count uses the full sub-division list, including the entries skipped below.
-                sheetCount = (ziList.Count + preCpCount - 1) / preCpCount;
+                // Page count uses only the sub-divisions written below, leaving out skipped entries.
+                sheetCount = (ziList.Count(z => z.GetJianAmountFunc() > 0) + preCpCount - 1) / preCpCount;
                 //复制页
                 cell.SetSheetLabel(sheet, "第1页");
                 if (sheetCount > 1)
@@ -683,6 +684,7 @@ namespace BraroRia.Handlers
                 CellVars.XiangCollectionVars.AREAVAR_JYPRL,
                 CellVars.XiangCollectionVars.AREAVAR_PART,
                 CellVars.XiangCollectionVars.AREAVAR_XH,
+                CellVars.XiangCollectionVars.AREAVAR_GUANGDONG_FANGJIAN_XH,
                 "合格率[]",
                 "合格率不带百分号[]",
             };
