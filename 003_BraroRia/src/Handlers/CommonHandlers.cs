@@ -870,6 +870,7 @@ namespace BraroRia.Handlers
                         // The value is always written in the fixed format yyyy年MM月dd日. For
                         // example, 5 March 2024 becomes "2024年03月05日".
                         cell.SetCellString(model.Col, model.Row, model.Sheet, dt.ToString("yyyy年MM月dd日"));
+                        one++;
                     }
                 }
             }
