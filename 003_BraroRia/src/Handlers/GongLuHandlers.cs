@@ -1025,7 +1025,7 @@ namespace BraroRia.Handlers
                 // 设计值
                 var designPos = valuePositions[row * 3, col];
                 CellUtils.SetCellString(cell, designPos, design != null ? design.ToString() : null);
-                userValues.Add(new BaoGaoDangValueDataModel.ValueModel { Sheet = designPos.Sheet, Row = designPos.Row, Col = designPos.Col, Value = val, Number = projectData.Number, DesignValue = projectData.DesignValue.GetValueOrDefault(), OverProof = item.OverProof });
+                userValues.Add(new BaoGaoDangValueDataModel.ValueModel { Sheet = designPos.Sheet, Row = designPos.Row, Col = designPos.Col, Value = design, Number = projectData.Number, DesignValue = projectData.DesignValue.GetValueOrDefault(), OverProof = item.OverProof });
 
                 // 实测值
                 var actualPos = valuePositions[row * 3 + 1, col];
@@ -1782,7 +1782,7 @@ namespace BraroRia.Handlers
                 var removeSheetCount = sheetCount - (maxWriteMainValueAreaSheet + 1);
                 foreach (var linkModel in LinkUtils.GetCellLinkModels(xCell))
                 {
-                    if (linkModel.Sheet == maxWriteMainValueAreaSheet)
+                    if (linkModel.Sheet <= maxWriteMainValueAreaSheet)
                     {
                         continue;
                     }
@@ -2280,7 +2280,7 @@ namespace BraroRia.Handlers
             var projectValues = new List<HandlePingDingBiaoCommand.ProjectValuesModel>();
             foreach (var projectSetting in setting.Projects)
             {
-                var projectValue = command.ProjectValues.Find(m => m.Number == projectSetting.Number);
+                var projectValue = command.ProjectValues?.Find(m => m.Number == projectSetting.Number);
                 if (projectValue != null)
                 {
                     projectValues.Add(projectValue);
@@ -2467,7 +2467,7 @@ namespace BraroRia.Handlers
             }
 
             // 获取所有附表的页数
-            var sheets = setting.Projects.Mapping(m => m.RandomArea.Sheet).XDistinct().OrderByAsc(m => m);
+            var sheets = setting.Projects.XFindAll(m => m.RandomArea != null).Mapping(m => m.RandomArea.Sheet).XDistinct().OrderByAsc(m => m);
             // 没有附表不需要处理附表
             if (!(sheets?.Count > 0))
             {
@@ -2544,7 +2544,7 @@ namespace BraroRia.Handlers
                         var addCount = projectPageCount - pageModels.Count;
                         for (var i = 0; i < addCount; i++)
                         {
-                            pageModels.Add(new PingDingSubPageModel { TemplateSheet = startSheet, Sheet = null, ProjectTextValues = new Dictionary<string, List<PingDingSubPageModel.ValueTextModel>>() });
+                            pageModels.Add(new PingDingSubPageModel { TemplateSheet = startSheet, Sheet = null, ProjectValues = new Dictionary<string, List<PingDingSubPageModel.ValueModel>>(), ProjectTextValues = new Dictionary<string, List<PingDingSubPageModel.ValueTextModel>>() });
                         }
                     }
 
@@ -2833,7 +2833,7 @@ namespace BraroRia.Handlers
             var projectValues = new List<HandlePingDingBiaoTwoCommand.ProjectValuesModel>();
             foreach (var projectSetting in setting.Projects)
             {
-                var projectValue = command.ProjectValues.Find(m => m.Number == projectSetting.Number);
+                var projectValue = command.ProjectValues?.Find(m => m.Number == projectSetting.Number);
                 if (projectValue != null)
                 {
                     projectValues.Add(projectValue);
@@ -2856,13 +2856,13 @@ namespace BraroRia.Handlers
                 var valueTextCounts = SumTextSummaryCounts(valueTexts);
 
                 // 只有当前子项 TypeId为0时是主项（如果检测结论多行合并会导致TypeId不为0）
-                if (NoCount.Contains(projectSetting.No.Replace("△","")))
+                if (NoCount.Contains(projectNoClear))
                 {
                     TypeId_zhubiao = TypeId_zhubiao + 1;
                 }
                 else
                 {                  
-                    NoCount.Add(projectSetting.No);
+                    NoCount.Add(projectNoClear);
                     TypeId_zhubiao = 0;
                 }
 
@@ -2966,7 +2966,7 @@ namespace BraroRia.Handlers
                         var totalCells = SumGroupedValueCellCount(projectValues, currentNumbers, true) + valueTextCounts.DetectCount;
                         if (projectSetting.RecordPosition != null && totalCells > 0)
                         {
-                            var totalFailCount = SumGroupedValueCellCount(projectValues, currentNumbers, true) + valueTextCounts.PassCount;
+                            var totalFailCount = SumGroupedPassCount(projectValues, currentNumbers) + valueTextCounts.PassCount;
                             CellUtils.SetCellString(mainCell, projectSetting.RecordPosition, string.Format(PingDingBiaoMainPageSeeDetailsTemplate, totalCells, totalFailCount));
                         }
                         else if (projectSetting.RecordPosition != null && totalCells == 0)
@@ -3019,9 +3019,9 @@ namespace BraroRia.Handlers
                         });
                         double value2 = 0;
                         // 计算文本数值的平均值
-                        if (command.ValueCellTextModels.XFindAll(x => x.Value != null && double.TryParse(x.Value, out _)).Count > 0)
+                        if (command.ValueCellTextModels.XFindAll(x => x.Number == projectValue.Number && x.Value != null && double.TryParse(x.Value, out _)).Count > 0)
                         {
-                            value2 = command.ValueCellTextModels.XFindAll(x => x.Value != null && double.TryParse(x.Value, out _)).XAverage(m =>
+                            value2 = command.ValueCellTextModels.XFindAll(x => x.Number == projectValue.Number && x.Value != null && double.TryParse(x.Value, out _)).XAverage(m =>
                             {
                                 if (projectValue.IsPercentyRandom)
                                 {
