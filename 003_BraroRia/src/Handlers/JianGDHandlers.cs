@@ -172,7 +172,7 @@ namespace BraroRia.Handlers
                 // With no explicit range, only projects that have at least one non-null
                 // check-amount setting are filled; with an explicit range every project is
                 // considered.
-                if (command.BuildRange == null && !project.PartCheckAmountSettings.Any(m => m.Value != null))
+                if (command.BuildRange == null && !project.PartCheckAmountSettings.XAny(m => m.Value != null))
                 {
                     continue;
                 }
@@ -525,7 +525,7 @@ namespace BraroRia.Handlers
             }
             // The changed cell is matched to a project by sheet and row of the check amount cell
             // only, so any column on that row selects the project.
-            var project = jian.Projects.Find(p => changePosition.Sheet == p.CheckAmountPosition.Sheet && changePosition.Row == p.CheckAmountPosition.Row);
+            var project = jian.Projects.Find(p => p.CheckAmountPosition != null && changePosition.Sheet == p.CheckAmountPosition.Sheet && changePosition.Row == p.CheckAmountPosition.Row);
             if (project == null)
             {
                 return;
@@ -641,9 +641,9 @@ namespace BraroRia.Handlers
                     }
 
                     CellUtils.SetCellString(cell, project.ResultPosition, append);
-                    // Record text is written only for items without random settings, so generated
-                    // values are not overwritten.
-                    if (project.RandomSetting == null && (project.MultipleRandomSettings == null || project.MultipleRandomSettings.Count == 0))
+                    // Record text is written only for items without formula or random settings, so
+                    // generated values are not overwritten.
+                    if (project.FormulaSetting == null && project.RandomSetting == null && (project.MultipleRandomSettings == null || project.MultipleRandomSettings.Count == 0))
                     {
                         var mergePosition = CellUtils.MergeCells(cell, project.RecordArea);
                         CellUtils.SetCellString(cell, mergePosition, recordAppend);
