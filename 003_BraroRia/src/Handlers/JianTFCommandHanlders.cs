@@ -2043,7 +2043,7 @@ namespace BraroRia.Handlers
 
                             // Percent is rounded to two decimals, then multiplied by 100 and
                             // rounded up. Example: 6 of 7 gives 0.857, then 0.86, then 86. It is
-                            // computed before the clamp below.
+                            // recomputed when the clamp below applies.
                             int qualifiedPercent = tCheckAmount == 0 ? 0 : Convert.ToInt32(Math.Ceiling(Math.Round(tqualifiedAmount * 1.0 / tCheckAmount, 2) * 100));
 
                             // The table can ask for more samples than exist. Example: a primary
@@ -2052,6 +2052,8 @@ namespace BraroRia.Handlers
                             if (tAmount > 0 && tCheckAmount > tAmount)
                             {
                                 tCheckAmount = tAmount;
+                                tqualifiedAmount = tCheckAmount - tUnqualifiedAmount;
+                                qualifiedPercent = Convert.ToInt32(Math.Ceiling(Math.Round(tqualifiedAmount * 1.0 / tCheckAmount, 2) * 100));
                             }
 
                             amount = tAmount.ToString();
@@ -2388,7 +2390,7 @@ namespace BraroRia.Handlers
 
                         // A different number of parts means projects may map to different parts,
                         // so a full rebuild is needed.
-                        if (anayleResult2.Count != anayleResult.Count)
+                        if (anayleResult2 == null || anayleResult2.Count != anayleResult.Count)
                         {
                             range = BuildRange.Full;
                         }
