@@ -731,12 +731,12 @@ randomPrecision, randomLess2Precision, unPassRandomNumberShowTag, randomFailNumb
             // single set of copies.
             EnsureOriginalRecordPagesForBuild(cell, jian.Projects, deferredOriginalRecords);
 
-            // Attachment-only pass. The copies now exist, so their areas can be filled from each
-            // project's saved amounts.
+            // Value pass. The copies now exist, so source and copy areas are filled together from
+            // each project's saved amounts.
             foreach (DeferredOriginalRecordData data in deferredOriginalRecords)
             {
                 BuildOriginalRecord(cell, data.Project, data.CheckAmount, data.PassAmount, data.NoPassAmount, data.PassRatePercentText,
-                    randomPrecision, randomLess2Precision, unPassRandomNumberShowTag, randomFailNumberIconType, jian.Projects, false, null, true);
+                    randomPrecision, randomLess2Precision, unPassRandomNumberShowTag, randomFailNumberIconType, jian.Projects, true, null, false);
             }
 
             RemoveYuanGeneratedPagesAfterBuild(cell, jian.Projects);
@@ -746,7 +746,8 @@ randomPrecision, randomLess2Precision, unPassRandomNumberShowTag, randomFailNumb
         }
 
         /// <summary>
-        /// Removes the image from the cell. Runs on a thread-pool thread with an ActionState.
+        /// Removes the image from the cell. Takes an ActionState and runs on a thread-pool thread,
+        /// or on the calling thread where an area is cleared before values are written.
         /// </summary>
         private static void ClearBg(object state)
         {
@@ -1190,12 +1191,12 @@ randomPrecision, randomLess2Precision, unPassRandomNumberShowTag, randomFailNumb
             foreach (CellPosition position in positions)
             {
                 cell.S(position.Col, position.Row, position.Sheet, string.Empty);
-                ThreadPool.QueueUserWorkItem(new WaitCallback(ClearBg), new ActionState
+                ClearBg(new ActionState
                 {
                     Cell = cell,
                     Position = position
                 });
-                ThreadPool.QueueUserWorkItem(new WaitCallback(ClearFontColor), new ActionState
+                ClearFontColor(new ActionState
                 {
                     Cell = cell,
                     Position = position
@@ -1795,12 +1796,12 @@ randomPrecision, randomLess2Precision, unPassRandomNumberShowTag, randomFailNumb
                         foreach (CellPosition position in GetOriginalRecordPositions(cell, pageArea))
                         {
                             cell.S(position.Col, position.Row, position.Sheet, string.Empty);
-                            ThreadPool.QueueUserWorkItem(new WaitCallback(ClearBg), new ActionState
+                            ClearBg(new ActionState
                             {
                                 Cell = cell,
                                 Position = position
                             });
-                            ThreadPool.QueueUserWorkItem(new WaitCallback(ClearFontColor), new ActionState
+                            ClearFontColor(new ActionState
                             {
                                 Cell = cell,
                                 Position = position
@@ -1869,6 +1870,19 @@ randomPrecision, randomLess2Precision, unPassRandomNumberShowTag, randomFailNumb
             };
         }
 
+        private static T GetOrCreateNumberList<T>(Dictionary<string, object> numberLists, string key, Func<T> create)
+        {
+            object cached;
+            if (numberLists.TryGetValue(key, out cached))
+            {
+                return (T)cached;
+            }
+
+            T created = create();
+            numberLists[key] = created;
+            return created;
+        }
+
         private class DeferredOriginalRecordData
         {
             public Project Project { get; set; }
@@ -1918,6 +1932,7 @@ bool deferAttachmentPages = false, List<DeferredOriginalRecordData> deferredOrig
                         NoPassAmount = noPassAmount,
                         PassRatePercentText = passRatePercentText
                     });
+                    return;
                 }
             }
             else if (!attachmentsOnly)
@@ -1929,10 +1944,11 @@ bool deferAttachmentPages = false, List<DeferredOriginalRecordData> deferredOrig
             // onto every original-record sheet, including copies just created.
             WriteOriginalRecordPageInfo(cell, project, checkAmount);
 
+            var numberLists = new Dictionary<string, object>();
             foreach (RandomItem item in project.RandomAreas)
             {
-                // The second pass after copy creation writes only attachment items. The source
-                // pages were already filled in the first pass.
+                // With attachmentsOnly, only attachment items are written. The source pages are
+                // expected to be filled already.
                 if (attachmentsOnly && item.RandomSampleOffset <= 0)
                 {
                     continue;
@@ -1978,9 +1994,12 @@ bool deferAttachmentPages = false, List<DeferredOriginalRecordData> deferredOrig
                 // randomLess2Precision.
                 int randomPercision = (allowMin >= -2 && allowMax <= 2) ? randomLess2Precision : randomPrecision;
 
-                // The list is rebuilt on each call and for each item, so different pages of one
-                // group index into different lists.
-                var numberList = CommonUtils.CreateRandomNumber(checkAmount, (int)passAmount, randomPercision, allowMin, allowMax, minValue, maxValue);
+                // The list is built once per area of a group, so the source page and its copies
+                // index into the same list.
+                string numberListKey = (string.IsNullOrEmpty(item.RandomAreaGroupKey) ? GetRandomAreaGroupKey(item) : item.RandomAreaGroupKey) +
+                    $"|{item.RandomArea.StartRow}:{item.RandomArea.StartCol}:{item.RandomArea.EndRow}:{item.RandomArea.EndCol}";
+                var numberList = GetOrCreateNumberList(numberLists, numberListKey,
+                    () => CommonUtils.CreateRandomNumber(checkAmount, (int)passAmount, randomPercision, allowMin, allowMax, minValue, maxValue));
 
                 bool hasGeneratedNumber = false;
                 for (int i = 0; i < positions.Count; i++)
