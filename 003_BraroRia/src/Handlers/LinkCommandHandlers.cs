@@ -297,8 +297,8 @@ namespace BraroRia.Handlers
             var varInfos = CollectionUtils.Mapping(cell.GetVarInfos()?.FindAll(m => m.Type == VarType.AreaVar),
                 m => new KeyValuePair<string, CellArea>(m.Name, cell.GetAreaVarArea(m.Name)));
             var totalSheets = cell.GetTotalSheets();
-            // The sheet loop runs up to and including the GetTotalSheets value.
-            for (int sheet = 0; sheet <= totalSheets; sheet++)
+            // The sheet loop runs up to but not including the GetTotalSheets value.
+            for (int sheet = 0; sheet < totalSheets; sheet++)
             {
                 int cols = cell.GetCols(sheet);
                 int rows = cell.GetRows(sheet);
