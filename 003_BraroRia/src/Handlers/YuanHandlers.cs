@@ -1008,8 +1008,8 @@ namespace BraroRia.Handlers
                                 }
                             }
 
-                            // Check is floored at 0, and pass is capped at check. Pass is not
-                            // floored here.
+                            // Check is floored at 0, and pass is capped at check and floored
+                            // at 0.
                             if (checkAmountInt < 0)
                             {
                                 checkAmountInt = 0;
@@ -1018,6 +1018,11 @@ namespace BraroRia.Handlers
                             if (passAmountInt > checkAmountInt)
                             {
                                 passAmountInt = checkAmountInt;
+                            }
+
+                            if (passAmountInt < 0)
+                            {
+                                passAmountInt = 0;
                             }
 
                             var designRolePosition = tfProject.RecordPosition != null
