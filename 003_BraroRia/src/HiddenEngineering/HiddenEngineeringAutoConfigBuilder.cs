@@ -104,10 +104,9 @@ namespace BraroRia.HiddenEngineering
             if (columns.SequenceCol >= 0)
             {
                 columns.NameCol = columns.SequenceCol + 1;
-                // This call passes seven arguments, which binds it to the params overload at the
-                // bottom of the file. That overload always returns -1, so the override never
-                // fires.
-                var textNameColumn = FindTextProjectColumn(cell, sheet, columns.SequenceCol >= 0 ? columns.SequenceCol + 1 : 0, primarySectionRow, rows - 1, rule);
+                // This call passes the column count, so it binds to the typed overload that scans
+                // the columns right of the sequence column for text project names.
+                var textNameColumn = FindTextProjectColumn(cell, sheet, columns.SequenceCol >= 0 ? columns.SequenceCol + 1 : 0, primarySectionRow, rows - 1, cols - 1, rule);
                 if (textNameColumn >= 0)
                 {
                     columns.NameCol = textNameColumn;
