@@ -286,9 +286,10 @@ namespace BraroRia.HiddenEngineering
             for (var page = 1; page < pages.Count; page++)
             {
                 var target = template.Sheet + page;
-                // An existing sheet after the template is reused rather than copied, but it is
-                // always relabelled 第N页.
-                if (cell.GetTotalSheets() <= target) Utils.CommonUtils.CopySheet(cell, template.Sheet, target);
+                // An existing sheet after the template is reused only when it already reads 第N页.
+                // Otherwise a copy of the template is inserted there.
+                if (cell.GetTotalSheets() <= target || cell.GetSheetLabel(target) != "第" + (page + 1) + "页")
+                    Utils.CommonUtils.CopySheet(cell, template.Sheet, target);
                 cell.SetSheetLabel(target, "第" + (page + 1) + "页");
             }
             for (int page = 0; page < pages.Count; page++)
