@@ -104,7 +104,7 @@ namespace BraroRia.Utils
 
                 // Works in integer steps of 1/precise so the result carries exactly digLength
                 // decimals; the +1 makes rightV inclusive.
-                number = SafeRandomLong((long)Math.Floor(leftV * precise), (long)Math.Floor(rightV * precise) + 1) / precise;
+                number = SafeRandomLong((long)Math.Round(leftV * precise), (long)Math.Floor(rightV * precise) + 1) / precise;
                 // 解决浮点数精确运算问题
                 if (number >= maxValue)
                 {
@@ -119,7 +119,7 @@ namespace BraroRia.Utils
             {
                 // A passing value lies in [startValue, endValue], both ends included at the chosen
                 // precision.
-                number = SafeRandomLong((long)Math.Floor(startValue * precise), (long)Math.Floor(endValue * precise) + 1) / precise;
+                number = SafeRandomLong((long)Math.Round(startValue * precise), (long)Math.Floor(endValue * precise) + 1) / precise;
             }
             return number;
         }
@@ -193,7 +193,7 @@ namespace BraroRia.Utils
                 }
                 else
                 {
-                    number = SafeRandomLong((long)Math.Floor(fittingMinValue * precise), (long)Math.Floor(fittingMaxValue * precise) + 1) / precise;
+                    number = SafeRandomLong((long)Math.Round(fittingMinValue * precise), (long)Math.Floor(fittingMaxValue * precise) + 1) / precise;
                 }
                 result.Add(number);
             }
