@@ -404,7 +404,7 @@ namespace BraroRia.Utils
                     }
                     // If the block has no non-INDEX marker, cellArea stays null and that null is
                     // what is passed on to GetCellPositions.
-                    if (index == 1)
+                    if (index == 1 && !IsBlockIndex(p))
                     {
                         cellArea = area;
                     }
