@@ -783,9 +783,10 @@ namespace NortaNia
             int imageIndex = cell.GetCellImageIndex(position.Col, position.Row, position.Sheet);
             if (imageIndex >= 0)
             {
-                // Default pictures are shared by many cells, so only the cell's link is removed
-                // for them. Other pictures are also deleted from the list.
-                if (!DefaultImage.IsDefaultImage(imageIndex))
+                // Default pictures and pictures recorded in the hash map may be shared by many
+                // cells, so only the cell's link is removed for them. Other pictures are also
+                // deleted from the list.
+                if (!DefaultImage.IsDefaultImage(imageIndex) && !GetImageHashMap(cell).ContainsValue(imageIndex))
                 {
                     cell.DeleteImage(imageIndex);
                 }
@@ -1190,8 +1191,8 @@ namespace NortaNia
             ushort bigit = BitConverter.ToUInt16(photoImage, 28);
             if (bigit != 32)
                 return photoImage;
-            int width = ((Convert.ToInt32(photoImage[21]) * 16 + Convert.ToInt32(photoImage[20])) * 16 + Convert.ToInt32(photoImage[19])) * 16 + Convert.ToInt32(photoImage[18]);
-            int height = ((Convert.ToInt32(photoImage[25]) * 16 + Convert.ToInt32(photoImage[24])) * 16 + Convert.ToInt32(photoImage[23])) * 16 + Convert.ToInt32(photoImage[22]);
+            int width = ((Convert.ToInt32(photoImage[21]) * 256 + Convert.ToInt32(photoImage[20])) * 256 + Convert.ToInt32(photoImage[19])) * 256 + Convert.ToInt32(photoImage[18]);
+            int height = ((Convert.ToInt32(photoImage[25]) * 256 + Convert.ToInt32(photoImage[24])) * 256 + Convert.ToInt32(photoImage[23])) * 256 + Convert.ToInt32(photoImage[22]);
 
             Bitmap photo = new Bitmap(width, height);
             for (int i = 0; i < width; i++)
@@ -1255,17 +1256,17 @@ namespace NortaNia
                     cellImage.Style = CellImageStyle.Tile;
                 }
 
-                // The alignment values are tested with bit masks in ascending order. A value of 3
-                // matches the 0x01 test first and is reported as Left or Top.
+                // The alignment values 1, 2 and 3 are matched exactly, so a value of 3 is
+                // reported as Right or Bottom.
                 if (halign == 0)
                 {
                     cellImage.Halign = CellImageHalign.None;
                 }
-                else if ((halign & 0x01) == 0x01)
+                else if (halign == 0x01)
                 {
                     cellImage.Halign = CellImageHalign.Left;
                 }
-                else if ((halign & 0x02) == 0x02)
+                else if (halign == 0x02)
                 {
                     cellImage.Halign = CellImageHalign.Center;
                 }
@@ -1278,11 +1279,11 @@ namespace NortaNia
                 {
                     cellImage.Valign = CellImageValign.None;
                 }
-                else if ((valign & 0x01) == 0x01)
+                else if (valign == 0x01)
                 {
                     cellImage.Valign = CellImageValign.Top;
                 }
-                else if ((valign & 0x02) == 0x02)
+                else if (valign == 0x02)
                 {
                     cellImage.Valign = CellImageValign.Center;
                 }
@@ -3266,15 +3267,15 @@ namespace NortaNia
         {
             int currentSheet = cell.GetCurSheet();
             cell.SetCurSheet(sheet);
-            // The value is decoded with thresholds of 8, 4, 2 and 1, which is only exact for some
-            // combinations. For example, 13 gives hidden = true (13 >= 8) and 3D = true (5 >= 4).
+            // The value is decoded as bit flags 8, 4, 2 and 1. For example, 13 gives hidden,
+            // 3D and table lines set.
             int value = cell.GetPrintPara();
             var itemValue = new PrintParaModel
             {
-                PrintWithHideCell = value >= 8,
-                Print3D = (value - 8) >= 4,
-                PrintWithSigleColor = (value - 8 - 4) >= 2,
-                PrintTableLine = (value - 8 - 4 - 2) >= 1
+                PrintWithHideCell = (value & 8) == 8,
+                Print3D = (value & 4) == 4,
+                PrintWithSigleColor = (value & 2) == 2,
+                PrintTableLine = (value & 1) == 1
             };
             // The caller's current sheet is restored, so reading the settings does not change the
             // view.
@@ -3386,15 +3387,15 @@ namespace NortaNia
             {
                 cell.SetCurSheet(i);
                 int value = cell.GetPrintPara();
-                // The flags are peeled off by subtracting 8, 4 and 2 when the value exceeds them.
+                // The flags are peeled off by subtracting 8, 4 and 2 when the value reaches them.
                 // printFormat is computed, but the colour argument always comes from the color
                 // parameter.
-                int print3D = (value > 8) ? 1 : 0;
-                if (value > 8) value -= 8;
-                int printHideRegion = (value > 4) ? 1 : 0;
-                if (value > 4) value -= 4;
-                int printFormat = (value > 2) ? 1 : 0;
-                if (value > 2) value -= 2;
+                int print3D = (value >= 8) ? 1 : 0;
+                if (value >= 8) value -= 8;
+                int printHideRegion = (value >= 4) ? 1 : 0;
+                if (value >= 4) value -= 4;
+                int printFormat = (value >= 2) ? 1 : 0;
+                if (value >= 2) value -= 2;
                 int printBorder = (value > 0) ? 1 : 0;
                 cell.PrintPara(printBorder, color ? 0 : 1, printHideRegion, print3D);
             }
