@@ -43,15 +43,15 @@ namespace WelvoZo.Forms.CellSetting
         {
             this.Invoke(() =>
             {
-                if (cell != null)
+                if (this._cell != null)
                 {
                     // Handlers are removed before they are added, so calling SetCell again with
                     // the same control keeps one subscription per event and each refresh runs
                     // once.
-                    cell.SelChanged -= Cell_SelChanged;
-                    cell.MouseLClick -= Cell_MouseLClick;
-                    cell.ChangeCell -= Cell_ChangeCell;
-                    cell.SheetChanged -= Cell_SheetChanged;
+                    this._cell.SelChanged -= Cell_SelChanged;
+                    this._cell.MouseLClick -= Cell_MouseLClick;
+                    this._cell.ChangeCell -= Cell_ChangeCell;
+                    this._cell.SheetChanged -= Cell_SheetChanged;
                 }
                 this._cell = cell;
 
@@ -349,7 +349,28 @@ namespace WelvoZo.Forms.CellSetting
                 var groups = MergeLinkUtils.GetGroups(this._cell);
                 // Clear also drops the designer's placeholder label, so the panel holds only group
                 // panels afterwards.
+                var oldControls = new Control[this.MergeLinksFlowLayoutPanel.Controls.Count];
+                this.MergeLinksFlowLayoutPanel.Controls.CopyTo(oldControls, 0);
                 this.MergeLinksFlowLayoutPanel.Controls.Clear();
+                this.BeginInvoke(new MethodInvoker(() =>
+                {
+                    foreach (var oldControl in oldControls)
+                    {
+                        var oldFonts = new List<Font>();
+                        foreach (Control child in oldControl.Controls)
+                        {
+                            if (child is Label && child.Tag is MergeLinkGroupModel)
+                            {
+                                oldFonts.Add(child.Font);
+                            }
+                        }
+                        oldControl.Dispose();
+                        foreach (var oldFont in oldFonts)
+                        {
+                            oldFont.Dispose();
+                        }
+                    }
+                }));
                 if (groups?.Count > 0)
                 {
                     foreach (var group in groups)
