@@ -87,6 +87,7 @@ namespace WelvoZo.Forms.CellSetting
             {
                 Dock = DockStyle.Fill,
                 Multiline = true,
+                AcceptsReturn = true,
                 ScrollBars = ScrollBars.Vertical
             };
             box.Text = string.Join(Environment.NewLine, GetValues(key).ToArray());
