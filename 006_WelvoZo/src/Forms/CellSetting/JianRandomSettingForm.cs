@@ -615,8 +615,11 @@ namespace WelvoZo.Forms.CellSetting
                 // cells.
                 CellPosition position = positions.Count == 1 ? positions[0] : positions[positions.Count - 1 - i];
                 // Every slot in every area that already points at this cell is cleared before it
-                // is assigned here.
-                ClearPostionIfExists(position);
+                // is assigned here. With one sheet cell, this happens only before the first row.
+                if (positions.Count != 1 || i == 0)
+                {
+                    ClearPostionIfExists(position);
+                }
                 // Each row gets its own CellPosition copy, so no two items share one position
                 // instance.
                 selectedItems[i].PartPosition = new CellPosition
