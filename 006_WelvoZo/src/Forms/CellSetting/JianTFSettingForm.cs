@@ -735,6 +735,10 @@ namespace WelvoZo.Forms.CellSetting
                 }
                 else
                 {
+                    if (string.IsNullOrEmpty(part.Name))
+                    {
+                        throw new BizException("请设置部位名称");
+                    }
                     dictionary.Add(part.Name, part.Unit);
                 }
             }
