@@ -1982,6 +1982,17 @@ namespace WelvoZo.Forms.CellSetting
                 return;
             }
 
+            var newNames = new HashSet<string>();
+            foreach (var item in pUs)
+            {
+                if (!newNames.Add(item.Name))
+                {
+                    MessageBoxDialog.Show("容量名不可重复！", "提示", MessageBoxButtons.OK, MessageBoxIcon.None);
+                    LoadParts();
+                    return;
+                }
+            }
+
             // LoadParts built the grid list from this dictionary in enumeration order, so row i
             // pairs with oldNameS[i]. A renamed part moves its per-project settings to the new
             // key.
