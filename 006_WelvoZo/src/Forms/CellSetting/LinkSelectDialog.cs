@@ -290,7 +290,7 @@ namespace WelvoZo.Forms.CellSetting
                 else if (_initNote.StartsWith("f", StringComparison.OrdinalIgnoreCase))
                     Tab.SelectedTab = TabPageF;
 
-                else if (_initNote.StartsWith("g", StringComparison.OrdinalIgnoreCase))
+                else if (_initNote.StartsWith("h", StringComparison.OrdinalIgnoreCase))
                     Tab.SelectedTab = TabPageH;
 
                 else
