@@ -273,6 +273,10 @@ namespace WelvoZo.Forms.CellSetting
                 GridView2.DataSource = null;
                 // The deleted settings are removed from the area in GridView1's current row, which
                 // is the area GridView2 was bound to in CellEnter.
+                if (GridView1.CurrentRow == null)
+                {
+                    return;
+                }
                 RandomAreaItem item = (RandomAreaItem)GridView1.CurrentRow.DataBoundItem;
                 if (item.Settings != null)
                 {
@@ -889,6 +893,10 @@ namespace WelvoZo.Forms.CellSetting
 
             // New settings go to the area in the current row of GridView1, not to the area the
             // user last clicked in GridView2.
+            if (GridView1.CurrentRow == null)
+            {
+                throw new BizException("请先添加示例数区域");
+            }
             RandomAreaItem randomArea = (RandomAreaItem)GridView1.CurrentRow.DataBoundItem;
             if (randomArea.Settings == null)
             {
