@@ -77,6 +77,7 @@ namespace WelvoZo.Forms.CellSetting
                             LimitedMaxValue = model.LimitedMaxValue,
                             LimitedMinValue = model.LimitedMinValue,
                             OverweightMultiples = model.OverweightMultiples,
+                            SourceModel = model,
                             Name=m.Name
                         };
                         item.PassRateCellPosition = CellUtils.GetCellPositionByCellVar(cell, SinglePingDingModel.GetPassRateVarName(item.RandomArea));
@@ -607,7 +608,7 @@ namespace WelvoZo.Forms.CellSetting
                         LimitedMaxValue = i.LimitedMaxValue,
                         LimitedMinValue = i.LimitedMinValue,
                         OverweightMultiples = i.OverweightMultiples,
-                        PassRatePercent = 80,
+                        PassRatePercent = i.SourceModel?.PassRatePercent ?? 80,
                         Sheet = i.RandomArea.Sheet,
                         StartCol = i.RandomArea.StartCol,
                         StartRow = i.RandomArea.StartRow,
@@ -996,6 +997,7 @@ namespace WelvoZo.Forms.CellSetting
             public CellPosition PassRateCellPosition { get; set; }
             public CellPosition CheckNumberCellPosition { get; set; }
             public string Name { get; set; }
+            public SinglePingDingModel SourceModel { get; set; }
         }
     }
 }
