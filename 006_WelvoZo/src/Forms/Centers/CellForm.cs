@@ -287,10 +287,13 @@ namespace WelvoZo.Forms.Centers
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
             // Ctrl+J clears the links of the selected area no matter which child control has
-            // focus. Returning true stops the key from going any further.
+            // focus, unless the table is read-only. Returning true stops the key from going any further.
             if (keyData == (Keys.J | Keys.Control))
             {
-                this.CellLinkSetClearButton_Click(new object(), new EventArgs());
+                if (_cellState?.Readonly != true)
+                {
+                    this.CellLinkSetClearButton_Click(new object(), new EventArgs());
+                }
 
                 return true;
             }
