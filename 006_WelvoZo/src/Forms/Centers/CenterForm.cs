@@ -470,7 +470,7 @@ namespace WelvoZo.Forms.Centers
             {
                 TurnPageByIdAction = (string id) =>
                 {
-                    if (!(_openInfoState.Infos?.Count > 0))
+                    if (!(_openInfoState?.Infos?.Count > 0))
                     {
                         return;
                     }
@@ -485,7 +485,7 @@ namespace WelvoZo.Forms.Centers
                 },
                 GetCellByIdFunc = (string id) =>
                 {
-                    if (!(_openInfoState.Infos?.Count > 0))
+                    if (!(_openInfoState?.Infos?.Count > 0))
                     {
                         return null;
                     }
@@ -499,7 +499,7 @@ namespace WelvoZo.Forms.Centers
                 },
                 GetCellContentByIdFunc = (string id) =>
                 {
-                    if (!(_openInfoState.Infos?.Count > 0))
+                    if (!(_openInfoState?.Infos?.Count > 0))
                     {
                         return null;
                     }
@@ -513,7 +513,7 @@ namespace WelvoZo.Forms.Centers
                 },
                 SetCellContentByIdAction = (string id, byte[] cellContent) =>
                 {
-                    if (!(_openInfoState.Infos?.Count > 0))
+                    if (!(_openInfoState?.Infos?.Count > 0))
                     {
                         return;
                     }
@@ -527,7 +527,7 @@ namespace WelvoZo.Forms.Centers
                 },
                 OpenCell2ByIdAction = (string id, byte[] cellContent) =>
                 {
-                    if (!(_openInfoState.Infos?.Count > 0))
+                    if (!(_openInfoState?.Infos?.Count > 0))
                     {
                         return;
                     }
@@ -540,7 +540,7 @@ namespace WelvoZo.Forms.Centers
                 },
                 CloseCell2ByIdAction = (string id) =>
                 {
-                    if (!(_openInfoState.Infos?.Count > 0))
+                    if (!(_openInfoState?.Infos?.Count > 0))
                     {
                         return;
                     }
@@ -553,7 +553,7 @@ namespace WelvoZo.Forms.Centers
                 },
                 TurnCellDesignStateAction = (bool designState) =>
                 {
-                    if (!(_openInfoState.Infos?.Count > 0))
+                    if (!(_openInfoState?.Infos?.Count > 0))
                     {
                         return;
                     }
@@ -568,7 +568,7 @@ namespace WelvoZo.Forms.Centers
                 },
                 TurnCellReadonlyStateAction = (bool cellReadonly) =>
                 {
-                    if (!(_openInfoState.Infos?.Count > 0))
+                    if (!(_openInfoState?.Infos?.Count > 0))
                     {
                         return;
                     }
@@ -590,7 +590,7 @@ namespace WelvoZo.Forms.Centers
                 GetCellReadonlyStateFunc = () =>
                 {
                     // With no tabs open, this reports false whatever IsCellReadonly holds.
-                    if (!(_openInfoState.Infos?.Count > 0))
+                    if (!(_openInfoState?.Infos?.Count > 0))
                     {
                         return false;
                     }
