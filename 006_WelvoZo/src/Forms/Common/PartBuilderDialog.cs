@@ -213,7 +213,7 @@ namespace WelvoZo.Forms.Common
             }
             List<string> parts = new List<string>();
 
-            for (int i = start; i < end; i = i + oneLong)
+            for (int i = start; i <= end; i = i + oneLong)
             {
                 int s1 = i;
                 int e1 = i + oneLong - 1;
