@@ -67,11 +67,31 @@ public class RandomDialog : SyroRex.WinForm.Dialogs.DialogBase
         TFCommonProjectRandomQualifiedPercentEndComboBox.SelectedItem = $"{_data.TFCommonProjectRandomQualifiedPercentEnd}%";
         QualificationRatePrecision.SelectedIndex = _data.DecimalPoint;
 
-        // Only the sample pass-rate start falls back to its first item, "100%", when the stored
-        // value matched no item.
+        // Each pass-rate combo falls back to its first item when the stored value matched no
+        // item.
         if (RandomPassPercentStartComboBox.SelectedItem == null)
         {
             RandomPassPercentStartComboBox.SelectedIndex = 0;
+        }
+        if (RandomPassPercentEndComboBox.SelectedItem == null)
+        {
+            RandomPassPercentEndComboBox.SelectedIndex = 0;
+        }
+        if (TFPrimaryProjectRandomQualifiedPercentStartComboBox.SelectedItem == null)
+        {
+            TFPrimaryProjectRandomQualifiedPercentStartComboBox.SelectedIndex = 0;
+        }
+        if (TFPrimaryProjectRandomQualifiedPercentEndComboBox.SelectedItem == null)
+        {
+            TFPrimaryProjectRandomQualifiedPercentEndComboBox.SelectedIndex = 0;
+        }
+        if (TFCommonProjectRandomQualifiedPercentStartComboBox.SelectedItem == null)
+        {
+            TFCommonProjectRandomQualifiedPercentStartComboBox.SelectedIndex = 0;
+        }
+        if (TFCommonProjectRandomQualifiedPercentEndComboBox.SelectedItem == null)
+        {
+            TFCommonProjectRandomQualifiedPercentEndComboBox.SelectedIndex = 0;
         }
         // Any other value leaves the designer default, "全表", checked.
         switch (_data.RandomFillingRange)
