@@ -251,6 +251,7 @@ namespace WelvoZo.Forms.Common
                 MessageBox.Show(this, "请选择已成功加载的表格。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
             }
+            if (model == null || model.IsFolder) return;
             // Commits any cell still being edited, so GetContent includes it.
             Cell.SaveEdit();
 
