@@ -80,7 +80,7 @@ namespace WelvoZo.Forms.NumberSelectors.YunNanFangJian
             }
             // Takes the segment after "code-" up to the next '-'. For example, code "A" and cell
             // text "A-P1-B-03-12-5" gives "P1".
-            var codeByCell = string.IsNullOrEmpty(numberContent) || string.IsNullOrEmpty(code) ? null : numberContent.Substring(0, numberContent.IndexOf("-"));
+            var codeByCell = string.IsNullOrEmpty(numberContent) || string.IsNullOrEmpty(code) || numberContent.IndexOf("-") < 0 ? null : numberContent.Substring(0, numberContent.IndexOf("-"));
 
             var project = CellUtils.GetStringVarContent(this._cell, "infonum_yn_fj_shi_project");
 
