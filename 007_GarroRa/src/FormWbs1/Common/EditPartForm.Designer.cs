@@ -295,7 +295,7 @@ namespace GarroRa.FormWbs1.Common
             // 
             // PilePartTextBox
             // 
-            this.PilePartTextBox.Location = new System.Drawing.Point(231, 56);
+            this.PilePartTextBox.Location = new System.Drawing.Point(231, 87);
             this.PilePartTextBox.Name = "PilePartTextBox";
             this.PilePartTextBox.Size = new System.Drawing.Size(260, 21);
             this.PilePartTextBox.TabIndex = 11;
@@ -311,7 +311,7 @@ namespace GarroRa.FormWbs1.Common
             // 
             // PileTextBox
             // 
-            this.PileTextBox.Location = new System.Drawing.Point(231, 87);
+            this.PileTextBox.Location = new System.Drawing.Point(231, 56);
             this.PileTextBox.Name = "PileTextBox";
             this.PileTextBox.Size = new System.Drawing.Size(260, 21);
             this.PileTextBox.TabIndex = 9;
