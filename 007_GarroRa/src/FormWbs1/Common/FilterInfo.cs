@@ -60,8 +60,8 @@ namespace GarroRa.FormWbs1.Common
                 }
             }
             // State rules: both boxes checked drops Submitting, Submitted and SigntrueCompleted.
-            // Only checkBox1 drops Submitting and Submitted. Only checkBox2, or neither box, drops
-            // SigntrueCompleted.
+            // Only checkBox1 drops Submitting and Submitted. Only checkBox2 drops SigntrueCompleted.
+            // Neither box drops nothing.
             foreach (InfoModel info in _infoList)
             {
                 if (mbids.Contains(info.MbNodeId))
@@ -80,12 +80,16 @@ namespace GarroRa.FormWbs1.Common
                             infoModels.Add(info);
                         }
                     }
-                    else
+                    else if (checkBox2.Checked)
                     {
                         if (info.State != InfoState.SigntrueCompleted)
                         {
                             infoModels.Add(info);
                         }
+                    }
+                    else
+                    {
+                        infoModels.Add(info);
                     }
                 }
             }
