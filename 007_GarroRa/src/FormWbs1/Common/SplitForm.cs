@@ -469,12 +469,13 @@ namespace GarroRa.FormWbs1.Common
                 form.Controls.Add(panel);
                 form.AcceptButton = btnOk;
                 form.CancelButton = btnCancel;
-                if (form.ShowDialog(owner) == DialogResult.OK)
+                while (form.ShowDialog(owner) == DialogResult.OK)
                 {
                     // On save, the stored array is rebuilt from the tabs in tab order, so a rule
                     // keeps only what its tab's text holds. A tab cleared to empty text is
                     // skipped, which drops all of that tab's rules from the saved result.
                     var allRules = new JArray();
+                    bool parseFailed = false;
                     foreach (TabPage tab in tabControl.TabPages)
                     {
                         if (tab.Controls.Count == 0)
@@ -493,15 +494,19 @@ namespace GarroRa.FormWbs1.Common
                         catch (Exception ex)
                         {
                             MessageBox.Show(owner, "标签 \"" + tab.Text + "\" 中 JSON 格式错误: " + ex.Message, "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            // One bad tab aborts the whole save and closes the dialog without
-                            // writing anything, so edits on the other tabs are lost too.
-                            return;
+                            // One bad tab stops the save and reopens the dialog on that tab, so
+                            // the edits on all tabs can be corrected before saving again.
+                            tabControl.SelectedTab = tab;
+                            parseFailed = true;
+                            break;
                         }
                         foreach (var r in tabArr)
                         {
                             allRules.Add(r);
                         }
                     }
+                    if (parseFailed)
+                        continue;
                     string resultJson = allRules.ToString(Newtonsoft.Json.Formatting.Indented);
                     if (!string.IsNullOrEmpty(resultJson))
                     {
@@ -513,6 +518,7 @@ namespace GarroRa.FormWbs1.Common
                     // The success message appears even when sjbconfig is null and nothing was
                     // sent.
                     MessageBox.Show(owner, "保存成功", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    break;
                 }
             }
         }
