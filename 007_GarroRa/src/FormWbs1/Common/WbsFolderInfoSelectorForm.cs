@@ -722,9 +722,6 @@ namespace GarroRa.FormWbs1.Common
               if (exists) continue;
 
               var folderNode = CreateFolderNode(folder);
-              // 将文件夹节点插入到最前面，保持排序
-              node.Nodes.Insert(insertIndex, folderNode);
-              insertIndex++;
 
               AppendHadFolderWbsCodes(folder);
 
@@ -756,6 +753,9 @@ namespace GarroRa.FormWbs1.Common
                   _checkedNodes.Add(folderNode);
                 }
               }
+              // 将文件夹节点插入到最前面，保持排序
+              node.Nodes.Insert(insertIndex, folderNode);
+              insertIndex++;
               SubmitButton.Text = _checkedAmount > 0
               ? string.Format("确定({0})", _checkedAmount)
               : "确定";
@@ -940,6 +940,12 @@ namespace GarroRa.FormWbs1.Common
 
               return true;
             });
+
+      if (node.Parent == null && node.Tag is WbsNodeModel && !CheckWbsFolderHadLoaded(((WbsNodeModel)node.Tag).Code))
+      {
+        willLoadFolderChildNodes = willLoadFolderChildNodes ?? new List<TreeNode>();
+        willLoadFolderChildNodes.Insert(0, node);
+      }
 
       if (willLoadFolderChildNodes?.Count > 0)
       {
