@@ -109,7 +109,7 @@ namespace GarroRa.FormWbs1
             // whether the self-built template button is enabled.
             var permissionModel = _commandSender.SendAndGetResult<PermissionModel, GetPermissionCommand>(m => m.ReturnPermission);
             HiddenEngineeringSettingsMenuItem.Visible = permissionModel != null && permissionModel.IsManager;
-            SelfMbManageToolButton.Enabled = permissionModel.IsManager;
+            SelfMbManageToolButton.Enabled = permissionModel != null && permissionModel.IsManager;
         }
         private void HiddenEngineeringSettingsMenuItem_Click(object sender, EventArgs e)
         {
@@ -601,7 +601,8 @@ namespace GarroRa.FormWbs1
                 return;
             }
             var liTabName = setting.Name;
-            _rightTabPages.TryGetValue(setting.Key, out var tabPage);
+            TabPage tabPage = null;
+            if (setting.Key != null) _rightTabPages.TryGetValue(setting.Key, out tabPage);
             if (tabPage != null)
             {
                 this.Invoke(() => {
