@@ -393,21 +393,22 @@ namespace GarroRa.FormWbs1
                             continue;
                         }
 
-                        if (maxWrim < vals.Count)
+                        if (maxWrim < vals.Count || remaining < designLines.XDistinct().Count)
                         {
-                            // When the values do not fit, only as many distinct design values as
-                            // there are free rows are written here. The values are limited to
-                            // those design values and capped at maxWrim.
+                            // When the values or the design values do not fit, only as many
+                            // distinct design values as there are free rows are written here. The
+                            // values are limited to those design values and capped at maxWrim.
                             var partialDesignValues = designLines.XDistinct();
                             if (remaining < designLines.XDistinct().Count)
                             {
                                 partialDesignValues = designLines.XDistinct().Take(remaining);
                             }
                             var partialVals = vals.FindAll(m => partialDesignValues.Contains(m.DesignValue)).Take(maxWrim);
-                            // maxWrim is reset to the number actually written so the Skip below
-                            // starts at the first value not yet placed. Fewer than maxWrim are
-                            // written when the design-value filter leaves fewer values.
-                            maxWrim = partialVals.Count;
+                            // The values written here are removed and maxWrim is reset so the
+                            // Skip below starts at the first value not yet placed. Fewer than
+                            // maxWrim are written when the design-value filter leaves fewer values.
+                            vals = vals.FindAll(m => !partialVals.Contains(m));
+                            maxWrim = 0;
                             // 写入当前附页
                             this.AppendDataToSubSheet(
                                 myPr, partialVals, sharedSubIndex, settings.RandomDecimalDigits, partialDesignValues);
