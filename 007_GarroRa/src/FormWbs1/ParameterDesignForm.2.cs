@@ -323,7 +323,7 @@ namespace GarroRa.FormWbs1
                         var bgdProject = bgdModel.Projects.Find(p => p.Number == project.Number);
                         if (bgdProject == null || bgdProject.RandomArea == null)
                             continue;
-                        var emptyCount = this.CountEmptyCellsInArea(bgdProject.RandomArea);
+                        var emptyCount = this.CountEmptyCellsInArea(bgdProject);
                         if (project.Amount > emptyCount)
                         {
                             needSubPage = true;
@@ -360,8 +360,7 @@ namespace GarroRa.FormWbs1
                         if (myPr == null || myPr.RandomArea == null)
                             continue;
 
-                        var PrintAreas = myPr.RandomArea;//预留单元格区域
-                        var emptyCount = this.CountEmptyCellsInArea(PrintAreas);//计算空单元格数量
+                        var emptyCount = this.CountEmptyCellsInArea(myPr);//计算空单元格数量
                         // If the points fit in the empty reserved cells, they are written in place
                         // and no attached page is touched for this project.
                         bool isSubPage = project.Amount > emptyCount;
@@ -431,7 +430,7 @@ namespace GarroRa.FormWbs1
                         while (restVals.Count > 0)
                         {
                             //写入附表数据
-                            sharedSubIndex = EnsureSubSheetCapacity(sharedSubIndex, cellTemplate, restVals, restDesignValues);
+                            sharedSubIndex = EnsureSubSheetCapacity(myPr, sharedSubIndex, cellTemplate, restVals, restDesignValues);
                             if (sharedSubIndex < 0)
                                 return CreateErrorResult("创建附表页失败");
                             var wrim = restVals.Take(180);

@@ -104,13 +104,16 @@ namespace GarroRa.FormWbs1
                 return null;
             }
 
-            private int CountEmptyCellsInArea(NortaNia.Models.CellArea area)
+            private int CountEmptyCellsInArea(BraroRia.GongLus.BaoGaoDangProject projectSetting)
             {
+                var area = projectSetting.RandomArea;
                 int emptyCount = 0;
-                // Blank means null, empty, or whitespace only.
+                // Blank means null, empty, or whitespace only. As in FillIntoEmptySlots, the
+                // deviation rows of measured-plus-deviation mode are not counted.
                 int sheet = area.Sheet;
+                int rowStep = projectSetting.ValueAreaType == BraroRia.GongLus.BaoGaoDangValueAreaType.MeasuredDeviationValue ? 2 : 1;
 
-                for (int row = area.StartRow; row <= area.EndRow; row++)
+                for (int row = area.StartRow; row <= area.EndRow; row += rowStep)
                 {
                     for (int col = area.StartCol; col <= area.EndCol; col++)
                     {
@@ -136,8 +139,10 @@ namespace GarroRa.FormWbs1
                 var emptySlots = new System.Collections.Generic.List<NortaNia.Models.CellPosition>();
 
                 // Slots are collected row by row, left to right, and only blank cells are used.
-                // Cells that already hold text are kept, and values are placed around them.
-                for (int row = area.StartRow; row <= area.EndRow; row++)
+                // In measured-plus-deviation mode every second row is skipped, since it holds the
+                // deviations. Cells that already hold text are kept, and values are placed around them.
+                int rowStep = projectSetting.ValueAreaType == BraroRia.GongLus.BaoGaoDangValueAreaType.MeasuredDeviationValue ? 2 : 1;
+                for (int row = area.StartRow; row <= area.EndRow; row += rowStep)
                 {
                     for (int col = area.StartCol; col <= area.EndCol; col++)
                     {
@@ -319,7 +324,7 @@ namespace GarroRa.FormWbs1
             {
             }
 
-            private int EnsureSubSheetCapacity(int currentSubSheet, byte[] subPageTemplate, 
+            private int EnsureSubSheetCapacity(BraroRia.GongLus.BaoGaoDangProject projectSetting, int currentSubSheet, byte[] subPageTemplate, 
                                                System.Collections.Generic.List<BraroRia.Commands.GongLus.BuildProjectValueCommand.ValueModel> values, 
                                                System.Collections.Generic.List<double?> designValues)
             {
@@ -352,6 +357,26 @@ namespace GarroRa.FormWbs1
                 int availableRows = 28 - lastDataRow;
                 int maxDataItems = availableRows * 10;
 
+                // Each design-value group starts on its own row, wraps after 10 values and ends one
+                // row below its last full row, as the sub-sheet fillers write it. In
+                // measured-plus-deviation mode every line of values takes two rows.
+                var groupCounts = new System.Collections.Generic.Dictionary<double, int>();
+                foreach (var v in values)
+                {
+                    groupCounts.TryGetValue(v.DesignValue, out var c);
+                    groupCounts[v.DesignValue] = c + 1;
+                }
+
+                int neededRows = 0;
+                foreach (var c in groupCounts.Values)
+                {
+                    neededRows += c / 10 + 1;
+                }
+                if (projectSetting.ValueAreaType == BraroRia.GongLus.BaoGaoDangValueAreaType.MeasuredDeviationValue)
+                {
+                    neededRows *= 2;
+                }
+
                 // A last data row of 27 or more leaves at most one row, and that row is needed for
                 // the summary line written after the data, so a new page is started.
                 if (lastDataRow >= 27)
@@ -362,7 +387,7 @@ namespace GarroRa.FormWbs1
                 // A new page is also started when the values need more than 10 per free row, or
                 // when there are more distinct design values than free rows, because each distinct
                 // design value gets its own row in the design-value column.
-                if (values.Count > maxDataItems || uniqueDesignValues.Count > availableRows)
+                if (values.Count > maxDataItems || uniqueDesignValues.Count > availableRows || neededRows + 1 > availableRows)
                 {
                     return this.CreateNewSubSheet(subPageTemplate);
                 }
