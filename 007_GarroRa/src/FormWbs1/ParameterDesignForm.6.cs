@@ -68,6 +68,7 @@ namespace GarroRa.FormWbs1
                     var cell = CellUtils.GetCell(data);
                     var infoSetting = GetBaoGaoDangInfo(data);
 
+                    z = z + 1;
                     try
                     {
                         // A table that has stored settings but no inspection reports is read from
@@ -247,7 +248,7 @@ namespace GarroRa.FormWbs1
                                                             // The deviation limit is compared only when it holds
                                                             // no CJK characters. A textual limit never marks the
                                                             // value as over range.
-                                                            if (!Regex.IsMatch(itemthree.Value.valueMinMaxDeviation, @"[一-\u9fa5]"))
+                                                            if (!string.IsNullOrEmpty(itemthree.Value.valueMinMaxDeviation) && !Regex.IsMatch(itemthree.Value.valueMinMaxDeviation, @"[一-\u9fa5]"))
                                                             {
                                                                 if (ped1 > big2)
                                                                 {
@@ -491,7 +492,6 @@ namespace GarroRa.FormWbs1
                             }
                         }
 
-                        z = z + 1;
                         // The fill runs once, on the last table, and only if there is at least one
                         // numeric or text value. If the last table throws, the fill never runs.
                         if (z == infoIds.Count && (valuess.Count > 0 || valuesss.Count > 0))
