@@ -74,6 +74,7 @@ namespace GarroRa.FormWbs1
                 {
                     var model = textModels[i];
                     bool isMatched = false;
+                    bool hasCount = false;
 
                     var lines = model.Value?.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries)
                                           ?? new string[0];
@@ -104,7 +105,10 @@ namespace GarroRa.FormWbs1
                                     // match is skipped rather than throwing. The running sum
                                     // itself is unchecked and could still overflow.
                                     if (int.TryParse(match.Groups[1].Value, out int num))
+                                    {
                                         summaryDict[dt].DetectCount += num;
+                                        if (num > 0) hasCount = true;
+                                    }
                                 }
                                 foreach (Match match in passMatches)
                                 {
@@ -112,7 +116,10 @@ namespace GarroRa.FormWbs1
                                     else if (line.Contains("处")) summaryDict[dt].Unit = "处";
 
                                     if (int.TryParse(match.Groups[1].Value, out int num))
+                                    {
                                         summaryDict[dt].PassCount += num;
+                                        if (num > 0) hasCount = true;
+                                    }
                                 }
                                 // A line is credited to the first detect type it contains only. A
                                 // line mentioning both 超声 and 射线 adds its numbers to 超声 alone.
@@ -121,10 +128,9 @@ namespace GarroRa.FormWbs1
                         }
                     }
 
-                    // A model is dropped from the output once any line names a detect type, even
-                    // if that line had no parsable counts. Its text is then lost unless the
-                    // summary carries it.
-                    if (isMatched)
+                    // A model is dropped from the output only when a line names a detect type and
+                    // it added a nonzero count to the summary; otherwise its text is kept.
+                    if (isMatched && hasCount)
                     {
                         matchedIndexes.Add(i);
                     }
@@ -135,7 +141,7 @@ namespace GarroRa.FormWbs1
                 foreach (var model in textModels)
                 {
                     // Uses a plain Contains on the whole Value, matching the line test above, so
-                    // the reference model is the first one that was also marked matched.
+                    // the reference model is the first one that names a detect type.
                     if (model.Value != null && detectTypes.Any(dt => model.Value.Contains(dt)))
                     {
                         refModel = model;
@@ -150,7 +156,7 @@ namespace GarroRa.FormWbs1
                 foreach (var dt in detectTypes)
                 {
                     // A type whose counts stay zero is omitted. If both are zero, hasData stays
-                    // false and no summary is produced, though matched models are still removed.
+                    // false and no summary is produced, and no model is removed.
                     if (summaryDict[dt].DetectCount > 0 || summaryDict[dt].PassCount > 0)
                     {
                         if (hasData) sb.Append("\r\n");
