@@ -75,6 +75,7 @@ namespace GarroRa.FormWbs1
             List<string> error_id = new List<string>(); //失败ID
             List<InfoReportModel> list_report_add = new List<InfoReportModel>();
             List<InfoReportModel> list_report_update = new List<InfoReportModel>();
+            List<InfoReportModel> sent_reports = new List<InfoReportModel>(); //已发送报告
 
             // 顺序执行任务，进度从 0 到 N
             ProgressTaskForm.Start("批量提取检验结果", false,
@@ -1142,6 +1143,7 @@ namespace GarroRa.FormWbs1
                             {
                                 InfoReportList = batch
                             });
+                            sent_reports.AddRange(batch);
 
                             // 更新进度条
                             current_api_call++;
@@ -1165,6 +1167,7 @@ namespace GarroRa.FormWbs1
                             {
                                 InfoReportList = batch
                             });
+                            sent_reports.AddRange(batch);
 
                             // 更新进度条
                             current_api_call++;
@@ -1182,6 +1185,16 @@ namespace GarroRa.FormWbs1
                 },
                 (ex, f) =>
                 {
+                    _log.Error(ex.ToString());
+                    // 未发送的报告计入失败
+                    var unsent = new List<InfoReportModel>(list_report_add);
+                    unsent.AddRange(list_report_update);
+                    unsent.RemoveAll(r => sent_reports.Contains(r));
+                    foreach (var r in unsent)
+                    {
+                        success_id.RemoveAll(id => id.ToString() == r.InfoId.ToString());
+                        error_id.Add(r.InfoId.ToString());
+                    }
                 },
                 null,
                 _log,
@@ -1191,8 +1204,8 @@ namespace GarroRa.FormWbs1
             // "无".
             var errorIdStr = error_id.XAny() ? string.Join(",", error_id.ToArray()) : "无";
             _log.Error($"提取失败的资料ID：{errorIdStr}");
-            // The notice always uses the success icon. success_id counts infos queued for upload,
-            // even if a later batch send fails.
+            // The notice always uses the success icon. success_id counts infos whose reports were
+            // sent, or all queued ones when no batch send fails.
             _commandSender.Send(new ShowNotifyCommand()
             {
                 Content = string.Format(msg, success_id.Count.ToString(), error_id.Count.ToString()),
