@@ -150,9 +150,9 @@ namespace GarroRa.FormWbs1
                 return;
             }
             var allChildNodes = TreeNodeUtils.GetChildNodes(currentNode);
-            // A node is kept if its tag is an InfoModel or its parent's tag is a WbsNodeFolder.
-            // The cast in Mapping throws if a kept node's tag is not an InfoModel.
-            infoModels = allChildNodes.XFindAll(n => n.Tag is InfoModel || n.Parent.Tag is WbsNodeFolder)
+            // A node is kept if its tag is an InfoModel and its parent's tag is a WbsNodeFolder.
+            // Every kept node's tag is an InfoModel, so the cast in Mapping holds.
+            infoModels = allChildNodes.XFindAll(n => n.Tag is InfoModel && n.Parent.Tag is WbsNodeFolder)
                 .Mapping(n => (InfoModel)n.Tag);//获取所有当前文件夹所有资料信息
             // An empty result means the current node has no document children. A lone document
             // counts only if it sits directly under a folder and its text contains "评定表".
