@@ -175,7 +175,10 @@ namespace GarroRa.FormWbs1
                                 if (resultsnumber.Value.ListResults.Count > 0)
                                 {
                                     var results = resultsnumber.Value.ListResults;
-                                    Dictionary<int, List<string>> deviations = new Dictionary<int, List<string>>();
+                                    if (!deviationmap.TryGetValue(sheet_number, out var deviations))
+                                    {
+                                        deviations = new Dictionary<int, List<string>>();
+                                    }
                                     foreach (var res in results)
                                     {
                                         foreach (var set in res.Value)
