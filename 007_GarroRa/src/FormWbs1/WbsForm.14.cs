@@ -204,8 +204,7 @@ namespace GarroRa.FormWbs1
 								rows.TryGetValue(ii, out row_groups);
 								// Only sheet 0 fills deviationsByNumber, and always under key 0.
 								// Each item number maps to the non-empty deviation texts in title
-								// order. A later group with results replaces the map written by an
-								// earlier one.
+								// order. Every group with results adds to the same map.
 								if (row_groups != null && ii == 0)
 								{
 									//收集第一页每个项次的规定值或允许偏差
@@ -214,7 +213,11 @@ namespace GarroRa.FormWbs1
 										if (group.Value.ListResults.Count > 0)
 										{
 											var listResults = group.Value.ListResults;
-											Dictionary<int, List<string>> deviations = new Dictionary<int, List<string>>();
+											Dictionary<int, List<string>> deviations;
+											if (!deviationsByNumber.TryGetValue(ii, out deviations))
+											{
+												deviations = new Dictionary<int, List<string>>();
+											}
 											foreach (var title_group in listResults)
 											{
 												foreach (var title in title_group.Value)
