@@ -214,7 +214,10 @@ namespace GarroRa.FormWbs1
                                 if (ghxx.Value.ListResults.Count > 0)
                                 {
                                     var listratioone = ghxx.Value.ListResults;
-                                    var dicPanduans = new Dictionary<int, List<string>>();
+                                    if (!dicsheetsss.TryGetValue(groupbyone1, out var dicPanduans))
+                                    {
+                                        dicPanduans = new Dictionary<int, List<string>>();
+                                    }
                                     foreach (var PanduanValues in listratioone)
                                     {
                                         foreach (var panduan in PanduanValues.Value)
@@ -243,8 +246,8 @@ namespace GarroRa.FormWbs1
                                     }
 
 
-                                    // If several groups on sheet 0 have results, the last one's
-                                    // rules replace the earlier ones.
+                                    // If several groups on sheet 0 have results, their rules
+                                    // are collected together by item number.
                                     dicsheetsss[groupbyone1] = dicPanduans;
                                 }
                             }
