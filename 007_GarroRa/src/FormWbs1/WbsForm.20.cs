@@ -204,6 +204,7 @@ namespace GarroRa.FormWbs1
                         }, (ex, f) =>
                         {
                             CellUtils.ReleaseCellToPool(cell);
+                            MessageBox.Show("新建批量表格失败");
                         });
                 };
                 createBatchForm.ShowDialog(this);
