@@ -41,6 +41,7 @@ namespace GarroRa.FormWbs1
                 {
                     var tableCount = selectedInfo.SelectedTables.Count;
                     var i = 0;
+                    var unitPropertyAdded = false;
                     #region 存储已选工程量下的所属单位工程，以便更新分部专项工程量
                     // Union of the template ids already used by the folder's records and the newly
                     // chosen ones, so each new table can reference every other table in the
@@ -116,12 +117,13 @@ namespace GarroRa.FormWbs1
                         // until the node is added.
                         this.Invoke(() =>
                         {
+                            if (newInfo == null) return;
                             var newChildInfoNode = CreateInfoNode(newInfo);
                             node.Nodes.Add(newChildInfoNode);
                             node.Expand();
                             newChildInfoNode.EnsureVisible();
                             // Unit properties are sent for every record created, so with several
-                            // tables the same values are written repeatedly.
+                            // tables the same values are written repeatedly; a new row is added once.
                             if (newInfo != null)
                             {
                                 // An existing property row (positive Id) is updated. Otherwise a
@@ -139,7 +141,7 @@ namespace GarroRa.FormWbs1
                                     folderUnitPropertyCommand.CheckDate = selectedInfo.CheckDate;
                                     _commandSender.Send(folderUnitPropertyCommand);
                                 }
-                                else
+                                else if (!unitPropertyAdded)
                                 {
                                     var folderUnitPropertyCommand = new AddFolderUnitPropertyCommand();
                                     folderUnitPropertyCommand.FolderId = wbsNode.Id;
@@ -150,6 +152,7 @@ namespace GarroRa.FormWbs1
                                     folderUnitPropertyCommand.Prefix = selectedInfo.Prefix;
                                     folderUnitPropertyCommand.CheckDate = selectedInfo.CheckDate;
                                     _commandSender.Send(folderUnitPropertyCommand);
+                                    unitPropertyAdded = true;
                                 }
                             }
                         });
