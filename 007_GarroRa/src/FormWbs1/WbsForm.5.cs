@@ -414,7 +414,9 @@ namespace GarroRa.FormWbs1
             if (_infoId_Edit != 0 && _infoId_Edit != info.Id)
             {
                 //解除当前表格编辑锁定
+                var versionnew = _versionnew;
                 ReleaseCurrentEditLock();
+                _versionnew = versionnew;
             }
             _infoId_Edit = info.Id;
             _CellFileId_Edit = info.TableCellFileId;
