@@ -756,8 +756,7 @@ namespace GarroRa.FormWbs1
         }
 
         /// <summary>
-        /// Any failure while fetching is returned as null, so callers cannot tell a missing file
-        /// from a failed request.
+        /// A failure while fetching is passed on to the caller; null means no data came back.
         /// </summary>
         private byte[] GetCellData(long infoId, InfoCellFileType cellType)
         {
@@ -771,7 +770,7 @@ namespace GarroRa.FormWbs1
             }
             catch (System.Exception)
             {
-                return null;
+                throw;
             }
 
         }
