@@ -784,6 +784,13 @@ namespace GarroRa.FormWbs1
 							.AddItem(nextWbsNode.Id, 3)
 							.ToDictionary()
 							});
+							prevWbsNode.SortNo = prevSortNo;
+							currentWbsNode.SortNo = currentSortNo;
+							nextWbsNode.SortNo = nextSortNo;
+							this.Invoke(() =>
+							{
+								TreeNodeUtils.MoveUp(currentNode);
+							});
 						}, null, null, null, null, 500);
 						return;
 					}
@@ -809,6 +816,13 @@ namespace GarroRa.FormWbs1
 						.AddItem(prevWbsNode.Id, currentWbsNode.SortNo)
 						.ToDictionary()
 					});
+					var tmp = currentWbsNode.SortNo;
+					currentWbsNode.SortNo = prevWbsNode.SortNo;
+					prevWbsNode.SortNo = tmp;
+					this.Invoke(() =>
+					{
+						TreeNodeUtils.MoveUp(currentNode);
+					});
 				}, null, null, null, null, 500);
 
 				return;
@@ -829,6 +843,13 @@ namespace GarroRa.FormWbs1
 						.AddItem(currentWbsNode.Id, prevWbsNode.SortNo)
 						.AddItem(prevWbsNode.Id, currentWbsNode.SortNo)
 						.ToDictionary()
+				});
+				var tmp = currentWbsNode.SortNo;
+				currentWbsNode.SortNo = prevWbsNode.SortNo;
+				prevWbsNode.SortNo = tmp;
+				this.Invoke(() =>
+				{
+					TreeNodeUtils.MoveUp(currentNode);
 				});
 			}, null, null, null, null, 500);
 		}
