@@ -137,23 +137,30 @@ namespace GarroRa.FormWbs1
                 // server order already saved.
                 this.Invoke(new MethodInvoker(() =>
                 {
-                    // Only children tagged with T are collected. Clearing the parent below removes
-                    // every child, so children with any other tag type are not added back.
+                    // Only children tagged with T are collected and reordered within the positions
+                    // they occupy; children with any other tag type stay where they are.
                     var childNodes = new List<TreeNode>();
+                    var slots = new List<int>();
                     foreach (TreeNode tv in parentNode.Nodes)
                     {
                         if (tv.Tag is T)
+                        {
                             childNodes.Add(tv);
+                            slots.Add(tv.Index);
+                        }
                     }
 
                     // 按新的排序重新排列节点
                     var orderedNodes = SortNodesByOrder<T>(childNodes, updatedItems);
 
-                    // 清空并重新添加排序后的节点
-                    parentNode.Nodes.Clear();
-                    foreach (var node in orderedNodes)
+                    // 移除并重新添加排序后的节点
+                    foreach (var node in childNodes)
                     {
-                        parentNode.Nodes.Add(node);
+                        parentNode.Nodes.Remove(node);
+                    }
+                    for (int i = 0; i < orderedNodes.Count; i++)
+                    {
+                        parentNode.Nodes.Insert(slots[i], orderedNodes[i]);
                     }
 
                     _log.Info($"UI order updated successfully for {updatedItems.Count} items");
