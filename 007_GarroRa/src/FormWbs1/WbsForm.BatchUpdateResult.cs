@@ -190,7 +190,9 @@ namespace GarroRa.FormWbs1
                             // for byte.
                             if (total <= 0) continue;
                             // 重新序列化
-                            report.DesingValue = JsonConvert.SerializeObject(designValue ?? new Dictionary<int, Dictionary<string, ProjectDesignValueModel>>());
+                            report.DesingValue = designValue != null || string.IsNullOrEmpty(report.DesingValue)
+                                ? JsonConvert.SerializeObject(designValue ?? new Dictionary<int, Dictionary<string, ProjectDesignValueModel>>())
+                                : report.DesingValue; // 解析失败时保留原值
                             // Content is only rewritten when it parsed; unparsable or empty
                             // Content keeps its original string, so a failed parse never
                             // overwrites stored data.
