@@ -260,9 +260,10 @@ namespace GarroRa.FormWbs1
                                     if (item.Key != mbNode.Id)
                                     {
                                         // Only the part before the last underscore is kept, so
-                                        // "X_Y" becomes "X". A title with no underscore makes
-                                        // LastIndexOf return -1, and Substring then throws.
-                                        string parentName = item.Value.Substring(0, item.Value.LastIndexOf("_"));
+                                        // "X_Y" becomes "X". A title with no underscore is kept
+                                        // whole.
+                                        int underscoreIndex = item.Value.LastIndexOf("_");
+                                        string parentName = underscoreIndex >= 0 ? item.Value.Substring(0, underscoreIndex) : item.Value;
                                         qualityFiles.Add(parentName);
                                     }
                                 }
@@ -271,7 +272,8 @@ namespace GarroRa.FormWbs1
                                 // is the form closing afterwards.
                                 GongLuUtils.FillJianYanPiFuFuJian(cell, qualityFiles);
                                 // 填充表格公式
-                                var curMbNodeName = mbNodeNames[mbNode.Id].Substring(mbNodeNames[mbNode.Id].LastIndexOf('_'));
+                                var curMbNodeTitle = mbNodeNames[mbNode.Id];
+                                var curMbNodeName = curMbNodeTitle.LastIndexOf('_') >= 0 ? curMbNodeTitle.Substring(curMbNodeTitle.LastIndexOf('_')) : curMbNodeTitle;
                                 if (qualityFiles != null && qualityFiles.Count>0 && qualityFiles.Contains(curMbNodeName))
                                 {
                                     //附件清单不需要进行32个公式填充
