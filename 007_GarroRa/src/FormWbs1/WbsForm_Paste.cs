@@ -123,6 +123,7 @@ namespace GarroRa.FormWbs1
 					foreach (var info in sourceInfos)
 					{
 						var mbNode = _mbDataSet.MbNodes.Find(m => m.Id == info.MbNodeId);
+						if (mbNode == null) continue;
 						var uniteMbNode = _commandSender.SendAndGetResult(
 							new GetUniteMbNodeCommand { MbNodeId = info.MbNodeId, OfficialMb = info.OfficialMb },
 							m => m.ReturnInfo);
@@ -273,6 +274,7 @@ namespace GarroRa.FormWbs1
 					InfoModel info = infos[i];
 					
 					var mbNode = _mbDataSet.MbNodes.Find(m => m.Id == info.MbNodeId);
+					if (mbNode == null) continue;
 					var uniteMbNode = _commandSender.SendAndGetResult(
 						new GetUniteMbNodeCommand { MbNodeId = info.MbNodeId,  OfficialMb = info.OfficialMb },
 						m => m.ReturnInfo);
