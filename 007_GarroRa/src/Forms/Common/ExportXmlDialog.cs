@@ -336,8 +336,8 @@ namespace GarroRa.Forms.Common
                 return input;
             }
 
-            // Strips each invalid path character; a title that is empty after this stays empty.
-            var invalid = Path.GetInvalidPathChars();
+            // Strips each invalid file name character; a title that is empty after this stays empty.
+            var invalid = Path.GetInvalidFileNameChars();
             foreach (var ch in invalid)
             {
                 input = input.Replace(ch.ToString(), string.Empty);
@@ -572,7 +572,7 @@ namespace GarroRa.Forms.Common
                         var tempPdfFile = Path.Combine(tempFolder, string.Format("{0}.pdf", Guid.NewGuid()));
                         // The PDF is written under a GUID name, so tables with the same title
                         // never clash in the temp folder.
-                        CellUtils.ExportPdf(cell, tempPdfFile, hasColorPrint);
+                        CellUtils.ExportPdf(tempCell, tempPdfFile, hasColorPrint);
 
                         //生成信息
                         tempFiles.Add(tempPdfFile);
