@@ -107,11 +107,16 @@ namespace GarroRa.Forms.Common
             //如果选择目录就警告，提示用户
             if (e.Node.Name == "0")
             {
-                _commandSender.Send(new ShowNotifyCommand
+                if (e.Node.Checked)
                 {
-                    Content = "请选择模版表格，不能选择目录",
-                    IconType = IconType.Warning
-                });
+                    _commandSender.Send(new ShowNotifyCommand
+                    {
+                        Content = "请选择模版表格，不能选择目录",
+                        IconType = IconType.Warning
+                    });
+                    e.Node.Checked = false;
+                }
+                return;
             }
 
             //把原先选中的去掉
