@@ -800,12 +800,13 @@ namespace GarroRa.Forms.Common
                                             result?.ResaveThisBaoYanSettings2Cell(cell);
 
                                             // The refill is sent even after a cancel. It is given
-                                            // the settings read before the dialog opened.
+                                            // the dialog result, or after a cancel the settings
+                                            // read before the dialog opened.
                                             this._commandSender.Send(
                                                 new FillBydInfoCommand()
                                                 {
                                                     Cell = cell,
-                                                    BydTableNameDataSettingsModel = bydTableSetting,
+                                                    BydTableNameDataSettingsModel = result ?? bydTableSetting,
                                                     FillTableTitle = false,
                                                 });
                                         }
