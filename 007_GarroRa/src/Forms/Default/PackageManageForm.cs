@@ -223,14 +223,14 @@ namespace GarroRa.Forms.Default
             if (upOrDown)
             {
                 // A block already at the edge of its level is left alone and reports false.
-                if (nodes.FirstOrDefault().PrevNode == null)
+                if (sortedNodes.FirstOrDefault().PrevNode == null)
                 {
                     return false;
                 }
             }
             else
             {
-                if (nodes.LastOrDefault().NextNode == null)
+                if (sortedNodes.LastOrDefault().NextNode == null)
                 {
                     return false;
                 }
@@ -435,6 +435,7 @@ namespace GarroRa.Forms.Default
 
                 package.SortNo = newSortNo;
                 package.ParentId = parentId;
+                newSortNo += 1;
                 _isEdit = _isEdit || true;
 
                 this.Invoke(() =>
@@ -1100,6 +1101,10 @@ namespace GarroRa.Forms.Default
                 MessageBoxDialog.Show("请先新建工序！", "提示", MessageBoxButtons.OK, MessageBoxIcon.None);
             }
             else if (PackageTreeView.CurrentNode == null)
+            {
+                MessageBoxDialog.Show("请先选择一个工序！", "提示", MessageBoxButtons.OK, MessageBoxIcon.None);
+            }
+            else if (!(PackageTreeView.CurrentNode.Tag is TablePackageModel))
             {
                 MessageBoxDialog.Show("请先选择一个工序！", "提示", MessageBoxButtons.OK, MessageBoxIcon.None);
             }
