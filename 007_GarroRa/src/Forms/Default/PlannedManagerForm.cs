@@ -139,6 +139,8 @@ namespace GarroRa.Forms.Default
                 // For a set node, the package with no parent acts as the root. It gets no tree
                 // node of its own, and its direct children become the top level under the set.
                 var package = packages.XFind(m => m.ParentId == null);
+                if (package == null)
+                    return;
                 parentId = package.Id;
             }
             else if (toNode.Tag is TablePackageModel)
