@@ -164,6 +164,7 @@ namespace GarroRa.Forms
             // It checks the same flag.
             if (hideMbMode) {
                 LeftTab1.TabPages.Remove(MbTabPage);
+                _isMbMode = false;
             }
         }
 
@@ -1062,7 +1063,8 @@ namespace GarroRa.Forms
         }
 
         /// <summary>
-        /// This reports the mode last set by a left-tab change. It starts as template mode.
+        /// This reports the mode last set by a left-tab change. It starts as template mode unless
+        /// that mode is hidden.
         /// </summary>
         void ICommandHandler<GetCurrentLeftTabCommand>.Handle(GetCurrentLeftTabCommand command)
         {
@@ -1143,6 +1145,8 @@ namespace GarroRa.Forms
                 TopToolProjectInfoButton.Enabled = true;
                 TopTool_Export.Enabled = true;
                 TopTool_ExportSummary.Enabled = true;
+                AppSettingTopMenu.Enabled = true;
+                SelfMbManageToolButton.Enabled = permission != null && permission.IsManager;
                 if (!unitProjectPermission.AllowEdit) {
                     AppSettingTopMenu.Enabled = false;
                     SelfMbManageToolButton.Enabled = false;
@@ -1196,7 +1200,8 @@ namespace GarroRa.Forms
             }
             var liTabName = tab.Name;
             TabPage tabPage;
-            _rightTabPages.TryGetValue(tab.Key, out tabPage);
+            tabPage = null;
+            if (tab.Key != null) _rightTabPages.TryGetValue(tab.Key, out tabPage);
             if (tabPage != null)
             {
                 this.Invoke(() => {
