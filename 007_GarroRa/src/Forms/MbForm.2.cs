@@ -651,11 +651,11 @@ namespace GarroRa.Forms
                                         "提示",
                                         MessageBoxButtons.OK,
                                         MessageBoxIcon.Warning);
-                                    // This return only leaves the Invoke lambda. The worker goes
-                                    // on to create a form with null cellData after the warning is
-                                    // shown.
+                                    // This return only leaves the Invoke lambda. The return after
+                                    // it is what stops the worker.
                                     return;
                                 });
+                                return;
                             }
                         }
                         else
