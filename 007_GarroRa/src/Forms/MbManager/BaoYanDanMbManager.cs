@@ -642,7 +642,7 @@ namespace GarroRa.Forms.MbManager
             {
                 // The whole move is refused when the first selected node is already at the top. No
                 // partial move is attempted.
-                if (firstNode.PrevNode != null)
+                if (currentForward[0].PrevNode != null)
                 {
                     foreach (TreeNode n in currentForward)
                     {
@@ -680,7 +680,7 @@ namespace GarroRa.Forms.MbManager
                 // For down, the bottom-most node must have room, and the nodes are handled bottom
                 // first. This mirrors the up case so the selected nodes never swap with each
                 // other.
-                if (nodes.LastOrDefault().NextNode != null)
+                if (currentForward[currentForward.Count - 1].NextNode != null)
                 {
                     currentForward.Reverse();
                     foreach (TreeNode n in currentForward)
@@ -1928,9 +1928,13 @@ namespace GarroRa.Forms.MbManager
         /// </summary>
         private void ToolMoveRight_Click(object sender, EventArgs e)
         {
-            // Move right puts the nodes under the previous sibling, which becomes their parent.
-            // With no previous sibling, nothing moves.
+            // Move right puts the nodes under the nearest previous sibling that is not selected,
+            // which becomes their parent. With no such sibling, nothing moves.
             TreeNode node = MBTreeView.CurrentNode?.PrevNode;
+            while (node != null && MBTreeView.SelectedNodes.Contains(node))
+            {
+                node = node.PrevNode;
+            }
             if (MoveUpGradeOrDownGrade(MBTreeView.SelectedNodes, node, false))
             {
                 if (!node.IsExpanded)
