@@ -726,7 +726,8 @@ namespace GarroRa.Forms.MbManager
 
             // Nodes[0] is the synthetic root from MappingRootNode. It is skipped so that it never
             // appears in the results, even when it is checked.
-            TreeNode pNode = this.MBTreeView.Nodes[0];
+            TreeNode pNode = this.MBTreeView.Nodes.Count > 0 ? this.MBTreeView.Nodes[0] : null;
+            if (pNode != null)
             foreach (TreeNode childNode in pNode.Nodes)
             {
                 List<SelectNodeModel> childNodes = RecursionGetSelectedNodes(childNode);
