@@ -796,7 +796,7 @@ namespace GarroRa.Forms
         /// </summary>
         private List<TablePackageModel> GetHasTablePackageTreeNodes(long setId, List<long> tablePackageIds)
         {
-            if (tablePackageIds.Count <= 0)
+            if (!(tablePackageIds?.Count > 0))
                 return null;
 
             List<TablePackageModel> packages = _commandSender.SendAndGetResult(new GetOrLoadSetPackagesCommand
