@@ -302,7 +302,7 @@ namespace GarroRa.Forms
                         _log.Error(ex);
                         this.Invoke(delegate
                         {
-                            if (folderId != null)
+                            if (folderNode != null)
                             {
                                 if (folderNode.Nodes.Contains(adding.TreeNode))
                                 {
