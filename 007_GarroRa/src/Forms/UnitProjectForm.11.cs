@@ -241,7 +241,7 @@ namespace GarroRa.Forms
                 {
                     // 否则计算新的组号
                     var infoPackages = _commandSender.SendAndGetResult(new GetOrLoadPackagesCommand { UnitProjectId = _unitProject.Id }, m => m.ReturnPackages);
-                    var currentPackages = infoPackages.FindAll(m => m.TablePackageId == packageId.Value);
+                    var currentPackages = infoPackages.FindAll(m => m.TablePackageId == package.Id);
                     // With no parts given, one group name is made from the count of existing
                     // entries for this process, zero-padded to three digits: with 0 entries it is
                     // "001", with 2 it is "003".
@@ -292,9 +292,9 @@ namespace GarroRa.Forms
 
                         foreach (var part in partNames)
                         {
-                            // The index counts only templates that still exist. Because it is
-                            // skipped for missing ones, the "part-index" keys can differ from the
-                            // plain item positions used in the upload stage.
+                            // The index counts every template item, including missing ones, so
+                            // the "part-index" keys match the plain item positions used in the
+                            // upload stage.
                             int tablePackageItemIndex = 0;
                             foreach (var nodeItem in addingModel.TablePackage.Items)
                             {
@@ -312,6 +312,7 @@ namespace GarroRa.Forms
                                 {
                                     // The template was removed, so this item produces no table and
                                     // no entry in addingModel.Packages.
+                                    tablePackageItemIndex++;
                                     continue;
                                 }
 
@@ -414,7 +415,7 @@ namespace GarroRa.Forms
                                 // created a second time.
                                 var packages = _commandSender.SendAndGetResult(new GetOrLoadPackagesCommand { UnitProjectId = _unitProject.Id, MustRefresh = true }, m => m.ReturnPackages);
                                 // 尝试获取对应部位的工序部位节点，没有就创建一个
-                                var package2 = packages?.Find(p => p.Name == partName);
+                                var package2 = packages?.Find(p => p.Name == partName && p.TablePackageId == addingModel.TablePackage.Id);
                                 if (package2 == null)
                                 {
                                     package2 = AddPackage(addingModel.TablePackage.Id, partName, null);
@@ -429,9 +430,9 @@ namespace GarroRa.Forms
                                     // positions in the template.
                                     sort++;
                                     var addingPackageId = string.Format("{0}-{1}", partName, index);
-                                    // The index here counts every item, unlike the preparation
-                                    // stage, so a key is only present where the two numberings
-                                    // line up; other items are not uploaded.
+                                    // The index here counts every item, as in the preparation
+                                    // stage, so a key is present only for items whose template
+                                    // still exists; other items are not uploaded.
                                     if (addingModel.Packages.ContainsKey(addingPackageId))
                                     {
                                         var info2 = AddTableForUpload2(addingModel.Packages[addingPackageId], package2.Id, sort);
