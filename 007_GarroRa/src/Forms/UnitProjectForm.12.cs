@@ -147,8 +147,7 @@ namespace GarroRa.Forms
                          OfficialMb = nodeItem.OfficialMb
                      }, m => m.ReturnInfo);
                      // A template that cannot be resolved is skipped. No table is prepared under
-                     // its key, so the upload loop's lookup by the same key would throw for that
-                     // item.
+                     // its key, so the upload loop skips that item as well.
                      if (mb == null)
                      {
                          continue;
@@ -240,6 +239,10 @@ namespace GarroRa.Forms
                          var currentNo = 0;
                          foreach (var nodeItem in addingModel.TablePackage.Items)
                          {
+                             if (!addingModel.Packages.ContainsKey($"{nodeItem.MbNodeId}-{part}"))
+                             {
+                                 continue;
+                             }
                              currentNo++;
                              // currentNo gives the table's position inside the group, starting at
                              // 1 and following the order of the table set items.
@@ -334,8 +337,10 @@ namespace GarroRa.Forms
                          // Only the first item of the current table set is checked, because the
                          // loop always breaks after one pass. This reads _currentTablePackage, not
                          // addingModel, so the set shown now may differ from the one just added,
-                         // and a null value here throws inside finally.
-                         foreach (var item in _currentTablePackage.Items)
+                         // and nothing is checked when no table set is shown.
+                         var currentTablePackage = _currentTablePackage;
+                         if (currentTablePackage != null)
+                         foreach (var item in currentTablePackage.Items)
                          {
                              var mb = _commandSender.SendAndGetResult<UniteMbNodeModel, GetUniteMbNodeCommand>(new GetUniteMbNodeCommand
                              {
