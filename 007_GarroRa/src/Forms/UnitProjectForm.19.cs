@@ -147,7 +147,8 @@ namespace GarroRa.Forms
 					// folder is deleted last.
 					foreach (TreeNode childNode in node.Nodes)
 					{
-						deleteNodes.Add(childNode);
+						if (!deleteNodes.Contains(childNode))
+							deleteNodes.Add(childNode);
 					}
 					
 					deleteNodes.Add(node);
