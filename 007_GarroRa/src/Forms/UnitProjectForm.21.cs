@@ -137,6 +137,7 @@ namespace GarroRa.Forms
                 PackageBaoMenuItem.Visible = true;
                 PackageYuanMenuItem.Visible = model?.NodeType == MbNodeType.Jian;
                 PackageCopyMenuItem.Visible = false;
+                Wbs1PackageCopyMenuItem.Visible = false;
 
                 PackageRemoveItemToolMenu.Visible = true;
 
@@ -455,8 +456,8 @@ namespace GarroRa.Forms
             var node = PackageTreeView.CurrentNode;
             if (!(node.Tag is InfoPackageModel)) return;
             var info = (InfoPackageModel)node.Tag;
-            // Only an empty list is rejected here; a null Items passes this check.
-            if (info.Items?.Count == 0)
+            // A null or empty list is rejected here.
+            if (!(info.Items?.Count > 0))
             {
                 throw new BizException("当前该工序下并无任何实例表格可供复制");
             }
