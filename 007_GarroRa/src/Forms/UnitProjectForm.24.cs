@@ -177,7 +177,7 @@ namespace GarroRa.Forms
 								infoModel = node.Tag as InfoModel;
 							}
 							var submitSignatureForm = new SubmitNotSignatureForm(_commandSender, _logFactory, _projectId, _unitProject.Id,
-								infoDatas, _isMbViewMode, infoModel.Id, GetFileData, GetMbXmlTemplate);
+								infoDatas, _isMbViewMode, (infoModel ?? infoDatas[0]).Id, GetFileData, GetMbXmlTemplate);
 							var dr = submitSignatureForm.ShowDialog(form);
 							if (dr == DialogResult.OK)
 							{
