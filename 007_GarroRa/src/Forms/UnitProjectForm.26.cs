@@ -668,9 +668,8 @@ namespace GarroRa.Forms
                     false,
                     (state) =>
                     {
-                        // Failures inside the prepare command are logged and reported here, so the
-                        // completion callback sees no error for them and goes on to report
-                        // success.
+                        // Failures inside the prepare command are logged and reported here, then
+                        // passed on so the completion callback sees the error.
                         try
                         {
                             _commandSender.Send(new PrepareAddTableAndStatisticsPackageCommand()
@@ -682,8 +681,6 @@ namespace GarroRa.Forms
                                 FillAllProjectInfo = command.FillAllProjectInfo,
                                 ForceUseProjectNameItemTitlePrefix = command.ForceUseProjectNameItemTitlePrefix,
                                 AddingModel = addingModel
-                            }, (cr) =>
-                            {
                             });
                         }
                         catch (Exception ex)
@@ -694,6 +691,7 @@ namespace GarroRa.Forms
                             {
                                 MessageBox.Show("填写失败!", "提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
                             });
+                            throw;
                         }
                     },
                     (state, result, error) =>
