@@ -94,25 +94,25 @@ namespace GarroRa.Forms
             }
 
             // Keyed by model id so a folder or form picked both directly and through its parent is
-            // copied only once; folder and form ids share one key space here.
-            Dictionary<long, TreeNode> selectedNodes = new Dictionary<long, TreeNode>();
+            // copied only once; folder and form keys are kept apart by a type prefix.
+            Dictionary<string, TreeNode> selectedNodes = new Dictionary<string, TreeNode>();
             foreach (TreeNode item in InfoTreeView.SelectedNodes)
             {
                 if (item.Tag is FolderModel)
                 {
                     FolderModel folder = item.Tag as FolderModel;
-                    if (!selectedNodes.ContainsKey(folder.Id))
+                    if (!selectedNodes.ContainsKey("folder:" + folder.Id))
                     {
-                        selectedNodes.Add(folder.Id, item);
+                        selectedNodes.Add("folder:" + folder.Id, item);
                     }
                     // Selecting a folder pulls in every form under it, whether or not those forms
                     // were selected themselves.
                     foreach (TreeNode itemNode in item.Nodes)
                     {
                         InfoModel infoNode = itemNode.Tag as InfoModel;
-                        if (!selectedNodes.ContainsKey(infoNode.Id))
+                        if (!selectedNodes.ContainsKey("info:" + infoNode.Id))
                         {
-                            selectedNodes.Add(infoNode.Id, itemNode);
+                            selectedNodes.Add("info:" + infoNode.Id, itemNode);
                         }
                     }
                 }
@@ -124,14 +124,14 @@ namespace GarroRa.Forms
                     if (info.FolderId.HasValue)
                     {
                         FolderModel folder = item.Parent.Tag as FolderModel;
-                        if (!selectedNodes.ContainsKey(folder.Id))
+                        if (!selectedNodes.ContainsKey("folder:" + folder.Id))
                         {
-                            selectedNodes.Add(folder.Id, item.Parent);
+                            selectedNodes.Add("folder:" + folder.Id, item.Parent);
                         }
                     }
-                    if (!selectedNodes.ContainsKey(info.Id))
+                    if (!selectedNodes.ContainsKey("info:" + info.Id))
                     {
-                        selectedNodes.Add(info.Id, item);
+                        selectedNodes.Add("info:" + info.Id, item);
                     }
                 }
             }
