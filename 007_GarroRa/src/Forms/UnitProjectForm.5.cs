@@ -68,6 +68,7 @@ namespace GarroRa.Forms
                     int current = 0;
 
                     AxCELL50LibU.AxCell axCell = CellUtils.GetCell();
+                    try
                     {
                         foreach (TreeNode node in selectInfoNodes)
                         {
@@ -315,8 +316,10 @@ namespace GarroRa.Forms
                             }
                         }
                     }
-
-                    CellUtils.Release(axCell);
+                    finally
+                    {
+                        CellUtils.Release(axCell);
+                    }
 
                     progressReport.Invoke(100, null);
                 }, f => { }, null, null, _log, 500);
