@@ -394,7 +394,7 @@ namespace GarroRa.Forms
                         {
                             if (folderId.HasValue)
                             {
-                                if (folderNode.Nodes.Contains(adding.TreeNode))
+                                if (folderNode != null && folderNode.Nodes.Contains(adding.TreeNode))
                                 {
                                     folderNode.Nodes.Remove(adding.TreeNode);
                                 }
