@@ -275,7 +275,7 @@ namespace GarroRa.Forms
                         foreach (var template in addingModel.Templates)
                         {
                             //前台展示
-                            if (_isMbViewMode && mbNode != null && addingModel.Mb.Id == mbNode.Id)
+                            if (_isMbViewMode && _currentMbNode != null && addingModel.Mb.Id == _currentMbNode.Id)
                             {
                                 //将加号节点添加进模板树
                                 this.Invoke(() =>
@@ -312,7 +312,7 @@ namespace GarroRa.Forms
                             this.Invoke(() =>
                             {
                                 //删除加号节点
-                                if (_isMbViewMode && mbNode != null && addingModel.Mb.Id == mbNode.Id)
+                                if (_isMbViewMode && _currentMbNode != null && addingModel.Mb.Id == _currentMbNode.Id)
                                 {
                                     if (folderId != null)
                                     {
