@@ -419,8 +419,9 @@ namespace GarroRa.Forms.Wbs1
 
         private void WbsNodeSelectorForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // Closing only hides the form, so the same instance and its loaded tree can be shown
-            // again through ShowTableSelect.
+            // Closing by the user only hides the form, so the same instance and its loaded tree
+            // can be shown again through ShowTableSelect.
+            if (e.CloseReason != CloseReason.UserClosing) return;
             e.Cancel = true;
             this.Hide();
         }
