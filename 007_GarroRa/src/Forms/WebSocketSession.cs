@@ -70,6 +70,18 @@ namespace GarroRa.Forms
             try { _client.Close(); } catch { }
         }
 
+        private bool ReadFully(byte[] target, int count)
+        {
+            int total = 0;
+            while (total < count)
+            {
+                int n = _stream.Read(target, total, count - total);
+                if (n <= 0) return false;
+                total += n;
+            }
+            return true;
+        }
+
         public bool Handshake()
         {
             try
@@ -117,19 +129,19 @@ namespace GarroRa.Forms
 
                     if (msglen == 126)
                     {
-                        _stream.Read(buffer, 0, 2);
+                        if (!ReadFully(buffer, 2)) break;
                         msglen = ((buffer[0] << 8) + buffer[1]);
                     }
                     else if (msglen == 127)
                     {
-                        _stream.Read(buffer, 0, 8);
+                        if (!ReadFully(buffer, 8)) break;
                         msglen = (buffer[7] | (buffer[6] << 8) | (buffer[5] << 16) | (buffer[4] << 24));
                     }
 
                     if (msglen < 0) { Close(); break; }
 
                     byte[] key = new byte[4];
-                    if (mask) _stream.Read(key, 0, 4);
+                    if (mask && !ReadFully(key, 4)) break;
 
                     if (msglen > 0)
                     {
