@@ -617,7 +617,7 @@ namespace GarroRa.Forms2
             // Only the first Example tab is updated. Example: name 示例 with 3 items becomes 示例(3),
             // and 0 restores the plain name.
             var liTab = _rightTabs.XFind(m => m.TabType == RightTabType.Example);
-            if (liTab == null)
+            if (liTab == null || string.IsNullOrEmpty(liTab.Key))
             {
                 return;
             }
@@ -758,7 +758,7 @@ namespace GarroRa.Forms2
             var permission = _commandSender.SendAndGetResult(new GetPermissionCommand(), m => m.ReturnPermission);
 
             this.HiddenEngineeringSettingsMenuItem.Visible = permission != null && permission.IsManager;
-            this.SelfMbManageToolButton.Enabled = permission.IsManager;
+            this.SelfMbManageToolButton.Enabled = permission != null && permission.IsManager;
         }
         #endregion
 
