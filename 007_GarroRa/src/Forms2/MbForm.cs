@@ -1040,10 +1040,13 @@ namespace GarroRa.Forms2
                                     if (_officeRootTreeNode.Nodes?.Count > 0)//重新查看模板权限，修改后再检查一次
                                     {
                                         _commandSender.Send(new ShowProjectSettingFormCommand() { IsNullProject = true });
-                                        var firstMbTable = this.GetFirstMbTable(_officeRootTreeNode);
-                                        firstMbTable.Expand();
-                                        MbTreeView.Nodes[0].EnsureVisible();
-                                        MbTreeView.SetCurrentNode(firstMbTable,false);
+                                        this.Invoke(() =>
+                                        {
+                                            var firstMbTable = this.GetFirstMbTable(_officeRootTreeNode);
+                                            firstMbTable.Expand();
+                                            MbTreeView.Nodes[0].EnsureVisible();
+                                            MbTreeView.SetCurrentNode(firstMbTable,false);
+                                        });
                                     }
                                 }
                             });
