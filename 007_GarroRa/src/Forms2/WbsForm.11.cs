@@ -69,8 +69,8 @@ namespace GarroRa.Forms2
             ThreadPool.QueueUserWorkItem(state =>
             {
                 // The template node is fetched once and captured by the AI-ask actions and the
-                // menu checks below. NodeType is read without a null check further down, but
-                // ShowTableEvent still guards it with ?.
+                // menu checks below. NodeType is read further down only when the node was found,
+                // and ShowTableEvent guards it with ?.
                 var mbNode = _commandSender.SendAndGetResult<UniteMbNodeModel, GetUniteMbNodeCommand>(new GetUniteMbNodeCommand
                 {
                     MbNodeId = info.MbNodeId,
@@ -405,7 +405,7 @@ namespace GarroRa.Forms2
                 }
 
                 // Original-record items are offered only for Jian template nodes.
-                if (mbNode.NodeType == MbNodeType.Jian)
+                if (mbNode?.NodeType == MbNodeType.Jian)
                 {
                     var t2 = new ToolStripMenuItem
                     {
@@ -436,7 +436,7 @@ namespace GarroRa.Forms2
 
                 // Summary is offered only for static-table templates. Open cells are saved first
                 // so the summary reads the current data.
-                if (MbNodeUtils.IsStaticTable(mbNode.NodeType))
+                if (mbNode != null && MbNodeUtils.IsStaticTable(mbNode.NodeType))
                 {
                     var t4 = new ToolStripMenuItem
                     {
