@@ -205,6 +205,11 @@ namespace GarroRa.Forms2
                             // The callback may run after the tree has been rebuilt. Finding the
                             // node by Name checks that it still exists before it is reselected.
                             var treeView = (MyTreeView)node2.TreeView;
+
+                            if (treeView == null)
+                            {
+                                return;
+                            }
                             var foundNodes = treeView.Nodes.Find(node2.Name, true);
 
                             if (foundNodes != null && foundNodes.Length != 0)
