@@ -329,6 +329,10 @@ namespace GarroRa.Forms2
                         // The node may have been removed while the summary ran, so it is only
                         // reselected if a node with the same name is still in the tree.
                         var wbsTreeView = (MyTreeView)node2.TreeView;
+                        if (wbsTreeView == null)
+                        {
+                            return;
+                        }
                         if (wbsTreeView.Nodes.Find(node2.Name, true)?.Length > 0)
                         {
                             // Clearing the selection and then setting it again forces the node
