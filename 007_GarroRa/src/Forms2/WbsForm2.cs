@@ -149,7 +149,7 @@ namespace GarroRa.Forms2
                 var wbsInfo = node.Tag as WbsModel;
                 // Nodes without an InfoId carry no document and are skipped, as are documents that
                 // can no longer be loaded. An empty selection still opens the page, with no ids.
-                if (wbsInfo.InfoId.HasValue)
+                if (wbsInfo != null && wbsInfo.InfoId.HasValue)
                 {
                     var info = _commandSender.SendAndGetResult<InfoModel, GetInfoCommand>(new GetInfoCommand()
                     {
@@ -175,7 +175,7 @@ namespace GarroRa.Forms2
             foreach (TreeNode node in this.WbsTreeView.SelectedNodes)
             {
                 var wbsInfo = node.Tag as WbsModel;
-                if (wbsInfo.InfoId.HasValue)
+                if (wbsInfo != null && wbsInfo.InfoId.HasValue)
                 {
                     var info = _commandSender.SendAndGetResult<InfoModel, GetInfoCommand>(new GetInfoCommand()
                     {
