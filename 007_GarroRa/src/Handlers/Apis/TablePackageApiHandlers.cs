@@ -287,6 +287,9 @@ namespace GarroRa.Handlers.Apis
                 Ids = command.Ids,
                 PlannedCompletionDate = command.PlanDate
             });
+
+            if (statusModel?.Code == ApiModels.StatusModel.FAILED)
+                throw new SyroRex.Exceptions.BizException(statusModel.Message);
         }
         #endregion
 
@@ -406,7 +409,7 @@ namespace GarroRa.Handlers.Apis
                 public const int SUCCESSED = 1;
                 public const int FAILED = 0;
 
-                public int Code { get; set; }
+                public int? Code { get; set; }
                 public string Message { get; set; }
             }
 
