@@ -238,7 +238,7 @@ namespace GarroRa.Handlers
                         {
                             exists = _commandSender.SendAndGetResult<bool, CheckInfoExistsCommand>(
                                 new CheckInfoExistsCommand() { InfoId = file.InfoId }, m => m.ReturnExists);
-                            if (exists)
+                            if (exists && !file.Deleted)
                             {
                                 SyncToServer(file);
                                 success = true;
@@ -265,13 +265,16 @@ namespace GarroRa.Handlers
                                 {
                                     file.SubmitTimes += 1;
                                     _failQueue.Enqueue(file);
-                                    // Sleeping here holds the list lock for 2000 ms, which also
-                                    // pauses the other threads and the save and remove handlers.
-                                    Thread.Sleep(ErrorWaitMilliSeconds);
                                 }
                                 _listChanged = true;
                                 _saveTaskResetEvent.Set();
                             }
+                        }
+                        if (!success)
+                        {
+                            // Waits 2000 ms outside the list lock, so the other threads and the
+                            // save and remove handlers are not paused.
+                            Thread.Sleep(ErrorWaitMilliSeconds);
                         }
                     }
                     else
