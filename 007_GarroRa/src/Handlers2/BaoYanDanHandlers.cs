@@ -272,6 +272,11 @@ namespace GarroRa.Handlers2
                     m => m.ReturnFileUrl);
             }
 
+            if (string.IsNullOrEmpty(fileUrl))
+            {
+                return;
+            }
+
             using (WebClient client = new WebClient())
             {
                 cellData = client.DownloadData(fileUrl);
