@@ -126,9 +126,17 @@ namespace GarroRa.Handlers2
         /// <param name="doApiDelete">是否需要执行Api删除</param>
         private void DeleteInfo(long unitProjectId, long infoId, bool doApiDelete = true)
         {
-            // Throws when the unit project's infos were never loaded; XFind may also return null
-            // when the id is not in the list, and every use of info below then fails.
-            var info = _unitProjectInfos[unitProjectId].XFind(m => m.Id == infoId);
+            // Looks in the unit project's list first, then in the id cache; when neither holds the
+            // info, only the server call below is made.
+            InfoModel info = null;
+            if (_unitProjectInfos.TryGetValue(unitProjectId, out var projectInfos))
+            {
+                info = projectInfos.XFind(m => m.Id == infoId);
+            }
+            if (info == null)
+            {
+                _infos.TryGetValue(infoId, out info);
+            }
             // When the node is deleted through DeleteWbsCommand, the server removes the info
             // together with the node, so no trash call is sent.
             if (doApiDelete)
@@ -137,6 +145,10 @@ namespace GarroRa.Handlers2
                 {
                     Id = infoId
                 });
+            }
+            if (info == null)
+            {
+                return;
             }
 
             //清除本地单元格数据文件
@@ -177,7 +189,10 @@ namespace GarroRa.Handlers2
             // Removes the info from both caches; _infoUnitProjectMappings keeps its entry.
             lock (_unitProjectInfos)
             {
-                _unitProjectInfos[unitProjectId].Remove(info);
+                if (_unitProjectInfos.ContainsKey(unitProjectId))
+                {
+                    _unitProjectInfos[unitProjectId].Remove(info);
+                }
             }
             lock (_infos)
             {
