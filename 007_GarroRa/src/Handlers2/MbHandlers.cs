@@ -155,9 +155,15 @@ namespace GarroRa.Handlers2
         /// </summary>
         private MbNodeModel GetOfficialNodeById(long mbNodeId)
         {
-            if (_mbNodes.ContainsKey(mbNodeId))
+            MbNodeModel cached;
+            bool found;
+            lock (_mbNodes)
             {
-                return _mbNodes[mbNodeId];
+                found = _mbNodes.TryGetValue(mbNodeId, out cached);
+            }
+            if (found)
+            {
+                return cached;
             }
             else
             {
@@ -496,9 +502,15 @@ namespace GarroRa.Handlers2
             }
 
             //weather contain
-            if (_mbNodesMapping.ContainsKey(mb.MbId))
+            List<MbNodeModel> mappedNodes;
+            bool mapped;
+            lock (_mbNodesMapping)
             {
-                command.ReturnNodes = _mbNodesMapping[mb.MbId];
+                mapped = _mbNodesMapping.TryGetValue(mb.MbId, out mappedNodes);
+            }
+            if (mapped)
+            {
+                command.ReturnNodes = mappedNodes;
                 return;
             }
 
