@@ -104,6 +104,7 @@ namespace GarroRa.Handlers2
 
                 // Merges forms into the shared cache and keeps existing entries, so edits made to
                 // cached forms survive a reload of parts.
+                lock (_infosDict)
                 foreach (var item in infos)
                 {
                     if (!_infosDict.ContainsKey(item.Key))
@@ -172,6 +173,7 @@ namespace GarroRa.Handlers2
                 _folderDict = folderDict;
 
                 _wbsFolders = wbsFolderDict;
+                lock (_infosDict)
                 foreach (var item in infos)
                 {
                     // A null form is stored as an empty InfoModel so that a lookup by id still
@@ -558,15 +560,13 @@ namespace GarroRa.Handlers2
         {
             LoadPartsIfNot();
 
-            List<PartModel> _part;
-            // The lookup is by the part id turned into a string, but _wbsParts is keyed by
-            // WbsCode. A miss returns an empty PartModel rather than null; a hit with no matching
-            // id returns null from Find.
-            _wbsParts.TryGetValue(command.PartId.ToString(), out _part);
+            PartModel _part;
+            // The lookup is by part id in _partsDict. A miss returns an empty PartModel rather
+            // than null.
             var partss = new PartModel();
-            if (_part != null)
+            if (_partsDict.TryGetValue(command.PartId.GetValueOrDefault(), out _part) && _part != null)
             {
-                partss = _part.Find(m => m.Id.Equals(command.PartId));
+                partss = _part;
             }
             command.ReturnPart = partss;
         }
