@@ -71,11 +71,22 @@ namespace GarroRa.Utils
                 {
                     string path = fileMappings[guid];
                     // 读取文件的二进制流
-                    byte[] bytes = File.ReadAllBytes(path);
+                    byte[] bytes;
+                    try
+                    {
+                        bytes = File.ReadAllBytes(path);
+                    }
+                    catch (IOException)
+                    {
+                        response.StatusCode = 404;
+                        response.Close();
+                        return;
+                    }
                     response.StatusCode = 200;
                     response.ContentType = "application/octet-stream";
                     response.ContentLength64 = bytes.Length;
                     response.OutputStream.Write(bytes, 0, bytes.Length);
+                    response.Close();
                     return;
                 }
             }
