@@ -124,7 +124,7 @@ namespace GarroRa.Utils
                     // no parent. subTableName ends as the name of the last node fetched, so it
                     // stays empty when the starting node is already a Bu node. Parents are always
                     // looked up with OfficialMb = true, whatever the info's own flag is.
-                    while (fromMbData2.NodeType != MbNodeType.Bu && fromMbData2.ParentNodeId != null)
+                    while (fromMbData2 != null && fromMbData2.NodeType != MbNodeType.Bu && fromMbData2.ParentNodeId != null)
                     {
                         fromMbData2 = _commandSender.SendAndGetResult<UniteMbNodeModel, GetUniteMbNodeCommand>(new GetUniteMbNodeCommand { MbNodeId = fromMbData2.ParentNodeId.Value, OfficialMb = true }, m => m.ReturnInfo);
                         subTableName = fromMbData2?.TableName;
