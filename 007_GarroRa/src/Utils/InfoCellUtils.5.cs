@@ -459,11 +459,12 @@ namespace GarroRa.Utils
                         }
                     }
 
-                    // Unlike creation, the new part name is not written back into the cell's
-                    // settings here. It only goes to the fill command below.
+                    // As on creation, the new part name is written back into the cell's settings
+                    // and also goes to the fill command below.
                     if (workNameModel != null)
                     {
                         workNameModel.PartNameDefault = info.Title;
+                        workNameModel.ResaveThisBaoYanSettings2Cell(_cell);
                     }
 
                     _commandSender.Send(new FillBydInfoCommand()
