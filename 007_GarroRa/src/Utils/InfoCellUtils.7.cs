@@ -398,13 +398,12 @@ namespace GarroRa.Utils
                             {
                                 num1Model.Value = value;
 
-                                // When a number-2 slot exists, it is overwritten with the same
-                                // object as number 1, so the list holds that model twice before
-                                // saving.
+                                // When a number-2 slot exists, it keeps its own entry and receives
+                                // the same value as number 1 before saving.
                                 var num2Index = valueModels.FindIndex(m => m.Number == 2);
                                 if (num2Index >= 0)
                                 {
-                                    valueModels[num2Index] = num1Model;
+                                    valueModels[num2Index].Value = value;
                                 }
 
                                 GongLuUtils.SaveBaoGaoDangUserValuePostionData(cell, valueModels);
