@@ -822,6 +822,7 @@ namespace GarroRa.Utils
                     FileData = CellUtils.GetContent(cell),
                     CellFileType = InfoCellFileType.YuanShi
                 });
+                CellUtils.Release(cell);
 
                 invokeForm.Invoke(() => node.EnsureVisible());
                 handledCount++;
