@@ -346,7 +346,7 @@ namespace GarroRa.Utils
                                 _commandSender.Send(new FillBydInfoCommand()
                                 {
                                     Cell = cell,
-                                    BydTableNameDataSettingsModel = bydTableNameDataSettings,
+                                    BydTableNameDataSettingsModel = bydTableNameDataSettingsAfterForm ?? bydTableNameDataSettings,
                                     FillTableTitle = false//5.8 导致调换表头后保存被替代
                                 });
                             }
