@@ -163,7 +163,7 @@ namespace GarroRa.Utils
 
                     // Only the first row of each number records a title and deviation. Later rows
                     // with the same number fall through to the unnumbered branch.
-                    if (!DevIdnexDict.ContainsKey((int)index) && index > 0)
+                    if (!DevIdnexDict.ContainsKey(Convert.ToInt32(index)) && index > 0)
                     {
                         DevIdnexDict.Add(Convert.ToInt32(index), new List<ProjectTitleModel> { });
                         if (!string.IsNullOrEmpty(row.SpecOrDeviation))
@@ -195,7 +195,7 @@ namespace GarroRa.Utils
                                     }
                                 }
                             }
-                            DevIdnexDict[(int)index].Add(m);
+                            DevIdnexDict[Convert.ToInt32(index)].Add(m);
                         }
                     }
                     else
@@ -299,8 +299,8 @@ namespace GarroRa.Utils
                     };
                     if (prev != null)
                     {
-                        // The number local is incremented, not the stored model number. This makes
-                        // the deviation lookup below use the next number's entries.
+                        // The number local is incremented, not the stored model number. The
+                        // deviation lookup below uses the stored model number.
                         if (type == 0 && prev.number != model.number)//如果检测数据有多行 , 检测项目偏差值只写第一行的
                         {
                             index++;
@@ -311,7 +311,7 @@ namespace GarroRa.Utils
                     // always runs.
                     if (string.IsNullOrEmpty(model.deviation))//检验项目每一行如果没有额外加这个（偏差值）方法来取
                     {
-                        DevIdnexDict.TryGetValue(Convert.ToInt32(index), out List<ProjectTitleModel> list);
+                        DevIdnexDict.TryGetValue(model.number, out List<ProjectTitleModel> list);
                         if (list != null && list.Count > 0)
                         {
                             // Only '±', '+' or '-' texts are accepted here. Deviations with only
