@@ -60,7 +60,11 @@ namespace SyroRex.Extensions
      
         public static Dictionary<TKey, TValue> ToDictionary<TKey, TValue>(this IDictionary<TKey, TValue> list)
         {
-             return (Dictionary<TKey , TValue>) list;
+             if (list == null || list is Dictionary<TKey, TValue>)
+             {
+                 return (Dictionary<TKey , TValue>) list;
+             }
+             return new Dictionary<TKey, TValue>(list);
         }
 
         /// <summary>
