@@ -477,7 +477,7 @@ namespace SyroRex.Utils
 
         public static bool IsFirst<T>(List<T> list, T item)
         {
-            return list.LastIndexOf(item) == 0;
+            return list.IndexOf(item) == 0;
         }
 
         public static List<T> Copy<T>(IEnumerable<T> list)
