@@ -109,6 +109,21 @@ namespace SyroRex.Securitys
             return result;
         }
 
+        private static bool IsDecryptable(byte[] data)
+        {
+            try
+            {
+                DESCryptoServiceProvider des = new DESCryptoServiceProvider();
+                des.CreateDecryptor(DEFAULT_RGBKey, DEFAULT_RGBIV).TransformFinalBlock(data, 0, data.Length);
+                des.Clear();
+                return true;
+            }
+            catch
+            {
+                return false;
+            }
+        }
+
         private static bool IsEncrypted(string s, out byte[] result)
         {
             try
@@ -126,13 +141,13 @@ namespace SyroRex.Securitys
         public static string Encrypt(string s)
         {
             byte[] b;
-            if (IsEncrypted(s, out b))
+            if (IsEncrypted(s, out b) && IsDecryptable(b))
             {
                 return s;
             }
             else
             {
-                return Convert.ToBase64String(Encrypt(b));
+                return Convert.ToBase64String(Encrypt(System.Text.Encoding.UTF8.GetBytes(s)));
             }
         }
         public static string Decrypt(string s)
