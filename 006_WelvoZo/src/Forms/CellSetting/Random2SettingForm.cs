@@ -128,7 +128,8 @@ namespace WelvoZo.Forms.CellSetting
                             LimitedMinValue = pingDing.LimitedMinValue,
                             OverweightMultiples = pingDing.OverweightMultiples,
                             LinkPosition = model.GetPosition(),
-                            Name = model.Name
+                            Name = model.Name,
+                            SourceModel = pingDing
                         });
                     }
                 }
@@ -375,6 +376,7 @@ namespace WelvoZo.Forms.CellSetting
             /// 评定指标名称
             /// </summary>
             public string Name { get; set; }
+            public MultiplePingDingModel SourceModel { get; set; }
 
         }
 
@@ -1164,7 +1166,7 @@ namespace WelvoZo.Forms.CellSetting
                             LimitedMaxValue = setting.LimitedMaxValue,
                             LimitedMinValue = setting.LimitedMinValue,
                             OverweightMultiples = setting.OverweightMultiples,
-                            PassRatePercent = 80,
+                            PassRatePercent = setting.SourceModel?.PassRatePercent ?? 80,
                             Sheet = randomItem.RandomArea.Sheet,
                             StartCol = randomItem.RandomArea.StartCol,
                             StartRow = randomItem.RandomArea.StartRow,
