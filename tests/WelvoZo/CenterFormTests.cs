@@ -131,6 +131,36 @@ namespace NYCCPApp.Tests.WelvoZoForms
             }
         }
 
+        /// <summary>示例数设置: saving rewrites each area's formula with the pass-rate percent it was read with.</summary>
+        [Fact]
+        public void RandomSetting_Save_KeepsTheStoredPassRatePercent()
+        {
+            using (CenterForm form = WelvoZoStart.CreateCenterForm(out InProcessBus bus))
+            {
+                AxCell source = WelvoZoStart.NewCell();
+                var link = new CellPosition { Sheet = 0, Col = 3, Row = 6 };
+                string area = new BraroRia.Formulas.SinglePingDingModel { StartCol = 3, StartRow = 6, EndCol = 4, EndRow = 7, AllowMinValue = 1, AllowMaxValue = 5, PassRatePercent = 90, OverweightMultiples = 1.5 }.SerializeFormula();
+                BraroRia.Links.LinkUtils.SetLinkModel(source, link, null, new List<string> { area });
+                bus.Send(new OpenInfoCommand
+                {
+                    Infos = new List<OpenInfoCommand.InfoModel>
+                    {
+                        new OpenInfoCommand.CellInfoModel { Id = "t1", Title = "表1", Selected = true, CellContent = CellUtils.GetContent(source) },
+                    },
+                });
+
+                bus.Send(new ShowRandomSettngCommand());
+                RandomSettingForm setting = WelvoZoStart.FindOpenForm<RandomSettingForm>();
+                using (WelvoZoStart.CloseMessageBoxes())
+                {
+                    ((Button)setting.Controls.Find("SaveButton", true).Single()).PerformClick();
+                }
+                setting.Close();
+
+                Assert.Equal(new[] { area }, BraroRia.Links.LinkUtils.GetCellLinkModel(CurrentCell(bus), link).Formula);
+            }
+        }
+
         [Fact]
         public void HglSetting_OpensOnTheCurrentTable_AndSaveWritesThePositionsBack()
         {
