@@ -215,6 +215,30 @@ namespace NYCCPApp.Tests.WelvoZoForms
             }
         }
 
+        /// <summary>检验批设置's 原始记录 areas: one sheet cell taken as the part position of two selected rows is saved for both.</summary>
+        [Fact]
+        public void JianRandomSetting_OnePartPositionForTwoRows_IsSavedForBoth()
+        {
+            AxCell cell = WelvoZoStart.NewCell();
+            var areas = new List<BraroRia.Jians.JianUnity.RandomItem>
+            {
+                new BraroRia.Jians.JianUnity.RandomItem { RandomArea = new CellArea { Sheet = 0, StartCol = 3, StartRow = 6, EndCol = 4, EndRow = 6 } },
+                new BraroRia.Jians.JianUnity.RandomItem { RandomArea = new CellArea { Sheet = 0, StartCol = 3, StartRow = 7, EndCol = 4, EndRow = 7 } },
+            };
+            List<BraroRia.Jians.JianUnity.RandomItem> saved = null;
+            using (var setting = new JianRandomSettingForm(cell, areas, true, (current, removed, showRanges) => saved = current, null))
+            {
+                setting.Show();
+                ((DataGridView)setting.Controls.Find("GridView1", true).Single()).SelectAll();
+                CellUtils.SelectRange(cell, new CellArea { Sheet = 0, StartCol = 2, StartRow = 9, EndCol = 2, EndRow = 9 });
+                typeof(JianRandomSettingForm).GetMethod("SetPartPositionCellLinkLabel_LinkClicked", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(setting, new object[] { null, null });
+                ((Button)setting.Controls.Find("SaveButton", true).Single()).PerformClick();
+            }
+
+            Assert.Equal(new[] { "2,9", "2,9" }, saved.Select(m => $"{m.PartPosition?.Col},{m.PartPosition?.Row}").ToArray());
+        }
+
         [Fact]
         public void ImportExcel_ConvertsAnXlsxBesideIt_ImportsIt_AndRemovesTheCopy()
         {
