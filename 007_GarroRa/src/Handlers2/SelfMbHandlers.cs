@@ -271,6 +271,7 @@ namespace GarroRa.Handlers2
 					_commandSender.SendAndGetResult(
 						new GetFileUrlCommand { FileId = node.CellFileId.Value },
 						m => m.ReturnFileUrl);
+				if (string.IsNullOrEmpty(url)) return;
 				using (var client = new System.Net.WebClient())
 				{
 					cellData = client.DownloadData(url);
