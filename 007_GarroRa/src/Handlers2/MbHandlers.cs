@@ -619,9 +619,13 @@ namespace GarroRa.Handlers2
             var needs = new List<long>();
             foreach (var mbNodeId in mbNodeIds)
             {
-                if (_mbNodes.ContainsKey(mbNodeId))
+                MbNodeModel m;
+                lock (_mbNodes)
                 {
-                    var m = _mbNodes[mbNodeId];
+                    _mbNodes.TryGetValue(mbNodeId, out m);
+                }
+                if (m != null)
+                {
                     nodes.Add(m);
                 }
                 else
@@ -773,13 +777,21 @@ namespace GarroRa.Handlers2
         {
             // When the whole catalogue is loaded, children are filtered from it. Otherwise the
             // server reply per node is cached in _nextLevelNodes.
-            if (_mbNodes.ContainsKey(command.NodeId))
+            MbNodeModel mbNode;
+            lock (_mbNodes)
             {
-                var mbNode = _mbNodes[command.NodeId];
+                _mbNodes.TryGetValue(command.NodeId, out mbNode);
+            }
+            if (mbNode != null)
+            {
                 var mbId = mbNode.MbId;
-                if (_mbNodesMapping.ContainsKey(mbId))
+                List<MbNodeModel> mbNodes;
+                lock (_mbNodesMapping)
                 {
-                    var mbNodes = _mbNodesMapping[mbId];
+                    _mbNodesMapping.TryGetValue(mbId, out mbNodes);
+                }
+                if (mbNodes != null)
+                {
                     command.ReturnNodes = mbNodes.XFindAll(m => m.ParentNodeId == command.NodeId);
                     return;
                 }
@@ -999,12 +1011,16 @@ namespace GarroRa.Handlers2
         {
             // Only nodes already in the node cache are handled; an uncached id leaves ReturnPaths
             // unset.
-            if (!_mbNodes.ContainsKey(command.NodeId))
+            MbNodeModel node;
+            lock (_mbNodes)
+            {
+                _mbNodes.TryGetValue(command.NodeId, out node);
+            }
+            if (node == null)
             {
                 return;
             }
 
-            var node = _mbNodes[command.NodeId];
             // A root node has no path, so ReturnPaths is left unset.
             if (!node.ParentNodeId.HasValue)
             {
