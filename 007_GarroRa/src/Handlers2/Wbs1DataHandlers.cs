@@ -327,6 +327,7 @@ namespace GarroRa.Handlers2
 
                     if (wbsNodePart.Infos != null)
                     {
+                        lock (_infosDict)
                         foreach (var item in wbsNodePart.Infos)
                         {
                             if (!_infosDict.ContainsKey(item.Id))
@@ -388,6 +389,7 @@ namespace GarroRa.Handlers2
                         if (info != null)
                         {
                             part.Infos.Remove(info);
+                            lock (_infosDict)
                             _infosDict.Remove(command.InfoId);
                         }
                     }
@@ -418,6 +420,7 @@ namespace GarroRa.Handlers2
                         if (info != null)
                         {
                             folder.Infos.Remove(info);
+                            lock (_infosDict)
                             _infosDict.Remove(command.InfoId);
                         }
                     }
@@ -495,6 +498,7 @@ namespace GarroRa.Handlers2
                 }
                 part.Infos.Add(info);
 
+                lock (_infosDict)
                 if (!_infosDict.ContainsKey(info.Id))
                 {
                     _infosDict.Add(info.Id, info);
@@ -538,6 +542,7 @@ namespace GarroRa.Handlers2
                 }
                 folder.Infos.Add(info);
 
+                lock (_infosDict)
                 if (!_infosDict.ContainsKey(info.Id))
                 {
                     _infosDict.Add(info.Id, info);
@@ -1088,6 +1093,7 @@ namespace GarroRa.Handlers2
         public void Handle(SetInfoDictCommand command)
         {
             List<InfoModel> infos = command.infos;
+            lock (_infosDict)
             foreach (InfoModel model in infos)
             {
                 if (!this._infosDict.ContainsKey(model.Id))
@@ -1102,6 +1108,7 @@ namespace GarroRa.Handlers2
         // skipped rather than overwritten.
         public void SetinfoDic(List<InfoModel> infos)
         {
+            lock (_infosDict)
             foreach(var info in infos)
             {
                 if (!this._infosDict.ContainsKey(info.Id))
