@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -7,6 +8,7 @@ using System.Threading.Tasks;
 using GarroRa.Commands.Apis.Info;
 using GarroRa.Commands.Apis.OtherProjects;
 using GarroRa.Commands.Apis.SelfMbs;
+using GarroRa.Commands.Apis.TablePackages;
 using GarroRa.Handlers;
 using GarroRa.Handlers.Apis;
 using GarroRa.Models;
@@ -131,6 +133,19 @@ namespace NYCCPApp.Tests.GarroRa
             await served;
             AssertRequest("GET", "/api/project/1/info/trash?id=5");
             Assert.Equal("infos 5 不存在", e.Message);
+        }
+
+        [Fact]
+        public async Task BatchPlannedDateRejected_RaisesBizExceptionWithServerMessage()
+        {
+            var served = Answer(200, "{\"Code\":0,\"Message\":\"计划时间未保存\"}");
+            var command = new SetBatchPlannedCompletionDateCommand { Ids = new List<long> { 11, 12 }, PlanDate = new DateTime(2024, 5, 6) };
+
+            var e = Assert.Throws<BizException>(() => _bus.Send(command));
+
+            await served;
+            AssertRequest("POST", "/api/project/1/tablePackage/setBatchPlannedCompletionDate");
+            Assert.Equal("计划时间未保存", e.Message);
         }
     }
 }
