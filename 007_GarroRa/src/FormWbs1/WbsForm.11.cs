@@ -256,7 +256,10 @@ namespace GarroRa.FormWbs1
                                             {
                                                 // 按项次汇总允许偏差
                                                 var listResults = value_all.Value.ListResults;
-                                                var mergedResults = new Dictionary<int, List<string>>();
+                                                if (!deviation_all.TryGetValue(sheet_value, out var mergedResults))
+                                                {
+                                                    mergedResults = new Dictionary<int, List<string>>();
+                                                }
                                                 
                                                 foreach (var kvp in listResults)
                                                 {
@@ -283,8 +286,8 @@ namespace GarroRa.FormWbs1
                                                         }
                                                     }
                                                 }
-                                                // Each group overwrites deviation_all[sheet_value],
-                                                // so only the last group with ListResults is kept.
+                                                // Every group with ListResults adds to
+                                                // deviation_all[sheet_value].
                                                 deviation_all[sheet_value] = mergedResults;
                                             }
                                         }
