@@ -1159,7 +1159,7 @@ namespace GarroRa.FormWbs1.Common
             // PilePartTextBox
             // 
             this.PilePartTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.PilePartTextBox.Location = new System.Drawing.Point(371, 7);
+            this.PilePartTextBox.Location = new System.Drawing.Point(371, 38);
             this.PilePartTextBox.Name = "PilePartTextBox";
             this.PilePartTextBox.Size = new System.Drawing.Size(260, 21);
             this.PilePartTextBox.TabIndex = 11;
@@ -1177,7 +1177,7 @@ namespace GarroRa.FormWbs1.Common
             // PileTextBox
             // 
             this.PileTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.PileTextBox.Location = new System.Drawing.Point(371, 38);
+            this.PileTextBox.Location = new System.Drawing.Point(371, 7);
             this.PileTextBox.Name = "PileTextBox";
             this.PileTextBox.Size = new System.Drawing.Size(260, 21);
             this.PileTextBox.TabIndex = 9;
