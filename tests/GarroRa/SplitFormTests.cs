@@ -71,5 +71,58 @@ namespace NYCCPApp.Tests.GarroRa
                 Assert.Equal("[]", ((string)JObject.Parse(_server.BodiesOf("POST", Update).Last())["SjbValue"]).Replace("\r", "").Replace("\n", "").Replace(" ", ""));
             }
         }
+
+        /// <summary>配置 with a JSON error on one tab: the editor opens again with every tab's edits, and the corrected save is sent.</summary>
+        [Fact]
+        public void RuleEditor_AfterAJsonError_KeepsTheEditsForTheNextSave()
+        {
+            _server.Reply(Update, "null");
+            _server.Reply(Get, "{\"SjbName\":\"分割\",\"SjbDataType\":\"[]\",\"SjbValue\":\"[{\\\"mode\\\":\\\"row\\\",\\\"titles\\\":[\\\"A\\\"]},{\\\"mode\\\":\\\"page\\\",\\\"titles\\\":[\\\"B\\\"]}]\"}");
+            using (var form = new SplitForm("施检表12"))
+            {
+                form.Show();
+                // The editor and its message boxes are modal: the timer edits the tabs (row, then page) and saves,
+                // first with a broken row tab, then, once the editor shows again, with the row tab corrected.
+                var round = 0;
+                var saved = false;
+                var driver = new Timer { Interval = 50 };
+                driver.Tick += (s, e) =>
+                {
+                    var boxes = Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible).ToList();
+                    if (boxes.Count > 0)
+                    {
+                        boxes.ForEach(f => f.DialogResult = DialogResult.OK);
+                        saved = false;
+                        return;
+                    }
+                    var editor = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "施检表拆分规则配置" && f.Visible);
+                    if (editor == null || saved)
+                    {
+                        return;
+                    }
+                    var texts = AllControls(editor).OfType<TabControl>().Single().TabPages.Cast<TabPage>().Select(m => (TextBox)m.Controls[0]).ToList();
+                    if (round == 0)
+                    {
+                        texts[0].Text = "[{\"mode\":\"row\",\"titles\":[\"A\",";
+                        texts[1].Text = "[{\"mode\":\"page\",\"titles\":[\"B\",\"C\"]}]";
+                    }
+                    else
+                    {
+                        texts[0].Text = "[{\"mode\":\"row\",\"titles\":[\"A\",\"D\"]}]";
+                    }
+                    round++;
+                    saved = true;
+                    AllControls(editor).OfType<Button>().Single(m => m.Text == "保存").PerformClick();
+                };
+                driver.Start();
+                AllControls(form).OfType<Button>().Single(m => m.Text == "配置").PerformClick();
+                driver.Stop();
+
+                Assert.Equal(2, round);
+                var rules = JArray.Parse((string)JObject.Parse(_server.BodiesOf("POST", Update).Single())["SjbValue"]);
+                Assert.Equal(new[] { "A", "D" }, rules.Single(m => (string)m["mode"] == "row")["titles"].Select(m => (string)m));
+                Assert.Equal(new[] { "B", "C" }, rules.Single(m => (string)m["mode"] == "page")["titles"].Select(m => (string)m));
+            }
+        }
     }
 }
