@@ -357,6 +357,11 @@ namespace GarroRa.Forms.Default
         /// <returns></returns>
         private bool MovePackagesUpGradeOrDownGrade(List<TreeNode> nodes, TreeNode toNode, bool upOrDown)
         {
+            // A target that is itself being moved gives way to the nearest previous sibling that is not.
+            while (toNode != null && nodes != null && nodes.Contains(toNode))
+            {
+                toNode = toNode.PrevNode;
+            }
             if (toNode == null)
             {
                 return false;
