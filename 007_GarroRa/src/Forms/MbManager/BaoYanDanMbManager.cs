@@ -764,8 +764,8 @@ namespace GarroRa.Forms.MbManager
             var toId = toNode.Tag is BaoYanDanModel ? ((BaoYanDanModel)toNode.Tag).Id : (long?)null;//移动到的父级Id
             int sortNo;
             // The new SortNo is one past the last child of the target, or 1 when the target is
-            // empty. It is computed once, so all moved nodes share it; for example, three nodes
-            // moved under a folder whose last child has SortNo 4 all get 5.
+            // empty, and counts up per moved node; for example, three nodes moved under a folder
+            // whose last child has SortNo 4 get 5, 6 and 7.
             if (toNode.Nodes.Count > 0)
             {
                 sortNo = (toNode.Nodes.LastOrDefault<TreeNode>().Tag as BaoYanDanModel).SortNo + 1;
@@ -786,6 +786,7 @@ namespace GarroRa.Forms.MbManager
                 });
                 moveNodeTag.SortNo = sortNo;
                 moveNodeTag.ParentId = toId;
+                sortNo += 1;
                 _hadChange = true;
                 this.Invoke(() =>
                 {
