@@ -463,16 +463,15 @@ namespace GarroRa.Forms.MbManager
                 }
                 if (upOrDown)
                 {
-                    // The edge checks use the first and last entries of the selection list as
-                    // given, not the reordered list.
-                    if (nodes.FirstOrDefault().PrevNode == null)
+                    // The edge checks use the first and last entries of the reordered list.
+                    if (nodesInParentRight.FirstOrDefault().PrevNode == null)
                     {
                         return false;
                     }
                 }
                 else
                 {
-                    if (nodes.LastOrDefault().NextNode == null)
+                    if (nodesInParentRight.LastOrDefault().NextNode == null)
                     {
                         return false;
                     }
@@ -589,6 +588,7 @@ namespace GarroRa.Forms.MbManager
                     _commandSender.Send(new GarroRa.Commands.Apis.SelfMbs.UpdateNodeParentCommand { NodeId = nodeModel.Id, SortNo = newSortNo, ToParentId = newToNodeId });
                     nodeModel.SortNo = newSortNo;
                     nodeModel.ParentNodeId = newToNodeId;
+                    newSortNo += 1;
 
                     _hadChange = true;
                     this.Invoke(() =>
@@ -1585,13 +1585,17 @@ namespace GarroRa.Forms.MbManager
         }
 
         /// <summary>
-        /// Moving right nests the selection under the sibling just above the current node. The
-        /// first child has no such sibling, so nothing happens.
+        /// Moving right nests the selection under the nearest sibling above the current node that
+        /// is not selected. Without such a sibling, nothing happens.
         /// </summary>
         private void ToolMoveRight_Click(object sender, EventArgs e)
         {
             var toNode = this.MBTreeView.CurrentNode?.PrevNode;
             var nodes = this.MBTreeView.SelectedNodes;
+            while (toNode != null && nodes != null && nodes.Contains(toNode))
+            {
+                toNode = toNode.PrevNode;
+            }
             var r = MoveUpGradeOrDownGrade(nodes, toNode, false);
             if (r)
             {
