@@ -83,7 +83,7 @@ namespace GarroRa.Forms
             {
                 throw new BizException("wbs信息未找到");
             }
-            if (package.Items?.Count == 0)
+            if (!(package.Items?.Count > 0))
             {
                 throw new BizException("当前该工序下并无任何实例表格可供复制");
             }
