@@ -185,45 +185,66 @@ namespace GarroRa.Forms
                 int allCount = selectedNodes.Count;
                 int done = 0;
 
-                // One cell control is reused for every form and released only when the loop
-                // finishes; the early returns on cancel skip the release.
+                // One cell control is reused for every form and released when the work ends, also
+                // on the early returns on cancel.
                 var cell = CellUtils.GetCell();
-                // Folders are copied in their source sort order, and each folder's forms are
-                // copied right after it so they land in the new folder id.
-                foreach (var folder in selectedNodes.Values
-                    .XFindAll(m => m.Tag is FolderModel)
-                    .Mapping(m => m.Tag as FolderModel)
-                    .OrderBy(m => m.SortNo, true))
+                try
                 {
-                    var toFolder = _commandSender.SendAndGetResult<FolderModel, CreateFolderCommand>(new CreateFolderCommand()
-                    {
-                        MbNode = _currentMbNode,
-                        Name = folder.Name,
-                        SortNo = toSortNo,
-                        UnitProjectId = unitProjectId,
-                    }, m => m.ReturnFolder);
-                    done++;
-                    toSortNo++;
-                    int percentage = NumberUtils.GetPercentage(done, allCount);
-                    progressReport(percentage, string.Format("{0}/{1}", done, allCount));
-                    // Cancelling stops the copy at once; folders and forms already created in the
-                    // target are kept.
-                    if (checkCancel())
-                    {
-                        return;
-                    }
-                    foreach (var info in selectedNodes.Values
-                        .XFindAll(m => m.Tag is InfoModel)
-                        .Mapping(m => m.Tag as InfoModel)
+                    // Folders are copied in their source sort order, and each folder's forms are
+                    // copied right after it so they land in the new folder id.
+                    foreach (var folder in selectedNodes.Values
+                        .XFindAll(m => m.Tag is FolderModel)
+                        .Mapping(m => m.Tag as FolderModel)
                         .OrderBy(m => m.SortNo, true))
                     {
-                        // Only forms whose folder is this source folder go here; the whole
-                        // selection is re-sorted and scanned for every folder.
-                        if (info.FolderId.HasValue && info.FolderId.Value == folder.Id)
+                        var toFolder = _commandSender.SendAndGetResult<FolderModel, CreateFolderCommand>(new CreateFolderCommand()
                         {
-                            CopyInfo(cell, getLinkContentFunc, info, unitProjectId, toFolder.Id);
+                            MbNode = _currentMbNode,
+                            Name = folder.Name,
+                            SortNo = toSortNo,
+                            UnitProjectId = unitProjectId,
+                        }, m => m.ReturnFolder);
+                        done++;
+                        toSortNo++;
+                        int percentage = NumberUtils.GetPercentage(done, allCount);
+                        progressReport(percentage, string.Format("{0}/{1}", done, allCount));
+                        // Cancelling stops the copy at once; folders and forms already created in the
+                        // target are kept.
+                        if (checkCancel())
+                        {
+                            return;
+                        }
+                        foreach (var info in selectedNodes.Values
+                            .XFindAll(m => m.Tag is InfoModel)
+                            .Mapping(m => m.Tag as InfoModel)
+                            .OrderBy(m => m.SortNo, true))
+                        {
+                            // Only forms whose folder is this source folder go here; the whole
+                            // selection is re-sorted and scanned for every folder.
+                            if (info.FolderId.HasValue && info.FolderId.Value == folder.Id)
+                            {
+                                CopyInfo(cell, getLinkContentFunc, info, unitProjectId, toFolder.Id);
+                                done++;
+                                percentage = NumberUtils.GetPercentage(done, allCount);
+                                progressReport(percentage, string.Format("{0}/{1}", done, allCount));
+                                if (checkCancel())
+                                {
+                                    return;
+                                }
+                            }
+                        }
+                    }
+                    // Forms with no folder are copied last, at the top level of the template node.
+                    foreach (var info in selectedNodes.Values
+                            .XFindAll(m => m.Tag is InfoModel)
+                            .Mapping(m => m.Tag as InfoModel)
+                            .OrderBy(m => m.SortNo, true))
+                    {
+                        if (!info.FolderId.HasValue)
+                        {
+                            CopyInfo(cell, getLinkContentFunc, info, unitProjectId, null);
                             done++;
-                            percentage = NumberUtils.GetPercentage(done, allCount);
+                            int percentage = NumberUtils.GetPercentage(done, allCount);
                             progressReport(percentage, string.Format("{0}/{1}", done, allCount));
                             if (checkCancel())
                             {
@@ -232,25 +253,10 @@ namespace GarroRa.Forms
                         }
                     }
                 }
-                // Forms with no folder are copied last, at the top level of the template node.
-                foreach (var info in selectedNodes.Values
-                        .XFindAll(m => m.Tag is InfoModel)
-                        .Mapping(m => m.Tag as InfoModel)
-                        .OrderBy(m => m.SortNo, true))
+                finally
                 {
-                    if (!info.FolderId.HasValue)
-                    {
-                        CopyInfo(cell, getLinkContentFunc, info, unitProjectId, null);
-                        done++;
-                        int percentage = NumberUtils.GetPercentage(done, allCount);
-                        progressReport(percentage, string.Format("{0}/{1}", done, allCount));
-                        if (checkCancel())
-                        {
-                            return;
-                        }
-                    }
+                    CellUtils.Release(cell);
                 }
-                CellUtils.Release(cell);
                 progressReport(100, null);
             }, form =>
             {
