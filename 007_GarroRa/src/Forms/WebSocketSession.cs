@@ -118,8 +118,7 @@ namespace GarroRa.Forms
             {
                 while (_client.Connected)
                 {
-                    int bytes = _stream.Read(buffer, 0, 2);
-                    if (bytes < 2) break;
+                    if (!ReadFully(buffer, 2)) break;
 
                     int opcode = buffer[0] & 0b00001111;
                     bool mask = (buffer[1] & 0b10000000) != 0;
