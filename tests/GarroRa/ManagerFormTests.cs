@@ -240,6 +240,40 @@ namespace NYCCPApp.Tests.GarroRa
         }
 
         [Fact]
+        public void PackageManageForm_TwoProcessesMovedRight_GoInOrderUnderTheProcessAbove()
+        {
+            // 主体 (with 钢筋 below it), 基础 and 装饰 below the set's root package
+            _server.Reply(Api + "tablePackage/GetSets",
+                $"[{{\"Id\":1,\"Name\":\"工序集一\",\"SortNo\":1,\"DataVersion\":1,\"PackageDataFileUrl\":\"{_server.Root}files/set1.json\"}}]");
+            _server.Reply("files/set1.json", "{\"DataVersion\":1,\"Packages\":[" +
+                "{\"Id\":10,\"ParentId\":null,\"SetId\":1,\"Name\":\"根\",\"SortNo\":1}," +
+                "{\"Id\":11,\"ParentId\":10,\"SetId\":1,\"Name\":\"主体\",\"SortNo\":1}," +
+                "{\"Id\":12,\"ParentId\":11,\"SetId\":1,\"Name\":\"钢筋\",\"SortNo\":1}," +
+                "{\"Id\":13,\"ParentId\":10,\"SetId\":1,\"Name\":\"基础\",\"SortNo\":2}," +
+                "{\"Id\":14,\"ParentId\":10,\"SetId\":1,\"Name\":\"装饰\",\"SortNo\":3}]}");
+            _server.Reply(Api + "tablePackage/UpdateParent", "{}");
+
+            using (var form = NewPackageManageForm())
+            {
+                Show(form);
+                var tree = Field<MyTreeView>(form, "PackageTreeView");
+                var set = tree.Nodes[0];
+                // 基础 picked first, then 装饰 with Ctrl (it becomes current)
+                tree.SetCurrentNode(set.Nodes[2], false);
+                Field<List<TreeNode>>(tree, "_selectedNodes").Insert(0, set.Nodes[1]);
+
+                Field<ToolStripMenuItem>(form, "RightPackageMenuItem").PerformClick();
+
+                var bodies = _server.BodiesOf("POST", Api + "tablePackage/UpdateParent").Select(JObject.Parse).ToList();
+                Assert.Equal(new long[] { 13, 14 }, bodies.Select(m => (long)m["Id"]));
+                Assert.All(bodies, m => Assert.Equal(11, (long)m["ToParentId"]));
+                Assert.Equal(new[] { 2, 3 }, bodies.Select(m => (int)m["SortNo"]));
+                Assert.Equal(new[] { "主体" }, set.Nodes.Cast<TreeNode>().Select(m => m.Text));
+                Assert.Equal(new[] { "钢筋", "基础", "装饰" }, set.Nodes[0].Nodes.Cast<TreeNode>().Select(m => m.Text));
+            }
+        }
+
+        [Fact]
         public void PackageManageForm_CreateSet_ClosesTheNameDialogOnceTheSetIsMade()
         {
             ReplyOnePackageSet();
