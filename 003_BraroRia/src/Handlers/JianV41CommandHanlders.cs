@@ -2369,7 +2369,7 @@ bool deferAttachmentPages = false, List<DeferredOriginalRecordData> deferredOrig
                     else
                     {
                         Dictionary<string, double> oldCapacityAmounts = Utils.JianUtils.AnayleCapacity(originalCapacity);
-                        if (oldCapacityAmounts.Count != capacityAmounts.Count)
+                        if (oldCapacityAmounts == null || oldCapacityAmounts.Count != capacityAmounts.Count)
                         {
                             range = BuildRange.Full;
                         }
