@@ -176,7 +176,7 @@ namespace BraroRia.Utils
                         rightV = fittingMinValue - (1 / precise);
                     }
 
-                    number = SafeRandomLong((long)Math.Floor(leftV * precise), (long)Math.Floor(rightV * precise) + 1) / precise;
+                    number = SafeRandomLong((long)Math.Round(leftV * precise), (long)Math.Floor(rightV * precise) + 1) / precise;
                     // 解决浮点数精确运算问题
                     if (number > maxValue)
                     {
