@@ -3428,12 +3428,12 @@ namespace NortaNia
             {
                 cell.SetCurSheet(i);
                 int value = cell.GetPrintPara();
-                int print3D = (value > 8) ? 1 : 0;
-                if (value > 8) value -= 8;
-                int printHideRegion = (value > 4) ? 1 : 0;
-                if (value > 4) value -= 4;
-                int printFormat = (value > 2) ? 1 : 0;
-                if (value > 2) value -= 2;
+                int print3D = (value >= 8) ? 1 : 0;
+                if (value >= 8) value -= 8;
+                int printHideRegion = (value >= 4) ? 1 : 0;
+                if (value >= 4) value -= 4;
+                int printFormat = (value >= 2) ? 1 : 0;
+                if (value >= 2) value -= 2;
                 int printBorder = (value > 0) ? 1 : 0;
                 cell.PrintPara(printBorder, color ? 0 : 1, printHideRegion, print3D);
             }
@@ -3676,12 +3676,12 @@ namespace NortaNia
             }
             int value = cell.GetPrintPara();
 
-            int print3D = (value > 8) ? 1 : 0;
-            if (value > 8) value -= 8;
-            int printHideRegion = (value > 4) ? 1 : 0;
-            if (value > 4) value -= 4;
-            int printFormat = (value > 2) ? 1 : 0;
-            if (value > 2) value -= 2;
+            int print3D = (value >= 8) ? 1 : 0;
+            if (value >= 8) value -= 8;
+            int printHideRegion = (value >= 4) ? 1 : 0;
+            if (value >= 4) value -= 4;
+            int printFormat = (value >= 2) ? 1 : 0;
+            if (value >= 2) value -= 2;
             int printBorder = (value > 0) ? 1 : 0;
             cell.PrintPara(printBorder, color ? 0 : 1, printHideRegion, print3D);
 
@@ -3741,12 +3741,12 @@ namespace NortaNia
             }
             int value = cell.GetPrintPara();
 
-            int print3D = (value > 8) ? 1 : 0;
-            if (value > 8) value -= 8;
-            int printHideRegion = (value > 4) ? 1 : 0;
-            if (value > 4) value -= 4;
-            int printFormat = (value > 2) ? 1 : 0;
-            if (value > 2) value -= 2;
+            int print3D = (value >= 8) ? 1 : 0;
+            if (value >= 8) value -= 8;
+            int printHideRegion = (value >= 4) ? 1 : 0;
+            if (value >= 4) value -= 4;
+            int printFormat = (value >= 2) ? 1 : 0;
+            if (value >= 2) value -= 2;
             int printBorder = (value > 0) ? 1 : 0;
             cell.PrintPara(printBorder, color ? 0 : 1, printHideRegion, print3D);
 
@@ -3785,12 +3785,12 @@ namespace NortaNia
             // Applies the colour settings to the current sheet's print settings even when another
             // sheet is previewed.
             int value = Cell1.GetPrintPara();
-            int print3D = (value > 8) ? 1 : 0;
-            if (value > 8) value -= 8;
-            int printHideRegion = (value > 4) ? 1 : 0;
-            if (value > 4) value -= 4;
-            int printFormat = (value > 2) ? 1 : 0;
-            if (value > 2) value -= 2;
+            int print3D = (value >= 8) ? 1 : 0;
+            if (value >= 8) value -= 8;
+            int printHideRegion = (value >= 4) ? 1 : 0;
+            if (value >= 4) value -= 4;
+            int printFormat = (value >= 2) ? 1 : 0;
+            if (value >= 2) value -= 2;
             int printBorder = (value > 0) ? 1 : 0;
             Cell1.PrintPara(printBorder, color ? 0 : 1, printHideRegion, print3D);
             // showDialog true passes 0 to the control and false passes 1.
@@ -3819,12 +3819,12 @@ namespace NortaNia
             int? marginRight = null)
         {
             int value = Cell1.GetPrintPara();
-            int print3D = (value > 8) ? 1 : 0;
-            if (value > 8) value -= 8;
-            int printHideRegion = (value > 4) ? 1 : 0;
-            if (value > 4) value -= 4;
-            int printFormat = (value > 2) ? 1 : 0;
-            if (value > 2) value -= 2;
+            int print3D = (value >= 8) ? 1 : 0;
+            if (value >= 8) value -= 8;
+            int printHideRegion = (value >= 4) ? 1 : 0;
+            if (value >= 4) value -= 4;
+            int printFormat = (value >= 2) ? 1 : 0;
+            if (value >= 2) value -= 2;
             int printBorder = (value > 0) ? 1 : 0;
             Cell1.PrintPara(printBorder, color ? 0 : 1, printHideRegion, print3D);
             Cell1.PrintSetPrintCopies((Int16)printAmount);
