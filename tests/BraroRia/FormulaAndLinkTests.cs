@@ -40,6 +40,25 @@ namespace NYCCPApp.Tests.TableRules
         }
 
         [Fact]
+        public void FillTestNumber_CountConclusion_MinimumEqualToItsLimit_ReadsAsMet()
+        {
+            var bus = CreateBus();
+            var cell = NewCell();
+            Set(cell, At(0, 1, 1), "28.5");
+            Set(cell, At(0, 1, 2), "40");
+            Set(cell, At(0, 1, 3), "40");
+            CellUtils.DefineAreaVar(cell, CellVars.AreaVar.MZJDZ, Area(0, 1, 1, 1, 3));
+            Set(cell, At(0, 2, 1), "30");
+            LinkUtils.SetLinkModel(cell, At(0, 2, 1), "d201", new List<string>());
+            LinkUtils.SetLinkModel(cell, At(0, 3, 1), "d303", new List<string> { "TestCountConclusion{}" });
+
+            bus.Send(new FillTestNumberCommand { Cell = cell });
+
+            // Fewer than 10 values: the minimum 28.5 meets 0.95 × 30 = 28.5.
+            Assert.EndsWith("fcu,min=28.5≥λ\uE033fcu,k=28.5", Get(cell, At(0, 3, 1)));
+        }
+
+        [Fact]
         public void LinkedArea_ReceivesItsLinkContent_ButNotReadonlyOrUnlinkedCells()
         {
             var nodes = new Dictionary<string, LinkNodeModel>
