@@ -60,6 +60,40 @@ namespace NYCCPApp.Tests.TableRules
             Assert.Equal("3", Get(cell, At(1, 5, 1)));
         }
 
+        private class SubDivision : BuZiCollectCommand.ZiItemModel
+        {
+            private readonly string _name;
+            private readonly int _batches;
+            public SubDivision(string name, int batches) { _name = name; _batches = batches; }
+            public override XFunc<string> GetFbfxNameFunc => () => _name;
+            public override XFunc<int> GetJianAmountFunc => () => _batches;
+            public override XFunc<int?> GetXiangAmountFunc => () => 1;
+        }
+
+        [Fact]
+        public void BuZiCollect_SubDivisionsWithoutBatches_AddNoPageAndLeaveNoOldAmounts()
+        {
+            var bus = CreateBus();
+            var cell = NewCell();
+            CellUtils.DefineAreaVar(cell, CellVars.BuZiCollectionVars.AREAVAR_XH, Area(0, 1, 2, 1, 3));
+            CellUtils.DefineAreaVar(cell, CellVars.BuZiCollectionVars.AREAVAR_ZI, Area(0, 2, 2, 2, 3));
+            CellUtils.DefineAreaVar(cell, CellVars.BuZiCollectionVars.AREAVAR_XIANG_AMOUNT, Area(0, 3, 2, 3, 3));
+            Set(cell, At(0, 3, 3), "9");
+
+            bus.Send(new BuZiCollectCommand
+            {
+                Cell = cell,
+                GetZiListFunc = () => new List<BuZiCollectCommand.ZiItemModel>
+                {
+                    new SubDivision("基础", 2), new SubDivision("主体结构", 0), new SubDivision("屋面", 0)
+                }
+            });
+
+            Assert.Equal(1, cell.GetTotalSheets());
+            Assert.Equal(new[] { "1", "基础", "1", "" },
+                new[] { Get(cell, At(0, 1, 2)), Get(cell, At(0, 2, 2)), Get(cell, At(0, 3, 2)), Get(cell, At(0, 3, 3)) });
+        }
+
         /// <summary>The headers shipped in the program's data folder fit a sheet with the three data columns.</summary>
         [Fact]
         public void HiddenEngineeringRender_ShippedHeaders_WriteEachSectionsTitleHeaderAndRows()
@@ -78,6 +112,31 @@ namespace NYCCPApp.Tests.TableRules
             Assert.Equal(new[] { "主控项目", "检查项目", "钢筋品种", "符合", "一般项目", "允许偏差", "保护层厚度", "3" },
                 new[] { Get(cell, At(0, 1, 5)), Get(cell, At(0, 1, 6)), Get(cell, At(0, 1, 7)), Get(cell, At(0, 3, 7)),
                     Get(cell, At(0, 1, 8)), Get(cell, At(0, 2, 9)), Get(cell, At(0, 1, 10)), Get(cell, At(0, 3, 10)) });
+        }
+
+        [Fact]
+        public void HiddenEngineeringRender_TwoPages_KeepTheSheetThatFollowsTheTemplate()
+        {
+            CreateBus();
+            var cell = NewCell();
+            cell.InsertSheet(1, 1);
+            cell.SetSheetLabel(1, "附页");
+            Set(cell, At(1, 1, 5), "附页说明");
+            CellUtils.DefineAreaVar(cell, "数据列一[]", Area(0, 1, 5, 1, 14));
+            CellUtils.DefineAreaVar(cell, "数据列二[]", Area(0, 2, 5, 2, 14));
+            CellUtils.DefineAreaVar(cell, "数据列三[]", Area(0, 3, 5, 12, 14));
+            var data = new HiddenEngineeringData();
+            for (int i = 1; i <= 12; i++)
+            {
+                data.PrimaryProjects.Add(new HiddenPrimaryProjectData { ProjectName = "钢筋品种" + i, CheckBasis = "设计要求", CheckResult = "符合" });
+            }
+
+            HiddenEngineeringRenderer.Render(cell, data);
+
+            int sheets = cell.GetTotalSheets();
+            Assert.Equal("第2页", cell.GetSheetLabel(1));
+            Assert.Equal("附页", cell.GetSheetLabel(sheets - 1));
+            Assert.Equal("附页说明", Get(cell, At(sheets - 1, 1, 5)));
         }
 
         [Fact]
