@@ -93,8 +93,7 @@ namespace GarroRa.Forms
             // the final open is marshalled back to the UI thread.
             ThreadPool.QueueUserWorkItem(_ =>
             {
-                // mbNode is dereferenced further down for NodeType, so a null result here would
-                // throw on the pool thread and the editor would never open.
+                // mbNode is read further down for NodeType only when the node was found.
                 var mbNode = _commandSender.SendAndGetResult<UniteMbNodeModel, GetUniteMbNodeCommand>(new GetUniteMbNodeCommand { MbNodeId = info.MbNodeId, OfficialMb = info.OfficialMb }, m => m.ReturnInfo);
                 var unitProjectPermission = _commandSender.SendAndGetResult<UnitProjectPermissionModel, GetUnitProjectPermissionCommand>(new GetUnitProjectPermissionCommand { UnitProjectId = _unitProject.Id }, m => m.ReturnPermission);
 
@@ -337,7 +336,7 @@ namespace GarroRa.Forms
 
                 // The original record and concealed-works items are offered only for Jian template
                 // nodes.
-                if (mbNode.NodeType == MbNodeType.Jian)
+                if (mbNode?.NodeType == MbNodeType.Jian)
                 {
                     #region 生成原始记录
 
@@ -423,7 +422,7 @@ namespace GarroRa.Forms
 
                 // For static table nodes the summary item is added, but its click handler is
                 // empty, so clicking it has no effect.
-                if (MbNodeUtils.IsStaticTable(mbNode.NodeType))
+                if (mbNode != null && MbNodeUtils.IsStaticTable(mbNode.NodeType))
                 {
                     var itemExportColumnSummary = new ToolStripMenuItem
                     {
