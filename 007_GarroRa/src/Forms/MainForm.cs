@@ -351,7 +351,7 @@ namespace GarroRa.Forms
             var permission = _commandSender.SendAndGetResult<PermissionModel, GetPermissionCommand>(new GetPermissionCommand(), m => m.ReturnPermission);
             var setting = _commandSender.SendAndGetResult<GetSettingsCommand.Setting, GetSettingsCommand>(new GetSettingsCommand(), m => m.ReturnSetting);
             HiddenEngineeringSettingsMenuItem.Visible = permission != null && permission.IsManager;
-            SelfMbManageToolButton.Enabled = permission.IsManager;
+            SelfMbManageToolButton.Enabled = permission != null && permission.IsManager;
 
             // When the template mode is hidden its tab page was removed in the constructor, so the
             // template form is not embedded.
