@@ -1798,10 +1798,10 @@ namespace BraroRia.Handlers
             {
                 var subCell = CellUtils.GetCellFromPool(command.SubPageCellTemplate);
                 command.SubPageFillInfoAction?.Invoke(subCell);
-                var valienCells = new List<SubPageModels.ValueCellModel>();
-                HandleSubPage(subCell, subPageProjectModels, command.FailNumberIconType, ref valienCells);
+                var valueCells = new List<SubPageModels.ValueCellModel>();
+                HandleSubPage(subCell, subPageProjectModels, command.FailNumberIconType, ref valueCells);
                 var userValues = new List<BaoGaoDangValueDataModel.ValueModel>();
-                foreach (var item in valienCells)
+                foreach (var item in valueCells)
                 {
                     userValues.Add(new BaoGaoDangValueDataModel.ValueModel
                     {
@@ -2530,14 +2530,14 @@ namespace BraroRia.Handlers
             foreach (var projectValue in projectValues)
             {
                 var positions = subPanelProjects[projectValue.Number];
-                var xxcc = command.ValueCellTextModels.XFindAll(x => x.Number == projectValue.Number && x.Zhubiao == 0);
-                if (xxcc.Count > 0)
+                var textCells = command.ValueCellTextModels.XFindAll(x => x.Number == projectValue.Number && x.Zhubiao == 0);
+                if (textCells.Count > 0)
                 {
                     var startSheet = positions[0].Sheet;
-                    var projectValue1 = positions.Count;
+                    var cellsPerPage = positions.Count;
                     // Texts are cut into pages of as many items as the area has cells. 23 items in
                     // 10 cells give pages of 10, 10 and 3.
-                    var projectPageCount = (xxcc.Count * 1.0 / projectValue1).CellingValue();
+                    var projectPageCount = (textCells.Count * 1.0 / cellsPerPage).CellingValue();
                     var pageModels = sheetModels[startSheet];
                     if (pageModels.Count < projectPageCount)
                     {
@@ -2554,21 +2554,21 @@ namespace BraroRia.Handlers
                         int itemCount;
                         if (pageIndex < projectPageCount - 1)
                         {
-                            itemCount = projectValue1;
+                            itemCount = cellsPerPage;
                         }
                         else
                         {
-                            if (xxcc.Count % projectValue1 == 0)
+                            if (textCells.Count % cellsPerPage == 0)
                             {
-                                itemCount = projectValue1;
+                                itemCount = cellsPerPage;
                             }
                             else
                             {
-                                itemCount = xxcc.Count % projectValue1;
+                                itemCount = textCells.Count % cellsPerPage;
                             }
                         }
 
-                        var tempValueCells = xxcc.GetRange(pageIndex * projectValue1, itemCount);
+                        var tempValueCells = textCells.GetRange(pageIndex * cellsPerPage, itemCount);
                         // 直接设置文本值
                         if (pageModels[pageIndex].ProjectTextValues == null)
                         {

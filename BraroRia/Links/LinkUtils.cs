@@ -471,24 +471,24 @@ namespace BraroRia.Links
         /// </summary>
         public static List<DateTime> GetBaoYanDateThree(AxCell cell)
         {
-            var barDates = GetFirstDateByLinkCodeThree(cell, "e50702");
-            var indents = GetFirstDateByLinkCodeThree(cell, "e13");
-            var names = GetFirstDateByLinkCodeThree(cell, "edw001001001001");
-            var rulerIssues = GetFirstDateByLinkCodeThree(cell, "e1");
-            if (indents.Count > 0)
+            var dates = GetFirstDateByLinkCodeThree(cell, "e50702");
+            var e13Dates = GetFirstDateByLinkCodeThree(cell, "e13");
+            var edwDates = GetFirstDateByLinkCodeThree(cell, "edw001001001001");
+            var e1Dates = GetFirstDateByLinkCodeThree(cell, "e1");
+            if (e13Dates.Count > 0)
             {
-                barDates.AddRange(indents);
+                dates.AddRange(e13Dates);
             }
-            if (names.Count > 0)
+            if (edwDates.Count > 0)
             {
-                barDates.AddRange(names);
+                dates.AddRange(edwDates);
             }
-            if (rulerIssues.Count > 0)
+            if (e1Dates.Count > 0)
             {
-                barDates.AddRange(rulerIssues);
+                dates.AddRange(e1Dates);
             }
 
-            return barDates;
+            return dates;
         }
 
         #endregion

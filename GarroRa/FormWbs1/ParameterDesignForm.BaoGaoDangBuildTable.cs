@@ -433,12 +433,12 @@ namespace GarroRa.FormWbs1
                             sharedSubIndex = EnsureSubSheetCapacity(myPr, sharedSubIndex, cellTemplate, restVals, restDesignValues);
                             if (sharedSubIndex < 0)
                                 return CreateErrorResult("创建附表页失败");
-                            var wrim = restVals.Take(180);
-                            var wrid = restDesignValues.Take(18);
+                            var pageValues = restVals.Take(180);
+                            var pageDesignValues = restDesignValues.Take(18);
                             this.AppendDataToSubSheet(
-                              myPr, wrim, sharedSubIndex, settings.RandomDecimalDigits, wrid);
-                            restVals = restVals.Skip(wrim.Count);
-                            restDesignValues = restDesignValues.Skip(wrid.Count);
+                              myPr, pageValues, sharedSubIndex, settings.RandomDecimalDigits, pageDesignValues);
+                            restVals = restVals.Skip(pageValues.Count);
+                            restDesignValues = restDesignValues.Skip(pageDesignValues.Count);
                         }
                     }
 

@@ -191,7 +191,7 @@ namespace GarroRa.FormWbs1
                 if (groupsBySheetsonaTwo.Count > 0)
                 {
                     Dictionary<int, Dictionary<string, GarroRa.Utils.InspectionGroupingUtils.ProjectDesignValueModel>> designvalue = new Dictionary<int, Dictionary<string, GarroRa.Utils.InspectionGroupingUtils.ProjectDesignValueModel>>();
-                    Dictionary<int, Dictionary<int, List<string>>> dicsheetsss = new Dictionary<int, Dictionary<int, List<string>>>();
+                    Dictionary<int, Dictionary<int, List<string>>> deviationRulesBySheet = new Dictionary<int, Dictionary<int, List<string>>>();
 
                     // The report layout is read only when the form passes CheckIsBaoGaoDang;
                     // otherwise baoGaoDang stays null and the span-table exception further down
@@ -214,7 +214,7 @@ namespace GarroRa.FormWbs1
                                 if (ghxx.Value.ListResults.Count > 0)
                                 {
                                     var listratioone = ghxx.Value.ListResults;
-                                    if (!dicsheetsss.TryGetValue(groupbyone1, out var dicPanduans))
+                                    if (!deviationRulesBySheet.TryGetValue(groupbyone1, out var dicPanduans))
                                     {
                                         dicPanduans = new Dictionary<int, List<string>>();
                                     }
@@ -248,7 +248,7 @@ namespace GarroRa.FormWbs1
 
                                     // If several groups on sheet 0 have results, their rules
                                     // are collected together by item number.
-                                    dicsheetsss[groupbyone1] = dicPanduans;
+                                    deviationRulesBySheet[groupbyone1] = dicPanduans;
                                 }
                             }
                         }
@@ -353,7 +353,7 @@ namespace GarroRa.FormWbs1
                                 // item; the rule at the row's type index; the first rule. count
                                 // becomes the chosen text's index in the sheet-0 rules, and keeps
                                 // its earlier value when the text is not among them.
-                                if (dicsheetsss != null && dicsheetsss.TryGetValue(0, out var levelRules))
+                                if (deviationRulesBySheet != null && deviationRulesBySheet.TryGetValue(0, out var levelRules))
                                 {
                                     if (levelRules != null && levelRules.TryGetValue(measured.number, out var numberRules))
                                     {
@@ -754,8 +754,8 @@ namespace GarroRa.FormWbs1
                                         && double.TryParse(normalizedTargetValue, out double targetValue)
                                         && measured.col == beforvalue.col)
                                     {
-                                        var invadeone = Math.Abs(stepValue);
-                                        if (previousValue + invadeone == targetValue || previousValue - invadeone == targetValue)
+                                        var stepSize = Math.Abs(stepValue);
+                                        if (previousValue + stepSize == targetValue || previousValue - stepSize == targetValue)
                                         {
                                             callIndex = 2;
                                             continue;
@@ -855,7 +855,7 @@ namespace GarroRa.FormWbs1
                                 // The sheet-0 rules have the last word. An exact match of the
                                 // tolerance text sets count to its index. Otherwise a
                                 // deviation-kind row uses the variant index for its row.
-                                if (dicsheetsss.TryGetValue(0, out var levelRules) && levelRules != null && levelRules.TryGetValue(measured.number, out var numberRules))
+                                if (deviationRulesBySheet.TryGetValue(0, out var levelRules) && levelRules != null && levelRules.TryGetValue(measured.number, out var numberRules))
                                 {
 
                                     var indexone = numberRules.FindIndex(x => x == deviationText);

@@ -433,22 +433,22 @@ namespace GarroRa.FormWbs1
 									// 第二步：若匹配不到，则遍历检查项目所在列，拼接字符串
 									for (int col2 = nameCol; col2 <= rateCol; col2++)
 									{
-										var nirvana = cell.GetCellString(col2, row, 0);
-										if (string.IsNullOrEmpty(nirvana))
+										var cellText = cell.GetCellString(col2, row, 0);
+										if (string.IsNullOrEmpty(cellText))
 										{
 											cell.GetMergeRange(col2, row, ref mergedStartCol, ref mergedStartRow, ref mergedEndCol, ref mergedEndRow);
 											if (mergedStartCol > 0 && mergedStartRow > 0)
-												nirvana = cell.GetCellString(mergedStartCol, mergedStartRow, 0).Replace("△", "");
+												cellText = cell.GetCellString(mergedStartCol, mergedStartRow, 0).Replace("△", "");
 										}
-										if (!string.IsNullOrEmpty(nirvana))
+										if (!string.IsNullOrEmpty(cellText))
 										{
 											//修正逻辑： 防止文本重复叠加
-											nirvana = nirvana.Trim();
+											cellText = cellText.Trim();
 											// A piece already contained in the name is not
 											// appended, so merged cells read once per column do
 											// not repeat the same text.
-											if (itemName != "" && !itemName.Contains(nirvana)) itemName += " ";
-											if (!itemName.Contains(nirvana)) itemName += nirvana;
+											if (itemName != "" && !itemName.Contains(cellText)) itemName += " ";
+											if (!itemName.Contains(cellText)) itemName += cellText;
 										}
 									}
 								}

@@ -641,10 +641,10 @@ namespace GarroRa.Handlers2
                 var pageSize = 500;
                 for (int i = 0; i < needs.Count; i += pageSize)
                 {
-                    var list1 = needs.Skip(i);
-                    var list2 = list1.Take(pageSize);
+                    var remainingIds = needs.Skip(i);
+                    var pageIds = remainingIds.Take(pageSize);
                     var ns = _commandSender
-                        .SendAndGetResult(new BatchGetNodesCommand() { NodeIds = list2 }, m => m.ReturnNodes);
+                        .SendAndGetResult(new BatchGetNodesCommand() { NodeIds = pageIds }, m => m.ReturnNodes);
                     foreach (var n in ns)
                     {
                         AppendOrSetMbNode(n);

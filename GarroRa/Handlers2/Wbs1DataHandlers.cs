@@ -565,15 +565,15 @@ namespace GarroRa.Handlers2
         {
             LoadPartsIfNot();
 
-            PartModel _part;
+            PartModel part;
             // The lookup is by part id in _partsDict. A miss returns an empty PartModel rather
             // than null.
-            var partss = new PartModel();
-            if (_partsDict.TryGetValue(command.PartId.GetValueOrDefault(), out _part) && _part != null)
+            var result = new PartModel();
+            if (_partsDict.TryGetValue(command.PartId.GetValueOrDefault(), out part) && part != null)
             {
-                partss = _part;
+                result = part;
             }
-            command.ReturnPart = partss;
+            command.ReturnPart = result;
         }
 
         public void Handle(GetFolderByWbsCommand command)

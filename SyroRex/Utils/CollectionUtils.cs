@@ -184,13 +184,13 @@ namespace SyroRex.Utils
             return newList;
         }
 
-        public static T FindItem<T>(IEnumerable<T> list, Predicate<T> math)
+        public static T FindItem<T>(IEnumerable<T> list, Predicate<T> match)
         {
             if (list != null)
             {
                 foreach (T t in list)
                 {
-                    if (math(t))
+                    if (match(t))
                         return t;
                 }
             }

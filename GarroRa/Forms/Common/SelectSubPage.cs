@@ -76,13 +76,13 @@ namespace GarroRa.Forms.Common
                     treeNode.SelectedImageKey = "Mb";
                     MbTreeView.Nodes.Add(treeNode);
 
-                    var subitem = nodelist.FindAll(m => m.ParentNodeId == item.Id);
-                    foreach (var emp in subitem)
+                    var children = nodelist.FindAll(m => m.ParentNodeId == item.Id);
+                    foreach (var child in children)
                     {
                         var chidtreenode = new TreeNode();
-                        chidtreenode.Text = emp.TableName;
-                        chidtreenode.Name = emp.CellInfoId.ToString();
-                        chidtreenode.Tag = emp;
+                        chidtreenode.Text = child.TableName;
+                        chidtreenode.Name = child.CellInfoId.ToString();
+                        chidtreenode.Tag = child;
                         chidtreenode.ImageKey = "Jian";
                         chidtreenode.SelectedImageKey = "Jian";
                         // Children are inserted at index 0, so they appear in the reverse of the
@@ -92,7 +92,7 @@ namespace GarroRa.Forms.Common
                         // The node matching the project's saved NodeId starts ticked. Setting
                         // Checked fires AfterCheck, which records it in _checkedNodes before the
                         // user clicks anything.
-                        if (emp.Id == userproject.NodeId)
+                        if (child.Id == userproject.NodeId)
                         {
                             chidtreenode.Checked = true;
                         }
@@ -127,12 +127,12 @@ namespace GarroRa.Forms.Common
                 // afterwards, so only the node from the outermost event is kept.
                 for (var i = 0; i < _checkedNodes.Count; i++)
                 {
-                    var chet = _checkedNodes[i];
-                    if (chet != e.Node)
+                    var checkedNode = _checkedNodes[i];
+                    if (checkedNode != e.Node)
                     {
-                        if (chet.Checked)
+                        if (checkedNode.Checked)
                         {
-                            chet.Checked = false;
+                            checkedNode.Checked = false;
                         }
                     }
                 }

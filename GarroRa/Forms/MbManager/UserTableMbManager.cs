@@ -180,19 +180,19 @@ namespace GarroRa.Forms.MbManager
             var childs = infos.FindAll(m => m.ParentNodeId == parentNodeTag.Id).OrderBy(m => m.SortNo, true, m => m.Id, true);
             foreach (var item in childs)
             {
-                var brun = MappingNode(item);
+                var treeNode = MappingNode(item);
                 // Each node is added on the UI thread one at a time. This lets the progress dialog
                 // update between additions.
                 this.Invoke(() =>
                 {
-                    parentNode.Nodes.Add(brun);
+                    parentNode.Nodes.Add(treeNode);
                 });
                 if (!addOneReportAndCheckContinume())
                 {
                     return false;
                 }
 
-                var r = BindChildTreeViewAndContinue(brun, infos, addOneReportAndCheckContinume);
+                var r = BindChildTreeViewAndContinue(treeNode, infos, addOneReportAndCheckContinume);
                 if (!r)
                 {
                     return false;
@@ -243,18 +243,18 @@ namespace GarroRa.Forms.MbManager
             var firstInfos = infos.FindAll(m => m.ParentNodeId == null).OrderBy(m => m.SortNo, true, m => m.Id, true);
             foreach (var item in firstInfos)
             {
-                var brun = MappingNode(item);
+                var treeNode = MappingNode(item);
 
                 this.Invoke(() =>
                 {
-                    rootNode.Nodes.Add(brun);
+                    rootNode.Nodes.Add(treeNode);
                 });
                 if (!addOneReportAndCheckContinume())
                 {
                     return;
                 }
 
-                var r = BindChildTreeViewAndContinue(brun, infos, addOneReportAndCheckContinume);
+                var r = BindChildTreeViewAndContinue(treeNode, infos, addOneReportAndCheckContinume);
                 if (!r)
                 {
                     return;
@@ -263,7 +263,7 @@ namespace GarroRa.Forms.MbManager
                 // Only top-level folders are expanded. Deeper levels stay collapsed.
                 this.Invoke(() =>
                 {
-                    brun.Expand();
+                    treeNode.Expand();
                 });
             }
 
