@@ -44,17 +44,17 @@ namespace GarroRa.FormWbs1
                 // Counts the tables handled so far. The fill step at the end of the loop runs only
                 // when this reaches infoIds.Count.
                 var z = 0;
-                var valuess = new List<HandlePingDingBiaoCommand.ProjectValuesModel>();
-                var valuesss = new List<HandlePingDingBiaoCommand.ValueCellTextModel>();
-                var idss = new List<long>();
+                var gatheredProjects = new List<HandlePingDingBiaoCommand.ProjectValuesModel>();
+                var textCells = new List<HandlePingDingBiaoCommand.ValueCellTextModel>();
+                var reportInfoIds = new List<long>();
                 foreach (var item in infoIds)
                 {
                     // The same one-element list is reused, so each report query covers only the
                     // current table.
-                    idss.Clear();
-                    idss.Add(item.Id);
+                    reportInfoIds.Clear();
+                    reportInfoIds.Add(item.Id);
                     var infoReports = _commandSender.SendAndGetResult<List<InfoReportModel>, GetInfoReportCommand>(
-                        new GetInfoReportCommand() { InfoIds = idss }, m => m.ReturnInfoReports);
+                        new GetInfoReportCommand() { InfoIds = reportInfoIds }, m => m.ReturnInfoReports);
 
                     var info = _commandSender.SendAndGetResult<InfoModel, GetInfoCommand>(
                     new GetInfoCommand() { InfoId = item.Id }, m => m.ReturnInfo);
@@ -93,7 +93,7 @@ namespace GarroRa.FormWbs1
                                 if (xprojectData != null)
                                 {
                                     var cInfo = infoSetting.UserData?.ProjectDatas?.Find(m => m.Number == setNo);
-                                    var valueds = valuess.Find(m => m.Number == setNo);
+                                    var valueds = gatheredProjects.Find(m => m.Number == setNo);
                                     // The stored project values are the default. Cell positions
                                     // replace them whenever at least one position is found.
                                     var vals = xprojectData.Values.Mapping(m => new HandlePingDingBiaoCommand.ValueCellModel() { Value = m.Value, DesignValue = m.DesignValue, OverProof = m.OverProof });
@@ -108,7 +108,7 @@ namespace GarroRa.FormWbs1
                                     // suffix are appended and its cells extended.
                                     if (valueds == null)
                                     {
-                                        valuess.Add(new HandlePingDingBiaoCommand.ProjectValuesModel()
+                                        gatheredProjects.Add(new HandlePingDingBiaoCommand.ProjectValuesModel()
                                         {
                                             Number = setNo,
                                             DesignValue = cInfo?.DesignValue,
@@ -131,15 +131,15 @@ namespace GarroRa.FormWbs1
                         {
                             // This reads the form's Cell, not the local cell parsed from this
                             // table's data.
-                            var postien = GongLuUtils.GetPingDingBiao(Cell, false);
-                            var patv = new List<BaoGaoDangValueDataModel.ValueModel>();
-                            patv.Clear();
+                            var pingDingBiao = GongLuUtils.GetPingDingBiao(Cell, false);
+                            var pooledValues = new List<BaoGaoDangValueDataModel.ValueModel>();
+                            pooledValues.Clear();
                             // types numbers consecutive projects that share the same parsed No,
                             // starting at 0. For Nos 1, 1, 2 the values are 0, 1, 0. A parsed
                             // number of 0 leaves the counter as if nothing had been seen yet.
                             int types = 0;
                             double? saNumber = 0;
-                            foreach (var pm in postien.Projects)
+                            foreach (var pm in pingDingBiao.Projects)
                             {
                                 var saParameName = pm.Number;
                                 var xsaNumber = InspectionGroupingUtils.TryParseNumber(pm.No);
@@ -219,66 +219,66 @@ namespace GarroRa.FormWbs1
                                                     _Words.Add("三维检测报告");
                                                     _Words.Add("无");
                                                     _Words.Add("检验合格");
-                                                    bool peds2 = true;
-                                                    foreach (var pedite2 in _Words)
+                                                    bool isNumeric = true;
+                                                    foreach (var word in _Words)
                                                     {
                                                         // A value containing any keyword is taken as a text
                                                         // verdict and kept out of the numeric cells.
                                                         // Duplicates are skipped through Contains on the
                                                         // text model.
-                                                        if (itemthree.Value.value.Contains(pedite2))
+                                                        if (itemthree.Value.value.Contains(word))
                                                         {
-                                                            var XIstCell2 = new HandlePingDingBiaoCommand.ValueCellTextModel() { Number = saParameName, Value = itemthree.Value.value, DesignValue = InspectionGroupingUtils.TryParseDesign(itemthree.Value.valueDesign) ?? 0, MbId = info.MbNodeId, TypeId = types, Zhubiao = 1 };
-                                                            if (!valuesss.Contains(XIstCell2))
+                                                            var textCell = new HandlePingDingBiaoCommand.ValueCellTextModel() { Number = saParameName, Value = itemthree.Value.value, DesignValue = InspectionGroupingUtils.TryParseDesign(itemthree.Value.valueDesign) ?? 0, MbId = info.MbNodeId, TypeId = types, Zhubiao = 1 };
+                                                            if (!textCells.Contains(textCell))
                                                             {
-                                                                valuesss.Add(XIstCell2);
+                                                                textCells.Add(textCell);
                                                             }
-                                                            peds2 = false;
+                                                            isNumeric = false;
                                                         }
                                                     }
-                                                    if (peds2)
+                                                    if (isNumeric)
                                                     {
                                                         bool over = false;
                                                         if (!string.IsNullOrEmpty(itemthree.Value.valueDeviation))
                                                         {
                                                             var val = InspectionGroupingUtils.TryParseDeviation(itemthree.Value.valueDeviation);
-                                                            double ped1 = val.GetValueOrDefault();
+                                                            double deviation = val.GetValueOrDefault();
                                                             var big = InspectionGroupingUtils.TryParseDeviation(itemthree.Value.valueMinMaxDeviation);
-                                                            double big2 = big.GetValueOrDefault();
+                                                            double deviationLimit = big.GetValueOrDefault();
                                                             // The deviation limit is compared only when it holds
                                                             // no CJK characters. A textual limit never marks the
                                                             // value as over range.
                                                             if (!string.IsNullOrEmpty(itemthree.Value.valueMinMaxDeviation) && !Regex.IsMatch(itemthree.Value.valueMinMaxDeviation, @"[一-\u9fa5]"))
                                                             {
-                                                                if (ped1 > big2)
+                                                                if (deviation > deviationLimit)
                                                                 {
                                                                     over = true;
                                                                 }
                                                             }
                                                         }
 
-                                                        var pileTheeProject = new PingDingBiaoProject();
+                                                        var matchedProject = new PingDingBiaoProject();
                                                         // When several projects share the same No (with △
                                                         // removed), the one whose Number ends in type + 1 is
                                                         // chosen. Type 0 matches a Number ending in 1, and
                                                         // type 1 one ending in 2. Replace swaps every
                                                         // occurrence of the last character, not only the
                                                         // final one.
-                                                        var number = postien?.Projects?.FindAll(p => p.No.Replace("△", "") == itemthree.Value.number.ToString())?.Count;
+                                                        var number = pingDingBiao?.Projects?.FindAll(p => p.No.Replace("△", "") == itemthree.Value.number.ToString())?.Count;
                                                         if (number > 1)
                                                         {
-                                                            pileTheeProject = postien?.Projects?.Find(p => p.No.Replace("△", "") == itemthree.Value.number.ToString() && p.Number == p.Number.Replace(p.Number.Substring(p.Number.Length - 1), (itemthree.Value.type + 1).ToString()));
+                                                            matchedProject = pingDingBiao?.Projects?.Find(p => p.No.Replace("△", "") == itemthree.Value.number.ToString() && p.Number == p.Number.Replace(p.Number.Substring(p.Number.Length - 1), (itemthree.Value.type + 1).ToString()));
                                                         }
                                                         else
                                                         {
-                                                            pileTheeProject = postien?.Projects?.Find(p => p.No.Replace("△", "") == itemthree.Value.number.ToString());
+                                                            matchedProject = pingDingBiao?.Projects?.Find(p => p.No.Replace("△", "") == itemthree.Value.number.ToString());
                                                         }
 
                                                         double? value = null;
                                                         // Archived quality-inspection frames take the
                                                         // measured value. Other frames take the preferred
                                                         // deviation value.
-                                                        if (pileTheeProject != null && pileTheeProject.FrameType == PingDingBiaoFrameType.MeasuredValue && !string.IsNullOrEmpty(itemthree.Value.valueMeasured))
+                                                        if (matchedProject != null && matchedProject.FrameType == PingDingBiaoFrameType.MeasuredValue && !string.IsNullOrEmpty(itemthree.Value.valueMeasured))
                                                         {
                                                             value = InspectionGroupingUtils.TryParseDesign(itemthree.Value.valueMeasured);
                                                         }
@@ -287,7 +287,7 @@ namespace GarroRa.FormWbs1
                                                             value = GetPreferredDeviationValue(itemthree.Value, null);
                                                         }
 
-                                                        var piuteValueModel = new BaoGaoDangValueDataModel.ValueModel()
+                                                        var valueModel = new BaoGaoDangValueDataModel.ValueModel()
                                                         {
                                                             Number = saParameName,
                                                             Sheet = itemthree.Value.sheet,
@@ -299,7 +299,7 @@ namespace GarroRa.FormWbs1
                                                         };
                                                         // Only entries that were not taken as text verdicts
                                                         // become numeric cells.
-                                                        inspectModels.Add(piuteValueModel);
+                                                        inspectModels.Add(valueModel);
                                                     }
                                                 }
                                             }
@@ -339,10 +339,10 @@ namespace GarroRa.FormWbs1
                                                         // not add it again.
                                                         if (itemthree.Value.value.Contains(item_filter) && _WordsNot.FindAll(x => x.Contains(item_filter)).Count == 0 && itemthree.Value.value == item_filter)
                                                         {
-                                                            var XIstCell2 = new HandlePingDingBiaoCommand.ValueCellTextModel() { Number = saParameName, Value = itemthree.Value.value, DesignValue = InspectionGroupingUtils.TryParseDesign(itemthree.Value.valueDesign) ?? 0, MbId = info.MbNodeId, TypeId = types, Zhubiao = 0 };
-                                                            if (!valuesss.Contains(XIstCell2))
+                                                            var textCell = new HandlePingDingBiaoCommand.ValueCellTextModel() { Number = saParameName, Value = itemthree.Value.value, DesignValue = InspectionGroupingUtils.TryParseDesign(itemthree.Value.valueDesign) ?? 0, MbId = info.MbNodeId, TypeId = types, Zhubiao = 0 };
+                                                            if (!textCells.Contains(textCell))
                                                             {
-                                                                valuesss.Add(XIstCell2);
+                                                                textCells.Add(textCell);
                                                             }
                                                             _WordsNot.Add(itemthree.Value.value);
                                                             beJudge = false;
@@ -353,10 +353,10 @@ namespace GarroRa.FormWbs1
                                                             // once, under the first keyword it contains.
                                                             if (itemthree.Value.value.Contains(item_filter) && _WordsNot.FindAll(x => x.Contains(item_filter)).Count == 0)
                                                             {
-                                                                var XIstCell2 = new HandlePingDingBiaoCommand.ValueCellTextModel() { Number = saParameName, Value = itemthree.Value.value, DesignValue = InspectionGroupingUtils.TryParseDesign(itemthree.Value.valueDesign) ?? 0, MbId = info.MbNodeId, TypeId = types, Zhubiao = 0 };
-                                                                if (!valuesss.Contains(XIstCell2))
+                                                                var textCell = new HandlePingDingBiaoCommand.ValueCellTextModel() { Number = saParameName, Value = itemthree.Value.value, DesignValue = InspectionGroupingUtils.TryParseDesign(itemthree.Value.valueDesign) ?? 0, MbId = info.MbNodeId, TypeId = types, Zhubiao = 0 };
+                                                                if (!textCells.Contains(textCell))
                                                                 {
-                                                                    valuesss.Add(XIstCell2);
+                                                                    textCells.Add(textCell);
                                                                 }
                                                                 _WordsNot.Add(itemthree.Value.value);
                                                                 beJudge = false;
@@ -389,12 +389,12 @@ namespace GarroRa.FormWbs1
                                                     if (matchedRule != null )
                                                     {
                                                         ProcessValueByRule(matchedRule, xmodel.Title, saParameName, itemthree.Value, info, types,
-                                                            inspectModels, valuesss, pm, ref beJudge, infoSetting);
+                                                            inspectModels, textCells, pm, ref beJudge, infoSetting);
                                                     }
 
                                                     if (beJudge)
                                                     {
-                                                        var certen = false;
+                                                        var over = false;
                                                         var val = InspectionGroupingUtils.TryParseDeviation(itemthree.Value.valueDeviation);
                                                         double Value = val.GetValueOrDefault();
                                                         // A value outside the project's random min/max range
@@ -404,26 +404,26 @@ namespace GarroRa.FormWbs1
                                                         {
                                                             if (Value < pm.RandomSetting.MinValue || Value > pm.RandomSetting.MaxValue)
                                                             {
-                                                                certen = true;
+                                                                over = true;
                                                             }
                                                         }
 
-                                                        var pileTheeProject = new PingDingBiaoProject();
-                                                        var number = postien?.Projects?.FindAll(p => p.No.Replace("△", "") == itemthree.Value.number.ToString())?.Count;
+                                                        var matchedProject = new PingDingBiaoProject();
+                                                        var number = pingDingBiao?.Projects?.FindAll(p => p.No.Replace("△", "") == itemthree.Value.number.ToString())?.Count;
                                                         if (number > 1)
                                                         {
-                                                            pileTheeProject = postien?.Projects?.Find(p => p.No.Replace("△", "") == itemthree.Value.number.ToString() && p.Number == p.Number.Replace(p.Number.Substring(p.Number.Length - 1), (itemthree.Value.type + 1).ToString()));
+                                                            matchedProject = pingDingBiao?.Projects?.Find(p => p.No.Replace("△", "") == itemthree.Value.number.ToString() && p.Number == p.Number.Replace(p.Number.Substring(p.Number.Length - 1), (itemthree.Value.type + 1).ToString()));
                                                         }
                                                         else
                                                         {
-                                                            pileTheeProject = postien?.Projects?.Find(p => p.No.Replace("△", "") == itemthree.Value.number.ToString());
+                                                            matchedProject = pingDingBiao?.Projects?.Find(p => p.No.Replace("△", "") == itemthree.Value.number.ToString());
                                                         }
 
                                                         double? value = null;
                                                         // Unlike the branch for positive keys, this one does
                                                         // not require a non-empty measured value before
                                                         // parsing it.
-                                                        if (pileTheeProject != null && pileTheeProject.FrameType == PingDingBiaoFrameType.MeasuredValue)
+                                                        if (matchedProject != null && matchedProject.FrameType == PingDingBiaoFrameType.MeasuredValue)
                                                         {
                                                             value = InspectionGroupingUtils.TryParseDesign(itemthree.Value.valueMeasured);
                                                         }
@@ -432,7 +432,7 @@ namespace GarroRa.FormWbs1
                                                             value = GetPreferredDeviationValue(itemthree.Value, null);
                                                         }
 
-                                                        var piuteValueModel = new BaoGaoDangValueDataModel.ValueModel()
+                                                        var valueModel = new BaoGaoDangValueDataModel.ValueModel()
                                                         {
                                                             Number = saParameName,
                                                             Sheet = itemthree.Value.sheet,
@@ -440,9 +440,9 @@ namespace GarroRa.FormWbs1
                                                             Col = itemthree.Value.col,
                                                             Value = value,
                                                             DesignValue = InspectionGroupingUtils.TryParseDesign(itemthree.Value.valueDesign) ?? 0,
-                                                            OverProof = certen
+                                                            OverProof = over
                                                         };
-                                                        inspectModels.Add(piuteValueModel);
+                                                        inspectModels.Add(valueModel);
                                                     }
                                                 }
                                             }
@@ -451,42 +451,42 @@ namespace GarroRa.FormWbs1
 
                                     // The matched cells of every project are pooled here and split
                                     // back out by project number below.
-                                    patv.AddRange(inspectModels);
+                                    pooledValues.AddRange(inspectModels);
                                 }
                             }
 
                             // When no numeric cell was found, no project entries are added from
                             // this table, though text verdicts may still be filled.
-                            if (patv.Count > 0)
+                            if (pooledValues.Count > 0)
                             {
-                                foreach (var opg in postien.Projects)
+                                foreach (var opg in pingDingBiao.Projects)
                                 {
                                     var optNo = opg.Number;
-                                    var yith2 = valuess.Find(m => m.Number == optNo);
-                                    var valsss = patv.FindAll(m => m.Number == optNo).Mapping(m => new HandlePingDingBiaoCommand.ValueCellModel() { Value = m.Value, DesignValue = m.DesignValue, OverProof = m.OverProof });
+                                    var existingProject = gatheredProjects.Find(m => m.Number == optNo);
+                                    var projectCells = pooledValues.FindAll(m => m.Number == optNo).Mapping(m => new HandlePingDingBiaoCommand.ValueCellModel() { Value = m.Value, DesignValue = m.DesignValue, OverProof = m.OverProof });
 
                                     // A project with no cells of its own takes its design value
                                     // from the first pooled cell.
-                                    var yithis = valsss.Count > 0 ? valsss.FirstOrDefault().DesignValue : patv.FirstOrDefault().DesignValue;
-                                    if (yith2 == null)
+                                    var designValue = projectCells.Count > 0 ? projectCells.FirstOrDefault().DesignValue : pooledValues.FirstOrDefault().DesignValue;
+                                    if (existingProject == null)
                                     {
-                                        valuess.Add(new HandlePingDingBiaoCommand.ProjectValuesModel()
+                                        gatheredProjects.Add(new HandlePingDingBiaoCommand.ProjectValuesModel()
                                         {
                                             Number = optNo,
-                                            DesignValue = yithis,
+                                            DesignValue = designValue,
                                             NameSuffix = "",
                                             RandomText = "",
                                             IsPercentyRandom = false,
-                                            ValueCells = valsss
+                                            ValueCells = projectCells
                                         });
                                     }
                                     else
                                     {
                                         // Projects seen in an earlier table are extended, not
                                         // replaced.
-                                        yith2.DesignValue += yithis;
-                                        yith2.NameSuffix = (yith2.NameSuffix) ?? "";
-                                        yith2.ValueCells.AddRange(valsss);
+                                        existingProject.DesignValue += designValue;
+                                        existingProject.NameSuffix = (existingProject.NameSuffix) ?? "";
+                                        existingProject.ValueCells.AddRange(projectCells);
                                     }
                                 }
                             }
@@ -494,10 +494,10 @@ namespace GarroRa.FormWbs1
 
                         // The fill runs once, on the last table, and only if there is at least one
                         // numeric or text value. If the last table throws, the fill never runs.
-                        if (z == infoIds.Count && (valuess.Count > 0 || valuesss.Count > 0))
+                        if (z == infoIds.Count && (gatheredProjects.Count > 0 || textCells.Count > 0))
                         {
                             var ProjectValues = new List<HandlePingDingBiaoTwoCommand.ProjectValuesModel>();
-                            foreach (var setValues in valuess)
+                            foreach (var setValues in gatheredProjects)
                             {
                                 var projectValue = new HandlePingDingBiaoTwoCommand.ProjectValuesModel();
                                 projectValue.Number = setValues.Number;
@@ -506,19 +506,19 @@ namespace GarroRa.FormWbs1
                                 projectValue.RandomText = setValues.RandomText;
                                 projectValue.IsPercentyRandom = setValues.IsPercentyRandom;
                                 var itemValues = new List<HandlePingDingBiaoTwoCommand.ValueCellModel>();
-                                foreach (var piut in setValues.ValueCells)
+                                foreach (var valueCell in setValues.ValueCells)
                                 {
                                     var Values = new HandlePingDingBiaoTwoCommand.ValueCellModel();
                                     // Cells without a value are dropped before filling.
-                                    if (piut.Value == null)
+                                    if (valueCell.Value == null)
                                     {
                                         continue;
                                     }
                                     else
                                     {
-                                        Values.Value = piut.Value;
-                                        Values.DesignValue = piut.DesignValue;
-                                        Values.OverProof = piut.OverProof;
+                                        Values.Value = valueCell.Value;
+                                        Values.DesignValue = valueCell.DesignValue;
+                                        Values.OverProof = valueCell.OverProof;
                                         itemValues.Add(Values);
                                     }
                                 }
@@ -526,7 +526,7 @@ namespace GarroRa.FormWbs1
                                 ProjectValues.Add(projectValue);
                             }
                             var valueCellModels = new List<HandlePingDingBiaoTwoCommand.ValueCellTextModel>();
-                            foreach (var valSettings in valuesss)
+                            foreach (var valSettings in textCells)
                             {
                                 // A "/" text value is dropped and not written to the table.
                                 if (string.Equals(valSettings.Value, "/"))
@@ -549,10 +549,10 @@ namespace GarroRa.FormWbs1
                             // The sub-page template is looked up through a fixed node id. If the
                             // node is missing, a prompt is shown and the method returns, skipping
                             // the close action.
-                            var Mdels = _commandSender.SendAndGetResult<MbNodeModel, GetMbNodeCommand>(new GetMbNodeCommand() { NodeId = 1984207635561582592 }, m => m.ReturnNode);
-                            if (Mdels != null)
+                            var subPageNode = _commandSender.SendAndGetResult<MbNodeModel, GetMbNodeCommand>(new GetMbNodeCommand() { NodeId = 1984207635561582592 }, m => m.ReturnNode);
+                            if (subPageNode != null)
                             {
-                                var cellInfoId = Mdels.CellInfoId ?? 0;
+                                var cellInfoId = subPageNode.CellInfoId ?? 0;
                                 // A node without a cell info id, or with no file URL, leaves the
                                 // template null. The fill still runs in that case.
                                 if (cellInfoId > 0)
