@@ -320,7 +320,7 @@ namespace GarroRa.Utils
                                 if (locations.Exists(m => m.ViewCode == "b202"))
                                 {
                                     var citys = commandSender.SendAndGetResult<List<GetUnitTargetUnitCityCommand.CityModel>, GetUnitTargetUnitCityCommand>(new GetUnitTargetUnitCityCommand(), m => m.ReturnCitys);
-                                    var xiaoku = commandSender.SendAndGetResult<List<GetUnitTargetUnitCountryCommand.Country>, GetUnitTargetUnitCountryCommand>(new GetUnitTargetUnitCountryCommand(), m => m.ReturnCountries);
+                                    var countries = commandSender.SendAndGetResult<List<GetUnitTargetUnitCountryCommand.Country>, GetUnitTargetUnitCountryCommand>(new GetUnitTargetUnitCountryCommand(), m => m.ReturnCountries);
                                     var institutions = commandSender.SendAndGetResult<List<GetUnitTargetUnitInstitutionCommand.Institution>, GetUnitTargetUnitInstitutionCommand>(new GetUnitTargetUnitInstitutionCommand(), m => m.ReturnInstitutions);
 
                                     string cityAddress;
