@@ -577,7 +577,7 @@ randomPrecision, randomLess2Precision, unPassRandomNumberShowTag, randomFailNumb
                                         }
                                     }
 
-                                    Dictionary<QualifiedNumType, double> qualifiedNumData = GenerateQualifiedNumber((int)qualifiedNum, project, getPassPercentFunc);
+                                    Dictionary<QualifiedNumType, double> qualifiedNumData = GenerateQualifiedNumber(qualifiedNum, project, getPassPercentFunc);
                                     Dictionary<JianCheckDataType, string> jianCheckData = GenerateJianCheckAllCapacityData(qualifiedNumData,
                                     jianCheckRecordAllCapacityFormat, project.IsPrimary, primaryCheckRecordAllFormat,
                                     primaryCheckResultAllFormat, generalCheckRecordAllFormat, generalCheckResultAllFormat);

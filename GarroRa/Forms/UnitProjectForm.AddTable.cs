@@ -533,8 +533,7 @@ namespace GarroRa.Forms
                 Cell = cell,
                 PartName = title
             });
-            var BaoyanCellData = cell.GetContent();
-            return BaoyanCellData;
+            return cell.GetContent();
 
         }
 
@@ -564,8 +563,7 @@ namespace GarroRa.Forms
                 };
                 CellUtils.SetCellString(cell, cellposition, mb?.TableNumber + serialNumber.ToString("D3"));
             }
-            var YshichellData = cell.GetContent();
-            return YshichellData;
+            return cell.GetContent();
         }
     }
 }

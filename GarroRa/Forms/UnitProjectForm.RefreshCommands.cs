@@ -218,7 +218,7 @@ namespace GarroRa.Forms
             {
               // Random.Next has an exclusive upper bound, so +1 makes the setting's end percent
               // reachable. For example, a start of 90 and end of 100 gives 90..100.
-              _commandSender.Send(new BraroRia.Commands.Common.FillRandomCommand(cell, (RandomFillingRangeType)2,
+              _commandSender.Send(new BraroRia.Commands.Common.FillRandomCommand(cell, RandomFillingRangeType.HasValueCells,
                 () =>
                   RandomUtils.CreateRandom().Next(appSetting.RandomPassPercentStart,
                     appSetting.RandomPassPercentEnd + 1),

@@ -142,8 +142,7 @@ namespace SyroRex.Utils
                     return null;
                 else
                 {
-                    var XXlist = new List<T>(inputList);
-                    return XXlist;
+                    return new List<T>(inputList);
                 }
             }
                 

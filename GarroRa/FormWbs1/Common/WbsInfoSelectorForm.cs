@@ -202,9 +202,8 @@ namespace GarroRa.FormWbs1.Common
         {
             foreach (TreeNode node in WbsTreeView.Nodes)
             {
-                var nnnn = node;
                 // Children are set before the root, so each root is changed last.
-                nnnn.EachChildsDo(m => m.Nodes, m =>
+                node.EachChildsDo(m => m.Nodes, m =>
                 {
                     if (m.Checked != check)
                     {
