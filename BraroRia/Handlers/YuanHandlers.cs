@@ -312,9 +312,9 @@ namespace BraroRia.Handlers
             {
                 string varName = "";
                 int varType = 0;
-                // Type 3 is the area-variable kind checked here. Only names holding 验收情况记录 or
+                // The area-variable kind is checked here. Only names holding 验收情况记录 or
                 // 验收部位, or exactly 检查部位及验收情况[], are cleared.
-                if (cell.EnumVar(i, ref varName, ref varType) && varType == 3 &&
+                if (cell.EnumVar(i, ref varName, ref varType) && varType == (int)VarType.AreaVar &&
                     (varName.IndexOf("验收情况记录") != -1 || varName == "检查部位及验收情况[]" ||
                      varName.IndexOf("验收部位") != -1))
                 {

@@ -809,7 +809,7 @@ namespace BraroRia.Links
         }
 
         /// <summary>
-        /// type == 1 is checked directly here instead of going through VarType. Returns null for
+        /// The raw type is compared with VarType.StringVar here. Returns null for
         /// variables that are not fields or have no code, and JSON errors here propagate instead of
         /// being swallowed.
         /// </summary>
@@ -818,7 +818,7 @@ namespace BraroRia.Links
             string varName = "";
             int type = 0;
 
-            if (cell.EnumVar(i, ref varName, ref type) && type == 1 && !string.IsNullOrEmpty(varName))
+            if (cell.EnumVar(i, ref varName, ref type) && type == (int)VarType.StringVar && !string.IsNullOrEmpty(varName))
             {
                 //格式是col,row,sheet
                 string[] varNames = varName.Split(',');

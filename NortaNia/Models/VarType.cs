@@ -2,7 +2,7 @@ namespace NortaNia.Models
 {
     /// <summary>
     /// 变量类型，值为控件 EnumVar 返回的类型号。
-    /// String is 1 and AreaVar is 3, as the callers compare the raw type against 1 and 3
+    /// String is 1 and AreaVar is 3, as the callers compare the raw EnumVar type with them
     /// (LinkUtils.GetLinkInfo, YuanHandlers); Cell and Line take the next free numbers.
     /// </summary>
     public enum VarType

@@ -266,7 +266,7 @@ namespace GarroRa.Forms.Common
                 }
                 // The built XML is sent as UTF-8 bytes encoded in Base64.
                 var status = _commandSender.SendAndGetResult<SubmitSignCommand.StatusModel, SubmitSignCommand>(new SubmitSignCommand { InfoId = infoId, IsSubmitFlow = isSubmitFlow, TbXml = Convert.ToBase64String(Encoding.UTF8.GetBytes(content)) }, m => m.ReturnStatus);
-                if (status.Code == 1)
+                if (status.Code == SubmitSignCommand.StatusModel.SUCCESSED)
                 {
                     sucess++;
                 }

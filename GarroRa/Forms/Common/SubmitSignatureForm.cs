@@ -274,7 +274,7 @@ namespace GarroRa.Forms.Common
                     TbXml = Convert.ToBase64String(Encoding.UTF8.GetBytes(xml))
                 }, m => m.ReturnStatus);
 
-                if (status.Code == 1)
+                if (status.Code == SubmitSignCommand.StatusModel.SUCCESSED)
                 {
                     sucess++;
                 }
