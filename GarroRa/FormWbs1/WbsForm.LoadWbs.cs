@@ -55,7 +55,6 @@ namespace GarroRa.FormWbs1
                                             // tree.
                                             _wbs = _commandSender.SendAndGetResult<List<WbsNodeModel>, GetOrLoadWbsCommand>(new GetOrLoadWbsCommand
                                                                                                                             {
-                                                                                                                                // #763
                                                                                                                                 MustRefresh = mustRefresh
                                                                                                                             },
                                                                                                                             m => m.ReturnList);
@@ -101,7 +100,7 @@ namespace GarroRa.FormWbs1
                                             // possibly empty.
                                             var parts_0 = _commandSender.SendAndGetResult<List<PartModel>, GetOrLoadPartCommand>(new GetOrLoadPartCommand { MustRefresh = mustRefresh },
                                                                                                                                  m => m.ReturnList);
-                                            // #1389 修改排序方法：将所有PartModel类中的Infos集合的排序实现改为仅在此处排序一次，后续方法不必再排
+                                            // 修改排序方法：将所有PartModel类中的Infos集合的排序实现改为仅在此处排序一次，后续方法不必再排
                                             List<PartModel> partsArr = new List<PartModel>();
                                             foreach (PartModel part in parts_0)
                                             {
