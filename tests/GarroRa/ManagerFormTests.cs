@@ -132,6 +132,43 @@ namespace NYCCPApp.Tests.GarroRa
             }
         }
 
+        /// <summary>Hands out the given self-template nodes and records every status text of the loading dialog meanwhile.</summary>
+        private class RecordingNodeLoad : ICommandHandler<global::GarroRa.Commands2.SelfMbs.GetOrLoadNodesCommand>
+        {
+            public Control Ui;
+            public List<global::GarroRa.Models.SelfMbNodeModel> Nodes;
+            public readonly List<string> StatusTexts = new List<string>();
+
+            public void Handle(global::GarroRa.Commands2.SelfMbs.GetOrLoadNodesCommand command)
+            {
+                Ui.Invoke(new Action(() => Field<Label>(Application.OpenForms.OfType<global::SyroRex.WinForm.Forms.ProgressTaskForm>().Single(), "StatusLabel")
+                    .TextChanged += (s, e) => StatusTexts.Add(((Label)s).Text)));
+                command.ReturnNodes = Nodes;
+            }
+        }
+
+        [Fact]
+        public void UserTableMbManager_Shown_CountsTheLoadedNodesUpToTheTotal()
+        {
+            var load = new RecordingNodeLoad
+            {
+                Ui = _uiThreadControl,
+                Nodes = new List<global::GarroRa.Models.SelfMbNodeModel>
+                {
+                    new global::GarroRa.Models.SelfMbNodeModel { Id = 1, Title = "目录一", SortNo = 1 },
+                    new global::GarroRa.Models.SelfMbNodeModel { Id = 2, Title = "目录二", SortNo = 2 },
+                }
+            };
+            _bus.Register(load);
+
+            using (var form = new UserTableMbManager(_bus, _bus, new NLogLogFactory(), new IEWebViewFactory(), true))
+            {
+                Show(form);
+
+                Assert.Equal(new[] { "1/2", "2/2", "" }, load.StatusTexts);
+            }
+        }
+
         [Fact]
         public void BaoYanDanMbManager_NewFolders_AddsOneNodePerNonEmptyLine()
         {

@@ -1160,7 +1160,7 @@ namespace GarroRa.Forms.MbManager
                     // added.
                     this.MBTreeView.Visible = false;
                 });
-                BindTreeView(infos, (current, total) =>
+                BindTreeView(infos, (total, current) =>
                 {
                     progressReport(NumberUtils.GetPercentage(current, total), $"{current}/{total}");
                     if (checkCancel())
