@@ -170,6 +170,56 @@ namespace NYCCPApp.Tests.GarroRa
         }
 
         [Fact]
+        public void UserTableMbManager_BatchImportWithAnUnreadableXlsx_MakesATableOnlyForTheReadableFile()
+        {
+            _server.Reply(Api + "selfmb/GetNodes", "[]");
+            _server.Reply(Api + "common/getTempFileUploadInfo", $"{{\"PutUrl\":\"{_server.Root}files/up1\",\"FilePath\":\"tmp/up1\"}}");
+            _server.Reply("files/up1", "");
+            _server.Reply(Api + "selfmb/AddNode", "{\"Id\":41,\"CellFileId\":null}");
+            var folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            System.IO.Directory.CreateDirectory(folder);
+            var book = new NPOI.HSSF.UserModel.HSSFWorkbook();
+            book.CreateSheet("表一").CreateRow(0).CreateCell(0).SetCellValue("甲");
+            using (var file = System.IO.File.Create(System.IO.Path.Combine(folder, "表一.xls")))
+            {
+                book.Write(file);
+            }
+            System.IO.File.WriteAllText(System.IO.Path.Combine(folder, "表二.xlsx"), "not a workbook");
+
+            try
+            {
+                using (var form = new UserTableMbManager(_bus, _bus, new NLogLogFactory(), new IEWebViewFactory(), true))
+                {
+                    Show(form);
+                    using (var timer = new Timer { Interval = 50 })
+                    {
+                        // Mono's folder dialog is a form of its own that knows its FolderBrowserDialog as owner
+                        timer.Tick += (s, e) =>
+                        {
+                            var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(m => m.GetType().Name == "DialogForm" && m.Visible);
+                            if (dialog != null)
+                            {
+                                timer.Stop();
+                                var owner = (FolderBrowserDialog)dialog.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+                                owner.SelectedPath = folder;
+                                dialog.DialogResult = DialogResult.OK;
+                            }
+                        };
+                        timer.Start();
+                        Field<ToolStripMenuItem>(form, "BatchImportMenuItem").PerformClick();
+                    }
+
+                    var bodies = _server.BodiesOf("POST", Api + "selfmb/AddNode").Select(JObject.Parse).ToList();
+                    Assert.Equal(new[] { "表一" }, bodies.Select(m => (string)m["Title"]));
+                }
+            }
+            finally
+            {
+                System.IO.Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
         public void BaoYanDanMbManager_NewFolders_AddsOneNodePerNonEmptyLine()
         {
             _server.Reply(Api + "BaoYanDan/GetBaoYanDanList", "[]");

@@ -1698,13 +1698,16 @@ namespace GarroRa.Forms.MbManager
                             if (ext == ".xlsx")
                             {
                                 var result = WelvoZo.Utils.XlsXlsxUtils.CopyATableFile.CopyWorkbook(file);
-                                // An .xlsx file that fails to convert is not imported. The cell
-                                // still holds the previous file's content, which is then saved
-                                // under this title.
+                                // An .xlsx file that fails to convert is skipped: no table is
+                                // made for it.
                                 if (result == WelvoZo.Utils.XlsXlsxUtils.CopyATableFile.ProcessStatus.ConvertSuccess)
                                 {
                                     cell.ImportExcelFile(WelvoZo.Utils.XlsXlsxUtils.CopyATableFile.ExcelName);
                                     WelvoZo.Utils.XlsXlsxUtils.CopyATableFile.DeleteTempFile(System.IO.Path.GetDirectoryName(file));
+                                }
+                                else
+                                {
+                                    continue;
                                 }
                             }
                             else
