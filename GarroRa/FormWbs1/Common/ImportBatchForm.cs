@@ -489,8 +489,7 @@ namespace GarroRa.FormWbs1.Common
             var cell = CellUtils.CreateCell(null);
             // The callback receives every selected file path. Files that are not .xls or .xlsx are
             // skipped. An .xlsx file is first converted by CopyWorkbook and is only imported when
-            // that succeeds. When it fails, the cell keeps the previous file's content, which is
-            // then processed again.
+            // that succeeds; when it fails, the file is skipped.
             LoadingTaskForm.Start("导入表格处理...", false, (setStatus, isCancelOrExit, _w) =>
             {
                 string piePart = null;
@@ -508,6 +507,10 @@ namespace GarroRa.FormWbs1.Common
                         if (status == CopyATableFile.ProcessStatus.ConvertSuccess)
                         {
                             CellUtils.ImportExcel(cell, CopyATableFile.ExcelName);
+                        }
+                        else
+                        {
+                            continue;
                         }
                     }
                     else
