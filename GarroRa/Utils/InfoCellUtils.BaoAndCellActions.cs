@@ -452,15 +452,19 @@ namespace GarroRa.Utils
 						.SendAndGetResult<GetSettingsCommand.Setting, GetSettingsCommand>
 							(new GetSettingsCommand(), m => m.ReturnSetting);
 					// Delete (46) or Backspace (8). The short delay on a worker thread lets the
-					// cell apply the edit before the statistics are recalculated from it.
+					// cell apply the edit before the statistics are recalculated from it on the
+					// form thread.
 					if (key.KeyCode == 46 || key.KeyCode == 8)
 						ThreadUtils.QueueUserWorkItem(() =>
 						{
 							Thread.Sleep(100);
-							commandSender.Send(new UpdateRandomStatInfoCommand(cell,
-								appSetting.AveragePassRateDecimalDigits));
-							commandSender.Send(new UpdatePZHGLCommand(cell,
-								appSetting.AveragePassRateDecimalDigits));
+							form.Invoke(() =>
+							{
+								commandSender.Send(new UpdateRandomStatInfoCommand(cell,
+									appSetting.AveragePassRateDecimalDigits));
+								commandSender.Send(new UpdatePZHGLCommand(cell,
+									appSetting.AveragePassRateDecimalDigits));
+							});
 						}, null);
 
 					// Jian quantity editing reacts only to keys other than Delete and Backspace.

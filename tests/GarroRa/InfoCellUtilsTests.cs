@@ -11,10 +11,12 @@ using GarroRa.Handlers.Apis;
 using GarroRa.Handlers2;
 using GarroRa.Models;
 using GarroRa.Utils;
+using BraroRia.Commands.Common;
 using BraroRia.Handlers;
 using BraroRia.Links;
 using Newtonsoft.Json;
 using NortaNia;
+using NortaNia.Models;
 using NYCCPApp.Tests.TableRules;
 using SyroRex.Bus;
 using SyroRex.Bus.Impls;
@@ -91,6 +93,39 @@ namespace NYCCPApp.Tests.GarroRa
             Assert.Equal(serverState, info.State);
             Assert.Equal(expectedVar, NullIfEmpty(CellUtils.GetStringVarContent(cell, "a122")));
             CellUtils.Release(cell);
+        }
+
+        /// <summary>After Delete the statistics are recalculated from the cell on the form's thread.</summary>
+        [Fact]
+        public void KeyDownAction_Delete_RecalculatesOnTheFormThread()
+        {
+            var stats = new StatRecorder();
+            _bus.Register(stats);
+            using (var form = new System.Windows.Forms.Form())
+            {
+                var cell = BraroRiaStart.NewCell();
+                _ = form.Handle;
+
+                InfoCellUtils.CreateKeyDownAction(form, _bus, false)(cell, new KeyDownEventModel { KeyCode = 46 });
+                var until = DateTime.Now.AddSeconds(10);
+                while (stats.ThreadId == 0 && DateTime.Now < until)
+                {
+                    System.Windows.Forms.Application.DoEvents();
+                }
+
+                Assert.Equal(System.Threading.Thread.CurrentThread.ManagedThreadId, stats.ThreadId);
+                CellUtils.Release(cell);
+            }
+        }
+
+        private class StatRecorder : ICommandHandler<UpdateRandomStatInfoCommand>
+        {
+            public int ThreadId;
+
+            public void Handle(UpdateRandomStatInfoCommand command)
+            {
+                ThreadId = System.Threading.Thread.CurrentThread.ManagedThreadId;
+            }
         }
 
         private static string NullIfEmpty(string s) => string.IsNullOrEmpty(s) ? null : s;
