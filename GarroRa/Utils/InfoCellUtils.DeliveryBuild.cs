@@ -528,8 +528,9 @@ namespace GarroRa.Utils
                     MbNodeId = nodeInfo.MbNodeId,
                     OfficialMb = nodeInfo.OfficialMb
                 }, m => m.ReturnUniteMbNode);
-                // Non-lot nodes are skipped and not counted in handledCount.
-                if (mb?.NodeType != MbNodeType.Jian)
+                // Nodes other than lots and construction tables are skipped and not counted in
+                // handledCount.
+                if (mb?.NodeType != MbNodeType.Jian && mb?.NodeType != MbNodeType.Consrt)
                 {
                     continue;
                 }
