@@ -267,9 +267,6 @@ namespace GarroRa.FormWbs1
                                         qualityFiles.Add(parentName);
                                     }
                                 }
-                                // Tables built here are filled in the cell but are never sent to
-                                // the server or added to the tree. The only result that survives
-                                // is the form closing afterwards.
                                 GongLuUtils.FillJianYanPiFuFuJian(cell, qualityFiles);
                                 // 填充表格公式
                                 var curMbNodeTitle = mbNodeNames[mbNode.Id];
@@ -283,6 +280,29 @@ namespace GarroRa.FormWbs1
                                 {
                                     cell.CalculateAll();
                                 }
+                                // Each table is saved under the folder and added to the tree as
+                                // soon as it is filled.
+                                DateTime? baYanDate = this.GetCellBaoYanDate(cell);
+                                var newInfo = this._commandSender.SendAndGetResult(new CreateFolderInfoCommand()
+                                {
+                                    WbsCode = wbsNode.WbsCode,
+                                    WbsNodeId = wbsNode.Id,
+                                    Info = new CreateInfoModel()
+                                    {
+                                        Title = labelname,
+                                        BaYanDate = baYanDate,
+                                        SortNo = this.SearchMaxSortNo(node),
+                                        MbNodeId = mbNode.Id,
+                                        TableCellData = CellUtils.GetContent(cell)
+                                    }
+                                }, m => m.ReturnInfo);
+                                FormExtensions.Invoke(this, new XAction(() =>
+                                {
+                                    var newInfoNode = this.CreateInfoNode(newInfo);
+                                    node.Nodes.Add(newInfoNode);
+                                    node.Expand();
+                                    newInfoNode.EnsureVisible();
+                                }));
                             }
                         }, f =>
                         {
