@@ -32,16 +32,18 @@ namespace GarroRa.Utils
                 items.Add(val);
             }
 
-            // Sheet 67 runs these class checks and then also the AddAll in the switch, so matching
-            // cells appear twice.
+            // Sheets 67 and 228 add their class cells first; the AddAll in the switch then adds only
+            // the cells left.
             if (sheetId == 67)
             {
                 AddIfContains(result, items, "I类", 3);
                 AddIfContains(result, items, "Ⅱ类", 3);
+                items = Exclude(items, new[] { "I类", "Ⅱ类" });
             }
             if (sheetId == 228)
             {
                 AddIfContains(result, items, "密实", 3);
+                items = Exclude(items, new[] { "密实" });
             }
             // Where a case calls AddIfContains several times, a cell matching more than one phrase
             // is added more than once, for example "见三维检测报告" also contains "三维检测报告".

@@ -139,6 +139,15 @@ namespace NYCCPApp.Tests.GarroRa
             Assert.Equal(new[] { OpenSearchFormEvent.ViewMode.Mb, OpenSearchFormEvent.ViewMode.Package }, searches.Received.Select(m => m.Mode).ToArray());
         }
 
+        /// <summary>A class cell of sheet 67 is taken once, over three cells, before the other cells.</summary>
+        [Fact]
+        public void SummaryEvaluation_ClassCellIsTakenOnce()
+        {
+            var items = global::GarroRa.Utils.SummaryUtils.ExtractEvaluationData(67, new[] { "I类围岩", "符合要求" });
+
+            Assert.Equal(new[] { "I类围岩:3", "符合要求:1" }, items.Select(m => m.Text + ":" + m.OccupyCells).ToArray());
+        }
+
         private class Recorder<T> : ICommandHandler<T>
         {
             private readonly List<object> _sent;
