@@ -16,6 +16,7 @@ namespace GarroRa.Utils
         {
             HttpWebRequest req = (HttpWebRequest)WebRequest.Create(url);
             req.Method = "PUT";
+            req.Headers[HttpRequestHeader.Authorization] = authorization;
 
             using (var stream = req.GetRequestStream())
             {

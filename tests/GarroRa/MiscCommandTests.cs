@@ -4,6 +4,8 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -146,6 +148,31 @@ namespace NYCCPApp.Tests.GarroRa
             var items = global::GarroRa.Utils.SummaryUtils.ExtractEvaluationData(67, new[] { "I类围岩", "符合要求" });
 
             Assert.Equal(new[] { "I类围岩:3", "符合要求:1" }, items.Select(m => m.Text + ":" + m.OccupyCells).ToArray());
+        }
+
+        /// <summary>An upload to the file store carries the authorization it was given.</summary>
+        [Fact]
+        public void StorePut_SendsTheAuthorization()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            var url = $"http://127.0.0.1:{((IPEndPoint)probe.LocalEndpoint).Port}/";
+            probe.Stop();
+            using (var listener = new HttpListener())
+            {
+                listener.Prefixes.Add(url);
+                listener.Start();
+                var request = listener.GetContextAsync().ContinueWith(t =>
+                {
+                    var auth = t.Result.Request.Headers["Authorization"];
+                    t.Result.Response.Close();
+                    return auth;
+                });
+
+                global::GarroRa.Utils.QCloudUtils.Put(url + "cell.data", "q-sign-algorithm=sha1", new byte[] { 1, 2 });
+
+                Assert.Equal("q-sign-algorithm=sha1", request.Result);
+            }
         }
 
         private class Recorder<T> : ICommandHandler<T>
