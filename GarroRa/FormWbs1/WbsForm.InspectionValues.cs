@@ -120,9 +120,8 @@ namespace GarroRa.FormWbs1
                             // 从行号开始 查询值
                             var p_1 = row_t.Value.Results.FirstOrDefault().Value;
                             var rowValueMap = new Dictionary<int, string>();
-                            // Only the first non-empty point-number cell in the range is recorded,
-                            // because of the break. So at most one row of each group can pass the
-                            // filter below.
+                            // Every non-empty point-number cell in the range is recorded, so any
+                            // row of the group can pass the filter below.
                             for (int i = p_1.startrow; i <= p_1.endrow; i++)
                             {
                                 if (rowValueMap.ContainsKey(i))
@@ -134,7 +133,6 @@ namespace GarroRa.FormWbs1
                                 if (!string.IsNullOrEmpty(currentRowValue))
                                 {
                                     rowValueMap[i] = currentRowValue;
-                                    break;
                                 }
                             }
 
@@ -151,8 +149,7 @@ namespace GarroRa.FormWbs1
                                 }
                             }
 
-                            // Rows without a recorded point number are skipped. With the break
-                            // above, this leaves only the first row that has a number.
+                            // Rows without a recorded point number are skipped.
                             for (int i = p_1.startrow; i <= p_1.endrow; i++)
                             {
                                 rowValueMap.TryGetValue(i, out var rowValueText);

@@ -11,6 +11,7 @@ using System.Windows.Forms;
 using GarroRa.Commands.UnitProjects;
 using GarroRa.Commands2.MbForms;
 using GarroRa.Events.Mbs;
+using GarroRa.Utils;
 using Newtonsoft.Json.Linq;
 using SyroRex.Bus;
 using SyroRex.Bus.Impls;
@@ -131,6 +132,27 @@ namespace NYCCPApp.Tests.GarroRa
                 mainForm.Hide();
                 mainForm.Dispose();
             }
+        }
+
+        /// <summary>
+        /// On an attached sheet the values of a group are read from the row whose point number (right of the values)
+        /// is the one searched, wherever it stands in the group.
+        /// </summary>
+        [Fact]
+        public void WbsForm_AttachedSheetValues_AreReadFromTheRowOfTheSearchedPoint()
+        {
+            var form = (global::GarroRa.FormWbs1.WbsForm)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(global::GarroRa.FormWbs1.WbsForm));
+            GC.SuppressFinalize(form);
+            var group = new InspectionGroupingUtils.Group();
+            group.Results["实测值"] = new InspectionGroupingUtils.ProjectValueModel { startrow = 10, endrow = 12, startcol = 2, endcol = 3 };
+            var groups = new Dictionary<int, Dictionary<string, InspectionGroupingUtils.Group>> { { 1, new Dictionary<string, InspectionGroupingUtils.Group> { { "1", group } } } };
+            Func<int, int, int, string> getCellString = (col, row, sheet) => col == 4 ? "K" + row : col + "/" + row;
+
+            var values = (Dictionary<int, Dictionary<string, InspectionGroupingUtils.ProjectValueModel>>)typeof(global::GarroRa.FormWbs1.WbsForm)
+                .GetMethod("BuildProjectValuesTwo", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(form, new object[] { groups, getCellString, "实测值", new[] { "K11" }, "实测值", null });
+
+            Assert.Equal(new[] { "2/11", "3/11" }, values[1].Values.Select(m => m.value).ToArray());
         }
 
         private class AddTableRecorder : ICommandHandler<ShowAddTableCommand>
