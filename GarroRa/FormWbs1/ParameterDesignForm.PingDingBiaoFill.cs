@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Net;
 using System.Text.RegularExpressions;
@@ -592,22 +593,24 @@ namespace GarroRa.FormWbs1
                             _commandSender.Send(new ShowNotifyCommand());
                         }
                     }
-                    catch
+                    catch (Exception e)
                     {
+                        MessageBoxDialog.Show(e.Message, "提示", MessageBoxButtons.OK);
+                        return;
                     }
                     finally
                     {
                         //释放单元格
                         if (cell != null)
                         {
-                            // The cell is released on success, on a swallowed exception and on an
-                            // early return. It is then set to null so it cannot be released twice.
+                            // The cell is released on success, on an error and on an early
+                            // return. It is then set to null so it cannot be released twice.
                             CellUtils.Release(cell); cell = null;
                         }
                     }
                 }
-                // Closes the dialog once all tables have been handled. The early returns above
-                // skip this step.
+                // Closes the dialog once all tables have been handled. An error or the early
+                // returns above skip this step.
                 _interactor.CloseAction();
             }
         }

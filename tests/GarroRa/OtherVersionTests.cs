@@ -8,7 +8,13 @@ using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Windows.Forms;
+using GarroRa.Commands.AppSettings;
+using GarroRa.Commands.Apis.InfoReport;
 using GarroRa.Commands.UnitProjects;
+using GarroRa.Commands2.Commons;
+using GarroRa.Commands2.InfoDatas;
+using GarroRa.FormWbs1;
+using GarroRa.Models;
 using GarroRa.Commands2.MbForms;
 using GarroRa.Events.Mbs;
 using GarroRa.Utils;
@@ -153,6 +159,48 @@ namespace NYCCPApp.Tests.GarroRa
                 .Invoke(form, new object[] { groups, getCellString, "实测值", new[] { "K11" }, "实测值", null });
 
             Assert.Equal(new[] { "2/11", "3/11" }, values[1].Values.Select(m => m.value).ToArray());
+        }
+
+        /// <summary>
+        /// A table that fails to be read for the evaluation table is reported, and the selector stays open instead of
+        /// closing as if the fill had run.
+        /// </summary>
+        [Fact]
+        public void PingDingBiao_TableThatFails_IsReportedAndTheSelectorStaysOpen()
+        {
+            var executer = System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(ParameterDesignForm.PingDingBiaoWebBrowserScriptExecuter));
+            var bus = GarroRaStart.NewBus();
+            bus.Register(new TableSource());
+            var closed = false;
+            var fields = typeof(ParameterDesignForm.PingDingBiaoWebBrowserScriptExecuter);
+            fields.GetField("_commandSender", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(executer, bus);
+            fields.GetField("_interactor", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(executer, new ShowWbstwoSelectorCommand.Interactor { CloseAction = () => closed = true });
+            // The evaluation table open in the form has no evaluation settings, so reading a table for it fails.
+            fields.GetProperty("Cell").SetValue(executer, NortaNia.CellUtils.GetCell(TableSource.Blank));
+            var messages = new List<string>();
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) => Application.OpenForms.OfType<MessageBoxDialog>().ToList().ForEach(m =>
+                {
+                    messages.Add(m.Text);
+                    m.Close();
+                });
+                timer.Start();
+                fields.GetMethod("SelectNodes", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(executer, new object[] { new List<InfoModel> { new InfoModel { Id = 5 } } });
+            }
+
+            Assert.Single(messages);
+            Assert.False(closed);
+        }
+
+        private class TableSource : ICommandHandler<GetInfoReportCommand>, ICommandHandler<GetInfoCommand>, ICommandHandler<GetSettingsCommand>, ICommandHandler<GetInfoCellDataCommand>
+        {
+            public static readonly byte[] Blank = NortaNia.CellUtils.GetContent(NortaNia.CellUtils.GetCell(null));
+
+            public void Handle(GetInfoReportCommand command) => command.ReturnInfoReports = new List<InfoReportModel>();
+            public void Handle(GetInfoCommand command) => command.ReturnInfo = new InfoModel { Id = command.InfoId };
+            public void Handle(GetSettingsCommand command) => command.ReturnSetting = new GetSettingsCommand.Setting();
+            public void Handle(GetInfoCellDataCommand command) => command.ReturnCellData = Blank;
         }
 
         private class AddTableRecorder : ICommandHandler<ShowAddTableCommand>
