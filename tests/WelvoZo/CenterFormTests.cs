@@ -240,6 +240,56 @@ namespace NYCCPApp.Tests.WelvoZoForms
         }
 
         [Fact]
+        public void CellVarManager_ExportWithoutPassword_LeavesTheLiveTablesPasswordOn()
+        {
+            AxCell cell = WelvoZoStart.NewCell();
+            CellUtils.SetCellString(cell, new CellPosition { Sheet = 0, Col = 1, Row = 1 }, "甲");
+            cell.SetFilePassword("密码");
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(folder);
+            string exported = Path.Combine(folder, "导出.cll");
+            using (var form = new CellVarManagerForm(true))
+            {
+                form.Show();
+                form.SetCell(cell);
+                // Fills the file name into the save dialog once it shows and presses its save button;
+                // a dialog still open on a later tick is cancelled, so the test cannot hang.
+                bool pressed = false;
+                var timer = new Timer { Interval = 200 };
+                timer.Tick += (s, e) =>
+                {
+                    var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form && f.Visible && f.Modal);
+                    if (dialog == null) return;
+                    if (pressed)
+                    {
+                        dialog.DialogResult = DialogResult.Cancel;
+                        return;
+                    }
+                    pressed = true;
+                    dialog.Controls.OfType<ComboBox>().Single(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = exported;
+                    dialog.Controls.OfType<Button>().Single(b => b.Text == "Save").PerformClick();
+                };
+                timer.Start();
+                try
+                {
+                    typeof(CellVarManagerForm).GetMethod("ExportCellFileWithoutPasswordButton_Click", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(form, new object[] { null, EventArgs.Empty });
+                }
+                catch (TargetInvocationException ex) when (ex.InnerException is System.ComponentModel.Win32Exception)
+                {
+                    // No file manager to show the folder in here.
+                }
+                timer.Dispose();
+            }
+
+            string saved = Path.Combine(folder, "保存.cll");
+            cell.SaveFile(saved, 0);
+            Assert.Equal(1, WelvoZoStart.NewCell().OpenFile(exported, ""));
+            Assert.Equal(0, WelvoZoStart.NewCell().OpenFile(saved, ""));
+            Directory.Delete(folder, true);
+        }
+
+        [Fact]
         public void ImportExcel_ConvertsAnXlsxBesideIt_ImportsIt_AndRemovesTheCopy()
         {
             string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());

@@ -857,11 +857,12 @@ namespace WelvoZo.Forms.CellSetting
                 if (dialog.ShowDialog(this) == DialogResult.OK)
                 {
                     var fileName = dialog.FileName;
-                    // The password is cleared on the live control before saving, so the file opens
-                    // without one. It is not set back afterwards, so later saves from this control
-                    // are also without a password.
-                    this._cell.SetFilePassword(string.Empty);
-                    this._cell.SaveFile(fileName, 0);
+                    // The password is cleared on a pooled copy before saving, so the file opens
+                    // without one and the live control keeps its own.
+                    var copy = CellUtils.GetCellFromPool(CellUtils.GetContent(this._cell));
+                    copy.SetFilePassword(string.Empty);
+                    copy.SaveFile(fileName, 0);
+                    CellUtils.ReleaseCellToPool(copy);
                     if (File.Exists(fileName))
                     {
                         SyroRex.Utils.ComputerUtils.OpenFolderAndSelectFile(fileName);
