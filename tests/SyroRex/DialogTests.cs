@@ -69,6 +69,33 @@ namespace NYCCPApp.Tests.SyroRexDialogs
             }
         }
 
+        [Theory]
+        [InlineData("第{0}行")]
+        [InlineData("第{0}行：确定要打开窗口 确定要打开窗口 确定要打开窗口 确定要打开窗口 确定要打开窗口 确定要打开窗口 确定要打开窗口 确定要打开窗口 确定要打开窗口 确定要打开窗口")]
+        public void MessageBoxDialog_AMessageOfManyLines_ShowsEveryLineInsideItsPanel(string line)
+        {
+            string text = string.Join(Environment.NewLine, Enumerable.Range(1, 12).Select(i => string.Format(line, i)));
+            var ctor = typeof(MessageBoxDialog).GetConstructors(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Single();
+            using (var dialog = (MessageBoxDialog)ctor.Invoke(new object[] { text, "提示", MessageBoxButtons.OK, MessageBoxIcon.None }))
+            {
+                var label = dialog.Controls.Find("MessageLabel", true).Single();
+                var panel = label.Parent;
+                int labelRight = 0, labelBottom = 0, panelWidth = 0, panelInnerBottom = 0;
+                ShowAndAct(dialog, () =>
+                {
+                    labelRight = label.Right;
+                    labelBottom = label.Bottom;
+                    panelWidth = panel.ClientSize.Width;
+                    panelInnerBottom = panel.ClientSize.Height - panel.Padding.Bottom;
+                    dialog.DialogResult = DialogResult.OK;
+                });
+
+                Assert.True(label.Height >= label.GetPreferredSize(new System.Drawing.Size(label.Width, 0)).Height);
+                Assert.True(labelRight <= panelWidth, labelRight + " > " + panelWidth);
+                Assert.True(labelBottom <= panelInnerBottom, labelBottom + " > " + panelInnerBottom);
+            }
+        }
+
         [Fact]
         public void LoadingTaskForm_Inline_InATabNotShownYet_TakesItsOverlayAwayWhenDone()
         {

@@ -77,13 +77,16 @@ namespace SyroRex.WinForm.Dialogs
                     port = 700;
                 }
                 this.Width = port;
-                // The Fill-docked TopPanel has followed the new form width. The label is therefore
-                // sized to the panel's inner area, and AutoSize is turned off so the text wraps
-                // inside it instead of growing further.
-                MessageLabel.Height = TopPanel.Height - TopPanel.Padding.Top - TopPanel.Padding.Bottom;
-                MessageLabel.Width = TopPanel.Width - TopPanel.Padding.Left - TopPanel.Padding.Right;
+                // The Fill-docked TopPanel has followed the new form width. AutoSize is turned off
+                // first, as an auto-sized label keeps its own size, so the label takes the panel's
+                // inner width, the text wraps inside it, and it takes the wrapped text's height.
                 MessageLabel.AutoSize = false;
+                MessageLabel.Width = TopPanel.Width - TopPanel.Padding.Left - TopPanel.Padding.Right;
+                MessageLabel.Height = MessageLabel.GetPreferredSize(new Size(MessageLabel.Width, 0)).Height;
             }
+            // The form grows by what the label reaches below the panel's inner area, so every
+            // line of the text shows.
+            this.Height += Math.Max(0, MessageLabel.Bottom - (TopPanel.Height - TopPanel.Padding.Bottom));
 
             // Removes the designer's placeholder buttons, so only the set built below appears.
             // The buttons below take their size: Mono scales the form to its font at the end of
