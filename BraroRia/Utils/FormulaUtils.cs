@@ -157,10 +157,9 @@ namespace BraroRia.Utils
                             }
                         }
 
-                        // Jumps to the end of the merged range so a merged block is read once;
-                        // setting r here also moves the row loop for the rest of the columns.
+                        // Jumps to the end column of the merged range so a merged block is read
+                        // once; its lower rows hold no text of their own.
                         var endCell = CellUtils.GetMergeRangeEndPosition(cell, s, c, r);
-                        r = endCell.Row;
                         c = endCell.Col;
                     }
                 }

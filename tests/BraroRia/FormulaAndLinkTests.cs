@@ -59,6 +59,26 @@ namespace NYCCPApp.Tests.TableRules
         }
 
         [Fact]
+        public void FillTestNumber_ACellMergedOverTwoRows_LeavesTheOtherColumnsRowsRead()
+        {
+            var bus = CreateBus();
+            var cell = NewCell();
+            Set(cell, At(0, 1, 1), "30");
+            CellUtils.MergeCells(cell, Area(0, 1, 1, 1, 2));
+            Set(cell, At(0, 2, 1), "34");
+            Set(cell, At(0, 2, 2), "38");
+            Set(cell, At(0, 1, 3), "36");
+            Set(cell, At(0, 2, 3), "42");
+            CellUtils.DefineAreaVar(cell, CellVars.AreaVar.MZJDZ, Area(0, 1, 1, 2, 3));
+            LinkUtils.SetLinkModel(cell, At(0, 4, 1), "d301", new List<string> { "TestAverage{}" });
+
+            bus.Send(new FillTestNumberCommand { Cell = cell });
+
+            // 30, 34, 38, 36 and 42: the merged 30 once and every value of the second column.
+            Assert.Equal("36", Get(cell, At(0, 4, 1)));
+        }
+
+        [Fact]
         public void LinkedArea_ReceivesItsLinkContent_ButNotReadonlyOrUnlinkedCells()
         {
             var nodes = new Dictionary<string, LinkNodeModel>
