@@ -455,7 +455,7 @@ namespace BraroRia.Utils
                                 // merged cell reads the merged value for the current row.
                                 p = CellUtils.GetMergeRangePostion(cell, new CellPosition() { Col = profiles[key].StartCol, Row = pos.Row, Sheet = sheet });
                             }
-                            newContent = newContent.Replace($"###{key}###", CellUtils.GetCellString(cell, p).Trim());
+                            newContent = newContent.Replace($"###{key}###", CellUtils.GetCellString(cell, p).Trim().Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;").Replace("'", "&apos;").Replace("\"", "&quot;"));
                         }
                     }
                     sb.AppendLine(newContent);
@@ -570,7 +570,7 @@ namespace BraroRia.Utils
                     {
                         string key = p.Trim();
                         // Preset fields not set through SetValue become an empty string.
-                        newContent = newContent.Replace($"###{p}###", _profiles.ContainsKey(key) ? _profiles[key] : "");
+                        newContent = newContent.Replace($"###{p}###", _profiles.ContainsKey(key) ? _profiles[key]?.Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;").Replace("'", "&apos;").Replace("\"", "&quot;") : "");
                     }
                     else
                     {
@@ -646,9 +646,10 @@ namespace BraroRia.Utils
                                 string content = CellUtils.GetCellString(cell, position).Trim();
                                 if (!string.IsNullOrEmpty(content))
                                 {
-                                    // Only plain cell text is XML-escaped. "&" is escaped first so
-                                    // the entities added after it are not escaped twice. Checkbox,
-                                    // image and date output is inserted without escaping.
+                                    // Plain cell text is XML-escaped, as loop block values and preset
+                                    // fields are. "&" is escaped first so the entities added after it
+                                    // are not escaped twice. Checkbox, image and date output is
+                                    // inserted without escaping.
                                     content = content.Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;").Replace("'", "&apos;").Replace("\"", "&quot;");
                                 }
                                 newContent = newContent.Replace($"###{p}###", content);

@@ -1,9 +1,11 @@
 using System.Collections.Generic;
+using System.Linq;
 using BraroRia;
 using BraroRia.Commands.Common;
 using BraroRia.Commands.Links;
 using BraroRia.Links;
 using BraroRia.Models;
+using BraroRia.Utils;
 using NortaNia;
 using NortaNia.Model;
 using Xunit;
@@ -76,6 +78,23 @@ namespace NYCCPApp.Tests.TableRules
 
             // 30, 34, 38, 36 and 42: the merged 30 once and every value of the second column.
             Assert.Equal("36", Get(cell, At(0, 4, 1)));
+        }
+
+        [Fact]
+        public void TemplateBuild_ALoopBlockValueAndATitle_AreEscapedAsPlainCellTextIs()
+        {
+            var cell = NewCell();
+            Set(cell, At(0, 1, 1), "A&B");
+            Set(cell, At(0, 1, 2), "C<D");
+
+            TemplateUtils.SetValue("BGMC", "钢筋&模板");
+
+            string xml = TemplateUtils.Build(cell, "<r><t>###BGMC###</t>[[[<i>###&A1:A2###</i>]]]</r>");
+            TemplateUtils.Reset();
+
+            var root = System.Xml.Linq.XDocument.Parse(xml).Root;
+            Assert.Equal("钢筋&模板", root.Element("t").Value);
+            Assert.Equal(new[] { "A&B", "C<D" }, root.Elements("i").Select(e => e.Value).ToList());
         }
 
         [Fact]
