@@ -381,19 +381,23 @@ namespace BraroRia.Utils
 
             // 复制表格
             cell.InsertSheet(toSheet, 1);
+            // Inserting at or before the source moves the source up by one.
+            int sourceSheet = toSheet <= fromSheet ? fromSheet + 1 : fromSheet;
             // The copy arguments are (target, source), the reverse of this method's parameter
             // order.
-            cell.CopySheet(toSheet, fromSheet);
+            cell.CopySheet(toSheet, sourceSheet);
 
             // 处理变量
             foreach (var name in cellVarMap.Keys)
             {
-                // Redefines each variable with its recorded position, whose Sheet still holds the
-                // fromSheet value read before the insert.
+                // Redefines each variable with its recorded position, on the source sheet's index
+                // after the insert.
+                cellVarMap[name].Sheet = sourceSheet;
                 CellUtils.DefineCellVar(cell, name, cellVarMap[name]);
             }
             foreach (var name in areaVarMap.Keys)
             {
+                areaVarMap[name].Sheet = sourceSheet;
                 CellUtils.DefineAreaVar(cell, name, areaVarMap[name]);
             }
 

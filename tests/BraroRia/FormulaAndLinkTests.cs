@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using BraroRia;
 using BraroRia.Commands.Common;
 using BraroRia.Commands.Links;
@@ -95,6 +96,25 @@ namespace NYCCPApp.Tests.TableRules
             var root = System.Xml.Linq.XDocument.Parse(xml).Root;
             Assert.Equal("钢筋&模板", root.Element("t").Value);
             Assert.Equal(new[] { "A&B", "C<D" }, root.Elements("i").Select(e => e.Value).ToList());
+        }
+
+        [Fact]
+        public void CopySheet_ToTheSourcesIndex_CopiesTheSource_AndItsVariableStaysOnIt()
+        {
+            var cell = NewCell();
+            cell.InsertSheet(1, 1);
+            Set(cell, At(0, 1, 1), "甲");
+            Set(cell, At(1, 1, 1), "乙");
+            CellUtils.DefineCellVar(cell, "名称", At(1, 1, 1));
+            var copySheet = typeof(CellColors).Assembly.GetType("BraroRia.Utils.CommonUtils")
+                .GetMethod("CopySheet", BindingFlags.NonPublic | BindingFlags.Static);
+
+            copySheet.Invoke(null, new object[] { cell, 1, 1 });
+
+            Assert.Equal(3, cell.GetTotalSheets());
+            Assert.Equal("乙", Get(cell, At(1, 1, 1)));
+            Assert.Equal("乙", Get(cell, At(2, 1, 1)));
+            Assert.Equal(2, CellUtils.GetCellPositionByCellVar(cell, "名称").Sheet);
         }
 
         [Fact]
