@@ -30,9 +30,10 @@ namespace GarroRa.Forms
         {
             try
             {
-                // Listens on all interfaces. Any failure, for example a port already in use, is
-                // reported as false instead of thrown.
-                _listener = new TcpListener(IPAddress.Any, _port);
+                // Listens on loopback only: the clients are the program's own pages on this
+                // machine. Any failure, for example a port already in use, is reported as false
+                // instead of thrown.
+                _listener = new TcpListener(IPAddress.Loopback, _port);
                 _listener.Start();
                 _isRunning = true;
 

@@ -247,6 +247,32 @@ namespace NYCCPApp.Tests.GarroRa
             }
         }
 
+        /// <summary>The listener for the program's own pages takes connections on loopback, none on the machine's other addresses.</summary>
+        [Fact]
+        public void WebSocketServer_TakesLoopbackConnectionsOnly()
+        {
+            var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            probe.Start();
+            var port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            var other = System.Net.NetworkInformation.NetworkInterface.GetAllNetworkInterfaces()
+                .Where(n => n.OperationalStatus == System.Net.NetworkInformation.OperationalStatus.Up)
+                .SelectMany(n => n.GetIPProperties().UnicastAddresses).Select(a => a.Address)
+                .First(a => a.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork && !System.Net.IPAddress.IsLoopback(a));
+            using (var server = new WebSocketServer())
+            {
+                Assert.True(server.Setup(port) && server.Start());
+                using (var local = new System.Net.Sockets.TcpClient())
+                {
+                    local.Connect(System.Net.IPAddress.Loopback, port);
+                }
+                using (var remote = new System.Net.Sockets.TcpClient())
+                {
+                    Assert.Throws<System.Net.Sockets.SocketException>(() => remote.Connect(other, port));
+                }
+            }
+        }
+
         private static string At(AxCELL50LibU.AxCell cell, int col, int row) => CellUtils.GetCellString(cell, new CellPosition { Sheet = 0, Col = col, Row = row });
 
         /// <summary>Pumps the UI thread until done() holds (15 s at most; the failure names the requests and messages seen).</summary>
