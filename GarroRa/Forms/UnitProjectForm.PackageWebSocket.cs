@@ -396,11 +396,16 @@ namespace GarroRa.Forms
                 },
                 (form) =>
                 {
+                    // Tasks are keyed by template process Id: a second request for a process whose
+                    // upload still runs is turned away before adding is disabled.
+                    if (_addingTasks.ContainsKey(addingModel.TablePackage.Id))
+                    {
+                        if (session != null) session.Send(WebSocketResponse.Failure("addTablePkg", "当前工序正在建表，请稍后重试"));
+                        return;
+                    }
                     // Further process additions are disabled until the finally block below enables
                     // them again, whatever the outcome.
                     _commandSender.Send(new StartAddingPackageCommand { Enabled = false });
-                    // Tasks are keyed by template process Id, so adding a second task for the same
-                    // process while one is still running throws on a duplicate key.
                     _addingTasks.Add(addingModel.TablePackage.Id, addingModel);
 
                     addingModel.Task = new Thread(() =>

@@ -116,6 +116,46 @@ namespace NYCCPApp.Tests.GarroRa
             mainForm.Dispose();
         }
 
+        /// <summary>A page's 工序建表 (addTablePkg) for a process whose upload still runs is turned away: adding stays enabled.</summary>
+        [Fact]
+        public void AddPackageWebSocket_WhileTheSameProcessUploads_LeavesAddingEnabled()
+        {
+            var mainForm = _server.SetupProgram(out var openData);
+            mainForm.Show();
+            var bus = SyroRex.AppContext.Container.GetObject<ICommandSender>();
+            var form = AllControls(mainForm).OfType<UnitProjectForm>().Single();
+            var packageForm = AllControls(mainForm).OfType<PackageForm>().Single();
+            var until = DateTime.Now.AddSeconds(30);
+            while (!(mainForm.Text.Contains("1#楼") && !AllControls(mainForm).OfType<LoadingTaskForm>().Any()) && DateTime.Now < until)
+            {
+                Application.DoEvents();
+            }
+            // package 3 "钢筋工程" of set 1, named by pages with its template package id, has an upload running
+            bus.SendAndGetResult(new global::GarroRa.Commands2.TablePackageDatas.GetOrLoadSetPackagesCommand { SetId = 1 }, m => m.ReturnList).Single(m => m.Id == 3).TbTablePackageId = 30;
+            var adding = (System.Collections.IDictionary)typeof(UnitProjectForm).GetField("_addingTasks", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form);
+            adding.Add(3L, new AddingModel("Folder"));
+            Exception thrown = null;
+            System.Threading.ThreadExceptionEventHandler caught = (s, e) => thrown = e.Exception;
+            Application.ThreadException += caught;
+            try
+            {
+                typeof(UnitProjectForm).GetMethod("addPackageWebSocket", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(form, new object[] { 30L, openData.DefaultUnitProject.Id, new List<string> { "一层" }, null });
+                Application.DoEvents();
+            }
+            finally
+            {
+                Application.ThreadException -= caught;
+                adding.Remove(3L);
+            }
+            var enabled = AllControls(packageForm).Single(m => m.Name == "PackageSplitContainer").Enabled;
+            mainForm.Hide();
+            mainForm.Dispose();
+
+            Assert.Null(thrown);
+            Assert.True(enabled);
+        }
+
         private static IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes)
         {
             return nodes.Cast<TreeNode>().SelectMany(m => new[] { m }.Concat(Nodes(m.Nodes)));
