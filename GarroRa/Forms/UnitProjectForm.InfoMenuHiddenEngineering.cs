@@ -598,9 +598,8 @@ namespace GarroRa.Forms
 				}, m => m.ReturnNode);
 
 			string defaultTemplateId = null;
-			// Only the first selected node supplies the source table: its stored template id
-			// becomes the preselected choice, and its content is filled into every selected node's
-			// acceptance form.
+			// Only the first selected node supplies the preselected choice: its stored template id.
+			// Each selected node's acceptance form is filled from its own table below.
 			var sourceInfo = selectedNodes[0].Tag as InfoModel;
 			var sourceTableContent = sourceInfo != null ? _commandSender.SendAndGetResult<byte[], GetInfoCellDataCommand>(
 				new GetInfoCellDataCommand()
@@ -680,10 +679,15 @@ namespace GarroRa.Forms
 						GetLinkFirstValueFunc = key => bat(key)
 					});
 
-					// Link defaults are filled first and the hidden-engineering data is rendered
-					// afterwards, so rendered source data lands on top of any cell both steps
-					// write.
-					FillHiddenEngineeringContent(targetCell, sourceTableContent);
+					// Link defaults are filled first and the node's own hidden-engineering data is
+					// rendered afterwards, so rendered source data lands on top of any cell both
+					// steps write.
+					FillHiddenEngineeringContent(targetCell, _commandSender.SendAndGetResult<byte[], GetInfoCellDataCommand>(
+						new GetInfoCellDataCommand()
+						{
+							InfoId = info.Id,
+							CellFileType = InfoCellFileType.Table
+						}, m => m.ReturnCellData));
 
 					_commandSender.Send(new SaveFileDataCommand()
 					{

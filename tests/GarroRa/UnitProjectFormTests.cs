@@ -247,6 +247,73 @@ namespace NYCCPApp.Tests.GarroRa
             }
         }
 
+        /// <summary>
+        /// 新建隐蔽工程验收表 on two selected tables: each acceptance form shows its own table's check result.
+        /// </summary>
+        [Fact]
+        public void HiddenEngineeringCreate_OnTwoTables_FillsEachFromItsOwnTable()
+        {
+            using (var server = new StandInServer())
+            using (var main = server.SetupProgram(out _))
+            {
+                var bus = SyroRex.AppContext.Container.GetObject<ICommandSender>();
+                main.Show();
+                WaitFor(() => main.Text.Contains("1#楼") && AllControls(main).OfType<TreeView>().Any(t => t.Nodes.Find("mbnode_2", true).Length > 0)
+                    && !AllControls(main).OfType<SyroRex.WinForm.Forms.LoadingTaskForm>().Any());
+                // one acceptance-form template (901) with the three data columns
+                ((SyroRex.Bus.Impls.InProcessBus)bus).Register(new HiddenEngineeringTemplates());
+                var template = CellUtils.GetCell();
+                CellUtils.DefineAreaVar(template, "数据列一[]", new CellArea { Sheet = 0, StartCol = 1, StartRow = 5, EndCol = 1, EndRow = 14 });
+                CellUtils.DefineAreaVar(template, "数据列二[]", new CellArea { Sheet = 0, StartCol = 2, StartRow = 5, EndCol = 2, EndRow = 14 });
+                CellUtils.DefineAreaVar(template, "数据列三[]", new CellArea { Sheet = 0, StartCol = 3, StartRow = 5, EndCol = 12, EndRow = 14 });
+                bus.Send(new global::GarroRa.Commands.MbCells.SaveCellCommand { CellInfoId = 901, CellData = CellUtils.GetContent(template) });
+                // two tables whose check result (C3) differs
+                var infos = new[] { "符合一", "符合二" }.Select(result =>
+                {
+                    var info = bus.SendAndGetResult(new NewInfoCommand { TablePackageItem = new TablePackageItemModel { MbNodeId = 2, OfficialMb = true }, Name = result }, m => m.ReturnNewInfo);
+                    var table = CellUtils.GetCell(bus.SendAndGetResult(new GetInfoCellDataCommand { InfoId = info.Id, CellFileType = global::GarroRa.Models.InfoCellFileType.Table }, m => m.ReturnCellData));
+                    CellUtils.SetCellString(table, new CellPosition { Sheet = 0, Col = 3, Row = 3 }, result);
+                    var config = new BraroRia.HiddenEngineering.HiddenEngineeringExtractionConfig { TemplateId = "901" };
+                    config.PrimaryProjects.Add(new BraroRia.HiddenEngineering.HiddenPrimaryProjectConfig { ProjectName = "钢筋品种", CheckResultPosition = new BraroRia.HiddenEngineering.HiddenCellPosition { Cell = "C3" } });
+                    BraroRia.HiddenEngineering.HiddenEngineeringConfigUtils.Save(table, config);
+                    bus.Send(new global::GarroRa.Commands.InfoChangedCells.SaveFileDataCommand { InfoId = info.Id, FileData = CellUtils.GetContent(table), CellFileType = global::GarroRa.Models.InfoCellFileType.Table });
+                    return info;
+                }).ToList();
+                SyroRex.AppContext.Container.GetObject<IEventPublisher>().Publish(new ChangeMbNodeEvent { Node = bus.SendAndGetResult(new GetUniteMbNodeCommand { MbNodeId = 2, OfficialMb = true }, m => m.ReturnInfo) });
+                var form = AllControls(main).OfType<UnitProjectForm>().Single();
+                var tree = Field<MyTreeView>(form, "InfoTreeView");
+                WaitFor(() => infos.All(info => tree.GetAllNodes().Any(n => (n.Tag as InfoModel)?.Id == info.Id)));
+                var selected = Field<List<TreeNode>>(tree, "_selectedNodes");
+                selected.Clear();
+                selected.AddRange(infos.Select(info => tree.GetAllNodes().First(n => (n.Tag as InfoModel)?.Id == info.Id)));
+
+                // the template is taken in the selection dialog once its preview has loaded
+                using (var answer = new Timer { Interval = 50 })
+                {
+                    answer.Tick += (s, e) =>
+                    {
+                        foreach (var select in Application.OpenForms.OfType<WelvoZo.Forms.Common.SelectTableForm>().Where(f => Field<string>(f, "_loadedTableId") == "901").ToList())
+                        {
+                            Field<Button>(select, "SubmitButton").PerformClick();
+                        }
+                        AnswerDialogs(_messages, null);
+                    };
+                    answer.Start();
+                    typeof(UnitProjectForm).GetMethod("HiddenEngineeringCreateMenuItem_Click", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Invoke(form, new object[] { null, EventArgs.Empty });
+                }
+
+                var shown = infos.Select(info =>
+                {
+                    var cell = CellUtils.GetCell(bus.SendAndGetResult(new GetInfoCellDataCommand { InfoId = info.Id, CellFileType = global::GarroRa.Models.InfoCellFileType.HiddenEngineering }, m => m.ReturnCellData));
+                    return Enumerable.Range(5, 10).SelectMany(row => Enumerable.Range(1, 12).Select(col => At(cell, col, row))).Where(m => m.StartsWith("符合")).ToList();
+                }).ToList();
+                main.Hide();
+                Assert.Equal(new[] { "符合一" }, shown[0]);
+                Assert.Equal(new[] { "符合二" }, shown[1]);
+            }
+        }
+
         /// <summary>The listener for the program's own pages takes connections on loopback, none on the machine's other addresses.</summary>
         [Fact]
         public void WebSocketServer_TakesLoopbackConnectionsOnly()
@@ -326,6 +393,15 @@ namespace NYCCPApp.Tests.GarroRa
         private static string AllText(Control parent)
         {
             return string.Join(" ", AllControls(parent).Select(c => c.Text));
+        }
+
+        /// <summary>The acceptance-form templates (system_yinbi) of the template server: one table, 901, under a folder.</summary>
+        private class HiddenEngineeringTemplates : ICommandHandler<global::GarroRa.Commands.Apis.Mb.GetNodeListCommand>
+        {
+            public void Handle(global::GarroRa.Commands.Apis.Mb.GetNodeListCommand command)
+            {
+                command.ReturnNode = new List<NodeModel> { new NodeModel { Id = 901, ParentNodeId = 900, Title = "隐蔽工程验收记录", CellInfoId = 901 } };
+            }
         }
 
         /// <summary>Commands of the main window and the template tab, which this test does not create.</summary>
