@@ -348,7 +348,8 @@ namespace NYCCPApp.Tests.GarroRa
             var watch = Stopwatch.StartNew();
             while (!done())
             {
-                Assert.True(watch.ElapsedMilliseconds < 15000, "timed out; requests: " + string.Join(", ", _api?.Requests.Select(m => m.Key) ?? new string[0]) + "; messages: " + string.Join(" | ", _messages));
+                if (watch.ElapsedMilliseconds >= 15000)
+                    Assert.True(false, "timed out; requests: " + string.Join(", ", _api?.Requests.ToArray().Select(m => m.Key) ?? new string[0]) + "; messages: " + string.Join(" | ", _messages));
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(20);
             }
