@@ -86,6 +86,15 @@ namespace NYCCPApp.Tests.GarroRa
             }
         }
 
+        /// <summary>"METHOD path" of every request so far, read under the server thread's lock.</summary>
+        public List<string> Keys()
+        {
+            lock (Requests)
+            {
+                return Requests.ConvertAll(m => m.Key);
+            }
+        }
+
         private void Serve()
         {
             while (true)

@@ -147,7 +147,10 @@ namespace NYCCPApp.Tests.GarroRa
                 var package = Assert.Single(set.Nodes.Cast<TreeNode>());
                 Assert.Equal("钢筋工程", package.Text);
                 Assert.Equal("钢筋原材料", Assert.Single(package.Nodes.Cast<TreeNode>()).Text);
-                Assert.Contains(Token, _tokens);
+                lock (_routes)
+                {
+                    Assert.Contains(Token, _tokens);
+                }
             }
         }
 

@@ -90,7 +90,7 @@ namespace NYCCPApp.Tests.GarroRa
                 var form = new UnitProjectForm(1, 20, false, false, false, "", false, false, false, false);
                 bus.Register(form);
                 form.Show();
-                WaitFor(() => api.Requests.Any(m => m.Key.EndsWith("/info/infoPackages")));
+                WaitFor(() => api.Keys().Any(k => k.EndsWith("/info/infoPackages")));
 
                 // reloaded (刷新) with no template selected, the emptied table tree is shown again
                 var infoTree = (TreeView)form.Controls.Find("InfoTreeView", true).Single();
@@ -110,7 +110,7 @@ namespace NYCCPApp.Tests.GarroRa
                 Assert.Equal(30, (long)add["MbId"]);
                 Assert.Equal("tmp/t1", (string)add["TableCellFilePath"]);
                 Assert.Single(api.BodiesOf("PUT", "files/t1"));
-                WaitFor(() => api.Requests.Any(m => m.Key.StartsWith("GET") && m.Key.EndsWith("/mb/getNode")));
+                WaitFor(() => api.Keys().Any(k => k.StartsWith("GET") && k.EndsWith("/mb/getNode")));
 
                 // an example loaded into the open table (载入示例) marks it modified, so leaving it saves it
                 WaitFor(() => typeof(UnitProjectForm).GetField("_centerFormOpenNode", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form) != null);
@@ -127,7 +127,7 @@ namespace NYCCPApp.Tests.GarroRa
                 // deleted through the tree menu (the confirmation is answered OK)
                 typeof(UnitProjectForm).GetMethod("InfoMenuDelete_Click", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
                     .Invoke(form, new object[] { null, EventArgs.Empty });
-                WaitFor(() => api.Requests.Any(m => m.Key == "GET " + Info + "trash"));
+                WaitFor(() => api.Keys().Contains("GET " + Info + "trash"));
                 Assert.DoesNotContain(_messages, m => m.Contains("异常"));
                 answer.Stop();
                 form.Close();
@@ -349,7 +349,7 @@ namespace NYCCPApp.Tests.GarroRa
             while (!done())
             {
                 if (watch.ElapsedMilliseconds >= 15000)
-                    Assert.True(false, "timed out; requests: " + string.Join(", ", _api?.Requests.ToArray().Select(m => m.Key) ?? new string[0]) + "; messages: " + string.Join(" | ", _messages));
+                    Assert.True(false, "timed out; requests: " + string.Join(", ", _api?.Keys() ?? new List<string>()) + "; messages: " + string.Join(" | ", _messages));
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(20);
             }
