@@ -89,10 +89,10 @@ namespace GarroRa.Forms
                 UnitProjectId = _unitProject.Id
             }, m => m.ReturnPackages);
             var packages = infoPackages.FindAll(m => m.TablePackageId == _currentTablePackage.Id);
-            // The group number is one more than the count of existing groups for this table set,
-            // padded to three digits: 4 existing groups give "005". Deleted groups are not
-            // skipped, so a number can repeat.
-            var part = packages.Count == 0 ? "001" : (packages.Count + 1).ToString("D3");
+            // The group number is one more than the count of existing groups for this table set, or
+            // than their highest number if that is more, padded to three digits: 4 existing groups
+            // give "005", and groups "002" and "003" left after "001" was deleted give "004".
+            var part = packages.Count == 0 ? "001" : (Math.Max(packages.Count, CollectionUtils.Max(packages, m => int.TryParse(m.Name, out var number) ? number : 0)) + 1).ToString("D3");
             var addingModel = new AddingModel("Folder")
             {
                 TablePackage = new AddingModel.TablePackageModel

@@ -243,9 +243,10 @@ namespace GarroRa.Forms
                     var infoPackages = _commandSender.SendAndGetResult(new GetOrLoadPackagesCommand { UnitProjectId = _unitProject.Id }, m => m.ReturnPackages);
                     var currentPackages = infoPackages.FindAll(m => m.TablePackageId == package.Id);
                     // With no parts given, one group name is made from the count of existing
-                    // entries for this process, zero-padded to three digits: with 0 entries it is
-                    // "001", with 2 it is "003".
-                    string maxPart = currentPackages.Count == 0 ? "001" : (currentPackages.Count + 1).ToString("D3");
+                    // entries for this process, or their highest number if that is more,
+                    // zero-padded to three digits: with 0 entries it is "001", with 2 it is "003",
+                    // and with "002" and "003" left after "001" was deleted it is "004".
+                    string maxPart = currentPackages.Count == 0 ? "001" : (Math.Max(currentPackages.Count, CollectionUtils.Max(currentPackages, m => int.TryParse(m.Name, out var number) ? number : 0)) + 1).ToString("D3");
                     partNames.Add(maxPart);
                 }
 

@@ -6,6 +6,7 @@ using GarroRa.Commands.UnitProjects;
 using GarroRa.Commands2.InfoDatas;
 using GarroRa.Commands2.Mbs;
 using GarroRa.Events.Mbs;
+using GarroRa.Events.Packages;
 using GarroRa.Forms;
 using GarroRa.Models;
 using SyroRex.Bus;
@@ -154,6 +155,50 @@ namespace NYCCPApp.Tests.GarroRa
 
             Assert.Null(thrown);
             Assert.True(enabled);
+        }
+
+        /// <summary>汇总 on a group in process mode makes a new group (FastAddPackage), as does a page's addTablePkg with no parts:
+        /// after a group is deleted, its number is not given again.</summary>
+        [Fact]
+        public void FastAddPackage_AfterAGroupIsDeleted_NumbersTheNewGroupPastTheOthers()
+        {
+            var mainForm = _server.SetupProgram(out var openData);
+            mainForm.Show();
+            var bus = SyroRex.AppContext.Container.GetObject<ICommandSender>();
+            var form = AllControls(mainForm).OfType<UnitProjectForm>().Single();
+            var until = DateTime.Now.AddSeconds(30);
+            while (!(mainForm.Text.Contains("1#楼") && !AllControls(mainForm).OfType<LoadingTaskForm>().Any()) && DateTime.Now < until)
+            {
+                Application.DoEvents();
+            }
+            var unitProjectId = openData.DefaultUnitProject.Id;
+            // the process tree's click on package 3 "钢筋工程" of set 1, named by pages with its template package id
+            var package = bus.SendAndGetResult(new global::GarroRa.Commands2.TablePackageDatas.GetOrLoadSetPackagesCommand { SetId = 1 }, m => m.ReturnList).Single(m => m.Id == 3);
+            package.TbTablePackageId = 30;
+            SyroRex.AppContext.Container.GetObject<IEventPublisher>().Publish(new ChangePackageNodeEvent { Package = package });
+            var adding = (System.Collections.IDictionary)typeof(UnitProjectForm).GetField("_addingTasks", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form);
+            Func<List<InfoPackageModel>> groups = () => bus.SendAndGetResult(new GetOrLoadPackagesCommand { UnitProjectId = unitProjectId }, m => m.ReturnPackages).FindAll(m => m.TablePackageId == 3);
+            Action<Action> add = start =>
+            {
+                var count = groups().Count;
+                start();
+                var end = DateTime.Now.AddSeconds(30);
+                while ((adding.Count > 0 || groups().Count == count) && DateTime.Now < end)
+                {
+                    Application.DoEvents();
+                }
+            };
+            Action fastAdd = () => bus.Send(new FastAddPackageCommand());
+            add(fastAdd);
+            add(fastAdd);
+            bus.Send(new DeletePackageCommand { UnitProjectId = unitProjectId, PackageId = groups().Single(m => m.Name == "001").Id });
+            add(fastAdd);
+            add(() => typeof(UnitProjectForm).GetMethod("addPackageWebSocket", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(form, new object[] { 30L, unitProjectId, null, null }));
+            mainForm.Hide();
+            mainForm.Dispose();
+
+            Assert.Equal(new[] { "002", "003", "004" }, groups().Select(m => m.Name));
         }
 
         private static IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes)
